@@ -1,0 +1,963 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+public partial class MenuInterface : MonoBehaviour
+{
+	internal sealed partial class jv : GenericGenerator<object>
+	{
+		internal sealed partial class jw : GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			/// <summary>
+			/// Popup state machine. Entering with bhh false dismisses panel bhg, and its background
+			/// if any, then finishes. Entering with bhh true hides every other popup, picks the
+			/// panel for bhg, and activates it if it is inactive. In that case it waits one frame
+			/// before the icon load and BringIn run in state 2. An already active panel finishes
+			/// without being brought in again.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				if (_state == 1)
+				{
+					return false;
+				}
+				if (_state != 2)
+				{
+					GlobalControl.popUpActive = bhh;
+					bgm = null;
+					bgn = null;
+					bgo = false;
+					bgp = null;
+					bgq = null;
+					bgr = false;
+					if (bhh)
+					{
+						bhj.activePopUp = bhg;
+						if ((bool)bhj.showcaseHandler && GlobalControl.SHOWCASEMODE == ShowcaseMode.Animated)
+						{
+							bhj.showcaseHandler.ReturnToPreviousMode();
+						}
+					}
+					bgs = bhi.typeOfItem;
+					if (bgs == TypeOfItem.UpgradeAttachment)
+					{
+						bgp = "Icons/UpgradeRibbon/UpgradeIcon-" + bhi.shortNameOfItem;
+						bgo = true;
+					}
+					else if (bgs == TypeOfItem.Attachment)
+					{
+						if (bhi.shortNameOfItem.Contains("NativeMag"))
+						{
+							// If the weapon type matches none of the branches below, bgt stays
+							// null and the path gets an empty calibre part.
+							bgt = null;
+							bgu = GlobalControl.ACTIVEWEAPON.weaponType;
+							if (bgu == WeaponType.Assault || bgu == WeaponType.Heavy || bgu == WeaponType.Rifle || bgu == WeaponType.Battle)
+							{
+								bgt = "556";
+							}
+							else if (bgu == WeaponType.SMG || bgu == WeaponType.Pistol)
+							{
+								bgt = "9x19";
+							}
+							else if (bgu == WeaponType.Shotgun)
+							{
+								bgt = "12G";
+							}
+							// Splits on the character at index 8 of "NativeMag", which is 'g'. The
+							// short name must contain text after "NativeMag", because the part
+							// after the split is used as the size suffix of the icon path.
+							bgv = bhi.shortNameOfItem.Split("NativeMag"[8]);
+							bgp = "Icons/AttachmentRibbon/AttachmentIcon-NativePlus_" + bgt + "_" + bgv[1];
+							bgo = true;
+						}
+						else
+						{
+							bgp = "Icons/AttachmentRibbon/AttachmentIcon-" + bhi.shortNameOfItem;
+							bgo = true;
+						}
+					}
+					else if (bgs == TypeOfItem.AttributeUpgrade)
+					{
+						bgw = bhi as AttributeUpgrade;
+						if (bgw.upgradeType == UpgradeType.AmmunitionType)
+						{
+							bgp = "Icons/UpgradeRibbon/UpgradeIcon-Ammo_" + bhi.shortNameOfItem;
+							bgo = true;
+						}
+					}
+					// In Upgrades mode no icon is ever loaded into the popup, whatever the item
+					// type.
+					if (GlobalControl.CURRENTGAMEMODE == GameMode.Upgrades)
+					{
+						bgo = false;
+						bgr = false;
+					}
+					// Every popup is switched off first, so only the one chosen below can be
+					// visible.
+					if (bhh)
+					{
+						bhj.ammoBoxPanel.gameObject.SetActive(false);
+						bhj.achievementPanel.gameObject.SetActive(false);
+						bhj.screenshotPopup.gameObject.SetActive(false);
+						bhj.screenShotConfirm.gameObject.SetActive(false);
+						bhj.inviteFriendPanel.gameObject.SetActive(false);
+						bhj.genericPopup.gameObject.SetActive(false);
+						bhj.dealerPurchPopup.gameObject.SetActive(false);
+						bhj.dpwPurchaseObject.SetActive(false);
+						bhj.dpwPopup.gameObject.SetActive(false);
+						bhj.purchaseConfirmationPanel.gameObject.SetActive(false);
+						bhj.simOptionsPopup.gameObject.SetActive(false);
+						bhj.attachPurchPopup.gameObject.SetActive(false);
+						bhj.loginSelectionPopup.gameObject.SetActive(false);
+						bhj.loginOffline.gameObject.SetActive(false);
+						bhj.loginViaEmailPopup.gameObject.SetActive(false);
+						bhj.loginViaEmailPasswordPopup.gameObject.SetActive(false);
+						bhj.loginViaEmailUsernamePopup.gameObject.SetActive(false);
+						bhj.rangeTutorialPopup.gameObject.SetActive(false);
+						bhj.rangeTutorialPopupThin.gameObject.SetActive(false);
+						bhj.popup_SU.gameObject.SetActive(false);
+						bhj.cspPopup.gameObject.SetActive(false);
+						bhj.ispPopup.gameObject.SetActive(false);
+						bhj.loginMergePanel.gameObject.SetActive(false);
+						bhj.speechPopup.gameObject.SetActive(false);
+						bhj.timegatePopup.gameObject.SetActive(false);
+						bhj.challengeComingSoon.gameObject.SetActive(false);
+					}
+					bgx = bhg;
+					switch (bgx)
+					{
+					case PanelType.Achievement:
+						bgm = bhj.achievementPanel;
+						break;
+					case PanelType.AmmoBox:
+						bgm = bhj.ammoBoxPanel;
+						break;
+					case PanelType.TimeGate:
+						bgm = bhj.timegatePopup;
+						bgn = bhj.timegatePanelBackground;
+						break;
+					case PanelType.ChallengeComing:
+						bgm = bhj.challengeComingSoon;
+						bgn = bhj.challengeComingSoonBackground;
+						break;
+					case PanelType.DialoguePurchase:
+					case PanelType.Dialogue:
+						if (bgx == PanelType.DialoguePurchase && bhh)
+						{
+							bhj.dpwPurchaseObject.SetActive(true);
+							bhj.dpwPurchaseButton.Data = bhi;
+							bhj.dpwPurchaseButton.SetValueChangedDelegate(bhj.BeginDialoguePurchase);
+							bhj.dpwPurchaseText.Text = bhi.descriptionOfItem;
+							bhj.dpwPurchasePrice.Text = bhi.coinPriceOfItem.ToString();
+						}
+						bgm = bhj.dpwPopup;
+						break;
+					case PanelType.Generic:
+						bgm = bhj.genericPopup;
+						break;
+					case PanelType.DealerPurchase:
+						bgm = bhj.dealerPurchPopup;
+						break;
+					case PanelType.AttachPurchase:
+						bgm = bhj.attachPurchPopup;
+						bgq = bhj.attachImagePlacement;
+						break;
+					case PanelType.InviteFriend:
+						bgm = bhj.inviteFriendPanel;
+						break;
+					case PanelType.Purchase:
+						bgm = bhj.purchaseConfirmationPanel;
+						break;
+					case PanelType.Screenshot:
+						bgm = bhj.screenshotPopup;
+						break;
+					case PanelType.ScreenShotConfirm:
+						bgm = bhj.screenShotConfirm;
+						break;
+					case PanelType.SimOptions:
+						bgm = bhj.simOptionsPopup;
+						break;
+					case PanelType.LoginSelection:
+						bgm = bhj.loginSelectionPopup;
+						bgn = bhj.loginPanelBackground;
+						break;
+					case PanelType.LoginOffline:
+						bgm = bhj.loginOffline;
+						break;
+					case PanelType.LoginViaEmail:
+						bgm = bhj.loginViaEmailPopup;
+						bgn = bhj.loginEmailPanelBackground;
+						break;
+					case PanelType.LoginViaEmailPassword:
+						bgm = bhj.loginViaEmailPasswordPopup;
+						bgn = bhj.loginEmailPasswordPanelBackground;
+						break;
+					case PanelType.LoginViaEmailUsername:
+						bgm = bhj.loginViaEmailUsernamePopup;
+						bgn = bhj.loginEmailUsernamePanelBackground;
+						break;
+					case PanelType.RangeTutorial:
+						bgm = bhj.rangeTutorialPopup;
+						break;
+					case PanelType.RangeTutorialThin:
+						bgm = bhj.rangeTutorialPopupThin;
+						break;
+					case PanelType.SimpleUpgrade:
+						bgm = bhj.popup_SU;
+						break;
+					case PanelType.ChallengeSent:
+						bgm = bhj.cspPopup;
+						break;
+					case PanelType.InviteSent:
+						bgm = bhj.ispPopup;
+						if (bhh)
+						{
+							AudioHandler.PlayUISound(AudioHandler.aUIWhoosh);
+						}
+						break;
+					case PanelType.LoginMerge:
+						bgm = bhj.loginMergePanel;
+						break;
+					case PanelType.SpeechBubble:
+						bgm = bhj.speechPopup;
+						break;
+					case PanelType.SimWeapons:
+						bgm = bhj.purchaseWeaponSimConfirmation;
+						break;
+					}
+					// bgm stays null for any PanelType not listed in the switch, so Dismiss and
+					// BringIn need every requested type to be mapped.
+					if (!bhh)
+					{
+						bgm.Dismiss();
+						if (bgn != null)
+						{
+							bgn.Dismiss();
+						}
+						YieldDefault(1);
+						return false;
+					}
+					if (!bgm.gameObject.activeSelf)
+					{
+						bgm.gameObject.SetActive(true);
+						return YieldDefault(2);
+					}
+					YieldDefault(1);
+					return false;
+				}
+				// Icon loading relies on bgq, which only AttachPurchase sets. Any other panel
+				// reaching this point with bgo true has no placement to parent to.
+				if (bgo)
+				{
+					if (bhj.debugDisplay)
+					{
+						Debug.Log("Loading Image");
+					}
+					bgy = null;
+					// Old icons under the placement are destroyed before the new one is added, so
+					// the slot never holds more than one icon. Destroy takes effect at the end of
+					// the frame.
+					bgz = UnityRuntimeServices.GetEnumerator(bgq);
+					while (bgz.MoveNext())
+					{
+						object obj = bgz.Current;
+						bgy = (!(obj is Transform)) ? ((Transform)RuntimeServices.Coerce(obj, typeof(Transform))) : ((Transform)obj);
+						UnityEngine.Object.Destroy(bgy.gameObject);
+						UnityRuntimeServices.Update(bgz, bgy);
+					}
+					// Resources.Load returns null for a missing path, so bgp must name an existing
+					// prefab under Resources.
+					bha = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(bgp));
+					bha.transform.parent = bgq;
+					bha.transform.localPosition = new Vector3(0f, 0f, 0f);
+					bha.transform.localScale = new Vector3(0.95f, 0.95f, 0.95f);
+					// bgr is always false here, so every child of the icon is hidden. Only the
+					// Plus badge, for native magazines, or Ammo_Icon, for ammunition upgrades, is
+					// then re-shown.
+					if (!bgr)
+					{
+						bhb = UnityRuntimeServices.GetEnumerator(bha.transform);
+						while (bhb.MoveNext())
+						{
+							object obj2 = bhb.Current;
+							bgy = (!(obj2 is Transform)) ? ((Transform)RuntimeServices.Coerce(obj2, typeof(Transform))) : ((Transform)obj2);
+							bgy.gameObject.SetActive(false);
+							UnityRuntimeServices.Update(bhb, bgy);
+						}
+						bhc = bhi.typeOfItem;
+						if (bhc == TypeOfItem.Attachment)
+						{
+							bhd = bhi as Attachment;
+							// Requires additionalTypes to have at least one entry for magazine
+							// attachments.
+							if (bhd.attachmentType == AttachmentType.Magazine && bhd.additionalTypes[0] == AttachmentType.Native)
+							{
+								bhe = bha.transform.Find("Plus");
+								if ((bool)bhe)
+								{
+									bhe.gameObject.SetActive(true);
+								}
+							}
+						}
+						else if (bhc == TypeOfItem.AttributeUpgrade)
+						{
+							bhf = bhi as AttributeUpgrade;
+							if (bhf.upgradeType == UpgradeType.AmmunitionType)
+							{
+								// Unlike the Plus lookup, this Find is not null-checked, so
+								// ammunition icon prefabs must contain an Ammo_Icon child.
+								bha.transform.Find("Ammo_Icon").gameObject.SetActive(true);
+							}
+						}
+					}
+				}
+				bgm.BringIn();
+				if (bgn != null)
+				{
+					bgn.BringIn();
+				}
+				YieldDefault(1);
+				return false;
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class FadeOutPurgeGenerator : GenericGenerator<WaitForSeconds>
+	{
+		[Serializable]
+		internal sealed class FadeOutPurgeEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal MenuInterface self;
+
+			public FadeOutPurgeEnumerator(MenuInterface self_)
+			{
+				self = self_;
+			}
+
+			/// <summary>
+			/// Fade out, wait mainFadeTime, leave the dealer and reopen the menu. One frame later,
+			/// unused assets are unloaded. That gives objects freed by the exit a frame to drop
+			/// their references first.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					if (GlobalControl.SALEWEAPON != null)
+					{
+						GlobalControl.SALEWEAPON = null;
+					}
+					self.dealerManager.ExitDealer();
+					if (self.debugDisplay)
+					{
+						Debug.Log("Exiting the dealer now");
+					}
+					Player.Instance.activeWeaponID = GlobalControl.ACTIVEWEAPON.weaponID;
+					if (GlobalControl.debugDisplay)
+					{
+						Debug.Log("ExitDealer() - Player save removed here.");
+					}
+					self.LaunchShowcase();
+					self.OpenMenuUI();
+					return YieldDefault(3);
+				case 3:
+					Resources.UnloadUnusedAssets();
+					YieldDefault(1);
+					return false;
+				default:
+					self.FadeOut();
+					return Yield(2, new WaitForSeconds(self.mainFadeTime));
+				}
+			}
+		}
+
+		internal MenuInterface self;
+
+		public FadeOutPurgeGenerator(MenuInterface self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new FadeOutPurgeEnumerator(self);
+		}
+	}
+
+	[Serializable]
+	internal sealed class PrepareRangeGenerator : GenericGenerator<WaitForSeconds>
+	{
+		[Serializable]
+		internal sealed class PrepareRangeEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal MenuInterface self;
+
+			public PrepareRangeEnumerator(MenuInterface self_)
+			{
+				self = self_;
+			}
+
+			/// <summary>
+			/// Range start order: hide the tab bar, save the active weapon's config, end the
+			/// tutorial event, then wait 1.5 s. After that comes the fade, two waits of
+			/// mainFadeTime and loadFadeTime, and finally loading the first event of the default
+			/// competition ladder.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					self.FadeOut(true);
+					return Yield(3, new WaitForSeconds(self.mainFadeTime));
+				case 3:
+					return Yield(4, new WaitForSeconds(self.loadFadeTime));
+				case 4:
+					// The current event and ladder are set before LoadRange, and tutorial
+					// activation is checked only after it.
+					GlobalControl.CURRENTACTIVEEVENT = Ladders.ladder_Default_Competition_3.ladderEvents[0];
+					GlobalControl.CURRENTACTIVELADDER = Ladders.ladder_Default_Competition_3;
+					self.LoadRange(Ladders.ladder_Default_Competition_3.ladderEvents[0]);
+					self.tutorialHandler.CheckActivation();
+					YieldDefault(1);
+					return false;
+				default:
+					self.TabBarHideBack();
+					StorageManager.saveConfig("Config_" + GlobalControl.ACTIVEWEAPON.shortNameOfItem);
+					self.tutorialHandler.EndTutorialEvent();
+					return Yield(2, new WaitForSeconds(1.5f));
+				}
+			}
+		}
+
+		internal MenuInterface self;
+
+		public PrepareRangeGenerator(MenuInterface self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new PrepareRangeEnumerator(self);
+		}
+	}
+
+	[Serializable]
+	internal sealed class TabBarGlowGenerator : GenericGenerator<object>
+	{
+		[Serializable]
+		internal sealed class TabBarGlowEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal GameObject button;
+			internal HighlightButton highlight;
+			internal MenuInterface self;
+
+			public TabBarGlowEnumerator(MenuInterface self_)
+			{
+				self = self_;
+			}
+
+			/// <summary>
+			/// Waits one frame, then checks for a highlighted Button_BuyWithCash. If no highlight
+			/// is found and TUT_FAILCHECK is not set, the back button is highlighted and the
+			/// tutorial event ends. TB_BackButton must exist, because Find is not null-checked.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					button = GameObject.Find("Button_BuyWithCash");
+					highlight = null;
+					if ((bool)button)
+					{
+						highlight = (HighlightButton)button.GetComponent(typeof(HighlightButton));
+					}
+					if (!highlight && !GlobalControl.TUT_FAILCHECK)
+					{
+						GameObject.Find("TB_BackButton").AddComponent(typeof(HighlightButton));
+						self.tutorialHandler.EndTutorialEvent();
+						YieldDefault(1);
+					}
+					return false;
+				default:
+					return YieldDefault(2);
+				}
+			}
+		}
+
+		internal MenuInterface self;
+
+		public TabBarGlowGenerator(MenuInterface self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new TabBarGlowEnumerator(self);
+		}
+	}
+
+	[Serializable]
+	internal sealed class PrepareRangeTutorialGenerator : GenericGenerator<WaitForSeconds>
+	{
+		[Serializable]
+		internal sealed class PrepareRangeTutorialEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal MenuInterface self;
+
+			public PrepareRangeTutorialEnumerator(MenuInterface self_)
+			{
+				self = self_;
+			}
+
+			/// <summary>
+			/// Shows snapshotFade for 0.1 s, then dismisses it and turns processing on.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					self.snapshotFade.Dismiss();
+					self.ToggleProcessing(true);
+					YieldDefault(1);
+					return false;
+				default:
+					self.snapshotFade.gameObject.SetActive(true);
+					self.snapshotFade.BringIn();
+					return Yield(2, new WaitForSeconds(0.1f));
+				}
+			}
+		}
+
+		internal MenuInterface self;
+
+		public PrepareRangeTutorialGenerator(MenuInterface self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new PrepareRangeTutorialEnumerator(self);
+		}
+	}
+
+	[Serializable]
+	internal sealed class TutorialPanStageGenerator : GenericGenerator<WaitForSeconds>
+	{
+		[Serializable]
+		internal sealed class TutorialPanStageEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal bool isPass;
+			internal ICallable newDel;
+			internal MenuInterface self;
+
+			public TutorialPanStageEnumerator(bool isPass, ICallable newDel, MenuInterface self_)
+			{
+				this.isPass = isPass;
+				this.newDel = newDel;
+				self = self_;
+			}
+
+			/// <summary>
+			/// Stage result timing: 0.7 s lead-in, then effects and sound. A pass plays spark, coin
+			/// sound and a 1.8 s heat colour fade; a fail plays dust and the failed announcement.
+			/// After 2.4 s the stage is reset, after 0.3 s more the particles are stopped, and
+			/// newDel is called if it was given.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					if (isPass)
+					{
+						self.scHeatLeft.SetColor(Color.white);
+						self.scHeatRight.SetColor(Color.white);
+						self.scSpark.Play();
+					}
+					else
+					{
+						self.scDusty.Play();
+					}
+					if (isPass)
+					{
+						AudioHandler.PlayUISound(AudioHandler.aUICoinExplosion);
+					}
+					else
+					{
+						AudioHandler.LoadAnnounce(Announcement.StageFailed);
+					}
+					if (isPass)
+					{
+						self.StartCoroutine_Auto(self.LerpUIButtonColour(self.scHeatLeft, Color.white, self.scCCol, 1.8f));
+						self.StartCoroutine_Auto(self.LerpUIButtonColour(self.scHeatRight, Color.white, self.scCCol, 1.8f));
+					}
+					return Yield(3, new WaitForSeconds(2.4f));
+				case 3:
+					self.ResetStageComplete();
+					return Yield(4, new WaitForSeconds(0.3f));
+				case 4:
+					if (isPass)
+					{
+						self.scSpark.Stop();
+						self.scSpark.Clear();
+					}
+					else
+					{
+						self.scDusty.Stop();
+						self.scDusty.Clear();
+					}
+					if (newDel != null)
+					{
+						newDel.Call(new object[0]);
+					}
+					YieldDefault(1);
+					return false;
+				default:
+					return Yield(2, new WaitForSeconds(0.7f));
+				}
+			}
+		}
+
+		internal bool isPass;
+
+		internal ICallable newDel;
+
+		internal MenuInterface self;
+
+		public TutorialPanStageGenerator(bool isPass, ICallable newDel, MenuInterface self_)
+		{
+			this.isPass = isPass;
+			this.newDel = newDel;
+			self = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new TutorialPanStageEnumerator(isPass, newDel, self);
+		}
+	}
+
+	[Serializable]
+	internal sealed class LobbyHighlightGenerator : GenericGenerator<WaitForSeconds>
+	{
+		[Serializable]
+		internal sealed class LobbyHighlightEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal GameObject target;
+			internal MenuInterface self;
+
+			public LobbyHighlightEnumerator(MenuInterface self_)
+			{
+				self = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					target = GameObject.Find("objectName");
+					if ((bool)target)
+					{
+						target.AddComponent(typeof(HighlightButton));
+					}
+					YieldDefault(1);
+					return false;
+				default:
+					// The lobby switch happens only in the menu from Photo or Animated mode with a
+					// showcase handler present. The highlight is added 0.2 s after the switch.
+					if (GlobalControl.CURRENTGAMEMODE == GameMode.Menu && (GlobalControl.SHOWCASEMODE == ShowcaseMode.Photo || GlobalControl.SHOWCASEMODE == ShowcaseMode.Animated) && (bool)self.showcaseHandler)
+					{
+						self.showcaseHandler.ChangeShowcaseMode(ShowcaseMode.Lobby);
+						return Yield(2, new WaitForSeconds(0.2f));
+					}
+					YieldDefault(1);
+					return false;
+				}
+			}
+		}
+
+		internal MenuInterface self;
+
+		public LobbyHighlightGenerator(MenuInterface self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new LobbyHighlightEnumerator(self);
+		}
+	}
+
+	[Serializable]
+	internal sealed class ZoomFlashGenerator : GenericGenerator<Coroutine>
+	{
+		[Serializable]
+		internal sealed class ZoomFlashEnumerator : GenericGeneratorEnumerator<Coroutine>, IEnumerator
+		{
+			internal GameObject zFlashFind;
+			internal MenuInterface self;
+
+			public ZoomFlashEnumerator(MenuInterface self_)
+			{
+				self = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					self.zFlasher.Hide(true);
+					YieldDefault(1);
+					return false;
+				default:
+					// The flasher is looked up once by name and cached. If it cannot be found, the
+					// flash is skipped.
+					if (!self.zFlasher)
+					{
+						zFlashFind = GameObject.Find("RSUI_HPFLASH");
+						if ((bool)zFlashFind)
+						{
+							self.zFlasher = (UIButton)zFlashFind.GetComponent(typeof(UIButton));
+						}
+						if (!self.zFlasher)
+						{
+							return false;
+						}
+					}
+					self.zFlasher.Hide(false);
+					self.zFlasher.SetColor(Color.white);
+					// Waits on the 0.8 s fade to transparent before hiding the flasher, so the
+					// hide never cuts the fade short.
+					return Yield(2, self.StartCoroutine_Auto(self.LerpUIButtonColour(self.zFlasher, Color.white, new Color(1f, 1f, 1f, 0f), 0.8f)));
+				}
+			}
+		}
+
+		internal MenuInterface self;
+
+		public ZoomFlashGenerator(MenuInterface self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<Coroutine> GetEnumerator()
+		{
+			return new ZoomFlashEnumerator(self);
+		}
+	}
+
+	[Serializable]
+	internal sealed class TutorialItemBundleGenerator : GenericGenerator<object>
+	{
+		[Serializable]
+		internal sealed class TutorialItemBundleEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal MenuInterface self;
+
+			public TutorialItemBundleEnumerator(MenuInterface self_)
+			{
+				self = self_;
+			}
+
+			/// <summary>
+			/// Waits one frame before checking daily rewards.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					self.CheckDailyRewards();
+					YieldDefault(1);
+					return false;
+				default:
+					return YieldDefault(2);
+				}
+			}
+		}
+
+		internal MenuInterface self;
+
+		public TutorialItemBundleGenerator(MenuInterface self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new TutorialItemBundleEnumerator(self);
+		}
+	}
+
+	[Serializable]
+	internal sealed class CheckAppLaunchDailyRewardsGenerator : GenericGenerator<object>
+	{
+		[Serializable]
+		internal sealed class CheckAppLaunchDailyRewardsEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal DateTime pastDay;
+			internal int pastStage;
+			internal bool isNew;
+			internal MenuInterface self;
+
+			public CheckAppLaunchDailyRewardsEnumerator(MenuInterface self_)
+			{
+				self = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				if (_state == 1)
+				{
+					return false;
+				}
+				// MinValue means server time has not arrived yet. The coroutine keeps yielding
+				// once per frame until it changes. MaxValue skips the reward check entirely.
+				if (self.serverTime == DateTime.MinValue)
+				{
+					return YieldDefault(2);
+				}
+				if (self.serverTime != DateTime.MaxValue)
+				{
+					// Until the tutorial ends, server time is reset to MinValue and no reward is
+					// granted. The reset puts the next run of this check back into waiting.
+					if (!self.tutorialHandler.IsTutorialEnded())
+					{
+						self.serverTime = DateTime.MinValue;
+						return false;
+					}
+					pastDay = default(DateTime);
+					pastStage = default(int);
+					isNew = false;
+					// The stored entries are unboxed directly as DateTime and int, so they must
+					// have been written with those types.
+					if (Player.Instance.extraData.Contains("dailyRewardLastTime"))
+					{
+						pastDay = (DateTime)Player.Instance.extraData["dailyRewardLastTime"];
+					}
+					else
+					{
+						isNew = true;
+					}
+					if (Player.Instance.extraData.Contains("dailyRewardLastStage"))
+					{
+						pastStage = RuntimeServices.UnboxInt32(Player.Instance.extraData["dailyRewardLastStage"]);
+					}
+					else
+					{
+						pastStage = 0;
+					}
+					if (self.debugDisplay)
+					{
+						Debug.Log("Last Check Day: " + pastDay.Date + " Now Day: " + self.serverTime.Date + " Is New: " + isNew);
+					}
+					// Both calendar-day comparisons ignore time of day. Example: last claim on the
+					// 3rd, server date the 4th, so the streak continues with stage pastStage % 5 +
+					// 1, and stage 5 wraps back to 1. A first-ever check (isNew) also lands here,
+					// with pastStage 0, giving stage 1.
+					if (pastDay.Date.AddDays(1.0) == self.serverTime.Date || isNew)
+					{
+						self.EarnDailyReward(pastStage % 5 + 1);
+					}
+					else if (pastDay.Date.AddDays(1.0) < self.serverTime.Date)
+					{
+						self.StartCoroutine_Auto(self.EarnDailyReward(1, true, pastStage));
+					}
+				}
+				YieldDefault(1);
+				return false;
+			}
+		}
+
+		internal MenuInterface self;
+
+		public CheckAppLaunchDailyRewardsGenerator(MenuInterface self_)
+		{
+			self = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new CheckAppLaunchDailyRewardsEnumerator(self);
+		}
+	}
+
+	[Serializable]
+	internal sealed partial class kz : GenericGenerator<object>
+	{
+		[Serializable]
+		internal sealed partial class la : GenericGeneratorEnumerator<object>, IEnumerator
+		{
+			internal int bjl;
+
+			internal int bjm;
+
+			internal bool bjn;
+
+			internal int bjo;
+
+			internal MenuInterface bjp;
+
+			public la(int stage, bool failDay, int failStage, MenuInterface self_)
+			{
+				bjm = stage;
+				bjn = failDay;
+				bjo = failStage;
+				bjp = self_;
+			}
+		}
+
+		internal int stage;
+
+		internal bool failDay;
+
+		internal int failStage;
+
+		internal MenuInterface self;
+
+		public kz(int stage, bool failDay, int failStage, MenuInterface self_)
+		{
+			this.stage = stage;
+			this.failDay = failDay;
+			this.failStage = failStage;
+			self = self_;
+		}
+
+		public override IEnumerator<object> GetEnumerator()
+		{
+			return new la(stage, failDay, failStage, self);
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class PanelledScrollController : MonoBehaviour
+{
+	/// <summary>
+	/// Empty; the class holds no state or behaviour of its own.
+	/// </summary>
+	public override void Main()
+	{
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TutorialChallengeCover : TutorialDisable
+{
+    /// <summary>
+    /// Keeps the cover up until the tutorial reaches disableBeforeStep or this challenge has been
+    /// tried at least three times.
+    /// </summary>
+    public override void CheckStatus()
+    {
+        if (!(bool) base.gameObject.activeInHierarchy)
+        {
+            return;
+        }
+        // The attempt count is read from PlayerPrefs under "ChallengeCount_" plus the challenge
+        // ID; an unset key reads as 0.
+        if ((MenuInterface.selfReference.GetTutorialHandler().tutorialEventIndex < disableBeforeStep)
+            || (PlayerPrefs.GetInt(
+                    Boo.Lang.Runtime.RuntimeServices.op_Addition(
+                        "ChallengeCount_",
+                        MenuInterface.selfReference.currentChallengeID
+                    )
+                ) >= 3))
+        {
+            StartCoroutine(base.CoverCollider());
+            return;
+        }
+
+        EndCover();
+    }
+}
