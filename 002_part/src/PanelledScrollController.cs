@@ -7,7 +7,7 @@ public class PanelledScrollController : MonoBehaviour
 	/// <summary>
 	/// Empty; the class holds no state or behaviour of its own.
 	/// </summary>
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 }

@@ -1,0 +1,83 @@
+// The start: plays the engine's part. It builds the first scene, runs frames and reads a script
+// of commands, one a line (README.md lists them); Debug lines print as they happen and
+// PlayerPrefs live in a file, so a second run continues the first.
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+static class Program
+{
+	static int Main(string[] args)
+	{
+		string script = null, prefs = "playerprefs.txt";
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--prefs" && i + 1 < args.Length) prefs = args[++i];
+			else script = args[i];
+		}
+		if (script == null)
+		{
+			Console.Error.WriteLine("usage: dotnet run --project host -- SCRIPT [--prefs FILE]");
+			return 2;
+		}
+		PlayerPrefs.UseFile(Path.GetFullPath(prefs));
+		Application.persistentDataPath = Path.GetFullPath(prefs) + ".data";
+		Directory.CreateDirectory(Application.persistentDataPath);
+		Engine.SceneBuilder = Scenes.Build;
+		Engine.LoadScene("Startup");
+		foreach (string raw in File.ReadAllLines(script))
+		{
+			string line = raw.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) continue;
+			Console.Out.WriteLine("> " + line);
+			if (!Run(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) || Engine.QuitRequested) break;
+		}
+		PlayerPrefs.Save();
+		return 0;
+	}
+
+	static bool Run(string[] word)
+	{
+		switch (word[0])
+		{
+			case "frames": Engine.RunFrames(int.Parse(word[1])); return true;
+			case "wait": Engine.RunSeconds(float.Parse(word[1], CultureInfo.InvariantCulture)); return true;
+			case "send":
+				GameObject.Find(word[1]).SendMessage(word[2], word.Length > 3 ? Argument(string.Join(" ", word, 3, word.Length - 3)) : null);
+				return true;
+			case "tap":
+				AutoSpriteControlBase control = GameObject.Find(word[1]).GetComponent<AutoSpriteControlBase>();
+				if (control == null) Console.Out.WriteLine("host: no control at " + word[1]);
+				else control.Tap();
+				return true;
+			case "touch":
+				TouchPhase phase = word.Length > 3 ? (TouchPhase)Enum.Parse(typeof(TouchPhase), word[3], true) : TouchPhase.Began;
+				Input.Touch(float.Parse(word[1], CultureInfo.InvariantCulture), float.Parse(word[2], CultureInfo.InvariantCulture), phase);
+				Engine.Step();
+				return true;
+			case "key": Input.PressKey(word[1]); Engine.Step(); return true;
+			case "text": Console.Out.WriteLine(Describe(word[1])); return true;
+			case "quit": return false;
+			default: Console.Out.WriteLine("host: unknown command " + word[0]); return true;
+		}
+	}
+
+	static object Argument(string text)
+	{
+		if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) return i;
+		if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
+		return text;
+	}
+
+	// The text and shown state of the control at a path.
+	static string Describe(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		string state = go.activeInHierarchy ? "active" : "inactive";
+		SpriteText label = go.GetComponent<SpriteText>();
+		if (label != null) return path + ": \"" + label.Text + "\" " + state + (label.IsHidden() ? " hidden" : "");
+		SpriteRoot sprite = go.GetComponent<SpriteRoot>();
+		return path + ": " + state + (sprite != null && sprite.IsHidden() ? " hidden" : "");
+	}
+}

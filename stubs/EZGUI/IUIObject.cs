@@ -1,0 +1,8 @@
+// Stand-in for EZGUI's control interface and value-changed delegate (the UI library is not part
+// of this project).
+public interface IUIObject
+{
+	bool controlIsEnabled { get; set; }
+}
+
+public delegate void EZValueChangedDelegate(IUIObject obj);

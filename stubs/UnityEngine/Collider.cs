@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine.Collider and its shapes (the engine is not part of this project):
+// enabled state and the plain box and sphere tests that Physics.Raycast uses.
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public Vector3 size = Vector3.one;
+	}
+
+	public class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+	}
+}

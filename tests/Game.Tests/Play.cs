@@ -1,0 +1,36 @@
+// Test helper: a fresh start of the engine stand-in for each test, with prefs in memory, script
+// faults thrown into the test and the Debug lines kept for checking.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play : IDisposable
+{
+	readonly TextWriter console = Console.Out;
+	readonly StringWriter log = new StringWriter();
+
+	protected Play()
+	{
+		Engine.Reset();
+		Engine.RethrowExceptions = true;
+		Engine.SceneBuilder = Scenes.Build;
+		PlayerPrefs.UseFile(null);
+		Console.SetOut(log);
+	}
+
+	public void Dispose() { Console.SetOut(console); }
+
+	protected List<string> Lines { get { return new List<string>(log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); } }
+
+	// Ends this start of the program and begins another with the same prefs, as a second run of
+	// the start command does.
+	protected void Restart()
+	{
+		Engine.Reset();
+		log.GetStringBuilder().Clear();
+	}
+}
