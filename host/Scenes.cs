@@ -32,7 +32,20 @@ public static class Scenes
 		loader.uiManager = manager;
 	}
 
+	// The scene the loader loads: the game's state object (kept across scenes by GlobalControl).
 	static void Init()
 	{
+		GlobalControlObject();
+	}
+
+	// _GlobalControl: the game's state, storage and offers; loading the saved player happens as it
+	// wakes.
+	public static GameObject GlobalControlObject()
+	{
+		GameObject globalControl = new GameObject("_GlobalControl");
+		globalControl.AddComponent<GlobalControl>();
+		globalControl.AddComponent<StorageManager>();
+		globalControl.AddComponent<OfferManager>();
+		return globalControl;
 	}
 }

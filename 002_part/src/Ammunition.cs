@@ -1,6 +1,7 @@
 using UnityEngine;
 
-public enum AmmoTypes { rifle, shotgun, pistol, magnum };
+// The calibre members after magnum are the ones Attachment_SubstituteMesh tests.
+public enum AmmoTypes { rifle, shotgun, pistol, magnum, Ammo_338LM, Ammo_30_06, Ammo_762x54 };
 
 [System.Serializable]
 public class Ammunition {

@@ -91,6 +91,12 @@ public partial class MenuInterface : MonoBehaviour
 
 	}
 
+	// Runs the alley tutorial once per player (lb)
+	public virtual IEnumerator AlleyTutorial()
+	{
+		return new lb(this).GetEnumerator();
+	}
+
 	[Serializable]
 	internal sealed class lb : GenericGenerator<object>
 	{
@@ -296,6 +302,12 @@ public partial class MenuInterface : MonoBehaviour
 			}
 		}
 
+	}
+
+	// The end-of-tournament popup; ends when tournEnder is set (lf)
+	public virtual IEnumerator ShowEndingTournament()
+	{
+		return new lf(this).GetEnumerator();
 	}
 
 	[Serializable]

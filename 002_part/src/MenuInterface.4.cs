@@ -7,30 +7,6 @@ using Boo.Lang.Runtime;
 
 public partial class MenuInterface : MonoBehaviour
 {
-    internal sealed partial class ef : GenericGenerator<Coroutine>
-    {
-        internal sealed partial class eg : GenericGeneratorEnumerator<Coroutine>, IEnumerator
-        {
-            public override bool MoveNext()
-            {
-                switch (_state)
-                {
-                    case 0:
-                        // Fades the ammo glow in to white over 0.3 s and back to transparent over
-                        // 0.5 s, run one after the other.
-                        return Yield(2, aur.StartCoroutine_Auto(aur.LerpUIButtonColour(aur.tbAmmoGlow, new Color(1f, 1f, 1f, 0f), Color.white, 0.3f)));
-                    case 2:
-                        return Yield(3, aur.StartCoroutine_Auto(aur.LerpUIButtonColour(aur.tbAmmoGlow, Color.white, new Color(1f, 1f, 1f, 0f), 0.5f)));
-                    case 3:
-                        YieldDefault(1);
-                        return false;
-                    default:
-                        return false;
-                }
-            }
-        }
-    }
-
     [Serializable]
     internal sealed class AmmoGlowRedGenerator : GenericGenerator<Coroutine>
     {
@@ -505,6 +481,12 @@ public partial class MenuInterface : MonoBehaviour
         }
     }
 
+    // Returns to the showcase and opens the destination mode (ReturnToShowcaseGenerator)
+    public virtual IEnumerator LaunchShowcase(GameMode showcaseDestination)
+    {
+        return new ReturnToShowcaseGenerator(showcaseDestination, this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class ReturnToShowcaseGenerator : GenericGenerator<object>
     {
@@ -609,6 +591,12 @@ public partial class MenuInterface : MonoBehaviour
         }
     }
 
+    // Fades in after the load fade time (ShowcaseFadeInGenerator)
+    public virtual IEnumerator ShowcaseDelayFadein()
+    {
+        return new ShowcaseFadeInGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class ShowcaseFadeInGenerator : GenericGenerator<WaitForSeconds>
     {
@@ -661,6 +649,11 @@ public partial class MenuInterface : MonoBehaviour
                 }
             }
         }
+    }
+
+    public virtual IEnumerator StartRange()
+    {
+        return new StartRangeGenerator(this).GetEnumerator();
     }
 
     [Serializable]
@@ -982,12 +975,18 @@ public partial class MenuInterface : MonoBehaviour
         }
     }
 
+    // Leaves the range for the showcase and menu (ReturnToMenuGenerator)
+    public virtual IEnumerator RangeExitFading()
+    {
+        return new ReturnToMenuGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
-    internal sealed partial class fj : GenericGenerator<WaitForSeconds>
+    internal sealed partial class ReturnToMenuGenerator : GenericGenerator<WaitForSeconds>
     {
         internal MenuInterface axa;
 
-        public fj(MenuInterface self_)
+        public ReturnToMenuGenerator(MenuInterface self_)
         {
             axa = self_;
         }

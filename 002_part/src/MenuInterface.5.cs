@@ -140,6 +140,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
         }
     }
 
+    public virtual System.Collections.IEnumerator PlayTBCoin()
+    {
+        return new PlayTBCoinGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class PlayTBCoinGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
@@ -553,6 +558,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
         }
     }
 
+    public virtual System.Collections.IEnumerator PlayLevelUp()
+    {
+        return new PlayLevelUpGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class PlayLevelUpGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
@@ -650,6 +660,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
         }
     }
 
+    public virtual System.Collections.IEnumerator ShowSpinningCoin()
+    {
+        return new ShowSpinningCoinGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class ShowSpinningCoinGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
@@ -720,6 +735,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
                 }
             }
         }
+    }
+
+    public virtual System.Collections.IEnumerator PlayFireworks(UnityEngine.GameObject spinningCoin)
+    {
+        return new PlayFireworksGenerator(spinningCoin, this).GetEnumerator();
     }
 
     [Serializable]
@@ -811,6 +831,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
                 return Yield(3, new UnityEngine.WaitForSeconds(2f));
             }
         }
+    }
+
+    public virtual System.Collections.IEnumerator PlayRandomClip(UnityEngine.AudioClip[] audioClips, float OffsetTime)
+    {
+        return new PlayRandomClipGenerator(audioClips, OffsetTime).GetEnumerator();
     }
 
     [Serializable]
@@ -1041,6 +1066,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
             public Enumerator(MenuInterface self_)
             {
                 menu = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                throw new System.NotImplementedException("menu");
             }
         }
     }

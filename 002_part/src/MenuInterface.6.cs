@@ -2,26 +2,6 @@ using System;
 using System.Collections.Generic;
 
 public partial class MenuInterface : UnityEngine.MonoBehaviour {
-    internal sealed partial class gr : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-        internal sealed partial class gs : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-            /// <summary>
-            /// Fades out, waits mainFadeTime seconds, then opens the landing UI.
-            /// </summary>
-            public override bool MoveNext() {
-                switch (_state) {
-                case 0:
-                    azt.FadeOut();
-                    return Yield(2, new UnityEngine.WaitForSeconds(azt.mainFadeTime));
-                case 2:
-                    azt.OpenLandingUI();
-                    YieldDefault(1);
-                    break;
-                }
-                return false;
-            }
-        }
-    }
-
     [System.Serializable]
     internal sealed class LandingToShowcaseGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal MenuInterface menu;
@@ -257,6 +237,12 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
                 return false;
             }
         }
+    }
+
+    // Tears the session down and returns to the login screen (LogoutGenerator)
+    public virtual System.Collections.IEnumerator LogoutClearPlayer()
+    {
+        return new LogoutGenerator(this).GetEnumerator();
     }
 
     [System.Serializable]
@@ -826,17 +812,6 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
                 }
                 return false;
             }
-        }
-    }
-
-    [System.Serializable]
-    internal sealed partial class hz : Boo.Lang.GenericGenerator<object> {
-        internal MenuInterface menu;
-        public hz(MenuInterface menu) {
-            this.menu = menu;
-        }
-        public override IEnumerator<object> GetEnumerator() {
-            return new MenuInterface.hz.ia(menu);
         }
     }
 }

@@ -12,10 +12,67 @@ using Random = UnityEngine.Random;
 
 public partial class MenuInterface : MonoBehaviour
 {
+	// The animated range results screen (jf)
+	public virtual IEnumerator AnimateResultScreen()
+	{
+		return new jf(this).GetEnumerator();
+	}
+
 	internal sealed partial class jf : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
+		internal MenuInterface menu;
+
+		public jf(MenuInterface self_)
+		{
+			menu = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new jg(menu);
+		}
+
 		internal sealed partial class jg : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
+			internal StorageManager.RangeResult bem;
+
+			internal bool ben;
+
+			internal string beo;
+
+			internal float bep;
+
+			internal int beq;
+
+			internal int ber;
+
+			internal int bes;
+
+			internal bool bet;
+
+			internal GameObject beu;
+
+			internal int bev;
+
+			internal float bew;
+
+			internal int bex;
+
+			internal bool bey;
+
+			internal string bez;
+
+			internal int bfa;
+
+			internal GameObject bfb;
+
+			internal MenuInterface bfc;
+
+			public jg(MenuInterface self_)
+			{
+				bfc = self_;
+			}
+
 			/// <summary>
 			/// Coroutine state machine for the animated results screen. State 0 (default) sets up
 			/// the prize values, state 2 steps the hit pips, state 3 slides the score bar, state 4
@@ -180,7 +237,7 @@ public partial class MenuInterface : MonoBehaviour
 					// Pending experience counts toward the threshold because it is added to weapon
 					// experience in the same payout.
 					if (Player.Instance.previousRank + 1 <
-					    Extensions.get_length((Array) GlobalControl.RANKINCREMENTS))
+					    Extensions.get_length((System.Array) GlobalControl.RANKINCREMENTS))
 					{
 						if (Player.Instance.Score + bfc.totalPrize + bes >= ber)
 						{
@@ -283,7 +340,7 @@ public partial class MenuInterface : MonoBehaviour
 
 					bfc.resultPrizeTotalInner.Text = "0";
 					bev = 0;
-					while (bev < Extensions.get_length((Array) bfc.sValues))
+					while (bev < Extensions.get_length((System.Array) bfc.sValues))
 					{
 						bfc.resultPrizeInner[bev].Text = "0";
 						bfc.resultPrizeInfo[bev].Text = "-";
@@ -321,7 +378,7 @@ public partial class MenuInterface : MonoBehaviour
 			/// </summary>
 			private bool ContinuePips()
 			{
-				if (bex < Extensions.get_length((Array) bfc.resultPips) && bfc.checkCurr < bfc.checkTarHits)
+				if (bex < Extensions.get_length((System.Array) bfc.resultPips) && bfc.checkCurr < bfc.checkTarHits)
 				{
 					AudioHandler.PlayUISound(AudioHandler.aUIResultDropDown);
 					bfc.resultPips[bex].BringIn();
@@ -339,7 +396,7 @@ public partial class MenuInterface : MonoBehaviour
 			/// </summary>
 			private bool ContinuePrizes()
 			{
-				while (bfa < Extensions.get_length((Array) bfc.resultPrizeInner))
+				while (bfa < Extensions.get_length((System.Array) bfc.resultPrizeInner))
 				{
 					// As with the call above, the return value is discarded here. Only the row for
 					// info index 1 is run as a coroutine, and index 3 goes through
@@ -437,6 +494,12 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
+	// Validates the offers, then launches a sale weapon or an upgrade offer (jl)
+	public virtual IEnumerator ValidateOffer()
+	{
+		return new jl(this).GetEnumerator();
+	}
+
 	[Serializable]
 	internal sealed class jl : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
@@ -490,6 +553,12 @@ public partial class MenuInterface : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	// The mechanic's upgrade offer once the tutorial is over (jn)
+	public virtual IEnumerator LaunchUpgradeOffer()
+	{
+		return new jn(this).GetEnumerator();
 	}
 
 	[Serializable]
@@ -726,6 +795,12 @@ public partial class MenuInterface : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	// Brings in or dismisses a popup; storeItem gives the popup's icon (jv)
+	public virtual IEnumerator HandlePopUp(PanelType panelType, bool bringIn, StoreItem storeItem)
+	{
+		return new jv(panelType, bringIn, storeItem, this).GetEnumerator();
 	}
 
 	[Serializable]

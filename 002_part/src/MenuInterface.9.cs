@@ -914,6 +914,12 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
+	// Shows the daily reward popup for a stage; failDay marks a missed day at failStage (kz)
+	public virtual IEnumerator EarnDailyReward(int stage, bool failDay, int failStage)
+	{
+		return new kz(stage, failDay, failStage, this).GetEnumerator();
+	}
+
 	[Serializable]
 	internal sealed partial class kz : GenericGenerator<object>
 	{

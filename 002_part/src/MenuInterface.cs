@@ -1,8 +1,1458 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 public partial class MenuInterface : MonoBehaviour
 {
+	// The menu instance, for scripts that have no reference to it
+	public static MenuInterface selfReference;
+
+	// Controllers and UI roots
+	public GlobalControl globalControl;
+	public StorageManager storageManager;
+	public GameObject UIMan;
+	public GameObject popUpParent;
+	public UIPanelManager panelManager;
+	public TutorialHandler tutorialHandler;
+
+	// Popup backgrounds
+	public UIBistateInteractivePanel weaponPurchaseBackground;
+	public UIBistateInteractivePanel attachmentPurchaseBackground;
+	public UIBistateInteractivePanel dealerPurchaseBackground;
+	public UIBistateInteractivePanel dialougeBackground;
+	public UIBistateInteractivePanel genericLargeBackground;
+	public UIBistateInteractivePanel simpleupgradesBackground;
+	public UIBistateInteractivePanel levelUpBackground;
+	public UIBistateInteractivePanel ammoboxBackground;
+	public UIBistateInteractivePanel inviteFriendsBackground;
+	public UIBistateInteractivePanel loginPanelBackground;
+	public UIBistateInteractivePanel loginEmailPanelBackground;
+	public UIBistateInteractivePanel timegatePanelBackground;
+	public UIBistateInteractivePanel timegateAnimatingBackground;
+	public UIBistateInteractivePanel trainingAnimatingBackground;
+	public UIBistateInteractivePanel loginEmailPasswordPanelBackground;
+
+	// Range options
+	public UIRadioBtn InGameRightHanded;
+	public UIRadioBtn InGameLeftHanded;
+	public UIRadioBtn InGameInverted;
+	public UIRadioBtn InGameStandardInverted;
+	public UIRadioBtn InGameSFXOn;
+	public UIRadioBtn InGameSFXOff;
+	public UIRadioBtn InGameMusicOn;
+	public UIRadioBtn InGameMusicOff;
+	public UIRadioBtn InGameAccelerometerOn;
+	public UIRadioBtn InGameAccelerometerOff;
+	public UIRadioBtn InGameSnipeSliderOn;
+	public UIRadioBtn InGameSnipeSilderOff;
+	public UISlider rangeAccelSlider;
+
+	// Timegate popups
+	public TimegateController timegateController;
+	public UIBistateInteractivePanel timegateUnlockPopup;
+	public UIBistateInteractivePanel timegatePopup;
+
+	// Friends buttons, zoom text and Android back tap
+	public GameObject friendsMoveButtons;
+	public SpriteText zoomText;
+	public Transform androidBackPosition;
+
+	// Simple upgrades pips and info
+	public GameObject statParent;
+	public GameObject trainingPip1;
+	public GameObject trainingPip2;
+	public GameObject trainingPip3;
+	public GameObject trainingPip4;
+	public GameObject trainingPip5;
+	public GameObject filledPips1;
+	public GameObject filledPips2;
+	public GameObject filledPips3;
+	public GameObject filledPips4;
+	public GameObject filledPips5;
+	public GameObject[] filledPipGroup;
+	public GameObject[] trainingGroup;
+	public GameObject navArrowRoot_SU;
+	public GameObject navArrowLeft_SU;
+	public GameObject navArrowRight_SU;
+	public GameObject extraInfoGroup_SU;
+	public SpriteText increaseDetail_SU;
+	public SpriteText increaseTitle_SU;
+	public SpriteText percentageText_SU;
+	public GameObject noUpgradesAvailable_SU;
+
+	// Level-up popup
+	public UIButton levelUpShareButton;
+	public GameObject levelUpShareCover;
+	public UIButton LUP_Standard;
+	public UIButton LUP_LongButton;
+
+	// Options restart confirmation
+	public GameObject OptionsConfirmRestart;
+
+	// Level-up popup elements
+	public UIBistateInteractivePanel levelUpPopup;
+	public UIPanel levelUpBluePanel;
+	public BulgeBar levelUpBulgeBar;
+	public UIPanel levelUpBarHolder;
+	public SpriteText levelUpPromotedLabel;
+	public SpriteText levelUpGratsLabel;
+	public SpriteText levelUpRankName;
+	public UIPanel levelUpRankNamePanel;
+	public UIPanel levelUpRankPanel;
+	public SpriteText levelUpRankNoLabel;
+	public UIPanel levelUpRankNoPanel;
+	public UIButton levelUpCoins;
+	public UIPanel levelUpCoinsPanel;
+	public UIPanel levelUpButtonPanel;
+	public UIPanel levelUpPromotionHolder;
+
+	// Screen alignment
+	public Transform uiScreenHelper;
+	public float uiScreenRight;
+	public float uiScreenLeft;
+	public float uiScreenRightGUISpace;
+	public float uiScreenLeftGUISpace;
+
+	// Debug output
+	public bool debugDisplay;
+
+	// Achievements and screenshots
+	public UIBistateInteractivePanel achievementPanel;
+	public UIBistateInteractivePanel screenShotConfirm;
+	public UIBistateInteractivePanel screenshotPopup;
+	public Material screenshotPreview;
+	public GameObject screenshotObject;
+
+	// In-range joystick slider and level 5+ icon
+	public UISlider inGameJoySlider;
+	public Renderer superIndicator;
+	public UIButton ssSaveButton;
+	public UIButton ssShareButton;
+
+	// Ammo box
+	public UIBistateInteractivePanel ammoBoxPanel;
+	public GameObject[] ammoBoxPanels;
+	public GameObject[] ammoBoxBkgPanels;
+	public bool ammoBoxTicking;
+	public bool ammoBoxRTCounter;
+	public GameObject ammoBoxEjectShellPrefab;
+
+	// Login and profile panel
+	public UITextField usernameLoginInput;
+	public UITextField passwordLoginInput;
+	public SpriteText passwordLoginDispText;
+	public SpriteText usernameLoginDispText;
+	public UITextField mergeLoginInput;
+	public SpriteText mergeInfoLabel;
+	public UIBistateInteractivePanel loginMergePanel;
+	public UIPanel profilePanel;
+
+	// Login via email
+	public UITextField emailInfoInput;
+	public UIButton emailLoginButton;
+	public UIButton emailLoginNextArrowButton;
+	public UIBistateInteractivePanel loginViaEmailPasswordPopup;
+	public UIBistateInteractivePanel loginViaEmailUsernamePopup;
+
+	// Challenge results
+	public UIBistateInteractivePanel resultMessagePanel;
+	public UIBistateInteractivePanel challengeResultStamps;
+	public UIBistateInteractivePanel CHR_ChallengePanel;
+	public UIBistateInteractivePanel CHR_TryAgainPanel;
+	public UIBistateInteractivePanel CHR_ReplyPanel;
+	public UIBistateInteractivePanel CHR_ViewReplayPanel;
+	public UIButton simUiTutDarken;
+	public SpriteText player_Name;
+	public SpriteText player_Time;
+	public SpriteText player_Headshots;
+	public SpriteText player_Stat;
+	public SpriteText player_Accuracy;
+	public SpriteText player_Score;
+	public SpriteText player_Result;
+	public GameObject cash_IconChallenges;
+	public SpriteText challenger_Name;
+	public SpriteText challenger_Time;
+	public SpriteText challenger_Headshots;
+	public SpriteText challenger_Stat;
+	public SpriteText challenger_Accuracy;
+	public SpriteText challenger_Score;
+	public SpriteText challenger_Result;
+	public SpriteText result_ChallengeMessage;
+	public GameObject tryAgainCover;
+
+	// Profile page
+	public SpriteText profile_Username_Text;
+	public SpriteText profile_RankNumber_Text;
+	public SpriteText profile_RankName_Text;
+	public SpriteText profile_Ratio_Text;
+	public SpriteText profile_Percentage_Text;
+	public BulgeBar profileProgressBar;
+	public GameObject profileFriendBlock;
+
+	// Invite popup, dealer plane and delivery icon
+	public SpriteText inviteFriendName;
+	public GameObject dealerPlane;
+	public GameObject deliveryIcon_myGuns;
+
+	// Leaderboards
+	public GameObject rightLeaderboardTab;
+	public GameObject leftLeaderboardTab;
+	public SpriteText noScoresMessage;
+
+	// Personal info page
+	public UITextField changePassOrig;
+	public UITextField changePassNew;
+	public UITextField changePassConf;
+	public SpriteText changePassOrigLabel;
+	public SpriteText changePassNewLabel;
+	public SpriteText changePassConfLabel;
+	public UIButton changePassModifyBtn;
+	public UIButton puiFacebookLogin;
+	public SpriteText puiFacebookStatus;
+
+	// Invite, generic, training, challenge-sent and achievement popups
+	public UIBistateInteractivePanel inviteFriendPanel;
+	public GameObject endGameFriendUI;
+	public UIBistateInteractivePanel genericPopup;
+	public SpriteText genericPopupText;
+	public SpriteText genericPopupTitle;
+	public UIButton genericPopupBtn;
+	public UIBistateInteractivePanel trainingPopup;
+	public UIButton trainingCertBtn;
+	public GameObject trainingPopUpCollider;
+	public Transform trainingCertificateBackground;
+	public UIBistateInteractivePanel cspPopup;
+	public SpriteText cspUsernameText;
+	public UIButton cspBackBtn;
+	public UIBistateInteractivePanel ispPopup;
+	public SpriteText ispUsernameText;
+	public UIButton ispBackBtn;
+	public UIBistateInteractivePanel achEarnedPopup;
+	public SpriteText achEarnedPreText;
+	public SpriteText achEarnedText;
+
+	// Menu and landing roots
+	public GameObject scNxtBtn;
+	public GameObject scNxtBtnLnd;
+
+	// Result toggle text and statistics scrollers
+	public SpriteText resultTextToggle;
+	public UIScrollList suiScrollerLeftLeft;
+	public UIScrollList suiScrollerLeftRight;
+	public UIScrollList suiScrollerRight;
+
+	// Login selection
+	public UIBistateInteractivePanel loginSelectionPopup;
+	public GameObject loginSelectionCover;
+	public UIBistateInteractivePanel loginViaEmailPopup;
+	public UIBistateInteractivePanel loginOffline;
+	public UIButton facebookLoginSelect;
+	public UIButton facebookLoginSelectArrow;
+	public SpriteText facebookLoginSelectText;
+
+	// Simulator options popup
+	public UIBistateInteractivePanel simOptionsPopup;
+	public bool simOptionsUp;
+
+	// Tournament popup
+	public UIBistateInteractivePanel tpdPopup;
+	public Transform[] tpdSpawns;
+	public TournamentPerson[] tpdHolders;
+	public SpriteText tpdTapCont;
+	public SpriteText tpdCharDesc;
+
+	// Dealer
+	public UIBistateInteractivePanel dealerPurchPopup;
+	public GameObject purchaseButtonGroup;
+	public SpriteText dealerPurchCoins;
+	public SpriteText dealerPurchCash;
+	public SpriteText dealerGunDescription;
+	public UIButton dealerPurchCoinsBtn;
+	public UIButton dealerPurchCashBtn;
+	public SpriteText dealerWeaponNamePopupA;
+	public SpriteText dealerWeaponNameStrip;
+	public SpriteText dealerCashCost;
+	public SpriteText dealerCoinsCost;
+	public UIButton dealerFullScreenButton;
+	public SpriteText dealerWeaponNameType;
+	public SpriteText dealerStatsDesc;
+	public GameObject dealerAlliedLogo;
+	public GameObject dealerLogoContainer;
+	public UIButton dealerPurchBtn;
+	public UIButton dealerPurchDelivery;
+	public UIButton dealerPurchIcon;
+	public GameObject dealerButtonPanel;
+	public GameObject dealerCashIcon;
+	public GameObject dealerCoinIcon;
+	public GameObject dealerCashRoot;
+	public GameObject dealerCoinRoot;
+	public GameObject dealerOrText;
+	public GameObject dealerGiftRoot;
+	public UIButton dealerSaleStamp;
+
+	// Attachment purchase
+	public UIBistateInteractivePanel attachPurchPopup;
+	public SpriteText attachPurchCoins;
+	public SpriteText attachPurchCash;
+	public UIButton attachPurchCoinsBtn;
+	public UIButton attachPurchCashBtn;
+	public SpriteText attachPurchName;
+	public GameObject APC_orLabel;
+	public Transform attachImagePlacement;
+	public StatisticDiffer attachPurchTopSlider;
+	public StatisticDiffer attachPurchBottomSlider;
+
+	// Range menus
+	public GameObject rangePauseMenu;
+	public GameObject rangeOptionsMenu;
+	public GameObject rangeStartedMenu;
+
+	// Dealer statistics
+	public UIPanel dealerStatPanelRight;
+	public UIPanel dealerStatPanelLeft;
+	public Transform dealerStatOpenArrow;
+	public SpriteText dealerTextObject;
+	public GameObject dealerNewButton;
+
+	// Progress merge
+	public UIBistateInteractivePanel progMergePanel;
+	public SpriteText progMergeScoreL;
+	public SpriteText progMergeCOwnedL;
+	public SpriteText progMergeCPurchasedL;
+	public SpriteText progMergePML;
+	public SpriteText progMergePMEarntL;
+	public SpriteText progMergePMPurchL;
+	public SpriteText progMergePWarnL;
+	public SpriteText progMergeScoreS;
+	public SpriteText progMergeCOwnedS;
+	public SpriteText progMergeCPurchasedS;
+	public SpriteText progMergePMS;
+	public SpriteText progMergePMEarntS;
+	public SpriteText progMergePMPurchS;
+	public SpriteText progMergePWarnS;
+
+	// Score feed and fire mode
+	public SpriteText scoreFeed_1;
+	public UIButton rangeFireModeBtn;
+
+	// Landing UI
+	public UIPanel landingUI;
+
+	// Stage complete
+	public GameObject stageCompleteParent;
+	public UIBistateInteractivePanel stageCompleteLeft;
+	public UIBistateInteractivePanel stageCompleteRight;
+
+	// Ammo box buttons
+	public UIButton ammoBoxRefillBtn;
+	public UIButton ammoBoxInviteBtn;
+	public UIButton ammoBoxWaitBtn;
+
+	// Challenges screen
+	public SpriteText challengeWins_Text;
+	public SpriteText challengeLosses_Text;
+	public UIButton challengeAcceptBtn;
+	public GameObject acceptChallengeBlocker;
+	public UIRadioBtn challengeOutbox;
+	public UIRadioBtn challengeInbox;
+
+	// Landing panel
+	public UIPanel landingPanel;
+	public Transform landingPanelPos;
+
+	// Grenade button
+	public UIButton rangeGrenadeButton;
+	public UIButton rangeGrenadeIcon;
+	public SpriteText rangeGrenadeText;
+
+	// Tab bar
+	public bool tabBarShowing;
+	public Transform tabBar;
+	public UIPanel tabBarPanel;
+	public SpriteText tabBarWeaponName;
+	public UIButton tabBarBackBtn;
+	public UIButton tabBarBackArrow;
+	public UIButton tabBarBackHidden;
+	public SpriteText tabBarPrizeMoney;
+	public SpriteText tabBarCoins;
+	public Transform tabBarAmmoBox;
+	public GameObject rankIcon;
+	public SpriteText rankNumber;
+	public BulgeBar rankProgressBar;
+	public SpriteText tabUsername;
+	public ParticleSystem tbCashInUp;
+	public ParticleSystem tbCoinsInUp;
+	public ParticleSystem tbCoinInUp;
+
+	// Result experience bar
+	public BulgeBar resultProgressBar;
+	public SpriteText resultNextLevel;
+
+	// Rank materials
+	public Material rankMaterial;
+	public Material secondaryRankMaterial;
+
+	// Simple upgrades plane and simulator texts
+	public GameObject simpleUpgradesPlane;
+	public SpriteText simMoneyText;
+	public SpriteText simCoinText;
+
+	// Range tutorial popups
+	public UIBistateInteractivePanel rangeTutorialPopup;
+	public TutorialPopupHandler rangeTutorialPopupHandler;
+	public UIBistateInteractivePanel rangeTutorialPopupThin;
+	public TutorialPopupHandler rangeTutorialPopupHandlerThin;
+
+	// Fades
+	public UIBistateInteractivePanel mainFade;
+	public UIBistateInteractivePanel snapshotFade;
+	public SpriteText mainFadeText;
+	public UIBistateInteractivePanel tournFade;
+
+	// Challenges coming soon and processing popup
+	public UIBistateInteractivePanel challengeComingSoon;
+	public UIBistateInteractivePanel challengeComingSoonBackground;
+	public GameObject imageProccessPopup;
+
+	// Dialogue popup
+	public UIBistateInteractivePanel dpwPopup;
+	public SpriteText dpwName;
+	public SpriteText dpwText;
+	public SpriteText dpwInstText;
+	public SpriteText dpwTitleText;
+	public UIButton[] dpwButtons;
+	public UIButton dpwArrowLeft;
+	public UIButton dpwArrowRight;
+	public UIButton dpwPlane;
+	public GameObject dpwPurchaseObject;
+	public UIButton dpwPurchaseButton;
+	public SpriteText dpwPurchasePrice;
+	public SpriteText dpwPurchaseText;
+
+	// Generic large popup
+	public UIBistateInteractivePanel glpPopup;
+	public SpriteText glpText;
+	public SpriteText glpTitleText;
+	public UIButton glpButton;
+
+	// Speech popup
+	public UIBistateInteractivePanel speechPopup;
+	public SpriteText speechName;
+	public SpriteText speechText;
+
+	// Simple upgrades screen
+	public SpriteText simpleUpgradesDialougeName;
+	public GameObject accuracyCover_SU;
+	public GameObject capacityCover_SU;
+	public GameObject damageCover_SU;
+	public GameObject operationCover_SU;
+	public GameObject stabilityCover_SU;
+	public GameObject essentialCover_SU;
+	public GameObject cashButton_SU;
+	public GameObject deliverButton_SU;
+	public GameObject coinsButton_SU;
+	public GameObject purchasedButton_SU;
+	public StatisticDiffer statProgress_SU;
+	public GameObject upgradeImage_SU;
+	public GameObject splitText_SU;
+	public SpriteText recommendedUpgrade_SU;
+	public SpriteText recommendedName_SU;
+	public SpriteText recommendedType_SU;
+	public SpriteText attributeName_SU;
+	public SpriteText purchaseStatus_SU;
+	public SpriteText purchaseCashAmount_SU;
+	public SpriteText purchaseCoinsAmount_SU;
+
+	// Tab bar ammo glow and watermark
+	public UIButton tbAmmoGlow;
+	public GameObject cameraUIObject;
+
+	// Simulator options
+	public UIRadioBtn simMotionSlow;
+	public UIRadioBtn simMotionStandard;
+	public UIRadioBtn simAmmoUnlimited;
+	public UIRadioBtn simAmmoStandard;
+	public UIRadioBtn simSFXOn;
+	public UIRadioBtn simSFXOff;
+	public UIRadioBtn simEnvironmentBasic;
+	public UIRadioBtn simEnvironmentLive;
+
+	// Simulator UI
+	public GameObject simuiMain;
+	public GameObject simuiExit;
+	public UIStateToggleBtn simUpgradeBtn;
+	public UIStateToggleBtn simOptionsBtn;
+	public UIButton simOptionsTab;
+
+	// Options
+	public UIRadioBtn controlJoystick;
+	public UIRadioBtn controlScreen;
+	public UIRadioBtn leftHanded;
+	public UIRadioBtn rightHanded;
+	public UIRadioBtn yInverted;
+	public UIRadioBtn yStandard;
+	public UIRadioBtn slideOff;
+	public UIRadioBtn slideOn;
+	public UIRadioBtn typeTilt;
+	public UIRadioBtn typeStick;
+	public UIRadioBtn SFXOff;
+	public UIRadioBtn SFXOn;
+	public UIRadioBtn musicOn;
+	public UIRadioBtn musicOff;
+	public UIRadioBtn chEvery;
+	public UIRadioBtn chFriend;
+	public UIRadioBtn notOff;
+	public UIRadioBtn notOn;
+	public UIRadioBtn ammoNotOn;
+	public UIRadioBtn ammoNotOff;
+	public UIRadioBtn graphicsLow;
+	public UIRadioBtn graphicsMed;
+	public UIRadioBtn graphicsHig;
+	public SpriteText versionNumber;
+	public UISlider ouiSlider;
+	public UISlider ouiJoySlider;
+	public GameObject graphicsGroup;
+	public SpriteText audioHeader1;
+	public SpriteText audioHeader2;
+	public SpriteText audioHeader3;
+
+	// Reload mini-game
+	public UIProgressBar reloadSlider;
+	public Transform reloadPointA;
+	public Transform reloadPointB;
+	public float reloadGameA;
+	public float reloadGameB;
+	public UIButton reloadGameBtn;
+	public UIButton reloadGameLeft;
+	public UIButton reloadGameRight;
+	public UIButton reloadGameMid;
+	public GameObject reloadGameGroup;
+	public Transform sweetStartPoint;
+	public Transform sweetEndPoint;
+	public GameObject sweetPointObject;
+
+	// Range HP bar
+	public BulgeBar rangeHPBar;
+	public UIButton hpGroup;
+
+	// Menu scaling
+	public float menuScaleFactor;
+
+	// Attachment purchase layout
+	public Transform APC_CoinGroup;
+	public Transform APC_CashGroup;
+	public SpriteText APC_promptText;
+	public Transform initialPositionCoins;
+	public Transform initialPositionCash;
+	public Transform iconCost;
+
+	// Purchase confirmations
+	public UIBistateInteractivePanel purchaseConfirmationPanel;
+	public UIBistateInteractivePanel purchaseWeaponSimConfirmation;
+	public SpriteText weaponSim_GunName;
+	public SpriteText weaponSim_Description;
+	public SpriteText weaponSim_CashCost;
+	public SpriteText weaponSim_CoinCost;
+	public UIButton weaponSimCashBtn;
+	public UIButton weaponSimCoinBtn;
+
+	// Catalogue lists
+	public Weapon[] weaponList;
+	public Camouflage[] camouflageSettingList;
+
+	// Sound
+	public AudioListener uiListener;
+
+	// Simple upgrades purchase popup
+	public UIBistateInteractivePanel popup_SU;
+	public SpriteText SUPOP_name;
+	public GameObject SUPOP_bCash;
+	public GameObject SUPOP_bCoin;
+	public SpriteText SUPOP_priceCash;
+	public SpriteText SUPOP_priceCoin;
+
+	// Joystick
+	public UIButton leftJoystick;
+
+	// Simple ranges
+	public UIPanel simpleRangeUI;
+	public GameObject simpleRangeTargetIn;
+	public GameObject simpleRangeTargetOut;
+	public UIButton simpleRangeDistance;
+	public SpriteText simpleTargetDistanceText;
+
+	// Range statistics and score labels
+	public GameObject statTextGroup;
+	public GameObject scoreValue;
+	public GameObject scoreTitle;
+
+	// Friends page
+	public UIPanel FriendUI;
+	public UIStateToggleBtn friendsUsername;
+	public UIStateToggleBtn friendsEmail;
+	public UIStateToggleBtn friendsFacebook;
+	public GameObject friendsFacebookSubGroup;
+	public GameObject friendsEmailSubgroup;
+	public GameObject friendsUsernameSubGroup;
+	public UIStateToggleBtn usernameSearchButton;
+	public UIStateToggleBtn emailSearchButton;
+	public UIStateToggleBtn facebookSearchButton;
+
+	// Character material and new guns marker
+	public Material characterMaterial;
+	public GameObject newGuns;
+
+	// Multitouch protection
+	public int maxTouchy;
+
+	// Simple upgrades state
+	public StoreItem[] sortedStabilityUpgrades;
+	public StoreItem[] sortedCapacityUpgrades;
+	public StoreItem[] sortedOpSpeedUpgrades;
+	public StoreItem[] sortedDpsUpgrades;
+	public StoreItem[] sortedAccUpgrades;
+	public StoreItem[] sortedEssentialUpgrades;
+	public Transform iconRoot;
+	public GameObject genericIcon;
+	public Attachment[] nativeMagazineUpgrades;
+	public int activeWeaponID;
+	public bool canAttachScope;
+	public SimGUIFunctions simGUI;
+	public bool scopeUpgradeAvailable;
+	public StoreItem scopeUpgrade;
+	public bool canAttachFore;
+	public bool foreUpgradeAvailable;
+	public StoreItem foreUpgrade;
+	public bool canAttachMag;
+	public UIButton trainingOverlay;
+	public SpriteText trainingDescription;
+	public SpriteText titleDescription;
+	public SpriteText trainingPercentage;
+	public GameObject[] stabilityIcons;
+	public GameObject[] capacityIcons;
+	public GameObject[] opSpeedIcons;
+	public GameObject[] dpsIcons;
+	public GameObject[] accIcons;
+	public GameObject[] essentialIcons;
+	public GameObject[] activeIconList;
+	public int activeIconIndex;
+	public UpgradeList activeUpgradeMode;
+	public int stabilityIndex;
+	public int capacityIconsIndex;
+	public int opSpeedIndex;
+	public int dpsIndex;
+	public int accIndex;
+	public int essentialIndex;
+	public StoreItem[] activeUpgradeList;
+	public GameObject activeCountdown;
+	public StoreItem activeTimegatePurchase;
+
+	// Scene loading, fades and ammo box timer
+	public Texture2D facebookLevelUpImage;
+	public string infoDisplay;
+	public UIBistateInteractivePanel drpPopup;
+	public int initEzInterval;
+	public ServerManager.AsyncResult newDeviceInUseCheck;
+	public ShowcaseHandler showcaseHandler;
+	public MenuSceneHandler SceneHandler;
+	public bool loadRangeFromMapView;
+	public GameObject mapViewObject;
+	public bool fadedOut;
+	public float loadFadeTime;
+	public float mainFadeTime;
+	public DateTime serverTimeAmmo;
+
+	// Range flow and challenges
+	public string[] scoreFeed;
+	public bool showcaseFirstRun;
+	public GameObject currentSelectionRibbon;
+	public bool contTutAfterShowFadeA;
+	public bool startingRangeLock;
+	public int currentChallengeID;
+	public int currentChallengeUCID;
+	public bool relFrameTap;
+	public bool completedEvent;
+
+	// Tab bar counters, rank and results
+	public bool isCyclingTabText;
+	public float cashLerpTime;
+	public int coinTabCurrent;
+	public int coinTabTarget;
+	public int moneyTabCurrent;
+	public int moneyTabTarget;
+	public bool isUpdatingRank;
+	public bool updateResultBar;
+	public UIButton resultPendingLevelUpBlocker;
+	public GameObject animatedResultsParent;
+	public bool debugEditorFacebookLogin;
+
+	// Logout, dealer, store exit and upgrade offers
+	public ServerManager.AsyncResult submitUserDataResult;
+	public bool stopSparkleDealerBit;
+	public bool displayUpgradeOffer;
+	public bool preStoreTabBack;
+	public GameObject storeWindow;
+	public DealerManager dealerManager;
+	public bool offerRepurchase;
+	public StoreItem pendingPurchase;
+
+	// Login results and challenge results
+	public ServerManager.AsyncResult autoRegisterUserResult;
+	public ServerManager.AsyncResult progressMergeLocalResult;
+	public ServerManager.AsyncResult loginResultEmail;
+	public bool playerWonChallenge;
+	public UIBistateInteractivePanel[] challengerResultPips;
+	public UIBistateInteractivePanel[] playerResultPips;
+
+	// Animated range results
+	public bool resultSkipper;
+	public BulgeBar resultBulgeBar;
+	public int sScorePercent;
+	public SpriteText resultScoreSlideLabel;
+	public int sTotalScore;
+	public string sScoreResult;
+	public int starLevel;
+	public UIButton resultStampFailed;
+	public UIBistateInteractivePanel resultStampPanel;
+	public GameObject allStars;
+	public bool resultPrizeAdded;
+	public LadderEvent thisEvent;
+	public Ladder thisLadder;
+	public int eventReward;
+	public int[] sValues;
+	public int totalPrize;
+	public int[] sExValues;
+	public int sCurrentScore;
+	public int sTargetsHit;
+	public int sNumberOfTargets;
+	public int sTopScore;
+	public int sTopTargets;
+	public float checkTarHits;
+	public float checkAddPerPip;
+	public float checkCurr;
+	public GameObject challengeCover;
+	public GameObject dailyRangeBlocker;
+	public float sTotalTimeTaken;
+	public float sAverageTimeTaken;
+	public bool sGotAchievements;
+	public SpriteText resultPrizeTotalInner;
+	public SpriteText[] resultPrizeInner;
+	public UIButton[] resultPrizeInfo;
+	public SpriteText resultTimeDisplay;
+	public SpriteText resultTargetsHitA;
+	public SpriteText resultAvgTimeDisplay;
+	public UIBistateInteractivePanel[] resultPips;
+	public int prizeMoneyEarnt;
+
+	// Popups, stage complete effects and daily rewards
+	public PanelType activePopUp;
+	public UIBistateInteractivePanel loginEmailUsernamePanelBackground;
+	public UIButton scHeatLeft;
+	public UIButton scHeatRight;
+	public ParticleSystem scSpark;
+	public ParticleSystem scDusty;
+	public Color scCCol;
+	public UIButton zFlasher;
+	public DateTime serverTime;
+
+	// Daily reward popup and tournament
+	public UIButton[] drpCollect;
+	public UIButton[] drpFix;
+	public UIButton[] drpFuture;
+	public SpriteText[] drpHeader;
+	public SpriteText[] drpPrize;
+	public int[] drpWins;
+	public UIButton drpFooter;
+	public int dailyClaimStage;
+	public int dailyClaimFailStage;
+	public bool tournEnder;
+
+	// ---- Start-up ----
+
+	// Sets the UI manager's drag threshold
+	public virtual void SetNewDragThreshold(float threshold)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Fits the EZGUI layout to the screen
+	public virtual void CalcScreenEZGUI()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void LinkTrainingPopup()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Finds the daily reward popup (drpPopup) and its slots
+	public virtual void LinkDailyRewardUI()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Finds the animated results screen's labels, pips and stamps
+	public virtual void LinkResultScreen()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void EnableMultitouch(bool enable)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// The opening fade, started from Start
+	public virtual IEnumerator MainFadeInitDelay()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual TutorialHandler GetTutorialHandler()
+	{
+		return tutorialHandler;
+	}
+
+	// ---- Handlers of the controls and transitions registered in Start ----
+
+	public virtual void InGameAccelSliderChange(IUIObject obj)
+	{
+		throw new System.NotImplementedException("controls");
+	}
+
+	public virtual void AccelSliderChange(IUIObject obj)
+	{
+		throw new System.NotImplementedException("controls");
+	}
+
+	public virtual void JoystickSliderChange(IUIObject obj)
+	{
+		throw new System.NotImplementedException("controls");
+	}
+
+	public virtual void MenuJoystickSliderChange(IUIObject obj)
+	{
+		throw new System.NotImplementedException("controls");
+	}
+
+	// Drag position updater of the range joystick
+	public virtual void DragRestriction(POINTER_INFO ptr)
+	{
+		throw new System.NotImplementedException("controls");
+	}
+
+	public virtual void LevelUpShare(IUIObject obj)
+	{
+		throw new System.NotImplementedException("online");
+	}
+
+	// Validation delegate of the email field
+	public virtual string EmailTextValidation(UITextField field, string text, ref int insertion)
+	{
+		throw new System.NotImplementedException("online");
+	}
+
+	// The dialogue popup's three buttons
+	public virtual void RedirectDialoguePopup(IUIObject obj)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Send and return buttons of the simple range target
+	public virtual void TargetRangeButton(IUIObject obj)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void GetNewTargetPositionUp(IUIObject obj)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void GetNewTargetPositionDown(IUIObject obj)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void ResetTarget(IUIObject obj)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	// The challenge screen's accept button
+	public virtual void AcceptChallenge(IUIObject obj)
+	{
+		throw new System.NotImplementedException("online");
+	}
+
+	public virtual void AcceptChallenge()
+	{
+		throw new System.NotImplementedException("online");
+	}
+
+	public virtual void AchievementFinishedClosing(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ScreenshotFinishedClosing(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ProfileFinishedOpening(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void DpwPopupClosed(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void GlpPopupClosed(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void EndStarParticles(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void PurchaseConfirmationClose(EZTransition transition)
+	{
+		throw new System.NotImplementedException("store");
+	}
+
+	// End delegate shared by most popups' dismiss transitions
+	public virtual void OnTransitionEndDelegate(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void EndTrainingPopup(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void PlayAchievementPopSound(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void SpeechPopupEnded(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void LevelUpEndDelegate(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Start delegate of the level-up popup's dismiss
+	public virtual void RemoveCoin(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ProgMergeDismissEnd(EZTransition transition)
+	{
+		throw new System.NotImplementedException("online");
+	}
+
+	public virtual void OnFadeInEnd(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void OnTFadeInEnd(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void OnCameraFlashEnd(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void FinishTournamentPopup(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void CheckTournamentPopup(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void CheckEndTournamentPopup(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Fades, screens and popups ----
+
+	public virtual void FadeIn()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void FadeOut()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void FadeOut(bool showText)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual float GetFadeTime()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual float GetLoadFadeTime()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Switches to the named UI (e.g. "RangeUI", "EmptyUI")
+	public virtual void RequestUI(string uiName)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void EnableUIListener(bool enable)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void OpenMenuUI()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void CloseLandingUI()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void CloseAlleyNotification()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void LaunchShowcase()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void LaunchMapView()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Opens the simple upgrades screen
+	public virtual void LaunchModShowcase()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Opens the simple upgrades screen; openUpgrades also shows the item MapView asks for
+	public virtual void LaunchModShowcase(bool openUpgrades)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Brings in or dismisses the popup of the given type (without an item)
+	public virtual void HandlePopUp(PanelType panelType, bool bringIn)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Shows a character's dialogue popup with one button or two; the actions name the methods
+	// the buttons run
+	public virtual void ShowDialoguePopup(string characterName, string text, string title, string instruction, bool twoButtons, string button1Text, string button1Action, string button2Text, string button2Action, string image)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// isPurchase shows the popup's purchase button
+	public virtual void ShowDialoguePopup(string characterName, string text, string title, string instruction, bool twoButtons, string button1Text, string button1Action, string button2Text, string button2Action, string image, bool isPurchase)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ShowGenericLargePopup(string title, string text, System.Action onClose)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Puts the cash icon in place of the marker in the dialogue text
+	public virtual void ParseCashIcon()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Speech bubble of a character; callback runs when it closes
+	public virtual void CreateSpeechBubble(string text, string characterName, string image, Boo.Lang.ICallable callback)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// A world position in the EZGUI camera's space
+	public virtual Vector3 WorldToEZGUI(Vector3 worldPosition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void UpdateShowMergeLogin()
+	{
+		throw new System.NotImplementedException("online");
+	}
+
+	// ---- Tab bar, rank and level-up ----
+
+	public virtual void OpenTabBar()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void CloseTabBar()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void TabBarBack()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void TabBarStore()
+	{
+		throw new System.NotImplementedException("store");
+	}
+
+	public virtual void TabBarHideBack()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void TabBarHideBack(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void TabBarShowBack()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void TabBarShowBack(EZTransition transition)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void RefreshTabBarName()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void DisplayCoinText()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void DisplayMoneyText()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual IEnumerator PlayTBCoinMini()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual IEnumerator PlayTBCash()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual IEnumerator MakeCoinSound(int count)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ShowLevelUpPopup()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual bool IsLevelUpActive()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Next button of the range results
+	public virtual void ResultNext()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Ammo boxes ----
+
+	// Adds one ammo box; false when none was added
+	public virtual bool AddAmmoBoxCount()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void RemoveAmmoBoxCount()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void BeginAmmoTimer()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ShowAmmoBoxWarning()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// The time of the last ammo box timer update, kept across runs
+	public virtual DateTime GetLastTimerUpdate()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void SetLastTimerUpdate(DateTime time)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Waits the given real-time seconds, whatever the time scale
+	public virtual IEnumerator PollRealtimeSeconds(int seconds)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Fades the button's colour from one colour to another over duration seconds
+	public virtual IEnumerator LerpUIButtonColour(UIButton button, Color from, Color to, float duration)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void OfferCurrencyPurchase()
+	{
+		throw new System.NotImplementedException("store");
+	}
+
+	// ---- Simple upgrades ----
+
+	public virtual bool GetTrainingPopupActive()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void HideTrainingPopup()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Shows the selected upgrade's details and prices
+	public virtual void updateSimpleUpgradesInformation()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void selectAccuracySU()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void selectCapacitySU()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void selectDamageSU()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void buyWithCashSU()
+	{
+		throw new System.NotImplementedException("store");
+	}
+
+	// ---- Ranges and challenges ----
+
+	// Loads the range of the event
+	public virtual void LoadRange(LadderEvent ladderEvent)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ChallengeRestart()
+	{
+		throw new System.NotImplementedException("online");
+	}
+
+	public virtual void DeleteChallenge(int challengeID, int attempts, bool deleteOnServer, int ucid)
+	{
+		throw new System.NotImplementedException("online");
+	}
+
+	public virtual void SpawnRangeFloatingText(Vector3 position, string content, float size)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void InitFloatingText()
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void HideFeedText()
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void ToggleStatDisplay(bool show)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void ToggleTargetRecieve(bool show)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void PlayStageComplete(bool passed)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	// Seconds the stage complete banner takes
+	public virtual float GetStageCompleteTimer()
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual IEnumerator ShowTournamentTaunt(bool passed)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	public virtual void EndTournamentTaunt()
+	{
+		throw new System.NotImplementedException("range");
+	}
+
+	// ---- Simulator ----
+
+	public virtual void LoadSimulator()
+	{
+		throw new System.NotImplementedException("simulator");
+	}
+
+	public virtual void HandleSimInterface(ModMode mode)
+	{
+		throw new System.NotImplementedException("simulator");
+	}
+
+	public virtual void ToggleSimMyGuns(bool show)
+	{
+		throw new System.NotImplementedException("simulator");
+	}
+
+	public virtual void LockInputBehindRibbon(bool locked)
+	{
+		throw new System.NotImplementedException("simulator");
+	}
+
+	public virtual void DestroyRibbon()
+	{
+		throw new System.NotImplementedException("simulator");
+	}
+
+	// ---- Tutorial ----
+
+	public virtual IEnumerator StartTutorialRange()
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void LoadTutorialRange()
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void EndTutRange()
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void ResumeStartRange()
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void TutorialStartFromDialogue()
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void TutorialEndFromDialogue()
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	// Blocks input everywhere but the given collider
+	public virtual void CreateFocusBlock(BoxCollider focus)
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void TutorialCoverAllExcept(TutorialDisable except)
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	// The range tutorial popup pointing at newPos; newDelegate runs when it is closed
+	public virtual void ShowRangeTutorialPopup(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, Boo.Lang.ICallable newDelegate)
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void ShowRangeTutorialPopup(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, System.Action newDelegate)
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	// Without a delegate; deactivateBtn hides the popup's button
+	public virtual void ShowRangeTutorialPopup(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, bool deactivateBtn)
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void ShowRangeTutorialPopupThin(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, Boo.Lang.ICallable newDelegate)
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void ShowRangeTutorialPopupThin(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, System.Action newDelegate)
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
 	/// <summary>
 	/// Every lookup below uses a fixed hierarchy path. If an object is renamed or moved, Find
 	/// returns null and the cast or the next member access throws. That aborts the rest of Start,
@@ -956,5 +2406,283 @@ public partial class MenuInterface : MonoBehaviour
 		// The test server message is only added when the session reports the test server.
 		if (ServerManager.Session.TestServer)
 				gameObject.AddComponent (typeof(TestServerMessage));
+	}
+
+	// ---- Landing, leaderboards, statistics, profile ----
+
+	public virtual void OpenLandingUI()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void OpenLeaderBoards()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void toggleLeaderboardType()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void OpenStatistics()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ProfileBack()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Shows the named character's image in the dialogue popup
+	public virtual void LoadDialogueImage(string image)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Login and account ----
+
+	public virtual void OpenLogin()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void Logout()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void LoginSuccessful(LoginInterface.PreAuth preAuth)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void LoginOfflinePopup()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ProgressMergeComplete()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ServerManager.OnUserDataSubmitted handler while a logout waits for its backup
+	public virtual void OnAttemptBackupBeforeLogoutCompleted(ServerManager.AsyncResult result)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ServerManager.OnUserDataSubmitted handler while local progress merges into an account
+	public virtual void OnProgressMergeLocalCompleted(ServerManager.AsyncResult result)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ShowGenericPopup(string message, string title)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Tab bar ----
+
+	public virtual void UpdateTabBar()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void UpdateTabBar(bool animateCoins, bool animateMoney)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Turns the tab bar's back button into the exit button
+	public virtual void SetTabBarBackExit()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void AddCoinsSynced(int amount)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Scene UI, store and dealer ----
+
+	// Opens the UI that belongs to the current game mode
+	public virtual void OpenUIForScene()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void LaunchDealer()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void CloseMapViewForDealer()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void DealerDegrade()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void DealerPurchaseCashButton()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void DealerPurchaseCoinsButton()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void HighlightFirstWeaponPurchaseButton()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ShowPurchaseDecision(StoreItem item)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void SimTrainingBuyWithCoins(StoreItem item)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// The dialogue popup's purchase button (value-changed delegate); the item is in its Data
+	public virtual void BeginDialoguePurchase(IUIObject obj)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void LaunchWeaponOffer()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Simple upgrades and training ----
+
+	public virtual bool TestIfMasteryTrainingAvailable()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void DisplayTrainingCollider(bool show)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Range results ----
+
+	public virtual void ResetResultScreen()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Prize money for the event at the given result ("Failed", "Bronze", ... "Platinum")
+	public virtual int CalculateEventReward(string scoreResult)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ToggleStarItems(string starLevel)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual IEnumerator AnimateStars(int starLevel)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Counts a time label from one value to another over duration seconds
+	public virtual IEnumerator LerpSpriteTextTime(SpriteText label, float from, float to, float duration)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Counts a number label from one value to another over duration seconds
+	public virtual IEnumerator LerpSpriteTextValue(SpriteText label, int from, int to, float duration)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual IEnumerator LerpSpriteTextValue(SpriteText label, int from, int to, float duration, bool isPercent)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// Adds a prize value onto a results label over duration seconds
+	public virtual IEnumerator ResultAddToScoreTotalOverTime(SpriteText label, int from, int add, float duration)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual IEnumerator ResultAddToScoreTotalOverTime(UIButton label, int from, int add, float duration)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual IEnumerator ResultAddToScoreTotalOverTime(UIButton label, int from, int add, float duration, bool isPercent)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ResetStageComplete()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Challenges and replays ----
+
+	public virtual void ViewReplay()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// The challenge results screen: both results, then each side's name, time, streak, accuracy,
+	// score and score fraction (0..1)
+	public virtual IEnumerator ChallengeResults(StorageManager.RangeResult playerResult, StorageManager.RangeResult challengerResult, string playerName, float playerTime, int playerStreak, float playerAccuracy, int playerScore, float playerPercent, string challengerName, float challengerTime, int challengerStreak, float challengerAccuracy, int challengerScore, float challengerPercent)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	// ---- Tournament, tutorials, daily rewards ----
+
+	public virtual void ShowTournamentPopup(bool progressMod)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void AlleyTutorialA()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ToggleProcessing(bool isProcessing)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void CheckDailyRewards()
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void EarnDailyReward(int stage)
+	{
+		throw new System.NotImplementedException("menu");
+	}
+
+	public virtual void ShowDailyRewardsPopup()
+	{
+		throw new System.NotImplementedException("menu");
 	}
 }

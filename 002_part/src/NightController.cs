@@ -160,7 +160,7 @@ public class NightController : MonoBehaviour
         testTorch = !testTorch;
         // Entries are tested with Unity's bool conversion so swappers whose objects were destroyed
         // are skipped.
-        for (int i = 0; i < Extensions.get_length((Array)torchSwappers); i++)
+        for (int i = 0; i < Extensions.get_length((System.Array)torchSwappers); i++)
         {
             if ((bool)torchSwappers[i])
             {
@@ -191,7 +191,7 @@ public class NightController : MonoBehaviour
         }
     }
 
-    public override void Main()
+    public virtual void Main()
     {
     }
 }

@@ -245,47 +245,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         }
     }
 
-    [Serializable]
-    internal sealed partial class RangeSequenceGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
+    /// <summary>
+    /// Starts the countdown (CountDownGenerator) with the tutorial check on.
+    /// </summary>
+    public virtual void RangeCountDown()
     {
-        internal SpawnedRangeHandler self;
-        public RangeSequenceGenerator(SpawnedRangeHandler self_) { self = self_; }
-        public override IEnumerator<WaitForSeconds> GetEnumerator() { return new RangeSequenceGenerator.RangeSequenceEnumerator(self); }
-        [Serializable]
-        internal sealed partial class RangeSequenceEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
-        {
-            internal GameMode gameMode;
-            internal GameObject spawnedObject;
-            internal float waitTime;
-            internal UnityScript.Lang.Array objectList;
-            internal Animation targetAnimation;
-            internal int itemIndex;
-            internal ZombieHandler zombieHandler;
-            internal bool isFound;
-            internal AnimationState animationState;
-            internal IEnumerator stateEnumerator;
-            internal string[] names;
-            internal GameMode savedMode;
-            internal GameMode nextMode;
-            internal Transform spawnTransform;
-            internal int[] sequence;
-            internal int sequenceIndex;
-            internal int[] order;
-            internal int count;
-            internal int loopIndex;
-            internal float startTime;
-            internal float elapsedTime;
-            internal Vector3 spawnPosition;
-            internal GameObject targetObject;
-            internal GameObject[] targetObjects;
-            internal int targetIndex;
-            internal int targetCount;
-            internal Transform[] targetTransforms;
-            internal int transformIndex;
-            internal float distance;
-            internal Vector3 offset;
-            internal SpawnedRangeHandler self;
-            public RangeSequenceEnumerator(SpawnedRangeHandler self_) { self = self_; }
-        }
+        StartCoroutine_Auto(new CountDownGenerator(false, this).GetEnumerator());
     }
 }

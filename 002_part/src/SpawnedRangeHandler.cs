@@ -4,6 +4,189 @@ using UnityEngine;
 
 public partial class SpawnedRangeHandler : MonoBehaviour
 {
+    // Links to the menu, the tutorial, the scene handler and the active ladder and event.
+    public bool debugDisplay;
+    public MenuInterface menuInterface;
+    public TutorialHandler tutorialHandler;
+    public MenuSceneHandler SceneHandler;
+    public Ladder currentLadder;
+    public LadderEvent currentRangeEvent;
+    public int currentLadderProgress;
+    public float listIndex;
+    public float indexValue;
+
+    // Round state.
+    public bool rangeIsActive;
+    public bool rangeIsEnding;
+    public bool isActionRange;
+    public bool isQualifier;
+    public bool isCountDownTimer;
+    public bool isCountDownHarshlyScored;
+    public bool isDailyRange;
+    public bool isEventNightMode;
+    public bool targetsActive;
+    public bool needsInitTarget;
+    public bool playerDied;
+    public bool timeRanOut;
+    public bool announceHeadshots;
+    public bool lastHitByGrenade;
+    public bool lastRayKnown;
+    public RaycastHit lastRay;
+    public bool isCamLerpEnabled;
+    public bool cameraCutting;
+    public float rangeStartTime;
+    public float rangeEndTime;
+    public float qualifierEndTime;
+    public float timeFinished;
+    public int timeSinceLastPopup;
+
+    // Sequence and difficulty.
+    public int i20;
+    public int i0;
+    public int offsetSequenceNum;
+    public int sequenceLength;
+    public int sequenceRepeat;
+    public int[] sequenceOffset;
+    public int[] currentRangeSequence;
+    public UnityScript.Lang.Array mergeArrays;
+    public int numberOfTargets;
+    public int targetHealth;
+    public int targetHealthDefault;
+    public float targetUpTime;
+    public float targetMoveSpeed;
+    public float targetShootDelay;
+    public float movingTargetPercent;
+    public int numberMultiTargets;
+    public int numberOfCivTargets;
+    public int numberOfHosTargets;
+    public bool useCivTargets;
+    public bool useHostageTargets;
+    public bool useMultiTargets;
+    public bool useMovingTargets;
+    public bool useHpTargets;
+    public bool useShootyTargets;
+    public int[] civTargetSequence;
+    public int[] hostageTargetSequence;
+    public int[] multiTargetSequence;
+    public int[] multiHpTargetSequence;
+    public int[] hpTargetSequence;
+    public int[] movingTargetSequence;
+    public int[] shootyTargetSequence;
+    public float idealTargetResponseTime;
+
+    // Progress through the sequence and the score counts.
+    public int currentProgress;
+    public int multiCurrentProgress;
+    public int multiDropCurrentProgress;
+    public int hostageSequenceProgress;
+    public int hostageDropProgress;
+    public bool isTargetCivilian;
+    public bool hostageTargetPopup;
+    public bool multiTargetPopup;
+    public float multiTargetPopupDelay;
+    public int targetsMissed;
+    public int hostagesShot;
+    public int totalHitPoints;
+    public int totalHostileTargets;
+    public int totalHostages;
+
+    // Spawned targets. The ID tables map collider instance IDs to array indexes.
+    public string initTargetToSpawn;
+    public GameObject spawnContainer;
+    public GameObject targetContainer;
+    public int targetPrefabChildren;
+    public int liveTargetSpawnChildren;
+    public GameObject[] liveTargetObjects;
+    public TargetHandler[] liveTargets;
+    public Vector3[] liveTargetPositions;
+    public Hashtable liveTargetsID;
+    public GameObject[] multiTargetSpawns;
+    public GameObject[] multiLiveTargetObjects;
+    public TargetHandler[] multiLiveTargets;
+    public Hashtable multiLiveTargetsID;
+    public TargetHandler[] tempMulti;
+    public GameObject[] hostageTargetSpawns;
+    public GameObject[] hostageTargetObjects;
+    public TargetHandler[] hostageLiveTargets;
+    public Hashtable hostageTargetsID;
+    public Vector3 hostageDefaultPosition;
+    public GameObject[] bonusTargetObjects;
+    public TargetHandler[] bonusTargets;
+    public Vector2 bonusTargetUpTime;
+    public GameObject[] coinObjects;
+    public Transform[] coinTransforms;
+    public int coinIndex;
+
+    // Action range: one static prefab per event and the camera moves between them.
+    public GameObject[] actionTargetPrefabs;
+    public int[] cameraAnimationSequence;
+    public AnimationClip[] actionSequenceAnimations;
+    public int actionRangeProgress;
+    public float actionAnimationTimer;
+    public float actionRangeAnimationTime;
+
+    // Nominated target.
+    public int nomTargetRangeLength;
+    public int nomTargetMaxPopups;
+    public float nomTargetUptime;
+    public float nomTargetTimeBetweenRounds;
+    public int currentNominatedTargetIndex;
+
+    // Destruction and flying fruit.
+    public GameObject demoSpawnGroup;
+    public GameObject[] destructionTargetObject;
+    public int numOfDestructionTargets;
+
+    // Zombie.
+    public int zombieCount;
+    public float zombieSpeed;
+    public float zombieSpawnTime;
+    public int zombieRunners;
+    public int zombieSequenceLength;
+    public int[] zombieTargetSequence;
+    public int[] zombieSpawnSequence;
+    public GameObject zombieAnimationObject;
+    public GameObject zombieScratchParent;
+    public GameObject zombieTargetSpawns;
+    public Animation[] zombieMovers;
+
+    // Shooting alley.
+    public Transform playerTarget;
+    public bool moveTarget;
+    public bool isTargetForward;
+    public int currentTargetLevel;
+    public float lerpRate;
+    public AudioSource alleyAudioSource;
+    public AudioClip alleyConveyorStartAudio;
+    public AudioClip alleyConveyorStopAudio;
+
+    // Sideshow.
+    public GameObject bullseyeTextParent;
+    public GameObject[] sideshowTargetObjects;
+    public SideshowTargetHandler[] sideshowLiveTargets;
+    public Hashtable sideshowTargetsID;
+    public int numOfSideshowTargets;
+    public int sideshowTargetHealth;
+    public float sideshowTimeHandicap;
+    public float shotgunTimeHandicap;
+    public float sideshowIdealTime;
+
+    // Camera, scene props and GUI.
+    public Camera mainCam;
+    public Transform mainCamTrans;
+    public GameObject playerCamera;
+    public GameObject playerCameraControls;
+    public Vector3 playerCameraRotation;
+    public Transform[] volumetricLights;
+    public RangeExtrasHandler[] rangeExtrasHandlers;
+    public GameObject[] rangeCountDown;
+    public UIInteractivePanel[] rangeCountDownPrefab;
+    public SpriteText timeCountGUI;
+
+    // First-range tutorial: time only counts while the player is touching.
+    public bool shootyCounting;
+    public bool isTutCountFiring;
+
     public IEnumerator SpawnTargets(GameMode gameMode)
     {
         InitSpawnTargets();
@@ -782,5 +965,235 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             menuInterface.RequestUI("RangeUI-Replay");
             RangeCountDown();
         }
+    }
+
+    public virtual void InitSpawnTargets()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// Sets the target up time, health, speed and sequence values that SpawnTargets reads.
+    /// </summary>
+    public virtual void SetDifficultyValues()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// Fills the civilian, hostage, multi, hp, moving and shooty target sequences.
+    /// </summary>
+    public virtual void GenerateDifficultySequences()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void CalculateScoringRequirements()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void CalculateTutorialRequirements()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void ShowDontShootUI(GameMode gameMode)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void SpawnDestructionTargets(bool state)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// Starts the round once the countdown is over.
+    /// </summary>
+    public virtual void InitStartRange()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void RangeTutorial()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual IEnumerator ShowThirdTutPartOne()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void SetTutCounting(bool state)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// True when the tutorial takes over the end of the round.
+    /// </summary>
+    public virtual bool CheckTutorial()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// Works out the result of the round; true when it is passed.
+    /// </summary>
+    public virtual bool FinaliseScore()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void UpdateStats()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void RangeCleanUp()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void HandleChallengeData()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void EndRunEarly()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void EndRunEarly(bool state)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// Zombie round timer, started and stopped by name.
+    /// </summary>
+    public virtual IEnumerator AdditionalTimer()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual IEnumerator LerpPositionOverTime(Transform target, Vector3 destination, float overTime, float amount, bool state)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void InitAlleyConveyor()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// A shot range prop reports its misc info, e.g. "light".
+    /// </summary>
+    public virtual void RegisterMiscHit(string miscInfo)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// count random indexes in min..max; the first is the nominated target.
+    /// </summary>
+    public virtual int[] RandomSequence(int count, int min, int max)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void SniperCalibrate()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void SetControlState(bool state)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void LinkGUI()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void ToggleGUI()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void HideGUI()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void HideTutorialGUI(bool hideFireUI, bool hideAimUI)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void InitialGUIUpdate()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void UpdateScoreGUI()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void UpdateTimeDisplayGUI()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// Shows the time left until endTime.
+    /// </summary>
+    public virtual void UpdateNegativeTimeDisplayGUI(float endTime)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void ShowHPBar(bool state)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    /// <summary>
+    /// value runs from 0 to 1.
+    /// </summary>
+    public virtual void SetHPBar(float value)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void ShowTargetDistance(int targetIndex)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void CreateNominatedIndicator(Vector3 position)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void SetNominatedIndicator(NominatedIconType iconType)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void HideNominatedIndicator()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    public virtual void DestroyNominatedIndicator()
+    {
+        throw new System.NotImplementedException("range");
     }
 }

@@ -66,6 +66,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             handler.StartCoroutine_Auto( handler.EndRun() );
         }
     }
+    public virtual IEnumerator EndRange()
+    {
+        return new mq( this ).GetEnumerator();
+    }
     /// <summary>
     /// EndRun coroutine. It tears down the range, does replay and challenge bookkeeping, then fades
     /// to the results screen or ends the tutorial range.
@@ -142,6 +146,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             handler.menuInterface.FadeIn();
         }
     }
+    public virtual IEnumerator EndRun()
+    {
+        return new ms( this ).GetEnumerator();
+    }
     /// <summary>
     /// Unsights the gun half a second after the range ends, and only if it is still sighted.
     /// </summary>
@@ -156,6 +164,13 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             if ( GlobalControl.CURRENTGUNHANDLER.isSighted )
                 handler.StartCoroutine_Auto( GlobalControl.CURRENTGUNHANDLER.Sight( false ) );
         }
+    }
+    /// <summary>
+    /// Started by name from EndRange.
+    /// </summary>
+    public virtual IEnumerator UnsightGun()
+    {
+        return new mw( this ).GetEnumerator();
     }
     /// <summary>
     /// Refreshes the time display every frame while the range is active and stops on the first
@@ -260,6 +275,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             yield return new WaitForSeconds( overTime * 3 );
             Time.timeScale = 1.0f;
         }
+    }
+    public virtual IEnumerator FinalCamLerp( float newTimeScale, float overTime )
+    {
+        return new ne( newTimeScale, overTime, this ).GetEnumerator();
     }
     /// <summary>
     /// Moves the player target along z toward destination at lerpRate units per second and plays

@@ -45,6 +45,17 @@ public class TutorialEvent : MonoBehaviour
 		Debug.Log("End and clean up any remaining parts of the tutorial step");
 	}
 
+	// Callback for when the step's generic large popup is closed
+	public virtual void GenPopRun ()
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
+
+	// Callback for a popup that should do nothing when closed
+	public virtual void NoDel ()
+	{
+		throw new System.NotImplementedException("tutorial");
+	}
 
 
 }

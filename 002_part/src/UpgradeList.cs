@@ -4,8 +4,9 @@ using UnityEngine;
 
 public enum UpgradeList {
 	/// <summary>
-	/// No member is 0, so default(UpgradeList) has no name; assign explicitly.
+	/// None is 0, the list of no upgrades.
 	/// </summary>
+	None = 0,
 	Essential = 6,
 	Stability = 5,
 	Capacity = 2,

@@ -1,8 +1,9 @@
 using UnityEngine;
 
-public enum StabilizeMethod { Leg, Pad, None};
 public enum ReloadStyle { Magazine, Manual, Tube, Single, Drum };
-public enum ReceiverType { SemiAuto, ManualAction, BoltAction, Repeater, RevolverSA, RevolverDA, RevolverRepeater, FullAuto, Pump };
+// The members after Pump are the simulator's receiver kinds (ReceiverProperties.receiverType).
+public enum ReceiverType { SemiAuto, ManualAction, BoltAction, Repeater, RevolverSA, RevolverDA, RevolverRepeater, FullAuto, Pump,
+	FG42, OpenBolt, ClosedBolt, Pistol, Revolver, BoltActionRifle, SingleShot };
 
 [System.Serializable]
 public class WeaponCharacteristics {

@@ -7,8 +7,9 @@ public enum WeaponPack {
 	Standard = 1,
 	Allied = 2,
 	Swat = 3,
+	Platinum = 4,
 	/// <summary>
 	/// Length counts the packs before it; insert new packs above it.
 	/// </summary>
-	Length = 4
+	Length = 5
 }

@@ -40,7 +40,7 @@ public class GameCircle : MonoBehaviour {
 		AGSAchievementsClient.RequestAchievementsSucceededEvent += RequestAchievementsSucceeded;
 	}
 	
-	public void StoreAchievements(Achievement[] achievements)
+	public void StoreAchievements(LocalAchievement[] achievements)
 	{
 		
 		Debug.Log ("Recieved In-Game Achievements: " +achievements.Length);
@@ -76,10 +76,10 @@ public class GameCircle : MonoBehaviour {
 		return count;
 	}
 	
-	int CountUnlocked(Achievement[] collection)
+	int CountUnlocked(LocalAchievement[] collection)
 	{
 		int count = 0;
-		foreach (Achievement ags in collection)
+		foreach (LocalAchievement ags in collection)
 		{
 			if (ags.GetIsUnlocked())
 			{
@@ -186,5 +186,5 @@ public class GameCircle : MonoBehaviour {
 	/// </summary>
 	static Queue<string> achievementsQueue = new Queue<string>();
 	
-private Achievement [] achievementsIG; // collection of achievements from the in-game menu
+private LocalAchievement [] achievementsIG; // collection of achievements from the in-game menu
 }

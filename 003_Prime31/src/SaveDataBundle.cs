@@ -46,7 +46,7 @@ public class SaveDataBundle
 		GameObject globalControl  = GameObject.Find("_GlobalControl");
 		if(globalControl)
 		{
-			globalControl.SendMessage("CollectWeaponConfigs");
+			weaponConfigurations = ((GlobalControl)globalControl.GetComponent(typeof(GlobalControl))).CollectWeaponConfigs();
 		}
 		
 		player = Player.Instance;

@@ -3,6 +3,7 @@
 public interface IUIObject
 {
 	bool controlIsEnabled { get; set; }
+	object Data { get; set; }
 }
 
 public delegate void EZValueChangedDelegate(IUIObject obj);

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Collider and its shapes (the engine is not part of this project):
-// enabled state and the plain box and sphere tests that Physics.Raycast uses.
+// enabled state and the box and sphere shapes that Physics.Raycast tests. A CharacterController
+// is a plain collider here (nothing calls its members), which rays do not hit.
 namespace UnityEngine
 {
 	public class Collider : Component
@@ -17,5 +18,9 @@ namespace UnityEngine
 	{
 		public Vector3 center = Vector3.zero;
 		public float radius = 0.5f;
+	}
+
+	public class CharacterController : Collider
+	{
 	}
 }

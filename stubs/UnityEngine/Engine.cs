@@ -70,6 +70,7 @@ namespace UnityEngine
 			ForEachRunning("Update");
 			ResumeCoroutines(Coroutine.Wait.Update);
 			RunInvokes();
+			Animation.TickAll();
 			foreach (AsyncOperation op in new List<AsyncOperation>(loads)) op.Tick();
 			ForEachRunning("LateUpdate");
 			ResumeCoroutines(Coroutine.Wait.EndOfFrame);

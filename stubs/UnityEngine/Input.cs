@@ -28,6 +28,7 @@ namespace UnityEngine
 		}
 		public static bool GetKeyDown(string name) { return keysDown.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key.ToString().ToLowerInvariant()); }
+		public static bool GetKeyUp(string name) { return keysUp.Contains(name.ToLowerInvariant()); }
 
 		// The host's part.
 		public static void Touch(float x, float y, TouchPhase phase)

@@ -12,6 +12,8 @@ namespace UnityEngine
 			if (withChildren) foreach (ParticleSystem child in GetComponentsInChildren<ParticleSystem>(true)) child.isPlaying = true;
 		}
 		public void Stop() { isPlaying = false; }
+		// Removes the particles alive; the stand-in holds none, and playing goes on as in the engine.
+		public void Clear() { }
 	}
 
 	public class ParticleEmitter : Component

@@ -195,6 +195,7 @@ namespace UnityEngine
 			float s = Mathf.Sqrt((1f + d) * 2f);
 			return Normalized(new Quaternion(c.x / s, c.y / s, c.z / s, s * 0.5f));
 		}
+		public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
 
 		public override bool Equals(object other)
 		{

@@ -111,6 +111,7 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRot = localRot * turn;
 			else rotation = turn * rotation;
 		}
+		public void LookAt(Transform target) { if (target) LookAt(target.position, Vector3.up); }
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{

@@ -11,6 +11,13 @@ public class StartupTests : Play
 		return loader;
 	}
 
+	// Frames until the loader has built Init (or a few seconds have passed).
+	static void RunUntilInit()
+	{
+		for (int i = 0; i < 100 && Application.loadedLevelName != "Init"; i++)
+			Engine.Step();
+	}
+
 	[Fact]
 	public void ThirdUnclearedStartShowsSupportAndTheNextLoadsAgain()
 	{
@@ -19,13 +26,13 @@ public class StartupTests : Play
 			StartupLoader loader = Launch();
 			Assert.Contains("GC3 Startup Fail Count : " + run, Lines);
 			Assert.Equal("LOADING", loader.loadText.Text);
-			Engine.RunFrames(8);
+			RunUntilInit();
 			Assert.Equal("Init", Application.loadedLevelName);
 			Restart();
 		}
 
 		StartupLoader failed = Launch();
-		Engine.RunFrames(8);
+		RunUntilInit();
 		Assert.Contains("GC3 Startup Fail Count : 2", Lines);
 		Assert.Equal("STARTUP TROUBLES HAVE BEEN DETECTED\nTAP THE SCREEN TO CONTACT SUPPORT", failed.loadText.Text);
 		Assert.Equal("Startup", Application.loadedLevelName);
@@ -38,7 +45,7 @@ public class StartupTests : Play
 
 		Restart();
 		Launch();
-		Engine.RunFrames(8);
+		RunUntilInit();
 		Assert.Contains("GC3 Startup Fail Count : 0", Lines);
 		Assert.Equal("Init", Application.loadedLevelName);
 	}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Values shared by a running range: target health levels, mode time limits, destructible counts,
+/// the player's health and the sideshow target mode.
+/// </summary>
+[System.Serializable]
+public class RangeEvent {
+	/// <summary>
+	/// Health steps of the targets; a target above the first step shows body armour.
+	/// </summary>
+	[System.NonSerialized]
+	public static int[] rangeTarget_HealthLevels;
+	[System.NonSerialized]
+	public static float playerHealth;
+	[System.NonSerialized]
+	public static float modeTime_MultiTarget;
+	[System.NonSerialized]
+	public static float modeTime_Destruction;
+	[System.NonSerialized]
+	public static float modeTime_FlyingFruit;
+	[System.NonSerialized]
+	public static int rangeTarget_DestructableHit;
+	[System.NonSerialized]
+	public static int rangeTarget_DestructableDestroyed;
+	[System.NonSerialized]
+	public static float zombieRunnerSpeed;
+	[System.NonSerialized]
+	public static sideshowTargetMode sideShow_TargetMode;
+}

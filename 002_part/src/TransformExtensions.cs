@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Helpers on Transform used when the range gathers its spawn points.
+/// </summary>
+public static class TransformExtensions
+{
+	/// <summary>
+	/// The child objects of the transform, in order.
+	/// </summary>
+	public static GameObject[] GetOrderChildren(this Transform parent)
+	{
+		throw new System.NotImplementedException("range");
+	}
+}
