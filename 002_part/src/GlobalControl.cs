@@ -113,39 +113,44 @@ public partial class GlobalControl : MonoBehaviour
 	public static Ammunition ammo_762x25 = new Ammunition(AmmoTypes.pistol, 38000, 85f, 0.308f, 0.5f, 0.3f);
 	public static Ammunition ammo_3006 = new Ammunition(AmmoTypes.Ammo_30_06, 60000, 150f, 0.308f, 3.3f, 1.0f);
 
+	//How each kind of case leaves the weapon, and the shell prefab it uses
+	public static EjectionProperty ejection_Pistol = new EjectionProperty { shellVelocity = new Vector3(1.5f, 1f, 0f), randomRotSpeed = new Vector3(5f, 10f, 5f), emptyShellDeviation = 0.2f, velocityDeviation = 0.3f };
+	public static EjectionProperty ejection_Rifle = new EjectionProperty { shellVelocity = new Vector3(2.5f, 1.2f, 0f), randomRotSpeed = new Vector3(5f, 15f, 5f), emptyShellDeviation = 0.2f, velocityDeviation = 0.4f };
+	public static EjectionProperty ejection_Shotgun = new EjectionProperty { shellVelocity = new Vector3(1.2f, 0.8f, 0f), randomRotSpeed = new Vector3(3f, 8f, 3f), emptyShellDeviation = 0.1f, velocityDeviation = 0.2f };
+
 	//The weapons of the catalogue; each weaponID is the weapon's index in WEAPONS
 	public static Weapon weapon_DESERTEAGLE = new Weapon("Desert Eagle", "DESERTEAGLE", "A heavy magnum pistol.", 0, 0, 0, WeaponType.Pistol, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(6.0f, ammo_50AE, 200, 2.0f, 470, 7, 2.0f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.SemiAuto, null, 0.8f, 0.4f, 50) { baseWeaponStats = BaseStats(0.55f, 0.2f, 0.8f, 0.3f, 0.5f) }, null);
+		new WeaponCharacteristics(6.0f, ammo_50AE, 200, 2.0f, 470, 7, 2.0f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.SemiAuto, null, 0.8f, 0.4f, 50) { baseWeaponStats = BaseStats(0.55f, 0.2f, 0.8f, 0.3f, 0.5f) }, ejection_Pistol);
 	public static Weapon weapon_G36K = new Weapon("G36K", "G36K", "A compact assault rifle.", 0, 0, 1, WeaponType.Assault, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(12.5f, ammo_556, 750, 3.3f, 850, 30, 2.5f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 1.0f, 0.3f, 80) { baseWeaponStats = BaseStats(0.65f, 0.6f, 0.5f, 0.6f, 0.7f) }, null);
+		new WeaponCharacteristics(12.5f, ammo_556, 750, 3.3f, 850, 30, 2.5f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 1.0f, 0.3f, 80) { baseWeaponStats = BaseStats(0.65f, 0.6f, 0.5f, 0.6f, 0.7f) }, ejection_Rifle);
 	public static Weapon weapon_MP5A3 = new Weapon("MP5A3", "MP5A3", "A classic submachine gun.", 6000, 60, 2, WeaponType.SMG, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(8.9f, ammo_9x19, 800, 2.9f, 400, 30, 2.2f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 0.9f, 0.3f, 50) { baseWeaponStats = BaseStats(0.6f, 0.6f, 0.4f, 0.7f, 0.8f) }, null);
+		new WeaponCharacteristics(8.9f, ammo_9x19, 800, 2.9f, 400, 30, 2.2f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 0.9f, 0.3f, 50) { baseWeaponStats = BaseStats(0.6f, 0.6f, 0.4f, 0.7f, 0.8f) }, ejection_Pistol);
 	public static Weapon weapon_TMP = new Weapon("TMP", "TMP", "A machine pistol.", 4500, 45, 3, WeaponType.SMG, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(5.1f, ammo_9x19, 900, 1.3f, 380, 30, 2.0f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 0.7f, 0.3f, 40) { baseWeaponStats = BaseStats(0.45f, 0.6f, 0.35f, 0.4f, 0.9f) }, null);
+		new WeaponCharacteristics(5.1f, ammo_9x19, 900, 1.3f, 380, 30, 2.0f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 0.7f, 0.3f, 40) { baseWeaponStats = BaseStats(0.45f, 0.6f, 0.35f, 0.4f, 0.9f) }, ejection_Pistol);
 	public static Weapon weapon_P90 = new Weapon("P90", "P90", "A bullpup personal defence weapon.", 9000, 90, 4, WeaponType.PDW, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(10.4f, ammo_57x28, 900, 2.6f, 715, 50, 2.8f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 0.9f, 0.3f, 60) { baseWeaponStats = BaseStats(0.6f, 0.9f, 0.45f, 0.7f, 0.8f) }, null);
+		new WeaponCharacteristics(10.4f, ammo_57x28, 900, 2.6f, 715, 50, 2.8f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 0.9f, 0.3f, 60) { baseWeaponStats = BaseStats(0.6f, 0.9f, 0.45f, 0.7f, 0.8f) }, ejection_Pistol);
 	public static Weapon weapon_M870 = new Weapon("M870", "M870", "A pump-action shotgun.", 5000, 50, 5, WeaponType.Shotgun, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(18.0f, ammo_12G, 60, 3.6f, 400, 7, 4.0f, ReloadStyle.Tube, StabilizeMethod.None, ReceiverType.Pump, null, 1.0f, 0.8f, 30) { baseWeaponStats = BaseStats(0.35f, 0.2f, 0.9f, 0.5f, 0.3f) }, null);
+		new WeaponCharacteristics(18.0f, ammo_12G, 60, 3.6f, 400, 7, 4.0f, ReloadStyle.Tube, StabilizeMethod.None, ReceiverType.Pump, null, 1.0f, 0.8f, 30) { baseWeaponStats = BaseStats(0.35f, 0.2f, 0.9f, 0.5f, 0.3f) }, ejection_Shotgun);
 	public static Weapon weapon_Striker = new Weapon("Striker", "Striker", "A drum-fed combat shotgun.", 11000, 110, 6, WeaponType.Shotgun, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(12.0f, ammo_12G, 120, 4.2f, 400, 12, 6.0f, ReloadStyle.Drum, StabilizeMethod.None, ReceiverType.RevolverDA, null, 1.1f, 0.5f, 30) { baseWeaponStats = BaseStats(0.3f, 0.4f, 0.9f, 0.4f, 0.5f) }, null);
+		new WeaponCharacteristics(12.0f, ammo_12G, 120, 4.2f, 400, 12, 6.0f, ReloadStyle.Drum, StabilizeMethod.None, ReceiverType.RevolverDA, null, 1.1f, 0.5f, 30) { baseWeaponStats = BaseStats(0.3f, 0.4f, 0.9f, 0.4f, 0.5f) }, ejection_Shotgun);
 	public static Weapon weapon_AWSM = new Weapon("AWSM", "AWSM", "A bolt-action sniper rifle.", 15000, 150, 7, WeaponType.Rifle, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(27.0f, ammo_338, 40, 6.5f, 915, 5, 3.5f, ReloadStyle.Magazine, StabilizeMethod.Stock, ReceiverType.BoltAction, null, 1.6f, 1.2f, 100) { baseWeaponStats = BaseStats(0.95f, 0.15f, 0.95f, 0.8f, 0.2f) }, null);
+		new WeaponCharacteristics(27.0f, ammo_338, 40, 6.5f, 915, 5, 3.5f, ReloadStyle.Magazine, StabilizeMethod.Stock, ReceiverType.BoltAction, null, 1.6f, 1.2f, 100) { baseWeaponStats = BaseStats(0.95f, 0.15f, 0.95f, 0.8f, 0.2f) }, ejection_Rifle);
 	public static Weapon weapon_Vintorez = new Weapon("Vintorez", "Vintorez", "A suppressed marksman rifle.", 13000, 130, 8, WeaponType.Rifle, WeaponPack.Standard, "00_Free",
-		new WeaponCharacteristics(7.9f, ammo_9x39, 700, 2.6f, 290, 10, 2.6f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.SemiAuto, null, 1.2f, 0.4f, 70) { baseWeaponStats = BaseStats(0.8f, 0.3f, 0.6f, 0.7f, 0.5f) }, null);
+		new WeaponCharacteristics(7.9f, ammo_9x39, 700, 2.6f, 290, 10, 2.6f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.SemiAuto, null, 1.2f, 0.4f, 70) { baseWeaponStats = BaseStats(0.8f, 0.3f, 0.6f, 0.7f, 0.5f) }, ejection_Rifle);
 	public static Weapon weapon_M1911 = new Weapon("M1911", "M1911", "The standard sidearm of the Allies.", 0, 0, 9, WeaponType.Pistol, WeaponPack.Allied, "02_Allied",
-		new WeaponCharacteristics(5.0f, ammo_45ACP, 85, 1.1f, 253, 7, 2.0f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.SemiAuto, null, 0.7f, 0.4f, 40) { baseWeaponStats = BaseStats(0.5f, 0.2f, 0.55f, 0.4f, 0.6f) }, null);
+		new WeaponCharacteristics(5.0f, ammo_45ACP, 85, 1.1f, 253, 7, 2.0f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.SemiAuto, null, 0.7f, 0.4f, 40) { baseWeaponStats = BaseStats(0.5f, 0.2f, 0.55f, 0.4f, 0.6f) }, ejection_Pistol);
 	public static Weapon weapon_M1891 = new Weapon("M1891", "M1891", "A bolt-action infantry rifle.", 8000, 80, 10, WeaponType.Rifle, WeaponPack.Allied, "02_Allied",
-		new WeaponCharacteristics(28.7f, ammo_762x54, 10, 4.0f, 865, 5, 4.0f, ReloadStyle.Manual, StabilizeMethod.None, ReceiverType.BoltAction, null, 1.5f, 1.2f, 100) { baseWeaponStats = BaseStats(0.9f, 0.15f, 0.85f, 0.6f, 0.2f) }, null);
+		new WeaponCharacteristics(28.7f, ammo_762x54, 10, 4.0f, 865, 5, 4.0f, ReloadStyle.Manual, StabilizeMethod.None, ReceiverType.BoltAction, null, 1.5f, 1.2f, 100) { baseWeaponStats = BaseStats(0.9f, 0.15f, 0.85f, 0.6f, 0.2f) }, ejection_Rifle);
 	public static Weapon weapon_M3 = new Weapon("M3", "M3", "The grease gun.", 5000, 50, 11, WeaponType.SMG, WeaponPack.Allied, "02_Allied",
-		new WeaponCharacteristics(8.0f, ammo_45ACP, 450, 3.7f, 280, 30, 2.5f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 0.9f, 0.3f, 50) { baseWeaponStats = BaseStats(0.5f, 0.6f, 0.5f, 0.6f, 0.6f) }, null);
+		new WeaponCharacteristics(8.0f, ammo_45ACP, 450, 3.7f, 280, 30, 2.5f, ReloadStyle.Magazine, StabilizeMethod.None, ReceiverType.FullAuto, null, 0.9f, 0.3f, 50) { baseWeaponStats = BaseStats(0.5f, 0.6f, 0.5f, 0.6f, 0.6f) }, ejection_Pistol);
 	public static Weapon weapon_PPSH41 = new Weapon("PPSh-41", "PPSH41", "A drum-fed submachine gun.", 7000, 70, 12, WeaponType.SMG, WeaponPack.Allied, "02_Allied",
-		new WeaponCharacteristics(10.5f, ammo_762x25, 1000, 3.6f, 488, 71, 3.0f, ReloadStyle.Drum, StabilizeMethod.None, ReceiverType.FullAuto, null, 1.0f, 0.3f, 50) { baseWeaponStats = BaseStats(0.45f, 1.0f, 0.45f, 0.5f, 0.8f) }, null);
+		new WeaponCharacteristics(10.5f, ammo_762x25, 1000, 3.6f, 488, 71, 3.0f, ReloadStyle.Drum, StabilizeMethod.None, ReceiverType.FullAuto, null, 1.0f, 0.3f, 50) { baseWeaponStats = BaseStats(0.45f, 1.0f, 0.45f, 0.5f, 0.8f) }, ejection_Pistol);
 	public static Weapon weapon_M1GARAND = new Weapon("M1 Garand", "M1GARAND", "A semi-automatic battle rifle.", 10000, 100, 13, WeaponType.Rifle, WeaponPack.Allied, "02_Allied",
-		new WeaponCharacteristics(24.0f, ammo_3006, 45, 4.3f, 853, 8, 2.5f, ReloadStyle.Single, StabilizeMethod.None, ReceiverType.SemiAuto, null, 1.3f, 0.4f, 90) { baseWeaponStats = BaseStats(0.85f, 0.25f, 0.8f, 0.6f, 0.5f) }, null);
+		new WeaponCharacteristics(24.0f, ammo_3006, 45, 4.3f, 853, 8, 2.5f, ReloadStyle.Single, StabilizeMethod.None, ReceiverType.SemiAuto, null, 1.3f, 0.4f, 90) { baseWeaponStats = BaseStats(0.85f, 0.25f, 0.8f, 0.6f, 0.5f) }, ejection_Rifle);
 	public static Weapon weapon_M1918A2 = new Weapon("M1918A2 BAR", "M1918A2", "A squad automatic rifle.", 14000, 140, 14, WeaponType.Assault, WeaponPack.Allied, "02_Allied",
-		new WeaponCharacteristics(24.0f, ammo_3006, 550, 8.8f, 860, 20, 3.0f, ReloadStyle.Magazine, StabilizeMethod.Both, ReceiverType.FullAuto, null, 1.3f, 0.3f, 90) { baseWeaponStats = BaseStats(0.7f, 0.5f, 0.8f, 0.8f, 0.6f) }, null);
+		new WeaponCharacteristics(24.0f, ammo_3006, 550, 8.8f, 860, 20, 3.0f, ReloadStyle.Magazine, StabilizeMethod.Both, ReceiverType.FullAuto, null, 1.3f, 0.3f, 90) { baseWeaponStats = BaseStats(0.7f, 0.5f, 0.8f, 0.8f, 0.6f) }, ejection_Rifle);
 	public static Weapon weapon_M1897 = new Weapon("M1897", "M1897", "A pump-action trench gun.", 6000, 60, 15, WeaponType.Shotgun, WeaponPack.Allied, "02_Allied",
-		new WeaponCharacteristics(20.0f, ammo_12G, 60, 3.6f, 400, 5, 4.5f, ReloadStyle.Tube, StabilizeMethod.None, ReceiverType.Pump, null, 1.0f, 0.8f, 30) { baseWeaponStats = BaseStats(0.3f, 0.15f, 0.9f, 0.5f, 0.3f) }, null);
+		new WeaponCharacteristics(20.0f, ammo_12G, 60, 3.6f, 400, 5, 4.5f, ReloadStyle.Tube, StabilizeMethod.None, ReceiverType.Pump, null, 1.0f, 0.8f, 30) { baseWeaponStats = BaseStats(0.3f, 0.15f, 0.9f, 0.5f, 0.3f) }, ejection_Shotgun);
 
 	//An alternate is a variant of another weapon and shares its build
 	public static Weapon weapon_GOLDENEAGLE = new Weapon("Golden Eagle", "GoldenEagle", "A gold-plated Desert Eagle.", 25000, 250, 16, weapon_DESERTEAGLE);
@@ -493,9 +498,14 @@ public partial class GlobalControl : MonoBehaviour
 		Player.Save();
 	}
 
+	//Shotgun shells are the red ones; pistols eject short cases and everything else rifle brass
 	public static string GetShellToUse(EjectionProperty ejectionProperty)
 	{
-		throw new System.NotImplementedException("simulator");
+		if(ejectionProperty == ejection_Shotgun)
+			return "Shell_12G_RED";
+		if(ejectionProperty == ejection_Pistol)
+			return "Shell_Pistol";
+		return "Shell_Rifle";
 	}
 
 	public static IEnumerator MonitorFrameRate()

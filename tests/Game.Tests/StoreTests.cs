@@ -131,6 +131,29 @@ public class StoreTests : Play
 	}
 
 	[Fact]
+	public void UpgradesCostTheDifferenceFromWhatIsOwned()
+	{
+		GlobalControl control = NewGame().GetComponent<GlobalControl>();
+		int awsm = Id(GlobalControl.weapon_AWSM);
+		control.RecalculateAmmoPrices(1);
+		Assert.Equal(3000 - 1500, GlobalControl.attributeUpgrade_HollowPoint.priceOfItem);
+		GlobalControl.NATIVEMAGAZINES556[0].itemPurchaseStatus[awsm] = 1;
+		control.RecalculateNativeMagazinePrices(GlobalControl.NATIVEMAGAZINES556, awsm);
+		Assert.Equal(10000 - 5000, GlobalControl.NATIVEMAGAZINES556[1].priceOfItem);
+		GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[awsm][GlobalControl.upgradeBundle_Mastery.indexReference] = 1;
+		control.RecalculateTrainingPrices(awsm);
+		Assert.Equal(10000 - 5000, GlobalControl.attributeUpgrade_Mastery2.priceOfItem);
+		Assert.Equal(2500, GlobalControl.attributeUpgrade_Accuracy2.priceOfItem);
+
+		control.ResetAmmoPrices();
+		control.ResetNativeMagazinePrices();
+		control.ResetTrainingPrices();
+		Assert.Equal(3000, GlobalControl.attributeUpgrade_HollowPoint.priceOfItem);
+		Assert.Equal(10000, GlobalControl.NATIVEMAGAZINES556[1].priceOfItem);
+		Assert.Equal(10000, GlobalControl.attributeUpgrade_Mastery2.priceOfItem);
+	}
+
+	[Fact]
 	public void PackTablesAndLaddersHoldTheirEntries()
 	{
 		Assert.Equal("RangeTargets/Default/Target_Default_Terry", PackHandler.GetPrefabToSpawn(1, TargetType.Default));
@@ -142,6 +165,8 @@ public class StoreTests : Play
 		Assert.Equal(new Vector2(-10.5f, 8f), PackHandler.GetMarksmanCameraBounds(2, 2));
 		Assert.Same(GlobalControl.WEAPONS_ALLIED, PackHandler.GetPackWeapons(WeaponType.Allied));
 		Assert.Same(GlobalControl.WEAPONS_STANDARD, PackHandler.GetPackWeapons(1));
+		Assert.Contains("RED", GlobalControl.GetShellToUse(GlobalControl.weapon_M870.ejectionProperty));
+		Assert.DoesNotContain("RED", GlobalControl.GetShellToUse(GlobalControl.weapon_G36K.ejectionProperty));
 
 		for (int pack = 0; pack < GlobalControl.LADDERS.Length; pack++)
 			for (int n = 0; n < GlobalControl.LADDERS[pack].Length; n++)
