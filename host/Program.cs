@@ -47,9 +47,9 @@ static class Program
 				GameObject.Find(word[1]).SendMessage(word[2], word.Length > 3 ? Argument(string.Join(" ", word, 3, word.Length - 3)) : null);
 				return true;
 			case "tap":
-				AutoSpriteControlBase control = GameObject.Find(word[1]).GetComponent<AutoSpriteControlBase>();
-				if (control == null) Console.Out.WriteLine("host: no control at " + word[1]);
-				else control.Tap();
+				AutoSpriteControlBase[] controls = GameObject.Find(word[1]).GetComponents<AutoSpriteControlBase>();
+				if (controls.Length == 0) Console.Out.WriteLine("host: no control at " + word[1]);
+				else controls[0].Tap();
 				return true;
 			case "touch":
 				TouchPhase phase = word.Length > 3 ? (TouchPhase)Enum.Parse(typeof(TouchPhase), word[3], true) : TouchPhase.Began;
@@ -70,14 +70,16 @@ static class Program
 		return text;
 	}
 
-	// The text and shown state of the control at a path.
+	// The text and shown state of the control at a path (GetComponents, so that looking adds
+	// nothing to a blank object).
 	static string Describe(string path)
 	{
 		GameObject go = GameObject.Find(path);
 		string state = go.activeInHierarchy ? "active" : "inactive";
-		SpriteText label = go.GetComponent<SpriteText>();
-		if (label != null) return path + ": \"" + label.Text + "\" " + state + (label.IsHidden() ? " hidden" : "");
-		SpriteRoot sprite = go.GetComponent<SpriteRoot>();
-		return path + ": " + state + (sprite != null && sprite.IsHidden() ? " hidden" : "");
+		SpriteText[] labels = go.GetComponents<SpriteText>();
+		if (labels.Length > 0) return path + ": \"" + labels[0].Text + "\" " + state + (labels[0].IsHidden() ? " hidden" : "");
+		SpriteRoot[] sprites = go.GetComponents<SpriteRoot>();
+		if (sprites.Length > 0 && sprites[0] is AutoSpriteControlBase control) return path + ": \"" + control.Text + "\" " + state + (control.IsHidden() ? " hidden" : "");
+		return path + ": " + state + (sprites.Length > 0 && sprites[0].IsHidden() ? " hidden" : "");
 	}
 }

@@ -32,10 +32,42 @@ public static class Scenes
 		loader.uiManager = manager;
 	}
 
-	// The scene the loader loads: the game's state object (kept across scenes by GlobalControl).
+	// The scene the loader loads: the game's state object and the menu (both kept across scenes),
+	// and the loader of the music clips.
 	static void Init()
 	{
 		GlobalControlObject();
+		MusicLoader();
+		Menu();
+	}
+
+	// UI-Master: the menu with the components on its own object, its UI camera and sound. The
+	// materials it loads by path are materials.
+	public static GameObject Menu()
+	{
+		foreach (string material in new[] {"Icons/RankIcons/Rank_Material", "Icons/RankIcons/Rank_Material_Next", "Materials/Material-CharacterPopUp"})
+		{
+			string path = material;
+			Resources.Supply(path, () => new Material(path));
+		}
+		GameObject menu = new GameObject("UI-Master");
+		Camera camera = menu.AddComponent<Camera>();
+		camera.orthographic = true;
+		camera.orthographicSize = 1f;
+		menu.AddComponent<AudioSource>();
+		menu.AddComponent<AudioListener>();
+		menu.AddComponent<UIPanelManager>();
+		menu.AddComponent<MenuInterface>();
+		return menu;
+	}
+
+	// The menu's music clips, as the loader's inspector holds them.
+	static void MusicLoader()
+	{
+		AsyncLoader loader = new GameObject("AsyncLoader").AddComponent<AsyncLoader>();
+		loader.backgroundGeneral = (AudioClip)Resources.Load("Audio/DefaultBGM", typeof(AudioClip));
+		loader.backgroundRangeResults = (AudioClip)Resources.Load("Audio/DefaultRRM", typeof(AudioClip));
+		loader.backgroundInRange = (AudioClip)Resources.Load("Audio/DefaultIRM", typeof(AudioClip));
 	}
 
 	// _GlobalControl: the game's state, storage and offers; loading the saved player happens as it

@@ -31,77 +31,122 @@ public class AudioHandler
 	public static AudioSource BGMAudioSource;
 	// The source of the player's movement sounds
 	public static AudioSource audioSourcePlayer;
+	// The source the menu's UI sounds play through
+	private static AudioSource uiSource;
 
 	public static void SetUISource(AudioSource source)
 	{
-		throw new System.NotImplementedException("menu");
+		uiSource = source;
 	}
 
 	// Loads the UI sound clips
 	public static void InitUISFX()
 	{
-		throw new System.NotImplementedException("menu");
+		aUIButton = LoadClip("UI_Button");
+		aUINext = LoadClip("UI_Next");
+		aUIWhoosh = LoadClip("UI_Whoosh");
+		aUIWoodSmack = LoadClip("UI_WoodSmack");
+		aUIMoneyChange = LoadClip("UI_MoneyChange");
+		aUICoinExplosion = LoadClip("UI_CoinExplosion");
+		aUILevelUpExplosion = LoadClip("UI_LevelUpExplosion");
+		aUIResultMusic = LoadClip("UI_ResultMusic");
+		aUIResultDropDown = LoadClip("UI_ResultDropDown");
+		aUIResultBarSlide = LoadClip("UI_ResultBarSlide");
+		aUIResultStamp = LoadClip("UI_ResultStamp");
+		aUIResultCashCount = LoadClip("UI_ResultCashCount");
+		aUIResultEnd = LoadClip("UI_ResultEnd");
 	}
 
 	public static void SetBGMSource(AudioSource source)
 	{
-		throw new System.NotImplementedException("menu");
+		BGMAudioSource = source;
 	}
 
 	public static void InitBGM()
 	{
-		throw new System.NotImplementedException("menu");
+		BGMAudioSource.loop = true;
+		BGMAudioSource.enabled = !GlobalControl.AUDIO_DISABLE_MUSIC;
 	}
 
 	// Sets up audioSourcePlayer on the player's object; false when it could not be set up
 	public static bool InitPlayerAudioSource(GameObject player)
 	{
-		throw new System.NotImplementedException("menu");
+		if(!player)
+			return false;
+		audioSourcePlayer = (AudioSource)player.GetComponent(typeof(AudioSource));
+		if(!audioSourcePlayer)
+			audioSourcePlayer = (AudioSource)player.AddComponent(typeof(AudioSource));
+		return true;
 	}
 
 	public static void PlayBGM(AudioClip clip)
 	{
-		throw new System.NotImplementedException("menu");
+		BGMAudioSource.loop = true;
+		BGMAudioSource.clip = clip;
+		BGMAudioSource.Play();
+		if(GlobalControl.debugDisplay) Debug.Log("Music: " + (clip ? clip.name : "none"));
 	}
 
 	public static void PlayBGMOnce(AudioClip clip)
 	{
-		throw new System.NotImplementedException("menu");
+		PlayBGM(clip);
+		BGMAudioSource.loop = false;
 	}
 
 	// Plays clip once, then continues with next
 	public static IEnumerator PlayBGMThenContinue(AudioClip clip, AudioClip next)
 	{
-		throw new System.NotImplementedException("menu");
+		PlayBGMOnce(clip);
+		yield return new WaitForSeconds(clip.length);
+		PlayBGM(next);
 	}
 
 	public static void StopBGM()
 	{
-		throw new System.NotImplementedException("menu");
+		BGMAudioSource.Stop();
 	}
 
 	public static void RestoreMenuMusic()
 	{
-		throw new System.NotImplementedException("menu");
+		if(BGMAudioSource.clip != aBGMusic || !BGMAudioSource.isPlaying)
+			PlayBGM(aBGMusic);
 	}
 
 	public static void PlayUISound(AudioClip clip)
 	{
-		throw new System.NotImplementedException("menu");
+		PlayUISound(clip, 1f, 0f);
 	}
 
 	public static void PlayUISound(AudioClip clip, float pitch, float offset)
 	{
-		throw new System.NotImplementedException("menu");
+		if(GlobalControl.AUDIO_DISABLE_SFX || !uiSource)
+			return;
+		uiSource.clip = clip;
+		uiSource.pitch = pitch;
+		uiSource.time = offset;
+		uiSource.Play();
 	}
 
 	public static void PlaySoundAtPoint(Vector3 position, AudioClip clip)
 	{
-		throw new System.NotImplementedException("menu");
+		if(GlobalControl.AUDIO_DISABLE_SFX)
+			return;
+		GameObject sound = new GameObject("OneShotAudio");
+		sound.transform.position = position;
+		AudioSource source = (AudioSource)sound.AddComponent(typeof(AudioSource));
+		source.clip = clip;
+		source.volume = GlobalControl.VOLUMESOUND;
+		source.Play();
+		Object.Destroy(sound, clip.length);
 	}
 
 	public static void LoadAnnounce(Announcement announcement)
 	{
-		throw new System.NotImplementedException("menu");
+		PlayUISound(LoadClip("Announce_" + announcement));
+	}
+
+	private static AudioClip LoadClip(string clipName)
+	{
+		return (AudioClip)Resources.Load("Audio/" + clipName, typeof(AudioClip));
 	}
 }

@@ -20,7 +20,7 @@ public partial class GlobalControl : MonoBehaviour
 	public static GameMode CURRENTGAMEMODE = GameMode.Menu;
 	public static ShowcaseMode SHOWCASEMODE;
 	public static StoreMode STOREMODE;
-	public static ControlType CURRENTCONTROLTYPE;
+	public static ControlType CURRENTCONTROLTYPE = ControlType.Thumbstick;
 	public static Weapon ACTIVEWEAPON;
 	public static Weapon PREVIOUSWEAPON;
 	public static Weapon SALEWEAPON;
@@ -79,9 +79,14 @@ public partial class GlobalControl : MonoBehaviour
 	public static int TUTPROGRESS_SIM = 4;
 	public static int TUTPROGTRACK;
 
-	//Settings
+	//Settings; the options the player sets are kept in PlayerPrefs (SaveSettings)
 	public static int RENDERQUALITY = 3;
 	public static bool AUDIO_DISABLE_SFX;
+	public static bool AUDIO_DISABLE_MUSIC;
+	public static bool LEFTHANDED;
+	public static bool INVERTYAXIS;
+	public static bool SNIPESLIDER;
+	public static float ACCEL_SENSITIVITY = 0.5f;
 	public static float VOLUMESOUND = 1f;
 	public static float JOYSTICK_SENSITIVITY = 0.5f;
 	public static float EZGUI_WIDTH = 3f;
@@ -379,7 +384,33 @@ public partial class GlobalControl : MonoBehaviour
 	{
 		SELFREFERENCE = this;
 		DontDestroyOnLoad(gameObject);
+		LoadSettings();
 		Player.Load();
+	}
+
+	public static void SaveSettings()
+	{
+		PlayerPrefs.SetInt("Option_LeftHanded", LEFTHANDED ? 1 : 0);
+		PlayerPrefs.SetInt("Option_InvertYAxis", INVERTYAXIS ? 1 : 0);
+		PlayerPrefs.SetInt("Option_SFX", AUDIO_DISABLE_SFX ? 0 : 1);
+		PlayerPrefs.SetInt("Option_Music", AUDIO_DISABLE_MUSIC ? 0 : 1);
+		PlayerPrefs.SetInt("Option_ControlType", (int)CURRENTCONTROLTYPE);
+		PlayerPrefs.SetInt("Option_SnipeSlider", SNIPESLIDER ? 1 : 0);
+		PlayerPrefs.SetFloat("Option_AccelSensitivity", ACCEL_SENSITIVITY);
+		PlayerPrefs.SetFloat("Option_JoystickSensitivity", JOYSTICK_SENSITIVITY);
+	}
+
+	//Settings never saved keep their defaults
+	public static void LoadSettings()
+	{
+		LEFTHANDED = PlayerPrefs.GetInt("Option_LeftHanded", LEFTHANDED ? 1 : 0) == 1;
+		INVERTYAXIS = PlayerPrefs.GetInt("Option_InvertYAxis", INVERTYAXIS ? 1 : 0) == 1;
+		AUDIO_DISABLE_SFX = PlayerPrefs.GetInt("Option_SFX", AUDIO_DISABLE_SFX ? 0 : 1) == 0;
+		AUDIO_DISABLE_MUSIC = PlayerPrefs.GetInt("Option_Music", AUDIO_DISABLE_MUSIC ? 0 : 1) == 0;
+		CURRENTCONTROLTYPE = (ControlType)PlayerPrefs.GetInt("Option_ControlType", (int)CURRENTCONTROLTYPE);
+		SNIPESLIDER = PlayerPrefs.GetInt("Option_SnipeSlider", SNIPESLIDER ? 1 : 0) == 1;
+		ACCEL_SENSITIVITY = PlayerPrefs.GetFloat("Option_AccelSensitivity", ACCEL_SENSITIVITY);
+		JOYSTICK_SENSITIVITY = PlayerPrefs.GetFloat("Option_JoystickSensitivity", JOYSTICK_SENSITIVITY);
 	}
 
 	public virtual void Start()

@@ -51,6 +51,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
         }
     }
 
+    public virtual System.Collections.IEnumerator CycleTabText(string[] modes)
+    {
+        return new CycleTabTextGenerator(modes, this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class CycleTabTextGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
@@ -192,6 +197,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
         }
     }
 
+    public virtual System.Collections.IEnumerator AnimateCoinNumber(float lerpTime)
+    {
+        return new AnimateCoinNumberGenerator(lerpTime, this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class AnimateCoinNumberGenerator : Boo.Lang.GenericGenerator<object>
     {
@@ -273,6 +283,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
                 return false;
             }
         }
+    }
+
+    public virtual System.Collections.IEnumerator AnimateMoneyNumber(float lerpTime)
+    {
+        return new AnimateMoneyNumberGenerator(lerpTime, this).GetEnumerator();
     }
 
     [Serializable]

@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 
 public partial class MenuInterface : UnityEngine.MonoBehaviour {
+    public virtual System.Collections.IEnumerator LandingToShowcase() {
+        return new LandingToShowcaseGenerator(this).GetEnumerator();
+    }
+
     [System.Serializable]
     internal sealed class LandingToShowcaseGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal MenuInterface menu;
@@ -36,6 +40,10 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
                 return false;
             }
         }
+    }
+
+    public virtual System.Collections.IEnumerator Showcase() {
+        return new ShowcaseGenerator(this).GetEnumerator();
     }
 
     [System.Serializable]
@@ -75,6 +83,10 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
+    public virtual System.Collections.IEnumerator ReturnToLanding() {
+        return new ReturnToLandingGenerator(this).GetEnumerator();
+    }
+
     [System.Serializable]
     internal sealed class ReturnToLandingGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal MenuInterface menu;
@@ -105,6 +117,10 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
                 return false;
             }
         }
+    }
+
+    public virtual System.Collections.IEnumerator Leaderboards() {
+        return new LeaderboardsGenerator(this).GetEnumerator();
     }
 
     [System.Serializable]
@@ -145,6 +161,10 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
                 return false;
             }
         }
+    }
+
+    public virtual System.Collections.IEnumerator Statistics() {
+        return new StatisticsGenerator(this).GetEnumerator();
     }
 
     [System.Serializable]
@@ -713,6 +733,10 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
+    public virtual System.Collections.IEnumerator FadeProfileBack() {
+        return new ProfileBackGenerator(this).GetEnumerator();
+    }
+
     [System.Serializable]
     internal sealed class ProfileBackGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal MenuInterface menu;
@@ -743,6 +767,10 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
                 return false;
             }
         }
+    }
+
+    public virtual System.Collections.IEnumerator DialogueImage(string image, float waitTime) {
+        return new DialogueImageGenerator(image, waitTime, this).GetEnumerator();
     }
 
     [System.Serializable]

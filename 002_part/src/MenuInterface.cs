@@ -7,6 +7,13 @@ public partial class MenuInterface : MonoBehaviour
 	// The menu instance, for scripts that have no reference to it
 	public static MenuInterface selfReference;
 
+	// The full-screen UI requested last, the dialogue buttons' actions, and what runs when the large
+	// popup or the speech bubble closes
+	public UIPanel activeUI;
+	public string[] dialogueActions = new string[3];
+	public System.Action glpOnClose;
+	public Boo.Lang.ICallable speechCallback;
+
 	// Controllers and UI roots
 	public GlobalControl globalControl;
 	public StorageManager storageManager;
@@ -651,15 +658,15 @@ public partial class MenuInterface : MonoBehaviour
 	public Texture2D facebookLevelUpImage;
 	public string infoDisplay;
 	public UIBistateInteractivePanel drpPopup;
-	public int initEzInterval;
+	public int initEzInterval = 4;
 	public ServerManager.AsyncResult newDeviceInUseCheck;
 	public ShowcaseHandler showcaseHandler;
 	public MenuSceneHandler SceneHandler;
 	public bool loadRangeFromMapView;
 	public GameObject mapViewObject;
 	public bool fadedOut;
-	public float loadFadeTime;
-	public float mainFadeTime;
+	public float loadFadeTime = 1f;
+	public float mainFadeTime = 0.5f;
 	public DateTime serverTimeAmmo;
 
 	// Range flow and challenges
@@ -675,7 +682,7 @@ public partial class MenuInterface : MonoBehaviour
 
 	// Tab bar counters, rank and results
 	public bool isCyclingTabText;
-	public float cashLerpTime;
+	public float cashLerpTime = 1f;
 	public int coinTabCurrent;
 	public int coinTabTarget;
 	public int moneyTabCurrent;
@@ -772,41 +779,102 @@ public partial class MenuInterface : MonoBehaviour
 	// Sets the UI manager's drag threshold
 	public virtual void SetNewDragThreshold(float threshold)
 	{
-		throw new System.NotImplementedException("menu");
+		((UIManager)UIMan.GetComponent(typeof(UIManager))).dragThreshold = threshold;
 	}
 
 	// Fits the EZGUI layout to the screen
 	public virtual void CalcScreenEZGUI()
 	{
-		throw new System.NotImplementedException("menu");
+		// Half the width the UI camera sees; the alignment tool marks the right edge of the screen and
+		// its Left child the left edge
+		GlobalControl.EZGUI_WIDTH = camera.orthographicSize * camera.aspect;
+		Transform alignmentTool = transform.Find("UI-Screen-Alignment-Tool");
+		alignmentTool.position = camera.transform.position + new Vector3(GlobalControl.EZGUI_WIDTH, 0f, 0f);
+		alignmentTool.Find("UI-Screen-Alignment-Tool-Left").position = camera.transform.position - new Vector3(GlobalControl.EZGUI_WIDTH, 0f, 0f);
 	}
 
 	public virtual void LinkTrainingPopup()
 	{
-		throw new System.NotImplementedException("menu");
+		// The certificate button closes the training popup
+		trainingCertBtn.scriptWithMethodToInvoke = this;
+		trainingCertBtn.methodToInvoke = "HideTrainingPopup";
 	}
 
 	// Finds the daily reward popup (drpPopup) and its slots
 	public virtual void LinkDailyRewardUI()
 	{
-		throw new System.NotImplementedException("menu");
+		// Five days a streak: a slot shows the day collected, today's prize to collect, a missed day
+		// to fix, or a day to come; the fifth day is the mystery drop
+		drpPopup = (UIBistateInteractivePanel) popUpParent.transform.Find ("DailyRewardPopup").GetComponent (typeof(UIBistateInteractivePanel));
+		drpCollect = new UIButton[5];
+		drpFix = new UIButton[5];
+		drpFuture = new UIButton[5];
+		drpHeader = new SpriteText[5];
+		drpPrize = new SpriteText[5];
+		for (int day = 0; day < 5; day++) {
+			Transform slot = drpPopup.transform.Find ("ScreenBottomAlign/DRP_Day" + (day + 1));
+			drpCollect [day] = (UIButton) slot.Find ("DRP_Collect").GetComponent (typeof(UIButton));
+			drpFix [day] = (UIButton) slot.Find ("DRP_Fix").GetComponent (typeof(UIButton));
+			drpFuture [day] = (UIButton) slot.Find ("DRP_Future").GetComponent (typeof(UIButton));
+			drpHeader [day] = (SpriteText) slot.Find ("DRP_Header").GetComponent (typeof(SpriteText));
+			drpPrize [day] = (SpriteText) slot.Find ("DRP_Prize").GetComponent (typeof(SpriteText));
+		}
+		drpWins = new int[] {10, 20, 30, 40, 100};
+		drpFooter = (UIButton) drpPopup.transform.Find ("ScreenBottomAlign/DRP_Footer").GetComponent (typeof(UIButton));
 	}
 
 	// Finds the animated results screen's labels, pips and stamps
 	public virtual void LinkResultScreen()
 	{
-		throw new System.NotImplementedException("menu");
+		Transform results = transform.Find ("RangeUI-AnimatedResults");
+		animatedResultsParent = results.gameObject;
+		resultPendingLevelUpBlocker = (UIButton) results.Find ("ANR_LevelUpBlocker").GetComponent (typeof(UIButton));
+		resultBulgeBar = (BulgeBar) results.Find ("ScoreBar/ANR_ScoreBulgeBar").GetComponent (typeof(BulgeBar));
+		resultScoreSlideLabel = (SpriteText) results.Find ("ScoreBar/ANR_ScoreLabel").GetComponent (typeof(SpriteText));
+		resultStampPanel = (UIBistateInteractivePanel) results.Find ("ANR_Stamp").GetComponent (typeof(UIBistateInteractivePanel));
+		resultStampFailed = (UIButton) results.Find ("ANR_Stamp/ANR_StampFailed").GetComponent (typeof(UIButton));
+		allStars = results.Find ("ANR_Stars").gameObject;
+		challengeCover = results.Find ("ANR_ChallengeCover").gameObject;
+		dailyRangeBlocker = results.Find ("ANR_DailyBlocker").gameObject;
+		resultTimeDisplay = (SpriteText) results.Find ("Stats/ANR_Time").GetComponent (typeof(SpriteText));
+		resultTargetsHitA = (SpriteText) results.Find ("Stats/ANR_TargetsHit").GetComponent (typeof(SpriteText));
+		resultAvgTimeDisplay = (SpriteText) results.Find ("Stats/ANR_AverageTime").GetComponent (typeof(SpriteText));
+		resultPrizeTotalInner = (SpriteText) results.Find ("Prizes/ANR_PrizeTotal").GetComponent (typeof(SpriteText));
+		// One prize row for each of the five scores the results add up
+		resultPrizeInner = new SpriteText[5];
+		resultPrizeInfo = new UIButton[5];
+		for (int row = 0; row < 5; row++) {
+			resultPrizeInner [row] = (SpriteText) results.Find ("Prizes/ANR_Prize" + row).GetComponent (typeof(SpriteText));
+			resultPrizeInfo [row] = (UIButton) results.Find ("Prizes/ANR_PrizeInfo" + row).GetComponent (typeof(UIButton));
+		}
+		// Ten hit pips on the results, and ten for each side of a challenge
+		resultPips = new UIBistateInteractivePanel[10];
+		playerResultPips = new UIBistateInteractivePanel[10];
+		challengerResultPips = new UIBistateInteractivePanel[10];
+		Transform challengeResults = transform.Find ("RangeUI-ChallengeResults");
+		for (int pip = 0; pip < 10; pip++) {
+			resultPips [pip] = (UIBistateInteractivePanel) results.Find ("Pips/ANR_Pip" + pip).GetComponent (typeof(UIBistateInteractivePanel));
+			playerResultPips [pip] = (UIBistateInteractivePanel) challengeResults.Find ("PlayerPips/CR_Pip" + pip).GetComponent (typeof(UIBistateInteractivePanel));
+			challengerResultPips [pip] = (UIBistateInteractivePanel) challengeResults.Find ("ChallengerPips/CR_Pip" + pip).GetComponent (typeof(UIBistateInteractivePanel));
+		}
 	}
 
 	public virtual void EnableMultitouch(bool enable)
 	{
-		throw new System.NotImplementedException("menu");
+		((UIManager)UIMan.GetComponent(typeof(UIManager))).numTouches = enable ? maxTouchy : 1;
 	}
 
 	// The opening fade, started from Start
 	public virtual IEnumerator MainFadeInitDelay()
 	{
-		throw new System.NotImplementedException("menu");
+		// The menu opens behind the fade once Start has linked everything: the panels warm up, the
+		// tab bar comes up with the player's balances, the music starts and the landing screen fades in
+		yield return null;
+		yield return StartCoroutine(InitializeEzGuiPanels());
+		OpenTabBar();
+		UpdateTabBar();
+		AudioHandler.PlayBGM(AudioHandler.aBGMusic);
+		OpenLandingUI();
 	}
 
 	public virtual TutorialHandler GetTutorialHandler()
@@ -818,22 +886,22 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void InGameAccelSliderChange(IUIObject obj)
 	{
-		throw new System.NotImplementedException("controls");
+		SetAccelSensitivity(rangeAccelSlider.Value);
 	}
 
 	public virtual void AccelSliderChange(IUIObject obj)
 	{
-		throw new System.NotImplementedException("controls");
+		SetAccelSensitivity(ouiSlider.Value);
 	}
 
 	public virtual void JoystickSliderChange(IUIObject obj)
 	{
-		throw new System.NotImplementedException("controls");
+		SetJoystickSensitivity(ouiJoySlider.Value);
 	}
 
 	public virtual void MenuJoystickSliderChange(IUIObject obj)
 	{
-		throw new System.NotImplementedException("controls");
+		SetJoystickSensitivity(inGameJoySlider.Value);
 	}
 
 	// Drag position updater of the range joystick
@@ -856,7 +924,11 @@ public partial class MenuInterface : MonoBehaviour
 	// The dialogue popup's three buttons
 	public virtual void RedirectDialoguePopup(IUIObject obj)
 	{
-		throw new System.NotImplementedException("menu");
+		// The tapped button's action is sent to the menu once the popup is closed
+		string action = dialogueActions[System.Array.IndexOf(dpwButtons, obj)];
+		HandlePopUp(PanelType.Dialogue, false);
+		if(action != null && action != string.Empty)
+			gameObject.SendMessage(action);
 	}
 
 	// Send and return buttons of the simple range target
@@ -903,17 +975,30 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void ProfileFinishedOpening(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		// The profile shows the player's name and rank, and how far the next rank is
+		int rank = Mathf.Clamp(Player.Instance.previousRank, 0, GlobalControl.RANKINCREMENTS.Length - 1);
+		int rankFloor = rank > 0 ? GlobalControl.RANKINCREMENTS[rank - 1] : 0;
+		float progress = Mathf.Clamp01((float)(Player.Instance.Score - rankFloor) / (GlobalControl.RANKINCREMENTS[rank] - rankFloor));
+		profile_Username_Text.Text = ServerManager.Session.UserName ?? string.Empty;
+		profile_RankNumber_Text.Text = (rank + 1).ToString();
+		profile_RankName_Text.Text = GlobalControl.RANKTITLES[Mathf.Clamp(rank, 0, GlobalControl.RANKTITLES.Length - 1)].longName.ToUpper();
+		profile_Percentage_Text.Text = Mathf.RoundToInt(progress * 100f) + "%";
+		profileProgressBar.SetValue(progress);
+		profileFriendBlock.SetActive(ServerManager.SessionDetail.PreAuthOffline);
 	}
 
 	public virtual void DpwPopupClosed(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		dpwPlane.Hide(true);
 	}
 
 	public virtual void GlpPopupClosed(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		GlobalControl.popUpActive = false;
+		System.Action onClose = glpOnClose;
+		glpOnClose = null;
+		if(onClose != null)
+			onClose();
 	}
 
 	public virtual void EndStarParticles(EZTransition transition)
@@ -923,13 +1008,14 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void PurchaseConfirmationClose(EZTransition transition)
 	{
-		throw new System.NotImplementedException("store");
+		pendingPurchase = null;
+		GlobalControl.popUpActive = false;
 	}
 
 	// End delegate shared by most popups' dismiss transitions
 	public virtual void OnTransitionEndDelegate(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		GlobalControl.popUpActive = false;
 	}
 
 	public virtual void EndTrainingPopup(EZTransition transition)
@@ -944,7 +1030,11 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void SpeechPopupEnded(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		GlobalControl.popUpActive = false;
+		Boo.Lang.ICallable callback = speechCallback;
+		speechCallback = null;
+		if(callback != null)
+			callback.Call(null);
 	}
 
 	public virtual void LevelUpEndDelegate(EZTransition transition)
@@ -965,7 +1055,7 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void OnFadeInEnd(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		fadedOut = false;
 	}
 
 	public virtual void OnTFadeInEnd(EZTransition transition)
@@ -997,48 +1087,61 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void FadeIn()
 	{
-		throw new System.NotImplementedException("menu");
+		mainFade.Dismiss();
 	}
 
 	public virtual void FadeOut()
 	{
-		throw new System.NotImplementedException("menu");
+		FadeOut(false);
 	}
 
 	public virtual void FadeOut(bool showText)
 	{
-		throw new System.NotImplementedException("menu");
+		mainFadeText.Hide(!showText);
+		mainFade.BringIn();
+		fadedOut = true;
 	}
 
 	public virtual float GetFadeTime()
 	{
-		throw new System.NotImplementedException("menu");
+		return mainFadeTime;
 	}
 
 	public virtual float GetLoadFadeTime()
 	{
-		throw new System.NotImplementedException("menu");
+		return loadFadeTime;
 	}
 
 	// Switches to the named UI (e.g. "RangeUI", "EmptyUI")
 	public virtual void RequestUI(string uiName)
 	{
-		throw new System.NotImplementedException("menu");
+		// One full-screen UI at a time: the one requested last is dismissed for the new one
+		UIPanel requested = (UIPanel)transform.Find(uiName).GetComponent(typeof(UIPanel));
+		if(activeUI && activeUI != requested)
+			activeUI.Dismiss();
+		activeUI = requested;
+		activeUI.BringIn();
 	}
 
 	public virtual void EnableUIListener(bool enable)
 	{
-		throw new System.NotImplementedException("menu");
+		uiListener.enabled = enable;
 	}
 
 	public virtual void OpenMenuUI()
 	{
-		throw new System.NotImplementedException("menu");
+		RequestUI("MenuUI");
+		OpenTabBar();
+		UpdateTabBar();
+		if(!isCyclingTabText)
+			StartCoroutine_Auto(CycleTabText(new string[] {string.Empty, GlobalControl.RANKTITLES[Mathf.Clamp(Player.Instance.previousRank, 0, GlobalControl.RANKTITLES.Length - 1)].longName.ToUpper()}));
 	}
 
 	public virtual void CloseLandingUI()
 	{
-		throw new System.NotImplementedException("menu");
+		landingUI.Dismiss();
+		if(activeUI == landingUI)
+			activeUI = null;
 	}
 
 	public virtual void CloseAlleyNotification()
@@ -1048,7 +1151,9 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void LaunchShowcase()
 	{
-		throw new System.NotImplementedException("menu");
+		GlobalControl.SetGameMode(GameMode.Menu);
+		GlobalControl.SHOWCASEMODE = ShowcaseMode.Lobby;
+		StartCoroutine_Auto(ShowcaseDelayFadein());
 	}
 
 	public virtual void LaunchMapView()
@@ -1071,25 +1176,58 @@ public partial class MenuInterface : MonoBehaviour
 	// Brings in or dismisses the popup of the given type (without an item)
 	public virtual void HandlePopUp(PanelType panelType, bool bringIn)
 	{
-		throw new System.NotImplementedException("menu");
+		// A popup that shows no store item
+		StoreItem noItem = new StoreItem();
+		noItem.typeOfItem = TypeOfItem.NoType;
+		StartCoroutine_Auto(HandlePopUp(panelType, bringIn, noItem));
 	}
 
 	// Shows a character's dialogue popup with one button or two; the actions name the methods
 	// the buttons run
 	public virtual void ShowDialoguePopup(string characterName, string text, string title, string instruction, bool twoButtons, string button1Text, string button1Action, string button2Text, string button2Action, string image)
 	{
-		throw new System.NotImplementedException("menu");
+		ShowDialoguePopup(characterName, text, title, instruction, twoButtons, button1Text, button1Action, button2Text, button2Action, image, false);
 	}
 
 	// isPurchase shows the popup's purchase button
 	public virtual void ShowDialoguePopup(string characterName, string text, string title, string instruction, bool twoButtons, string button1Text, string button1Action, string button2Text, string button2Action, string image, bool isPurchase)
 	{
-		throw new System.NotImplementedException("menu");
+		dpwName.Text = characterName.ToUpper();
+		dpwText.Text = text;
+		dpwTitleText.Text = title;
+		dpwInstText.Text = instruction;
+		// One main button, or a left and a right one
+		dpwButtons[0].gameObject.SetActive(!twoButtons);
+		dpwButtons[1].gameObject.SetActive(twoButtons);
+		dpwButtons[2].gameObject.SetActive(twoButtons);
+		dialogueActions = new string[3];
+		if(twoButtons)
+		{
+			dpwButtons[1].Text = button1Text;
+			dialogueActions[1] = button1Action;
+			dpwButtons[2].Text = button2Text;
+			dialogueActions[2] = button2Action;
+		}
+		else
+		{
+			dpwButtons[0].Text = button1Text;
+			dialogueActions[0] = button1Action;
+		}
+		LoadDialogueImage(image);
+		if(isPurchase)
+			StartCoroutine_Auto(HandlePopUp(PanelType.DialoguePurchase, true, pendingPurchase));
+		else
+			HandlePopUp(PanelType.Dialogue, true);
 	}
 
 	public virtual void ShowGenericLargePopup(string title, string text, System.Action onClose)
 	{
-		throw new System.NotImplementedException("menu");
+		glpTitleText.Text = title;
+		glpText.Text = text;
+		glpOnClose = onClose;
+		glpButton.SetValueChangedDelegate(obj => glpPopup.Dismiss());
+		GlobalControl.popUpActive = true;
+		glpPopup.BringIn();
 	}
 
 	// Puts the cash icon in place of the marker in the dialogue text
@@ -1101,7 +1239,11 @@ public partial class MenuInterface : MonoBehaviour
 	// Speech bubble of a character; callback runs when it closes
 	public virtual void CreateSpeechBubble(string text, string characterName, string image, Boo.Lang.ICallable callback)
 	{
-		throw new System.NotImplementedException("menu");
+		speechName.Text = characterName;
+		speechText.Text = text;
+		speechCallback = callback;
+		LoadDialogueImage(image);
+		HandlePopUp(PanelType.SpeechBubble, true);
 	}
 
 	// A world position in the EZGUI camera's space
@@ -1119,17 +1261,21 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void OpenTabBar()
 	{
-		throw new System.NotImplementedException("menu");
+		tabBarPanel.BringIn();
+		tabBarShowing = true;
 	}
 
 	public virtual void CloseTabBar()
 	{
-		throw new System.NotImplementedException("menu");
+		tabBarPanel.Dismiss();
+		tabBarShowing = false;
 	}
 
 	public virtual void TabBarBack()
 	{
-		throw new System.NotImplementedException("menu");
+		// Back from any other screen goes to the landing screen
+		if(activeUI != landingUI)
+			StartCoroutine_Auto(ReturnToLanding());
 	}
 
 	public virtual void TabBarStore()
@@ -1139,52 +1285,64 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void TabBarHideBack()
 	{
-		throw new System.NotImplementedException("menu");
+		tabBarBackBtn.Hide(true);
+		tabBarBackArrow.Hide(true);
 	}
 
 	public virtual void TabBarHideBack(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		TabBarHideBack();
 	}
 
 	public virtual void TabBarShowBack()
 	{
-		throw new System.NotImplementedException("menu");
+		tabBarBackBtn.Hide(false);
+		tabBarBackArrow.Hide(false);
 	}
 
 	public virtual void TabBarShowBack(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		TabBarShowBack();
 	}
 
 	public virtual void RefreshTabBarName()
 	{
-		throw new System.NotImplementedException("menu");
+		tabBarWeaponName.Text = GlobalControl.ACTIVEWEAPON.nameOfItem;
 	}
 
 	public virtual void DisplayCoinText()
 	{
-		throw new System.NotImplementedException("menu");
+		tabBarCoins.Text = coinTabCurrent.ToString();
 	}
 
 	public virtual void DisplayMoneyText()
 	{
-		throw new System.NotImplementedException("menu");
+		tabBarPrizeMoney.Text = "$" + moneyTabCurrent;
 	}
 
 	public virtual IEnumerator PlayTBCoinMini()
 	{
-		throw new System.NotImplementedException("menu");
+		StartCoroutine_Auto(MakeCoinSound(1));
+		tbCoinInUp.Play();
+		yield return new WaitForSeconds(cashLerpTime);
+		tbCoinInUp.Stop();
 	}
 
 	public virtual IEnumerator PlayTBCash()
 	{
-		throw new System.NotImplementedException("menu");
+		tbCashInUp.Play();
+		yield return new WaitForSeconds(cashLerpTime);
+		tbCashInUp.Stop();
 	}
 
 	public virtual IEnumerator MakeCoinSound(int count)
 	{
-		throw new System.NotImplementedException("menu");
+		// The coins land one after another over the counter's animation
+		for(int coin = 0; coin < count; coin++)
+		{
+			AudioHandler.PlayUISound(AudioHandler.aUICoinExplosion);
+			yield return new WaitForSeconds(cashLerpTime / count);
+		}
 	}
 
 	public virtual void ShowLevelUpPopup()
@@ -1258,12 +1416,12 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual bool GetTrainingPopupActive()
 	{
-		throw new System.NotImplementedException("menu");
+		return trainingPopup.gameObject.activeSelf;
 	}
 
 	public virtual void HideTrainingPopup()
 	{
-		throw new System.NotImplementedException("menu");
+		trainingPopup.Dismiss();
 	}
 
 	// Shows the selected upgrade's details and prices
@@ -1451,6 +1609,67 @@ public partial class MenuInterface : MonoBehaviour
 	public virtual void ShowRangeTutorialPopupThin(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, System.Action newDelegate)
 	{
 		throw new System.NotImplementedException("tutorial");
+	}
+
+	public virtual void Awake()
+	{
+		selfReference = this;
+	}
+
+	// The options: each toggle pair of the options screens sends one of these with 1 (on) or 0
+	// (off); the settings are kept by GlobalControl
+	public virtual void SetLeftHanded(int on)
+	{
+		GlobalControl.LEFTHANDED = on == 1;
+		GlobalControl.SaveSettings();
+	}
+
+	public virtual void SetInvertedYAxis(int on)
+	{
+		GlobalControl.INVERTYAXIS = on == 1;
+		GlobalControl.SaveSettings();
+	}
+
+	public virtual void SetSFX(int on)
+	{
+		GlobalControl.AUDIO_DISABLE_SFX = on != 1;
+		GlobalControl.SaveSettings();
+	}
+
+	public virtual void SetMusic(int on)
+	{
+		GlobalControl.AUDIO_DISABLE_MUSIC = on != 1;
+		AudioHandler.BGMAudioSource.enabled = on == 1;
+		GlobalControl.SaveSettings();
+	}
+
+	public virtual void SetAccelerometer(int on)
+	{
+		GlobalControl.CURRENTCONTROLTYPE = on == 1 ? ControlType.Tilt : ControlType.Thumbstick;
+		GlobalControl.SaveSettings();
+	}
+
+	public virtual void SetSnipeSlider(int on)
+	{
+		GlobalControl.SNIPESLIDER = on == 1;
+		GlobalControl.SaveSettings();
+	}
+
+	// The menu's and the range's sliders of one setting follow each other
+	public virtual void SetAccelSensitivity(float sensitivity)
+	{
+		GlobalControl.ACCEL_SENSITIVITY = sensitivity;
+		ouiSlider.Value = sensitivity;
+		rangeAccelSlider.Value = sensitivity;
+		GlobalControl.SaveSettings();
+	}
+
+	public virtual void SetJoystickSensitivity(float sensitivity)
+	{
+		GlobalControl.JOYSTICK_SENSITIVITY = sensitivity;
+		ouiJoySlider.Value = sensitivity;
+		inGameJoySlider.Value = sensitivity;
+		GlobalControl.SaveSettings();
 	}
 
 	/// <summary>
@@ -2412,33 +2631,37 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void OpenLandingUI()
 	{
-		throw new System.NotImplementedException("menu");
+		RequestUI("LandingUI");
+		FadeIn();
 	}
 
 	public virtual void OpenLeaderBoards()
 	{
-		throw new System.NotImplementedException("menu");
+		RequestUI("LeaderBoardsUI");
 	}
 
 	public virtual void toggleLeaderboardType()
 	{
-		throw new System.NotImplementedException("menu");
+		// 0 and 1 are the two boards the screen switches between
+		GlobalControl.leaderBoardType = 1 - GlobalControl.leaderBoardType;
 	}
 
 	public virtual void OpenStatistics()
 	{
-		throw new System.NotImplementedException("menu");
+		RequestUI("StatisticsUI");
 	}
 
 	public virtual void ProfileBack()
 	{
-		throw new System.NotImplementedException("menu");
+		OpenLandingUI();
 	}
 
 	// Shows the named character's image in the dialogue popup
 	public virtual void LoadDialogueImage(string image)
 	{
-		throw new System.NotImplementedException("menu");
+		// The character shown in the dialogue popups, with the sound that brings it in
+		characterMaterial.mainTexture = PackHandler.GetCharacterTexture(image);
+		AudioHandler.PlayUISound(PackHandler.GetCharacterSound(image));
 	}
 
 	// ---- Login and account ----
@@ -2482,19 +2705,39 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void ShowGenericPopup(string message, string title)
 	{
-		throw new System.NotImplementedException("menu");
+		genericPopupText.Text = message;
+		genericPopupTitle.Text = title;
+		genericPopupBtn.SetValueChangedDelegate(obj => HandlePopUp(PanelType.Generic, false));
+		HandlePopUp(PanelType.Generic, true);
 	}
 
 	// ---- Tab bar ----
 
 	public virtual void UpdateTabBar()
 	{
-		throw new System.NotImplementedException("menu");
+		RefreshTabBarName();
+		UpdateTabBar(true, true);
 	}
 
 	public virtual void UpdateTabBar(bool animateCoins, bool animateMoney)
 	{
-		throw new System.NotImplementedException("menu");
+		// The counters run to the player's balances; without animation they jump there
+		coinTabTarget = Player.CoinsOwned;
+		moneyTabTarget = Player.PrizeMoneyOwned;
+		if(animateCoins)
+			StartCoroutine_Auto(AnimateCoinNumber(cashLerpTime));
+		else
+		{
+			coinTabCurrent = coinTabTarget;
+			DisplayCoinText();
+		}
+		if(animateMoney)
+			StartCoroutine_Auto(AnimateMoneyNumber(cashLerpTime));
+		else
+		{
+			moneyTabCurrent = moneyTabTarget;
+			DisplayMoneyText();
+		}
 	}
 
 	// Turns the tab bar's back button into the exit button
@@ -2505,7 +2748,9 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void AddCoinsSynced(int amount)
 	{
-		throw new System.NotImplementedException("menu");
+		Player.CoinsOwned += amount;
+		Player.Save();
+		UpdateTabBar(true, false);
 	}
 
 	// ---- Scene UI, store and dealer ----

@@ -35,8 +35,10 @@ public class ServerManager {
 		public bool TestServer;
 		public bool newDeviceInUseChecked;
 
+		public int sessionValue;
+
 		public SessionDetail(int sessionValue) {
-			throw new System.NotImplementedException("online");
+			this.sessionValue = sessionValue;
 		}
 	}
 
@@ -45,7 +47,7 @@ public class ServerManager {
 	// Raised when a user-data submit to the server has an answer
 	public static event SubmitUserDataResultHander OnUserDataSubmitted;
 
-	public static SessionDetail Session;
+	public static SessionDetail Session = new SessionDetail(10);
 
 	// Downloads the challenge with the given ID: challenger, result and replay
 	public static StorageManager.ChallengeData FetchChallengeById(int challengeId) {

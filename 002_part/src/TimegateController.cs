@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Tracks the store items awaiting delivery. A delivery in progress is kept in the player's
@@ -20,13 +21,39 @@ public class TimegateController : MonoBehaviour
 		return Player.Instance.extraData.ContainsKey(TimegateKey(item, weaponID));
 	}
 
+	//Checks the deliveries every second while the menu shows
 	public virtual void StartCheck()
 	{
-		throw new System.NotImplementedException("store");
+		isRunning = true;
+		StartCoroutine(CheckDeliveries());
 	}
 
 	public virtual void CancelCheck()
 	{
-		throw new System.NotImplementedException("store");
+		StopAllCoroutines();
+		isRunning = false;
+	}
+
+	//A delivery that is due arrives: the item is the player's and is saved
+	public virtual IEnumerator CheckDeliveries()
+	{
+		while(true)
+		{
+			foreach(StoreItem item in GlobalControl.productList)
+				for(int weaponID = 0; weaponID < GlobalControl.WEAPONS.Length; weaponID++)
+				{
+					string key = TimegateKey(item, weaponID);
+					if(Player.Instance.extraData.ContainsKey(key) && (System.DateTime)Player.Instance.extraData[key] <= System.DateTime.UtcNow)
+					{
+						Player.Instance.extraData.Remove(key);
+						if(item is Weapon)
+							(item as Weapon).itemPurchased = true;
+						else
+							item.itemPurchaseStatus[weaponID] = 1;
+						Player.Save();
+					}
+				}
+			yield return new WaitForSeconds(1f);
+		}
 	}
 }

@@ -6,6 +6,8 @@ public class UIManager : MonoBehaviour
 {
 	public bool blockInput;
 	public int numTouches = 2;
+	// How far a pointer moves before a press counts as a drag.
+	public float dragThreshold;
 	internal static int pointerHitFrame = -1;
 
 	// Whether a pointer hit a control this frame.

@@ -18,6 +18,8 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
+		// Where in the clip playing starts, in seconds.
+		public float time;
 		[NonSerialized] bool playing;
 		[NonSerialized] float startedAt;
 
