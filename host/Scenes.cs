@@ -78,6 +78,10 @@ public static class Scenes
 		globalControl.AddComponent<GlobalControl>();
 		globalControl.AddComponent<StorageManager>();
 		globalControl.AddComponent<OfferManager>();
+		// The tutorial's handler; the scene's list of tutorial steps is not written, so it holds none.
+		GameObject tutorial = new GameObject("_TutorialHandler");
+		tutorial.transform.parent = globalControl.transform;
+		tutorial.AddComponent<TutorialHandler>().tutorialEvents = new TutorialEvent[0];
 		return globalControl;
 	}
 }

@@ -26,10 +26,12 @@ public class MapView : MonoBehaviour
 		throw new System.NotImplementedException("menu");
 	}
 
-	// Ammo boxes the selected event costs to start
+	// Ammo boxes the selected event costs to start: two for a competition, one for any other
 	public static int GetAmmoRequirement()
 	{
-		throw new System.NotImplementedException("menu");
+		if(GlobalControl.CURRENTACTIVELADDER != null && GlobalControl.CURRENTACTIVELADDER.ladderNameShort == "Competition")
+			return 2;
+		return 1;
 	}
 
 	public static bool GetChallengeLadderState()

@@ -7,6 +7,11 @@ using Boo.Lang.Runtime;
 
 public partial class MenuInterface : MonoBehaviour
 {
+    public virtual IEnumerator AmmoGlowRed()
+    {
+        return new AmmoGlowRedGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class AmmoGlowRedGenerator : GenericGenerator<Coroutine>
     {
@@ -200,6 +205,11 @@ public partial class MenuInterface : MonoBehaviour
         }
     }
 
+    public virtual IEnumerator RefillAmmo()
+    {
+        return new RefillAmmoGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class RefillAmmoGenerator : GenericGenerator<WaitForSeconds>
     {
@@ -249,6 +259,11 @@ public partial class MenuInterface : MonoBehaviour
                 }
             }
         }
+    }
+
+    public virtual IEnumerator AmmoTimer()
+    {
+        return new AmmoTimerGenerator(this).GetEnumerator();
     }
 
     [Serializable]

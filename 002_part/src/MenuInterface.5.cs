@@ -386,6 +386,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
         }
     }
 
+    public virtual System.Collections.IEnumerator CheckRank()
+    {
+        return new CheckRankGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class CheckRankGenerator : Boo.Lang.GenericGenerator<object>
     {

@@ -308,6 +308,10 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
+    public virtual System.Collections.IEnumerator DealerGift(Weapon gift) {
+        return new DealerGiftGenerator(gift, this).GetEnumerator();
+    }
+
     [System.Serializable]
     internal sealed class DealerGiftGenerator : Boo.Lang.GenericGenerator<object> {
         internal Weapon gift;

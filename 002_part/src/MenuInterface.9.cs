@@ -821,6 +821,11 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
+	public virtual IEnumerator CheckAppLaunchDailyRewards()
+	{
+		return new CheckAppLaunchDailyRewardsGenerator(this).GetEnumerator();
+	}
+
 	[Serializable]
 	internal sealed class CheckAppLaunchDailyRewardsGenerator : GenericGenerator<object>
 	{

@@ -875,6 +875,13 @@ public partial class MenuInterface : MonoBehaviour
 		UpdateTabBar();
 		AudioHandler.PlayBGM(AudioHandler.aBGMusic);
 		OpenLandingUI();
+		// The server's time drives the ammo boxes and the daily reward; a server that gives no answer
+		// leaves the menu offline (MaxValue)
+		serverTime = ServerManager.FetchServerTime();
+		serverTimeAmmo = serverTime;
+		BeginAmmoTimer();
+		CheckDailyRewards();
+		StartCoroutine_Auto(CheckRank());
 	}
 
 	public virtual TutorialHandler GetTutorialHandler()
@@ -1039,13 +1046,22 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void LevelUpEndDelegate(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		// The new rank's coin award is paid and the menu's music comes back
+		GlobalControl.popUpActive = false;
+		GlobalControl.LEVELUPPENDING = false;
+		resultPendingLevelUpBlocker.Hide(true);
+		levelUpBackground.Dismiss();
+		AddCoinsSynced(int.Parse(levelUpCoins.Text));
+		AudioHandler.RestoreMenuMusic();
 	}
 
 	// Start delegate of the level-up popup's dismiss
 	public virtual void RemoveCoin(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		// The spinning coin goes as the popup starts to close
+		GameObject coin = GameObject.Find("ClubCoin(Clone)");
+		if(coin)
+			Destroy(coin);
 	}
 
 	public virtual void ProgMergeDismissEnd(EZTransition transition)
@@ -1347,12 +1363,16 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void ShowLevelUpPopup()
 	{
-		throw new System.NotImplementedException("menu");
+		// Either collect button closes the popup, which pays the award
+		LUP_Standard.SetValueChangedDelegate(obj => levelUpPopup.Dismiss());
+		LUP_LongButton.SetValueChangedDelegate(obj => levelUpPopup.Dismiss());
+		GlobalControl.popUpActive = true;
+		levelUpPopup.BringIn();
 	}
 
 	public virtual bool IsLevelUpActive()
 	{
-		throw new System.NotImplementedException("menu");
+		return levelUpPopup.gameObject.activeSelf;
 	}
 
 	// Next button of the range results
@@ -1366,45 +1386,69 @@ public partial class MenuInterface : MonoBehaviour
 	// Adds one ammo box; false when none was added
 	public virtual bool AddAmmoBoxCount()
 	{
-		throw new System.NotImplementedException("menu");
+		// Ten boxes at most
+		if(Player.AmmunitionTokens >= 10)
+			return false;
+		Player.AmmunitionTokens++;
+		return true;
 	}
 
 	public virtual void RemoveAmmoBoxCount()
 	{
-		throw new System.NotImplementedException("menu");
+		if(Player.AmmunitionTokens <= 0)
+			return;
+		Player.AmmunitionTokens--;
+		Player.Save();
+		StartCoroutine_Auto(AmmoGlowRed());
 	}
 
 	public virtual void BeginAmmoTimer()
 	{
-		throw new System.NotImplementedException("menu");
+		StartCoroutine_Auto(RunAmmoBoxTimer());
+		// The wait button's countdown runs alongside, once
+		if(!ammoBoxRTCounter)
+			StartCoroutine_Auto(AmmoTimer());
 	}
 
 	public virtual void ShowAmmoBoxWarning()
 	{
-		throw new System.NotImplementedException("menu");
+		HandlePopUp(PanelType.AmmoBox, true);
 	}
 
 	// The time of the last ammo box timer update, kept across runs
 	public virtual DateTime GetLastTimerUpdate()
 	{
-		throw new System.NotImplementedException("menu");
+		// Kept in PlayerPrefs so the boxes keep coming while the game is closed
+		if(!PlayerPrefs.HasKey("AmmoTimerLastUpdate"))
+			return DateTime.MinValue;
+		return new DateTime(long.Parse(PlayerPrefs.GetString("AmmoTimerLastUpdate")), DateTimeKind.Utc);
 	}
 
 	public virtual void SetLastTimerUpdate(DateTime time)
 	{
-		throw new System.NotImplementedException("menu");
+		PlayerPrefs.SetString("AmmoTimerLastUpdate", time.Ticks.ToString());
 	}
 
 	// Waits the given real-time seconds, whatever the time scale
 	public virtual IEnumerator PollRealtimeSeconds(int seconds)
 	{
-		throw new System.NotImplementedException("menu");
+		// Real time, so a slowed or paused game does not hold the timers back
+		float end = Time.realtimeSinceStartup + seconds;
+		while(Time.realtimeSinceStartup < end)
+			yield return null;
 	}
 
 	// Fades the button's colour from one colour to another over duration seconds
 	public virtual IEnumerator LerpUIButtonColour(UIButton button, Color from, Color to, float duration)
 	{
-		throw new System.NotImplementedException("menu");
+		float elapsed = 0f;
+		while(elapsed < duration)
+		{
+			elapsed += Time.deltaTime;
+			button.Color = Color.Lerp(from, to, elapsed / duration);
+			yield return null;
+		}
+		button.Color = to;
 	}
 
 	public virtual void OfferCurrencyPurchase()
@@ -2758,7 +2802,38 @@ public partial class MenuInterface : MonoBehaviour
 	// Opens the UI that belongs to the current game mode
 	public virtual void OpenUIForScene()
 	{
-		throw new System.NotImplementedException("menu");
+		// The screen that belongs to the game mode the menu is in
+		if(GlobalControl.CURRENTGAMEMODE == GameMode.MapView)
+			RequestUI("MapViewUI");
+		else if(GlobalControl.CURRENTGAMEMODE == GameMode.Dealer)
+			RequestUI("DealerUI");
+		else if(GlobalControl.CURRENTGAMEMODE == GameMode.Upgrades)
+			RequestUI("UpgradesUI");
+		else
+			OpenMenuUI();
+	}
+
+	// Dialogue button actions
+	public virtual void DeclineUpgradeOffer()
+	{
+		OfferManager.upgradeOfferPending = false;
+		displayUpgradeOffer = false;
+	}
+
+	public virtual void LaunchModShowcaseOffer()
+	{
+		DeclineUpgradeOffer();
+		LaunchModShowcase(true);
+	}
+
+	public virtual void DealerGiftWeapon()
+	{
+		StartCoroutine_Auto(DealerGift(GlobalControl.FREEWEAPON));
+	}
+
+	public virtual void TutorialFinalEndFromDialogue()
+	{
+		throw new System.NotImplementedException("tutorial");
 	}
 
 	public virtual void LaunchDealer()
@@ -2918,16 +2993,29 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void CheckDailyRewards()
 	{
-		throw new System.NotImplementedException("menu");
+		StartCoroutine_Auto(CheckAppLaunchDailyRewards());
 	}
 
 	public virtual void EarnDailyReward(int stage)
 	{
-		throw new System.NotImplementedException("menu");
+		StartCoroutine_Auto(EarnDailyReward(stage, false, 0));
+	}
+
+	// Today's prize is paid, and the day and the streak's stage (1 to 5) are kept
+	public virtual void CollectDailyReward()
+	{
+		Player.Instance.extraData["dailyRewardLastTime"] = serverTime;
+		Player.Instance.extraData["dailyRewardLastStage"] = dailyClaimStage + 1;
+		AddCoinsSynced(drpWins[dailyClaimStage]);
+		GlobalControl.popUpActive = false;
+		drpPopup.Dismiss();
 	}
 
 	public virtual void ShowDailyRewardsPopup()
 	{
-		throw new System.NotImplementedException("menu");
+		foreach(UIButton collect in drpCollect)
+			collect.SetValueChangedDelegate(obj => CollectDailyReward());
+		GlobalControl.popUpActive = true;
+		drpPopup.BringIn();
 	}
 }

@@ -49,6 +49,12 @@ public class ServerManager {
 
 	public static SessionDetail Session = new SessionDetail(10);
 
+	// The server's time; DateTime.MaxValue when the server does not answer (offline)
+	public static System.DateTime FetchServerTime() {
+		System.DateTime? serverTime = GameServer.RequestTime();
+		return serverTime.HasValue ? serverTime.Value : System.DateTime.MaxValue;
+	}
+
 	// Downloads the challenge with the given ID: challenger, result and replay
 	public static StorageManager.ChallengeData FetchChallengeById(int challengeId) {
 		throw new System.NotImplementedException("online");

@@ -464,7 +464,14 @@ namespace UnityEngine
 			if (y is WaitForSeconds == false) c.until = float.NegativeInfinity;
 		}
 
-		static void Finish(Coroutine c) { c.done = true; coroutines.Remove(c); }
+		// A coroutine waiting on this one goes on in the same frame, as in the engine.
+		static void Finish(Coroutine c)
+		{
+			c.done = true;
+			coroutines.Remove(c);
+			foreach (Coroutine waiting in coroutines.ToArray())
+				if (waiting.waitOn == c && !waiting.done && !waiting.owner.destroyed && waiting.owner.gameObject.activeInHierarchy) Advance(waiting);
+		}
 
 		static void ResumeCoroutines(Coroutine.Wait phase)
 		{

@@ -19,6 +19,8 @@ public abstract class Play : IDisposable
 		Engine.RethrowExceptions = true;
 		Engine.SceneBuilder = Scenes.Build;
 		PlayerPrefs.UseFile(null);
+		GameServer.ClockStart = null;
+		GameServer.Offline = false;
 		Console.SetOut(log);
 	}
 
