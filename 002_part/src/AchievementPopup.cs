@@ -5,8 +5,10 @@ using UnityEngine;
 /// </summary>
 public class AchievementPopup : MonoBehaviour {
 	// Whether the popup shows the achievement's icon
-	public static void SetShowIcon(bool showIcon) {
-		throw new System.NotImplementedException("menu");
+	public static bool showIcon = true;
+
+	public static void SetShowIcon(bool show) {
+		showIcon = show;
 	}
 
 	public static void NewAchievementPop(string nameOfItem, string shortNameOfItem) {
