@@ -20,7 +20,6 @@ public class AutoSpriteControlBase : SpriteRoot, IUIObject
 	public object Data { get { return data; } set { data = value; } }
 	public void SetValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate = del; }
 	public void AddValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate += del; }
-	public void RemoveValueChangedDelegate(EZValueChangedDelegate del) { changeDelegate -= del; }
 	public void SetDragPosUpdater(EZDragDropHelper.UpdateDragPositionDelegate del) { dragPosUpdater = del; }
 
 	public virtual string Text

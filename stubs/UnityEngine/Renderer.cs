@@ -12,7 +12,6 @@ namespace UnityEngine
 		bool instanced;
 
 		public Material[] sharedMaterials { get { return (Material[])shared.Clone(); } set { shared = (Material[])value.Clone(); instanced = false; } }
-		public Material sharedMaterial { get { return shared.Length > 0 ? shared[0] : null; } set { sharedMaterials = new Material[] { value }; } }
 		public Material[] materials
 		{
 			get

@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		public bool isKinematic;
-		public bool useGravity = true;
 		public float mass = 1f;
 		public RigidbodyInterpolation interpolation;
 
