@@ -52,8 +52,13 @@ static class Program
 				else controls[0].Tap();
 				return true;
 			case "touch":
-				TouchPhase phase = word.Length > 3 ? (TouchPhase)Enum.Parse(typeof(TouchPhase), word[3], true) : TouchPhase.Began;
-				Input.Touch(float.Parse(word[1], CultureInfo.InvariantCulture), float.Parse(word[2], CultureInfo.InvariantCulture), phase);
+				// X Y for each finger, then the phase
+				int numbers = word.Length - 1 - (word.Length % 2 == 0 ? 1 : 0);
+				TouchPhase phase = numbers < word.Length - 1 ? (TouchPhase)Enum.Parse(typeof(TouchPhase), word[word.Length - 1], true) : TouchPhase.Began;
+				Vector2[] fingers = new Vector2[numbers / 2];
+				for (int i = 0; i < fingers.Length; i++)
+					fingers[i] = new Vector2(float.Parse(word[1 + 2 * i], CultureInfo.InvariantCulture), float.Parse(word[2 + 2 * i], CultureInfo.InvariantCulture));
+				Input.Touch(phase, fingers);
 				Engine.Step();
 				return true;
 			case "key": Input.PressKey(word[1]); Engine.Step(); return true;

@@ -33,9 +33,11 @@ public static class Scenes
 	}
 
 	// The scene the loader loads: the game's state object and the menu (both kept across scenes),
-	// and the loader of the music clips.
+	// and the loader of the music clips; the showcase and the weapons come from their prefabs.
 	static void Init()
 	{
+		Showcase.Supply();
+		Guns.Supply();
 		GlobalControlObject();
 		MusicLoader();
 		Menu();

@@ -539,9 +539,21 @@ public partial class GlobalControl : MonoBehaviour
 		return "Shell_Rifle";
 	}
 
+	//Counts the frames of five seconds; a device that draws fewer than 20 a second drops a render
+	//quality level, which the next QualityCheck applies
 	public static IEnumerator MonitorFrameRate()
 	{
-		throw new System.NotImplementedException("menu");
+		int frames = 0;
+		float start = Time.realtimeSinceStartup;
+		while(Time.realtimeSinceStartup - start < 5f)
+		{
+			frames++;
+			yield return null;
+		}
+		float frameRate = frames / (Time.realtimeSinceStartup - start);
+		DebugShow("Frame rate " + frameRate);
+		if(frameRate < 20f && RENDERQUALITY > 1)
+			RENDERQUALITY--;
 	}
 
 	//Upgrade prices: an item costs the difference from the item of its group the weapon owns

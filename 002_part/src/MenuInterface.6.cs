@@ -369,6 +369,12 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
+    // Equips an owned weapon and loads it into the showcase (EquipWeaponGenerator); with no loader
+    // given, the one on "Loader" loads it
+    public virtual System.Collections.IEnumerator EquipWeapon(Weapon wep) {
+        return new EquipWeaponGenerator(wep, null, this).GetEnumerator();
+    }
+
     [System.Serializable]
     internal sealed class EquipWeaponGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal Weapon weapon;

@@ -1165,11 +1165,10 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("menu");
 	}
 
+	// Brings the weapon showcase up in the menu (ReturnToShowcaseGenerator)
 	public virtual void LaunchShowcase()
 	{
-		GlobalControl.SetGameMode(GameMode.Menu);
-		GlobalControl.SHOWCASEMODE = ShowcaseMode.Lobby;
-		StartCoroutine_Auto(ShowcaseDelayFadein());
+		StartCoroutine_Auto(LaunchShowcase(GameMode.Menu));
 	}
 
 	public virtual void LaunchMapView()

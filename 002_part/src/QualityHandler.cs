@@ -2,18 +2,25 @@ using UnityEngine;
 
 /// <summary>
 /// The one quality handler of the game; the menu asks it to check the render quality when it
-/// returns to the showcase.
+/// returns to the showcase, so the showcase's parts follow the level GlobalControl.RENDERQUALITY
+/// holds now (MonitorFrameRate lowers it on a slow device).
 /// </summary>
 [System.Serializable]
 public class QualityHandler
 {
+	private static QualityHandler instance;
+
 	public static QualityHandler GetInstance()
 	{
-		throw new System.NotImplementedException("menu");
+		if (instance == null)
+			instance = new QualityHandler();
+		return instance;
 	}
 
 	public virtual void QualityCheck()
 	{
-		throw new System.NotImplementedException("menu");
+		// Each gimper reads the level again and removes, hides or keeps its object
+		foreach (PerformanceGimper gimper in Object.FindObjectsOfType(typeof(PerformanceGimper)))
+			gimper.Awake();
 	}
 }

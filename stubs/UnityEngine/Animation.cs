@@ -3,7 +3,8 @@
 // placeholder object has no clips; the unwritten scene or prefab would hold them, and AddClip
 // adds one. An enabled state's time advances by Time.deltaTime * speed each frame (Engine.Step
 // calls TickAll): one that plays once stops at its clip's end (or at its start when running
-// backward), a looping one wraps round.
+// backward), a looping one wraps round. A clip's events are sent to the animated object as its
+// time passes them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -75,7 +76,7 @@ namespace UnityEngine
 			{
 				Animation animation = (Animation)o;
 				if (!animation.enabled) continue;
-				foreach (AnimationState state in animation.states.ToArray()) state.Advance(Time.deltaTime);
+				foreach (AnimationState state in animation.states.ToArray()) state.Advance(Time.deltaTime, animation.gameObject);
 			}
 		}
 	}
@@ -112,10 +113,15 @@ namespace UnityEngine
 			time = 0f;
 		}
 
-		internal void Advance(float deltaTime)
+		internal void Advance(float deltaTime, GameObject animated)
 		{
 			if (!enabled) return;
+			float from = time;
 			time += deltaTime * speed;
+			if (clip)
+				foreach (AnimationEvent e in clip.events.ToArray())
+					if (speed >= 0f ? e.time >= from && e.time < time : e.time <= from && e.time > time)
+						animated.SendMessage(e.functionName, e.intParameter, SendMessageOptions.DontRequireReceiver);
 			if (wrapMode == WrapMode.Loop) time = length > 0f ? Mathf.Repeat(time, length) : 0f;
 			else if (speed > 0f && time >= length || speed < 0f && time <= 0f) Stop();
 		}
@@ -124,7 +130,17 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length;
+		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
 		internal void SampleAt(GameObject go, float time) { }
+	}
+
+	// A call the clip makes at a time of its own: the function is sent to the animated object.
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+		public int intParameter;
 	}
 
 	// Default means the clip's own setting, which is to play once.

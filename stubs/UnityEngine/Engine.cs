@@ -19,6 +19,9 @@ namespace UnityEngine
 		// engine does.
 		public static bool RethrowExceptions;
 		public static bool QuitRequested;
+		// The names of the parts of the prefabs the host writes whole (a weapon's markers, say):
+		// GameObject.Find gives none of these where no such part exists.
+		public static readonly HashSet<string> PrefabParts = new HashSet<string>();
 
 		static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();

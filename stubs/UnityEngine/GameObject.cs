@@ -122,11 +122,12 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
 		// Finds an active object by name or by a path from a root ("a/b/c"). What matches nothing
-		// stands for the unwritten scene: a blank object is made at that place and kept.
+		// stands for the unwritten scene: a blank object is made at that place and kept; but a part
+		// of a prefab the host writes (Engine.PrefabParts) is there only if that prefab holds it.
 		public static GameObject Find(string name)
 		{
 			GameObject found = Engine.FindByName(name);
-			if (found) return found;
+			if (found || Engine.PrefabParts.Contains(name)) return found;
 			return Engine.Placeholder(name);
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }

@@ -1,6 +1,8 @@
 // Stand-in for UnityEngine.Input (the engine is not part of this project): touches, the mouse,
 // keys and acceleration as the host sets them. A touch or key the host gives lasts one frame; the
-// first touch also moves the mouse and its button, as on a device.
+// first touch also moves the mouse and its button, as on a device. A finger's delta is taken from
+// where it last was; a press that comes within 0.3 s of the last lift near the same place counts
+// one more tap, as the platform counts them.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,18 +32,36 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key.ToString().ToLowerInvariant()); }
 		public static bool GetKeyUp(string name) { return keysUp.Contains(name.ToLowerInvariant()); }
 
-		// The host's part.
-		public static void Touch(float x, float y, TouchPhase phase)
+		// The host's part: one touch, or one for each finger given.
+		public static void Touch(float x, float y, TouchPhase phase) { Touch(phase, new Vector2(x, y)); }
+		public static void Touch(TouchPhase phase, params Vector2[] fingers)
 		{
-			Vector2 at = new Vector2(x, y);
-			Vector2 delta = touches.Count > 0 ? at - touches[0].position : Vector2.zero;
 			touches.Clear();
-			touches.Add(new Touch { fingerId = 0, position = at, deltaPosition = delta, phase = phase, tapCount = 1 });
+			for (int i = 0; i < fingers.Length; i++)
+			{
+				Vector2 at = fingers[i];
+				Vector2 delta = phase != TouchPhase.Began && lastAt.TryGetValue(i, out Vector2 last) ? at - last : Vector2.zero;
+				lastAt[i] = at;
+				touches.Add(new Touch { fingerId = i, position = at, deltaPosition = delta, phase = phase, tapCount = i == 0 ? Taps(at, phase) : 1 });
+			}
+			float x = fingers[0].x, y = fingers[0].y;
 			mousePosition = new Vector3(x, y, 0f);
 			if (phase == TouchPhase.Began) { mouseDown[0] = true; mouseHeld[0] = true; }
 			else if (phase == TouchPhase.Ended || phase == TouchPhase.Canceled) { mouseUp[0] = true; mouseHeld[0] = false; }
 			else mouseHeld[0] = true;
 		}
+		static readonly Dictionary<int, Vector2> lastAt = new Dictionary<int, Vector2>();
+		static int taps;
+		static float liftedAt = float.NegativeInfinity;
+		static int Taps(Vector2 at, TouchPhase phase)
+		{
+			if (phase == TouchPhase.Began)
+				taps = Time.realtimeSinceStartup - liftedAt <= 0.3f && Vector2.Distance(at, lastTap) < 50f ? taps + 1 : 1;
+			if (phase == TouchPhase.Ended) { liftedAt = Time.realtimeSinceStartup; lastTap = at; }
+			return taps;
+		}
+		static Vector2 lastTap;
+
 		public static void PressKey(string name)
 		{
 			keysDown.Add(name.ToLowerInvariant());
@@ -61,7 +81,8 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			touches.Clear(); keysDown.Clear(); keysHeld.Clear(); keysUp.Clear();
+			touches.Clear(); keysDown.Clear(); keysHeld.Clear(); keysUp.Clear(); lastAt.Clear();
+			taps = 0; liftedAt = float.NegativeInfinity;
 			for (int i = 0; i < 3; i++) mouseDown[i] = mouseHeld[i] = mouseUp[i] = false;
 			mousePosition = lastMouse = Vector3.zero;
 		}
