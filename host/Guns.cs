@@ -11,7 +11,7 @@ public static class Guns
 		"Z_Weapon", "Z_FMRoot", "Z_Cylinder", "Z_SlideRoot", "Z_HammerRoot", "Z_MagazineRoot", "Z_SafetyRoot",
 		"Z_VerticalIronSightRoot", "Z_AmmoEjection", "Z_AmmoFeed", "PS_Root", "Z_AmmoMag", "Z_AmmoSlide", "Z_AmmoSlide_Range",
 		"Z_LoadingShell", "Z_LoadingShell2", "PE_MuzzleSuppressed", "Z_P90MagazineRoot", "Z_TDIHandle", "C_VectorHandle",
-		"Z_IronSight", "Z_IronSightUpRot", "Z_Magazine", "Z_StockRoot"};
+		"Z_IronSight", "Z_IronSightUpRot", "Z_Magazine", "Z_StockRoot", "Z_SlideRelease", "Z_SlideReleaseEngaged"};
 
 	public static void Supply()
 	{
@@ -93,12 +93,12 @@ public static class Guns
 		Child(slide, "Z_SlideRelease", 0f, 0f);
 		Child(slide, "Z_SlideReleaseEngaged", 0f, 0f).localEulerAngles = new Vector3(0f, 0f, 20f);
 		Collider(triggers, "C_SlideRelease", 0.02f, 0f, 0.02f, 0.02f);
-		Hammer(model, triggers, 0.06f, 0.12f);
-		Transform safety = Child(model, "Z_SafetyRoot", 0.05f, 0.1f);
+		Hammer(model, triggers, 0.1f, 0.13f);
+		Transform safety = Child(model, "Z_SafetyRoot", 0f, 0.14f);
 		Child(safety, "Z_Safety", 0f, 0f);
 		Child(safety, "Z_SafetyOff", 0f, 0f);
 		Child(safety, "Z_SafetyOn", 0f, 0f).localEulerAngles = new Vector3(0f, 0f, 60f);
-		Collider(triggers, "C_Safety", 0.05f, 0.1f, 0.02f, 0.02f);
+		Collider(triggers, "C_Safety", 0f, 0.14f, 0.02f, 0.02f);
 		weapon.safetyProperties.requiredSlidePosition = SlidePosition.Void;
 		weapon.safetyProperties.safetyStates = new[] {
 			new SafetyFunctions(),
@@ -145,7 +145,7 @@ public static class Guns
 		Transform root = Child(model, "Z_P90MagazineRoot", 0.08f, 0f);
 		Child(root, "Z_Magazine", 0f, 0f);
 		Child(root, "Z_MagazineMaxRot", 0f, 0f).localEulerAngles = new Vector3(0f, 0f, 25f);
-		Collider(triggers, "C_P90Magazine", 0.08f, 0f, 0.05f, 0.25f).gameObject.AddComponent<P90_MagazineLogic>().dragResistance = 0.03f;
+		Collider(triggers, "C_P90Magazine", 0.08f, 0f, 0.12f, 0.25f).gameObject.AddComponent<P90_MagazineLogic>().dragResistance = 0.03f;
 		Clips(model, "P90", 0.07f);
 		Clip(model, "P90_MagEject_copy", 0.3f, Event(0.1f, "RequestReloadSound", (int)MagazineSound.MagOut));
 		return weapon.gameObject;
@@ -185,13 +185,14 @@ public static class Guns
 	}
 
 	// The slide or charging handle: the part, the marker of its extended position behind it, and
-	// its collider; the feed and ejection ports beside it.
+	// its collider, long enough for a finger to follow the slide back; the feed and ejection
+	// ports beside it.
 	static Transform Slide(Transform model, Transform triggers, float y, float z, float travel)
 	{
 		Transform root = Child(model, "Z_SlideRoot", y, z);
 		Child(root, "Z_Slide", 0f, 0f);
 		Child(root, "Z_SlideExtended", 0f, travel);
-		Collider(triggers, "C_Slide", y, z + travel / 2f, 0.04f, travel + 0.06f);
+		Collider(triggers, "C_Slide", y, z + travel, 0.04f, travel * 2f + 0.06f);
 		Child(model, "Z_AmmoEjection", y, z + 0.02f);
 		Child(model, "Z_AmmoFeed", y - 0.02f, z);
 		return root;
@@ -219,7 +220,7 @@ public static class Guns
 		Clip(model, shortName + "_Fire", fireLength, Event(0f, "FlashMuzzle"), Event(fireLength * 0.25f, "EjectShell"), Event(fireLength * 0.5f, "ChamberRound"));
 		Clip(model, shortName + "_FireEmpty", fireLength, Event(0f, "FlashMuzzle"), Event(fireLength * 0.25f, "EjectShell"));
 		Clip(model, shortName + "_Reload", 1.2f, Event(0.9f, "RequestReloadSound", (int)MagazineSound.MagIn));
-		Clip(model, shortName + "_MagEject", 0.3f, Event(0.1f, "RequestReloadSound", (int)MagazineSound.MagOut));
+		Clip(model, shortName + "_MagEject", 0.3f);
 		Clip(model, shortName + "_SimCharge", 0.6f);
 	}
 

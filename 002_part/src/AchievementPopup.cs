@@ -11,7 +11,13 @@ public class AchievementPopup : MonoBehaviour {
 		showIcon = show;
 	}
 
+	// The menu's "achievement earned" popup shows the name for a few seconds
 	public static void NewAchievementPop(string nameOfItem, string shortNameOfItem) {
-		throw new System.NotImplementedException("menu");
+		MenuInterface menu = MenuInterface.selfReference;
+		menu.achEarnedText.Text = nameOfItem.ToUpper();
+		menu.achEarnedPopup.gameObject.SetActive(true);
+		menu.achEarnedPopup.BringIn();
+		menu.achEarnedPopup.Invoke("Dismiss", 3f);
+		GlobalControl.DebugShow("Achievement earned: " + nameOfItem);
 	}
 }

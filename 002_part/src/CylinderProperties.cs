@@ -10,6 +10,10 @@ public class CylinderProperties {
 	public int chamberCount;
 	public float increment;
 	public string shellName;
+	// What each chamber holds, and the one lined up with the barrel
+	public ChamberState[] chamberStates;
+	public int activeChamber;
+	private Quaternion restRotation;
 
 	public CylinderProperties (Transform cylinder, int chamberCount, string shellName) {
 		this.cylinder = cylinder;
@@ -20,28 +24,35 @@ public class CylinderProperties {
 		this.increment = 360f / chamberCount;
 
 		this.shellName = shellName;
+
+		// The weapon comes loaded, and the cylinder's own angle is the first chamber's
+		this.restRotation = cylinder.localRotation;
+		ResetChamberStates();
 	}
 
 	public virtual ChamberState GetActiveChamberState () {
-		throw new System.NotImplementedException("simulator");
+		return chamberStates[activeChamber];
 	}
 
 	public virtual void SetActiveChamberState (ChamberState newState) {
-		throw new System.NotImplementedException("simulator");
+		chamberStates[activeChamber] = newState;
 	}
 
 	// Moves the active chamber on to the next one
 	public virtual void IncrementCylinder () {
-		throw new System.NotImplementedException("simulator");
+		activeChamber = (activeChamber + 1) % chamberCount;
 	}
 
 	// Turns the cylinder so the active chamber lines up with the barrel
 	public virtual void SetCylinderRotation () {
-		throw new System.NotImplementedException("simulator");
+		// The chambers turn round the cylinder's x axis, as CylinderLogic spins it
+		cylinder.localRotation = restRotation * Quaternion.Euler(activeChamber * increment, 0f, 0f);
 	}
 
 	// Fills every chamber with a live round after a reload
 	public virtual void ResetChamberStates () {
-		throw new System.NotImplementedException("simulator");
+		chamberStates = new ChamberState[chamberCount];
+		for (int i = 0; i < chamberCount; i++)
+			chamberStates[i] = ChamberState.Loaded;
 	}
 }

@@ -443,6 +443,10 @@ public partial class GlobalControl : MonoBehaviour
 
 	public virtual void EquipWeapon(Weapon weapon)
 	{
+		//The weapon loaded in the showcase is left: its statistics are kept
+		GameObject localControl = GameObject.FindWithTag("LocalControl");
+		if(localControl)
+			((SimWeaponManager)localControl.GetComponent(typeof(SimWeaponManager))).UpdateWeaponStats();
 		PREVIOUSWEAPON = ACTIVEWEAPON;
 		ACTIVEWEAPON = weapon;
 		Player.Instance.activeWeaponID = weapon.weaponID;

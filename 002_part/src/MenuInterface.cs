@@ -1032,7 +1032,7 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void PlayAchievementPopSound(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		AudioHandler.PlayUISound(AudioHandler.aUILevelUpExplosion);
 	}
 
 	public virtual void SpeechPopupEnded(EZTransition transition)
@@ -1559,9 +1559,22 @@ public partial class MenuInterface : MonoBehaviour
 
 	// ---- Simulator ----
 
+	// Opens the simulator on the showcase's weapon: its screen over the weapon, the tab bar away,
+	// the weapon's controls live and its tutorial running
 	public virtual void LoadSimulator()
 	{
-		throw new System.NotImplementedException("simulator");
+		GlobalControl.SetGameMode(GameMode.Simulator);
+		CloseTabBar();
+		RequestUI("SimulatorUI");
+		simMoneyText.Text = "$" + Player.PrizeMoneyOwned;
+		simCoinText.Text = Player.CoinsOwned.ToString();
+		showcaseHandler.ChangeShowcaseMode(ShowcaseMode.Simulator);
+		showcaseHandler.TurnOnSimBackground();
+		SimManager simManager = (SimManager)GameObject.FindWithTag("LocalControl").GetComponent(typeof(SimManager));
+		simManager.SetTimeTracker(false);
+		simManager.EnableSimTriggers(true);
+		if(simManager.GetTutorialStep(0) >= 0)
+			simManager.RunTutorial();
 	}
 
 	public virtual void HandleSimInterface(ModMode mode)
@@ -1569,9 +1582,31 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("simulator");
 	}
 
-	public virtual void ToggleSimMyGuns(bool show)
+	// Opens the My Guns list of the owned weapons (hide false), whose buttons equip a weapon and
+	// load it, or closes it back to the screen it came from (hide true)
+	public virtual void ToggleSimMyGuns(bool hide)
 	{
-		throw new System.NotImplementedException("simulator");
+		if(hide)
+		{
+			if(GlobalControl.CURRENTGAMEMODE == GameMode.Simulator)
+				RequestUI("SimulatorUI");
+			else
+				OpenUIForScene();
+			return;
+		}
+		RequestUI("GunSelectionUI");
+		foreach(Weapon weapon in weaponList)
+		{
+			if(!weapon.itemPurchased)
+				continue;
+			Weapon chosen = weapon;
+			UIButton gunButton = (UIButton)activeUI.transform.Find("Gun_" + weapon.shortNameOfItem).GetComponent(typeof(UIButton));
+			gunButton.Text = weapon.nameOfItem;
+			gunButton.SetValueChangedDelegate(obj => {
+				ToggleSimMyGuns(true);
+				StartCoroutine_Auto(EquipWeapon(chosen));
+			});
+		}
 	}
 
 	public virtual void LockInputBehindRibbon(bool locked)

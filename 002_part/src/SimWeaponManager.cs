@@ -666,7 +666,6 @@ public class SimWeaponManager : MonoBehaviour
             WEAPON.animation[animationMagTilt].time = WEAPON.animation[animationMagTilt].length;
             WEAPON.animation[animationMagTilt].speed = -1;
         }
-        WEAPON.animation.Rewind(animationMagTilt);
         WEAPON.animation.Play(animationMagTilt);
     }
 

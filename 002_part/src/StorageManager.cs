@@ -1,5 +1,7 @@
 using UnityEngine;
 using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 /// <summary>
 /// Keeps the weapons' saved configurations and statistics, the last range results and downloaded
@@ -108,13 +110,27 @@ public class StorageManager : MonoBehaviour {
 
 	public virtual void Awake() {
 		Instance = this;
+		// The statistics saveStats kept, for as many weapons as the catalogue has
+		if(PlayerPrefs.HasKey("WeaponStatistics")) {
+			using(MemoryStream stream = new MemoryStream(Convert.FromBase64String(PlayerPrefs.GetString("WeaponStatistics")))) {
+				WeaponStatistics saved = (WeaponStatistics)new BinaryFormatter().Deserialize(stream);
+				Array.Copy(saved.storedWeaponStatistics, weaponStatistics.storedWeaponStatistics, Math.Min(saved.storedWeaponStatistics.Length, weaponStatistics.storedWeaponStatistics.Length));
+			}
+		}
 	}
 
+	// Keeps the weapons' statistics in the prefs under key
 	public virtual void saveStats(string key) {
-		throw new System.NotImplementedException("simulator");
+		using(MemoryStream stream = new MemoryStream()) {
+			new BinaryFormatter().Serialize(stream, weaponStatistics);
+			PlayerPrefs.SetString(key, Convert.ToBase64String(stream.ToArray()));
+		}
+		PlayerPrefs.Save();
 	}
 
+	// Keeps the weapons' configurations (the active one's is key) with the saved player
 	public static void saveConfig(string key) {
-		throw new System.NotImplementedException("simulator");
+		GlobalControl.DebugShow("Saving " + key);
+		Player.Save();
 	}
 }

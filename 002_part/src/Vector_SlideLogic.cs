@@ -6,7 +6,10 @@ using UnityEngine;
 /// </summary>
 [System.Serializable]
 public class Vector_SlideLogic : MonoBehaviour {
+	// The handle runs home from the back, and the bolt chambers the next round
 	public virtual void ReturnBolt () {
-		throw new System.NotImplementedException("simulator");
+		SimWeaponManager weapon = (SimWeaponManager) GameObject.FindWithTag("LocalControl").GetComponent(typeof(SimWeaponManager));
+		weapon.AnimateLerpSlideReturn(1f);
+		weapon.slideClass.logicController.OnBoltReturn();
 	}
 }

@@ -162,7 +162,6 @@ float rateOfFire;
 					yield return StartCoroutine (controller_simManager.AnimationWait (SimWeaponManager.WEAPON));
 						
 					controller_weaponManager.PlaySlideSound ();						
-					_slide.logicController.HandleSlideRelease ();
 				}
 			}
 			

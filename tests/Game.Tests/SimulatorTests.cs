@@ -1,0 +1,289 @@
+using UnityEngine;
+using Xunit;
+
+// The weapon simulator: the menu's showcase loads the active weapon, and the weapon's controls are
+// worked by touches on its trigger colliders, as a player's finger does.
+public class SimulatorTests : Play
+{
+	MenuInterface menu;
+	SimWeaponManager weapon;
+
+	// The menu, its showcase with the weapon, and the simulator opened on it
+	void Simulator(Weapon gun, bool limitedAmmo = true)
+	{
+		GlobalControl.SIMULATOR_LIMITEDAMMO = limitedAmmo;
+		Engine.LoadScene("Init");
+		Engine.RunSeconds(2f);
+		menu = MenuInterface.selfReference;
+		gun.itemPurchased = true;
+		GlobalControl.SELFREFERENCE.EquipWeapon(gun);
+		menu.LaunchShowcase();
+		Engine.RunSeconds(1f);
+		menu.LoadSimulator();
+		Engine.RunFrames(2);
+		weapon = GameObject.FindWithTag("LocalControl").GetComponent<SimWeaponManager>();
+	}
+
+	static Vector2 At(string part) { return Camera.main.WorldToScreenPoint(GameObject.Find(part).transform.position); }
+
+	// A finger on the part for some frames, lifted, and one frame without it
+	static void Press(string part, int frames = 2)
+	{
+		Vector2 at = At(part);
+		Input.Touch(at.x, at.y, TouchPhase.Began);
+		Engine.Step();
+		for (int i = 1; i < frames; i++) { Input.Touch(at.x, at.y, TouchPhase.Stationary); Engine.Step(); }
+		Input.Touch(at.x, at.y, TouchPhase.Ended);
+		Engine.Step();
+		Engine.RunSeconds(0.3f);
+	}
+
+	// A finger put on the part and moved by (dx, dy) pixels over some frames, then lifted
+	static void Drag(string part, float dx, float dy, int steps = 4)
+	{
+		Vector2 at = At(part);
+		Input.Touch(at.x, at.y, TouchPhase.Began);
+		Engine.Step();
+		for (int i = 1; i <= steps; i++) { Input.Touch(at.x + dx * i / steps, at.y + dy * i / steps, TouchPhase.Moved); Engine.Step(); }
+		Input.Touch(at.x + dx, at.y + dy, TouchPhase.Ended);
+		Engine.Step();
+		Engine.Step();
+	}
+
+	[Fact]
+	public void TheChargedRifleFiresAndTheNextRoundComesIn()
+	{
+		Simulator(GlobalControl.weapon_G36K);
+		Assert.Equal(30, weapon.GetAmmo());
+		Assert.Equal(ChamberState.Empty, weapon.receiverProperties.chamberState);
+
+		Press("C_Trigger");
+		Assert.Equal(0, weapon.shotsFired);
+		Assert.Equal(30, weapon.GetAmmo());
+
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Assert.Equal(ChamberState.Loaded, weapon.receiverProperties.chamberState);
+		Assert.Equal(29, weapon.GetAmmo());
+		Assert.Equal(SlidePosition.Returned, weapon.slideClass.position);
+
+		Press("C_Trigger");
+		Assert.Equal(1, weapon.shotsFired);
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(ChamberState.Loaded, weapon.receiverProperties.chamberState);
+		Assert.Equal(28, weapon.GetAmmo());
+		Assert.Contains(weapon.GetComponentsInChildren<Rigidbody>(), shell => shell.name == "Shell_Rifle");
+		Assert.True(GameObject.Find("PS_Muzzle").GetComponentsInChildren<ParticleSystem>()[0].isPlaying);
+	}
+
+	// Holds the trigger down for some frames
+	static void Hold(string part, int frames)
+	{
+		Vector2 at = At(part);
+		Input.Touch(at.x, at.y, TouchPhase.Began);
+		Engine.Step();
+		for (int i = 1; i < frames; i++) { Input.Touch(at.x, at.y, TouchPhase.Stationary); Engine.Step(); }
+		Input.Touch(at.x, at.y, TouchPhase.Ended);
+		Engine.Step();
+		Engine.RunSeconds(0.5f);
+	}
+
+	[Fact]
+	public void TheSelectorGivesSemiBurstAndFullFire()
+	{
+		Simulator(GlobalControl.weapon_G36K);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Hold("C_Trigger", 20);
+		Assert.Equal(1, weapon.shotsFired);
+
+		Press("C_FMSwitch");
+		Assert.Equal(FireModes.Burst, weapon.receiverProperties.fireMode);
+		Hold("C_Trigger", 20);
+		Assert.Equal(4, weapon.shotsFired);
+
+		Press("C_FMSwitch");
+		Assert.Equal(FireModes.Full, weapon.receiverProperties.fireMode);
+		Hold("C_Trigger", 20);
+		Assert.InRange(weapon.shotsFired, 8, 12);
+
+		// Past Full the lever comes back: Burst, Semi, Safe, which fires nothing
+		Press("C_FMSwitch");
+		Press("C_FMSwitch");
+		Press("C_FMSwitch");
+		Assert.Equal(FireModes.Safe, weapon.receiverProperties.fireMode);
+		int shots = weapon.shotsFired;
+		Hold("C_Trigger", 5);
+		Assert.Equal(shots, weapon.shotsFired);
+	}
+
+	[Fact]
+	public void ThePistolsSafetyHammerAndSlideRelease()
+	{
+		Simulator(GlobalControl.weapon_DESERTEAGLE);
+		// Safety on: the hammer is let down and the slide does not move
+		Press("C_Safety");
+		Assert.True(weapon.safetyProperties.safetyEngaged);
+		Assert.Equal(HingeState.Up, weapon.hammerClass.hammerState);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Assert.Equal(ChamberState.Empty, weapon.receiverProperties.chamberState);
+		Press("C_Safety");
+		Assert.False(weapon.safetyProperties.safetyEngaged);
+
+		// Racking the slide cocks the hammer and chambers a round
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Assert.Equal(HingeState.Down, weapon.hammerClass.hammerState);
+		Assert.Equal(ChamberState.Loaded, weapon.receiverProperties.chamberState);
+
+		// The last round leaves the slide held back
+		for (int i = 0; i < 7; i++) Press("C_Trigger");
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(7, weapon.shotsFired);
+		Assert.True(weapon.slideClass.releaseEngaged);
+		Assert.Equal(SlidePosition.Extended, weapon.slideClass.position);
+
+		// A fresh magazine, then the release sends the slide home with a round
+		Drag("C_Magazine", 0f, -30f);
+		Engine.RunSeconds(2f);
+		Assert.Equal(7, weapon.GetAmmo());
+		Press("C_SlideRelease");
+		Engine.RunSeconds(1f);
+		Assert.False(weapon.slideClass.releaseEngaged);
+		Assert.Equal(ChamberState.Loaded, weapon.receiverProperties.chamberState);
+		Assert.Equal(6, weapon.GetAmmo());
+	}
+
+	[Fact]
+	public void TheMagazineComesOutAndAFullOneGoesIn()
+	{
+		Simulator(GlobalControl.weapon_G36K);
+		weapon.SetAmmo(3);
+		AnimationState tilt = SimWeaponManager.WEAPON.animation["G36K_MagTilt"];
+		// Gripped and let go: the magazine tilts and rocks back from the end of the clip
+		Vector2 at = At("C_Magazine");
+		Input.Touch(at.x, at.y, TouchPhase.Began);
+		Engine.Step();
+		Input.Touch(at.x, at.y, TouchPhase.Ended);
+		Engine.Step();
+		Engine.Step();
+		Assert.True(tilt.enabled);
+		Assert.True(tilt.speed < 0f && tilt.time > tilt.length / 2f);
+		Assert.Equal(3, weapon.GetAmmo());
+
+		int reloads = weapon.reloadsPerformed;
+		Drag("C_Magazine", 0f, -30f);
+		Assert.Equal(0, weapon.GetAmmo());
+		Engine.RunSeconds(2f);
+		Assert.Equal(30, weapon.GetAmmo());
+		Assert.Equal(reloads + 1, weapon.reloadsPerformed);
+	}
+
+	[Fact]
+	public void TheRevolverTurnsAChamberEachPullAndReloadsOnAShake()
+	{
+		Simulator(GlobalControl.weapon_Striker);
+		CylinderProperties cylinder = weapon.cylinderProperties;
+		Assert.Equal(12, cylinder.chamberCount);
+		Press("C_Trigger");
+		Engine.RunSeconds(0.5f);
+		Press("C_Trigger");
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(2, weapon.shotsFired);
+		Assert.Equal(ChamberState.Fired, cylinder.chamberStates[0]);
+		Assert.Equal(ChamberState.Fired, cylinder.chamberStates[1]);
+		Assert.Equal(2, cylinder.activeChamber);
+		Assert.Equal(60f, cylinder.cylinder.localEulerAngles.x, 1);
+
+		Press("C_CylinderLatch");
+		Engine.RunSeconds(1f);
+		Input.PressKey("r");
+		Engine.RunFrames(2);
+		Engine.RunSeconds(3f);
+		Assert.All(cylinder.chamberStates, state => Assert.Equal(ChamberState.Loaded, state));
+	}
+
+	[Fact]
+	public void TheP90MagazineFlipsUpAndIsReplaced()
+	{
+		Simulator(GlobalControl.weapon_P90);
+		weapon.SetAmmo(10);
+		Drag("C_Attachment", 0f, 25f);
+		Engine.RunSeconds(3f);
+		Assert.Equal(50, weapon.GetAmmo());
+	}
+
+	[Fact]
+	public void TheSightsFlipAndTheBoltReleaseSendsALockedBoltHome()
+	{
+		Simulator(GlobalControl.weapon_G36K);
+		Press("C_VerticalIronSights");
+		Engine.RunSeconds(1f);
+		Assert.Equal(270f, GameObject.Find("Z_IronSight").transform.localEulerAngles.x, 1);
+
+		// Pulled back over an empty magazine the bolt stays back until the release is pressed
+		weapon.SetAmmo(0);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Assert.True(weapon.slideClass.releaseEngaged);
+		Drag("C_Magazine", 0f, -30f);
+		Engine.RunSeconds(2f);
+		Press("C_Attachment");
+		Assert.False(weapon.slideClass.releaseEngaged);
+		Assert.Equal(SlidePosition.Returned, weapon.slideClass.position);
+		Assert.Equal(ChamberState.Loaded, weapon.receiverProperties.chamberState);
+	}
+
+	[Fact]
+	public void LeavingTheWeaponKeepsItsStatisticsAndTenThousandShotsEarnTheAchievement()
+	{
+		Simulator(GlobalControl.weapon_G36K, false);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Press("C_Trigger");
+		Press("C_Trigger");
+		GlobalControl.weapon_DESERTEAGLE.itemPurchased = true;
+		menu.ToggleSimMyGuns(false);
+		GameObject.Find("UI-Master/GunSelectionUI/Gun_DESERTEAGLE").GetComponent<UIButton>().Tap();
+		Engine.RunSeconds(3f);
+		Assert.Equal("SimControl_DESERTEAGLE", GameObject.FindWithTag("LocalControl").name);
+		StorageManager.WeaponStatistic stats = StorageManager.Instance.weaponStatistics.storedWeaponStatistics[GlobalControl.weapon_G36K.weaponID];
+		Assert.Equal(2, stats.bulletsFired);
+		Assert.Equal(1, stats.timesReloaded);
+
+		// The next start reads them back; one more shot past 10000 earns the achievement once
+		stats.bulletsFired = 9999;
+		StorageManager.Instance.saveStats("WeaponStatistics");
+		Restart();
+		Simulator(GlobalControl.weapon_G36K, false);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Press("C_Trigger");
+		Assert.Contains("Achievement earned: Ten Thousand Rounds", Lines);
+		Assert.Equal("TEN THOUSAND ROUNDS", menu.achEarnedText.Text);
+		Restart();
+		Simulator(GlobalControl.weapon_G36K, false);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Press("C_Trigger");
+		Assert.DoesNotContain("Achievement earned: Ten Thousand Rounds", Lines);
+	}
+
+	[Fact]
+	public void TheSimulatorScreenOpensOnTheLiveWeaponAndMyGunsSwitchesIt()
+	{
+		Simulator(GlobalControl.weapon_G36K);
+		Assert.Equal(GameMode.Simulator, GlobalControl.CURRENTGAMEMODE);
+		Assert.True(menu.transform.Find("SimulatorUI").gameObject.activeSelf);
+		Assert.False(menu.tabBarShowing);
+		Assert.All(GameObject.Find("Triggers").GetComponentsInChildren<BoxCollider>(), trigger => Assert.True(trigger.enabled));
+
+		menu.ToggleSimMyGuns(false);
+		Assert.True(menu.transform.Find("GunSelectionUI").gameObject.activeSelf);
+		Assert.Equal("G36K", menu.transform.Find("GunSelectionUI/Gun_G36K").GetComponent<UIButton>().Text);
+		menu.ToggleSimMyGuns(true);
+		Assert.True(menu.transform.Find("SimulatorUI").gameObject.activeSelf);
+		Assert.False(menu.transform.Find("GunSelectionUI").gameObject.activeSelf);
+	}
+}
