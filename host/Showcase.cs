@@ -1,5 +1,6 @@
 // The menu's weapon showcase, which the unwritten assets hold as the "SimulatorHandler" prefab:
-// the showcase handler, the loader that brings in the active weapon, and the camera on its pivot
+// the showcase handler, the loader that brings in the active weapon, the showcase's scene, the
+// simulator's background (off until the upgrade or simulator screens), and the camera on its pivot
 // looking at the weapon's right side.
 using UnityEngine;
 
@@ -15,12 +16,17 @@ public static class Showcase
 		GameObject handler = new GameObject("SimulatorHandler");
 		handler.AddComponent<ShowcaseHandler>();
 		new GameObject("Loader", typeof(SimSceneLoader)).transform.parent = handler.transform;
+		new GameObject("ShowcaseScene").transform.parent = handler.transform;
+		GameObject background = new GameObject("SimBackground");
+		background.transform.parent = handler.transform;
+		background.SetActive(false);
 		Transform pivot = new GameObject("CameraPivot").transform;
 		pivot.parent = handler.transform;
 		pivot.localEulerAngles = new Vector3(0f, -90f, 0f);
 		GameObject camera = new GameObject("SimCamera", typeof(Camera)) { tag = "MainCamera" };
 		camera.transform.parent = pivot;
 		camera.transform.localPosition = new Vector3(0f, 0f, -1.2f);
+		camera.transform.localRotation = Quaternion.identity;
 		return handler;
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Renderer, Material and the textures (the engine is not part of this
 // project): state only, nothing is drawn. Reading Renderer.materials gives the renderer its own
-// copies, as in the engine.
+// copies, as in the engine. A texture keeps its size and no pixels, so reading the screen into a
+// Texture2D (ReadPixels, then Apply) leaves it as it is.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -60,6 +61,8 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		Texture2D() { }
+		public void ReadPixels(Rect source, int destX, int destY) { }
+		public void Apply() { }
 	}
 
 	public class TextAsset : Object
