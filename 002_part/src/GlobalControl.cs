@@ -19,7 +19,7 @@ public partial class GlobalControl : MonoBehaviour
 	//The game state
 	public static GameMode CURRENTGAMEMODE = GameMode.Menu;
 	public static ShowcaseMode SHOWCASEMODE;
-	public static StoreMode STOREMODE;
+	public static StoreMode STOREMODE = StoreMode.NoStore;
 	public static ControlType CURRENTCONTROLTYPE = ControlType.Thumbstick;
 	public static Weapon ACTIVEWEAPON;
 	public static Weapon PREVIOUSWEAPON;

@@ -680,6 +680,12 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
+	// Photo mode's camera button: the capture after a moment, then the flash and the popup (jr)
+	public virtual IEnumerator TakeScreenshot()
+	{
+		return new jr(this).GetEnumerator();
+	}
+
 	[Serializable]
 	internal sealed class jr : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{

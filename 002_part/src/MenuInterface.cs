@@ -977,7 +977,8 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void ScreenshotFinishedClosing(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		// The showcase camera moves again once the screenshot popup has gone
+		showcaseHandler.isTakingScreenShot = false;
 	}
 
 	public virtual void ProfileFinishedOpening(EZTransition transition)
@@ -1081,7 +1082,8 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void OnCameraFlashEnd(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		// The flash covers the screen, so it goes once it has faded
+		snapshotFade.gameObject.SetActive(false);
 	}
 
 	public virtual void FinishTournamentPopup(EZTransition transition)
@@ -3022,7 +3024,7 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void ToggleProcessing(bool isProcessing)
 	{
-		throw new System.NotImplementedException("menu");
+		imageProccessPopup.SetActive(isProcessing);
 	}
 
 	public virtual void CheckDailyRewards()

@@ -116,6 +116,9 @@ public class ShowcaseHandler : MonoBehaviour {
 		// The showcase goes, with its camera and weapon, when the menu leaves for a range, the map
 		// or the dealer
 		GlobalControl.SHOWCASEMODE = ShowcaseMode.NoShowcase;
+		// The weapon left keeps its statistics
+		if (simHandler)
+			((SimWeaponManager)simHandler.GetComponent(typeof(SimWeaponManager))).UpdateWeaponStats();
 		Destroy(gameObject);
 	}
 }
