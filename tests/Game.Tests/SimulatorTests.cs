@@ -76,35 +76,23 @@ public class SimulatorTests : Play
 		Assert.True(GameObject.Find("PS_Muzzle").GetComponentsInChildren<ParticleSystem>()[0].isPlaying);
 	}
 
-	// Holds the trigger down for some frames
-	static void Hold(string part, int frames)
-	{
-		Vector2 at = At(part);
-		Input.Touch(at.x, at.y, TouchPhase.Began);
-		Engine.Step();
-		for (int i = 1; i < frames; i++) { Input.Touch(at.x, at.y, TouchPhase.Stationary); Engine.Step(); }
-		Input.Touch(at.x, at.y, TouchPhase.Ended);
-		Engine.Step();
-		Engine.RunSeconds(0.5f);
-	}
-
 	[Fact]
 	public void TheSelectorGivesSemiBurstAndFullFire()
 	{
 		Simulator(GlobalControl.weapon_G36K);
 		Drag("Z_Slide", 60f, 0f);
 		Engine.RunSeconds(1f);
-		Hold("C_Trigger", 20);
+		Press("C_Trigger", 20);
 		Assert.Equal(1, weapon.shotsFired);
 
 		Press("C_FMSwitch");
 		Assert.Equal(FireModes.Burst, weapon.receiverProperties.fireMode);
-		Hold("C_Trigger", 20);
+		Press("C_Trigger", 20);
 		Assert.Equal(4, weapon.shotsFired);
 
 		Press("C_FMSwitch");
 		Assert.Equal(FireModes.Full, weapon.receiverProperties.fireMode);
-		Hold("C_Trigger", 20);
+		Press("C_Trigger", 20);
 		Assert.InRange(weapon.shotsFired, 8, 12);
 
 		// Past Full the lever comes back: Burst, Semi, Safe, which fires nothing
@@ -113,7 +101,7 @@ public class SimulatorTests : Play
 		Press("C_FMSwitch");
 		Assert.Equal(FireModes.Safe, weapon.receiverProperties.fireMode);
 		int shots = weapon.shotsFired;
-		Hold("C_Trigger", 5);
+		Press("C_Trigger", 5);
 		Assert.Equal(shots, weapon.shotsFired);
 	}
 
