@@ -71,6 +71,16 @@ public static class Guns
 		Rail(model, "A_Stock", "PRail", 0.02f, 0.35f);
 		Rail(model, "Up_1RSide", "UpgradePoint", 0.03f, -0.12f);
 		Rail(model, "Up_2LSide", "UpgradePoint", 0.03f, -0.18f);
+		// The magazine's attachment point under it, and the stock hinge at the stock rail: the
+		// hinge swings up to 90 degrees and the stock slides along it.
+		Rail(model.Find("Z_MagazineRoot/Z_Magazine"), "A_Magazine", "PRail", -0.08f, 0f);
+		Transform stockRoot = Child(model, "Z_StockRoot", 0.02f, 0.35f);
+		Transform hinge = Child(stockRoot, "Z_Hinge", 0f, 0f);
+		Child(hinge, "Z_Slide", 0f, 0f);
+		Child(hinge, "Z_SlideReset", 0f, 0f);
+		Child(hinge, "Z_SlideMax", 0f, 0f).localPosition = new Vector3(0.1f, 0f, 0f);
+		Child(stockRoot, "Z_HingeUpRot", 0f, 0f).localEulerAngles = new Vector3(0f, 0f, 90f);
+		weapon.GetComponent<SimGUIFunctions>().compatibleStocks = new StoreItem[] {GlobalControl.attachment_ARStock};
 		foreach (string marker in new[] {"TTriggerPos", "TSlidePosA", "TSlidePosB", "TReloadPosA", "TReloadPosB", "TReleasePos"})
 			Child(model, marker, 0f, 0f);
 		Clips(model, "G36K", 0.08f);

@@ -12,5 +12,6 @@ public enum AttachmentType {
 	Grip = 3,
 	Flashlight = 4,
 	Magazine = 5,
-	Suppressor = 6
+	Suppressor = 6,
+	Stock = 7
 }

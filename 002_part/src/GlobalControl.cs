@@ -19,7 +19,7 @@ public partial class GlobalControl : MonoBehaviour
 	//The game state
 	public static GameMode CURRENTGAMEMODE = GameMode.Menu;
 	public static ShowcaseMode SHOWCASEMODE;
-	public static StoreMode STOREMODE;
+	public static StoreMode STOREMODE = StoreMode.NoStore;
 	public static ControlType CURRENTCONTROLTYPE = ControlType.Thumbstick;
 	public static Weapon ACTIVEWEAPON;
 	public static Weapon PREVIOUSWEAPON;
@@ -197,6 +197,10 @@ public partial class GlobalControl : MonoBehaviour
 	public static Attachment[] NATIVEMAGAZINES9X19 = {NativeMagazine(5), NativeMagazine(10)};
 	public static Attachment[] NATIVEMAGAZINES556 = {NativeMagazine(10), NativeMagazine(20)};
 	public static Attachment[] NATIVEMAGAZINESSLUG = {NativeMagazine(2), NativeMagazine(4)};
+	//Stocks a weapon lists as compatible (SimGUIFunctions.compatibleStocks); at the end of the
+	//product list, so saved ownership keeps its places
+	public static Attachment attachment_ARStock = new Attachment("Folding Stock", "ARStock", "A side-folding skeleton stock.", 2000, 20, AttachmentType.Stock, new AttachmentType[0], 0f);
+	public static Attachment[] STOCKS = {attachment_ARStock};
 
 	//Attribute upgrades come in bundles of levels; a weapon's level in each bundle is kept in
 	//ATTRIBUTEUPGRADEOWNERSHIP[weaponID][bundle.indexReference]
@@ -310,6 +314,7 @@ public partial class GlobalControl : MonoBehaviour
 		items.AddRange(CAMOUFLAGESETTINGS);
 		foreach(Licence[] packLicences in LICENCES)
 			items.AddRange(packLicences);
+		items.AddRange(STOCKS);
 		for(int i = 0; i < items.Count; i++)
 		{
 			items[i].productID = i;

@@ -22,7 +22,7 @@ public class Vector_BoltRelease : MonoBehaviour
                 Transform markerRoot = GameObject.Find("Z_TDIHandle").transform;
 
                 vectorSlideLogic = (Vector_SlideLogic)GameObject.Find("C_VectorHandle").GetComponent(typeof(Vector_SlideLogic));
-                controllerWeaponManager = (SimWeaponManager)GameObject.Find("LocalControl").GetComponent(typeof(SimWeaponManager));
+                controllerWeaponManager = (SimWeaponManager)GameObject.FindWithTag("LocalControl").GetComponent(typeof(SimWeaponManager));
                 _slide = controllerWeaponManager.slideClass;
 
                 foreach (Transform objectInPath in markerRoot)
@@ -48,7 +48,7 @@ public class Vector_BoltRelease : MonoBehaviour
 
         public virtual void Start ()
         {
-        	controllerSimManager = (SimManager)GameObject.Find("LocalControl").GetComponent(typeof(SimManager));
+        	controllerSimManager = (SimManager)GameObject.FindWithTag("LocalControl").GetComponent(typeof(SimManager));
         	
         	name = "C_Attachment";
         }
