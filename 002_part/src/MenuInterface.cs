@@ -1581,7 +1581,13 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void HandleSimInterface(ModMode mode)
 	{
-		throw new System.NotImplementedException("simulator");
+		// The selection ribbon over the simulator: a touched rail or mod point of the weapon opens
+		// its category there (ModMode.Attach is the only mode its caller asks for)
+		currentSelectionRibbon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI-Prefabs/SelectionRibbon"));
+		GameObject localControl = GameObject.FindWithTag("LocalControl");
+		((SimManager)localControl.GetComponent(typeof(SimManager))).RegisterModModeHandler((UpgradeModeManager)currentSelectionRibbon.GetComponent(typeof(UpgradeModeManager)));
+		// The rails and mod points answer touches only while the ribbon is up
+		((SimGUIFunctions)localControl.GetComponent(typeof(SimGUIFunctions))).SetIndicatorDisplay(true);
 	}
 
 	// Opens the My Guns list of the owned weapons (hide false), whose buttons equip a weapon and
@@ -1613,12 +1619,22 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void LockInputBehindRibbon(bool locked)
 	{
-		throw new System.NotImplementedException("simulator");
+		// While locked the weapon takes no touches but those on its rails and mod points; the store's
+		// exit unlocks it in every mode, so there may be no weapon
+		GameObject localControl = GameObject.FindWithTag("LocalControl");
+		if(localControl)
+			((SimManager)localControl.GetComponent(typeof(SimManager))).menuInputOnly = locked;
 	}
 
 	public virtual void DestroyRibbon()
 	{
-		throw new System.NotImplementedException("simulator");
+		// A range is starting (with or without a ribbon up): the ribbon goes and the weapon's rails
+		// stop answering touches; its attachments stay on
+		if(currentSelectionRibbon)
+			Destroy(currentSelectionRibbon);
+		GameObject localControl = GameObject.FindWithTag("LocalControl");
+		if(localControl)
+			((SimGUIFunctions)localControl.GetComponent(typeof(SimGUIFunctions))).SetIndicatorDisplay(false);
 	}
 
 	// ---- Tutorial ----

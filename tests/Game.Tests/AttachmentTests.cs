@@ -4,42 +4,26 @@ using Xunit;
 
 // Attachments: a touched rail opens its category in the selection ribbon with the attachments the
 // player owns for the weapon, and a tapped one goes on the rail and changes the weapon. The touches
-// run through SimManager; its camera and showcase (written elsewhere) stand still here.
+// run through SimManager.
 public class AttachmentTests : Play
 {
-	class StillCamera : SimCameraControls
-	{
-		public override void RotatePivot() {}
-		public override void SlowPivotRotation() {}
-		public override void CameraCollision() {}
-		public override void KillInertia() {}
-	}
-	class StillShowcase : ShowcaseHandler { public override void LinkSimHandler(SimManager simHandler) {} }
-
 	GameObject gun;
 	UpgradeModeManager ribbon;
 
-	// The G36K in the simulator with the ribbon up, as MenuInterface.HandleSimInterface puts it.
+	// The G36K in the simulator with the ribbon up, as the menu opens it.
 	void SimulatorUp(StoreItem owned)
 	{
 		Engine.LoadScene("Init");
 		Engine.RunSeconds(2f);
 		owned.itemPurchaseStatus[GlobalControl.weapon_G36K.weaponID] = 1;
-		new GameObject("SimulatorHandler(Clone)").AddComponent<StillShowcase>();
-		GameObject camera = new GameObject("SimCamera", typeof(Camera)) { tag = "MainCamera" };
-		camera.transform.position = new Vector3(1.2f, 0f, 0f);
-		camera.transform.eulerAngles = new Vector3(0f, -90f, 0f);
-		gun = (GameObject)Object.Instantiate(Resources.Load("Guns/00_Free/SimControl_G36K"));
-		SimManager sim = gun.GetComponent<SimManager>();
-		sim.enabled = false;
-		Object.Destroy(gun.GetComponent<SimCameraControls>());
-		gun.AddComponent<StillCamera>();
+		MenuInterface menu = MenuInterface.selfReference;
+		menu.LaunchShowcase();
+		Engine.RunSeconds(1f);
+		menu.LoadSimulator();
+		menu.HandleSimInterface(ModMode.Attach);
 		Engine.RunFrames(1);
-		sim.enabled = true;
-		ribbon = ((GameObject)Object.Instantiate(Resources.Load("UI-Prefabs/SelectionRibbon"))).GetComponent<UpgradeModeManager>();
-		sim.RegisterModModeHandler(ribbon);
-		gun.GetComponent<SimGUIFunctions>().SetIndicatorDisplay(true);
-		Engine.RunFrames(1);
+		gun = GameObject.FindWithTag("LocalControl");
+		ribbon = menu.currentSelectionRibbon.GetComponent<UpgradeModeManager>();
 	}
 
 	Transform Part(string path) { return gun.transform.Find("G36K/" + path); }

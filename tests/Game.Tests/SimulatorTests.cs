@@ -250,7 +250,9 @@ public class SimulatorTests : Play
 		Press("C_Trigger");
 		Assert.Contains("Achievement earned: Ten Thousand Rounds", Lines);
 		Assert.Equal("TEN THOUSAND ROUNDS", menu.achEarnedText.Text);
+		// A new start knows it from the saved player alone
 		Restart();
+		Achievements.forcedAchievements[0].RelockResetDate();
 		Simulator(GlobalControl.weapon_G36K, false);
 		Drag("Z_Slide", 60f, 0f);
 		Engine.RunSeconds(1f);
@@ -273,5 +275,24 @@ public class SimulatorTests : Play
 		menu.ToggleSimMyGuns(true);
 		Assert.True(menu.transform.Find("SimulatorUI").gameObject.activeSelf);
 		Assert.False(menu.transform.Find("GunSelectionUI").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheTutorialFollowsTheWeaponToItsReload()
+	{
+		Simulator(GlobalControl.weapon_G36K);
+		SpriteText text = GameObject.Find("UI-Master/SimTutorialText").GetComponent<SpriteText>();
+		Assert.Equal("Pull back the charging handle to load a round.", text.Text);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Assert.Equal("Tap the trigger to fire.", text.Text);
+		weapon.SetAmmo(0);
+		Press("C_Trigger");
+		Engine.RunSeconds(0.5f);
+		Assert.Equal("Drag the magazine down to reload.", text.Text);
+		Drag("C_Magazine", 0f, -30f);
+		Engine.RunSeconds(2f);
+		Assert.True(text.IsHidden());
+		Assert.False(weapon.GetComponent<SimManager>().GetTutorialActive());
 	}
 }

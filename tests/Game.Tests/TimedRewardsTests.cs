@@ -17,6 +17,8 @@ public class TimedRewardsTests : Play
 		player(Player.Instance);
 		Player.Save();
 		Restart();
+		// A fresh program carries no ammo-box time over from an earlier run in this process
+		GlobalControl.DIFF_TIMER_UPDATE = TimeSpan.Zero;
 		Engine.LoadScene("Init");
 		Engine.RunSeconds(2f);
 		menu = MenuInterface.selfReference;
