@@ -92,8 +92,8 @@ public static class Guns
 		return weapon.gameObject;
 	}
 
-	// The semi-automatic pistol: single-action hammer, safety lever (off, on), slide with its
-	// release, magazine.
+	// The semi-automatic pistol: single-action hammer with a half-cock, safety lever (off, on),
+	// slide with its release, magazine.
 	static GameObject DesertEagle()
 	{
 		Transform model;
@@ -103,7 +103,8 @@ public static class Guns
 		Child(slide, "Z_SlideRelease", 0f, 0f);
 		Child(slide, "Z_SlideReleaseEngaged", 0f, 0f).localEulerAngles = new Vector3(0f, 0f, 20f);
 		Collider(triggers, "C_SlideRelease", 0.02f, 0f, 0.02f, 0.02f);
-		Hammer(model, triggers, 0.1f, 0.13f);
+		Hammer(model, triggers, 0.08f, 0.22f);
+		weapon.hammerClass.canHalfCock = true;
 		Transform safety = Child(model, "Z_SafetyRoot", 0f, 0.14f);
 		Child(safety, "Z_Safety", 0f, 0f);
 		Child(safety, "Z_SafetyOff", 0f, 0f);
@@ -129,7 +130,8 @@ public static class Guns
 		Hammer(model, triggers, 0.07f, 0.15f);
 		Transform cylinder = Child(model, "Z_Cylinder", 0f, -0.05f);
 		for (int i = 0; i < 12; i++) Child(cylinder, "Bullet" + i, 0f, 0f);
-		Collider(triggers, "C_Cylinder", 0f, -0.05f, 0.12f, 0.1f);
+		// The drum takes a swipe of a quarter metre to spin
+		Collider(triggers, "C_Cylinder", 0f, -0.05f, 0.4f, 0.1f);
 		Collider(triggers, "C_CylinderLatch", 0.06f, 0.02f, 0.02f, 0.02f);
 		Child(model, "Z_AmmoEjection", 0.04f, 0f);
 		Clip(model, "Striker_Fire", 0.1f, Event(0f, "FlashMuzzle"));
@@ -220,7 +222,7 @@ public static class Guns
 		Transform root = Child(model, "Z_HammerRoot", y, z);
 		Child(root, "Z_Hammer", 0f, 0f);
 		Child(root, "Z_HammerDown", 0f, 0f).localEulerAngles = new Vector3(0f, 0f, 50f);
-		Collider(triggers, "C_Hammer", y, z, 0.03f, 0.02f);
+		Collider(triggers, "C_Hammer", y, z, 0.12f, 0.02f);
 	}
 
 	// Fire (muzzle flash, case out, next round in), the last shot, a reload, the magazine

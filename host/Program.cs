@@ -75,8 +75,8 @@ static class Program
 		return text;
 	}
 
-	// The text and shown state of the control at a path (GetComponents, so that looking adds
-	// nothing to a blank object).
+	// The text and shown state of the control at a path, or where the object there is and what it
+	// plays (GetComponents, so that looking adds nothing to a blank object).
 	static string Describe(string path)
 	{
 		GameObject go = GameObject.Find(path);
@@ -85,6 +85,21 @@ static class Program
 		if (labels.Length > 0) return path + ": \"" + labels[0].Text + "\" " + state + (labels[0].IsHidden() ? " hidden" : "");
 		SpriteRoot[] sprites = go.GetComponents<SpriteRoot>();
 		if (sprites.Length > 0 && sprites[0] is AutoSpriteControlBase control) return path + ": \"" + control.Text + "\" " + state + (control.IsHidden() ? " hidden" : "");
-		return path + ": " + state + (sprites.Length > 0 && sprites[0].IsHidden() ? " hidden" : "");
+		return path + ": " + state + (sprites.Length > 0 && sprites[0].IsHidden() ? " hidden" : "") + Playing(go);
+	}
+
+	// Where the object is and what it shows or sounds now: the clips its animation plays, its
+	// particles, its sounds.
+	static string Playing(GameObject go)
+	{
+		string playing = " at " + go.transform.localPosition + " turned " + go.transform.localEulerAngles;
+		foreach (Animation animation in go.GetComponents<Animation>())
+			foreach (AnimationState clip in animation)
+				if (clip.enabled) playing += " playing " + clip.name;
+		foreach (ParticleSystem particles in go.GetComponents<ParticleSystem>())
+			if (particles.isPlaying) playing += " emitting";
+		foreach (AudioSource source in go.GetComponents<AudioSource>())
+			if (source.isPlaying) playing += " sounding " + source.clip.name;
+		return playing;
 	}
 }

@@ -102,6 +102,8 @@ public class CylinderLogic : MonoBehaviour
 		{
 			if (!(rotationLeft <= 0f))
 			{
+				// The last step turns only what is left, so the spin ends on a chamber
+				newRotation = Mathf.Min(newRotation, rotationLeft);
 				rotationLeft -= newRotation;
 				if (invertSpin)
 				{

@@ -403,6 +403,7 @@ public partial class GlobalControl : MonoBehaviour
 		PlayerPrefs.SetInt("Option_SnipeSlider", SNIPESLIDER ? 1 : 0);
 		PlayerPrefs.SetFloat("Option_AccelSensitivity", ACCEL_SENSITIVITY);
 		PlayerPrefs.SetFloat("Option_JoystickSensitivity", JOYSTICK_SENSITIVITY);
+		PlayerPrefs.SetInt("Option_SimLimitedAmmo", SIMULATOR_LIMITEDAMMO ? 1 : 0);
 	}
 
 	//Settings never saved keep their defaults
@@ -416,6 +417,7 @@ public partial class GlobalControl : MonoBehaviour
 		SNIPESLIDER = PlayerPrefs.GetInt("Option_SnipeSlider", SNIPESLIDER ? 1 : 0) == 1;
 		ACCEL_SENSITIVITY = PlayerPrefs.GetFloat("Option_AccelSensitivity", ACCEL_SENSITIVITY);
 		JOYSTICK_SENSITIVITY = PlayerPrefs.GetFloat("Option_JoystickSensitivity", JOYSTICK_SENSITIVITY);
+		SIMULATOR_LIMITEDAMMO = PlayerPrefs.GetInt("Option_SimLimitedAmmo", SIMULATOR_LIMITEDAMMO ? 1 : 0) == 1;
 	}
 
 	public virtual void Start()

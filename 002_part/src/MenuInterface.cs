@@ -1751,6 +1751,17 @@ public partial class MenuInterface : MonoBehaviour
 		GlobalControl.SaveSettings();
 	}
 
+	// The simulator options' ammunition: the magazine empties (1) or never does (0); the loaded
+	// weapon follows at once
+	public virtual void SetSimLimitedAmmo(int on)
+	{
+		GlobalControl.SIMULATOR_LIMITEDAMMO = on == 1;
+		GlobalControl.SaveSettings();
+		SimWeaponManager weapon = (SimWeaponManager)GameObject.FindWithTag("LocalControl").GetComponent(typeof(SimWeaponManager));
+		if(weapon.useUnlimitedAmmo == GlobalControl.SIMULATOR_LIMITEDAMMO)
+			weapon.ToggleUnlimitedAmmo();
+	}
+
 	// The menu's and the range's sliders of one setting follow each other
 	public virtual void SetAccelSensitivity(float sensitivity)
 	{

@@ -11,7 +11,6 @@ public class SimulatorTests : Play
 	// The menu, its showcase with the weapon, and the simulator opened on it
 	void Simulator(Weapon gun, bool limitedAmmo = true)
 	{
-		GlobalControl.SIMULATOR_LIMITEDAMMO = limitedAmmo;
 		Engine.LoadScene("Init");
 		Engine.RunSeconds(2f);
 		menu = MenuInterface.selfReference;
@@ -20,6 +19,7 @@ public class SimulatorTests : Play
 		menu.LaunchShowcase();
 		Engine.RunSeconds(1f);
 		menu.LoadSimulator();
+		menu.SetSimLimitedAmmo(limitedAmmo ? 1 : 0);
 		Engine.RunFrames(2);
 		weapon = GameObject.FindWithTag("LocalControl").GetComponent<SimWeaponManager>();
 	}
@@ -182,6 +182,18 @@ public class SimulatorTests : Play
 		Assert.Equal(ChamberState.Fired, cylinder.chamberStates[0]);
 		Assert.Equal(ChamberState.Fired, cylinder.chamberStates[1]);
 		Assert.Equal(2, cylinder.activeChamber);
+		Assert.Equal(60f, cylinder.cylinder.localEulerAngles.x, 1);
+
+		// A swipe down the drum spins it once round, to stop on the chamber it left
+		Vector2 at = At("C_Cylinder");
+		for (int i = 0; i <= 4; i++)
+		{
+			Input.Touch(at.x, at.y + 80f - 40f * i, i == 0 ? TouchPhase.Began : TouchPhase.Moved);
+			Engine.Step();
+		}
+		Engine.RunFrames(3);
+		Assert.NotEqual(60f, cylinder.cylinder.localEulerAngles.x, 1);
+		Engine.RunSeconds(1f);
 		Assert.Equal(60f, cylinder.cylinder.localEulerAngles.x, 1);
 
 		Press("C_CylinderLatch");
