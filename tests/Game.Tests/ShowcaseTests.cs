@@ -27,6 +27,14 @@ public class ShowcaseTests : Play
 
 	static void Touch(TouchPhase phase, params Vector2[] fingers) { Input.Touch(phase, fingers); Engine.Step(); }
 
+	static void DoubleTap()
+	{
+		Touch(TouchPhase.Began, Empty);
+		Touch(TouchPhase.Ended, Empty);
+		Touch(TouchPhase.Began, Empty);
+		Touch(TouchPhase.Ended, Empty);
+	}
+
 	float Yaw { get { return Mathf.DeltaAngle(0f, pivot.localEulerAngles.y); } }
 	float Distance { get { return -cam.localPosition.z; } }
 
@@ -97,10 +105,7 @@ public class ShowcaseTests : Play
 	public void DoubleTapInTheLobbyEasesInToPhoto()
 	{
 		ShowcaseUp();
-		Touch(TouchPhase.Began, Empty);
-		Touch(TouchPhase.Ended, Empty);
-		Touch(TouchPhase.Began, Empty);
-		Touch(TouchPhase.Ended, Empty);
+		DoubleTap();
 		Assert.Equal(ShowcaseMode.Photo, GlobalControl.SHOWCASEMODE);
 		Engine.RunFrames(5);
 		Assert.InRange(Distance, 0.61f, 1.19f);
@@ -133,10 +138,7 @@ public class ShowcaseTests : Play
 	public void PhotoScreenshotCapturesFlashesShowsThePictureAndHoldsTheCameraUntilClosed()
 	{
 		ShowcaseUp();
-		Touch(TouchPhase.Began, Empty);
-		Touch(TouchPhase.Ended, Empty);
-		Touch(TouchPhase.Began, Empty);
-		Touch(TouchPhase.Ended, Empty);
+		DoubleTap();
 		Engine.RunSeconds(0.5f);
 		Assert.Equal(ShowcaseMode.Photo, GlobalControl.SHOWCASEMODE);
 

@@ -287,6 +287,22 @@ public class SimulatorTests : Play
 		menu.ToggleSimMyGuns(true);
 		Assert.True(menu.transform.Find("SimulatorUI").gameObject.activeSelf);
 		Assert.False(menu.transform.Find("GunSelectionUI").gameObject.activeSelf);
+
+		// Another owned weapon from My Guns replaces the rifle, built from its own markers
+		GlobalControl.weapon_DESERTEAGLE.itemPurchased = true;
+		menu.ToggleSimMyGuns(false);
+		menu.transform.Find("GunSelectionUI/Gun_DESERTEAGLE").GetComponent<UIButton>().Tap();
+		Engine.RunSeconds(3f);
+		GameObject pistol = GameObject.FindWithTag("LocalControl");
+		Assert.Equal("SimControl_DESERTEAGLE", pistol.name);
+		Assert.Single(GameObject.FindGameObjectsWithTag("LocalControl"));
+		Assert.Equal(7, pistol.GetComponent<SimWeaponManager>().GetAmmo());
+		Assert.NotNull(pistol.GetComponent<LogicHammer>());
+		Assert.NotNull(pistol.GetComponent<LogicSafety>());
+		Assert.Null(pistol.GetComponent<FireSelectLogic>());
+		Assert.Null(pistol.GetComponent<CylinderLogic>());
+		Assert.Equal("Desert Eagle", menu.tabBarWeaponName.Text);
+		Assert.True(menu.transform.Find("SimulatorUI").gameObject.activeSelf);
 	}
 
 	[Fact]
