@@ -531,6 +531,47 @@ public partial class GlobalControl : MonoBehaviour
 		return StorageManager.weaponConfigs;
 	}
 
+	//Buys the item for the weapon (a weapon or a licence for the player) in the currency: coins
+	//at its coin price, prize money (or the sale's prize money) at its price. With too little of
+	//that currency nothing changes and the answer is false; otherwise the price is taken, the
+	//item is the player's and the player is saved
+	public static bool PurchaseItem(StoreItem item, CurrencyType currency, int weaponID)
+	{
+		if(currency == CurrencyType.Coins)
+		{
+			if(Player.CoinsOwned < item.coinPriceOfItem)
+				return false;
+			Player.CoinsOwned -= item.coinPriceOfItem;
+		}
+		else
+		{
+			if(Player.PrizeMoneyOwned < item.priceOfItem)
+				return false;
+			Player.PrizeMoneyOwned -= item.priceOfItem;
+		}
+		GiveItem(item, weaponID);
+		Player.Save();
+		DebugShow("Bought " + item.shortNameOfItem + " with " + currency);
+		return true;
+	}
+
+	//Makes the item the player's: a weapon or licence outright, an upgrade level for the weapon's
+	//bundle, anything else for the weapon
+	public static void GiveItem(StoreItem item, int weaponID)
+	{
+		if(item is Weapon)
+			(item as Weapon).itemPurchased = true;
+		else if(item is Licence)
+			(item as Licence).itemPurchased = true;
+		else if(item is AttributeUpgrade)
+		{
+			AttributeUpgrade upgrade = item as AttributeUpgrade;
+			ATTRIBUTEUPGRADEOWNERSHIP[weaponID][upgrade.bundleID] = Mathf.Max(ATTRIBUTEUPGRADEOWNERSHIP[weaponID][upgrade.bundleID], upgrade.upgradeLevel);
+		}
+		else
+			item.itemPurchaseStatus[weaponID] = 1;
+	}
+
 	//A purchase or support ticket: its coins and prize money are paid out and saved
 	public virtual void RegisterTransactionItem(TransactionItem transactionItem)
 	{

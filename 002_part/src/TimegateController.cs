@@ -46,10 +46,7 @@ public class TimegateController : MonoBehaviour
 					if(Player.Instance.extraData.ContainsKey(key) && (System.DateTime)Player.Instance.extraData[key] <= System.DateTime.UtcNow)
 					{
 						Player.Instance.extraData.Remove(key);
-						if(item is Weapon)
-							(item as Weapon).itemPurchased = true;
-						else
-							item.itemPurchaseStatus[weaponID] = 1;
+						GlobalControl.GiveItem(item, weaponID);
 						Player.Save();
 					}
 				}
