@@ -33,7 +33,8 @@ public static class Scenes
 	}
 
 	// The scene the loader loads: the game's state object and the menu (both kept across scenes),
-	// and the loader of the music clips; the showcase and the weapons come from their prefabs.
+	// the loader of the music clips and the store's billing listener; the showcase and the
+	// weapons come from their prefabs.
 	static void Init()
 	{
 		Showcase.Supply();
@@ -42,6 +43,7 @@ public static class Scenes
 		GlobalControlObject();
 		MusicLoader();
 		Menu();
+		new GameObject("StoreListenerSpawner").AddComponent<StoreListenerSpawner>();
 	}
 
 	// UI-Master: the menu with the components on its own object, its UI camera and sound. The

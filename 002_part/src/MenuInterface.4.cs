@@ -158,6 +158,13 @@ public partial class MenuInterface : MonoBehaviour
         }
     }
 
+    // Offers the currency the pending purchase lacks, once the screen has gone back
+    // (OfferCurrencyGenerator)
+    public virtual IEnumerator OfferCurrency()
+    {
+        return new OfferCurrencyGenerator(this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class OfferCurrencyGenerator : GenericGenerator<WaitForSeconds>
     {

@@ -620,6 +620,12 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
+    // Leaves the store for the screen it came from, offering the pending purchase again
+    // (ExitStoreGenerator)
+    public virtual System.Collections.IEnumerator ExitStore() {
+        return new ExitStoreGenerator(this).GetEnumerator();
+    }
+
     [System.Serializable]
     internal sealed class ExitStoreGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal MenuInterface menu;

@@ -1247,10 +1247,12 @@ public partial class MenuInterface : MonoBehaviour
 		glpPopup.BringIn();
 	}
 
-	// Puts the cash icon in place of the marker in the dialogue text
+	// Puts the cash icon in place of the marker in the dialogue text: the "$" gives way to the
+	// icon shown over its place
 	public virtual void ParseCashIcon()
 	{
-		throw new System.NotImplementedException("menu");
+		dpwText.Text = dpwText.Text.Replace("$", " ");
+		dpwPopup.transform.Find("ScreenBottomAlign/DPW_BlueOverlay/DPW_CashIcon").gameObject.SetActive(true);
 	}
 
 	// Speech bubble of a character; callback runs when it closes
@@ -1290,14 +1292,34 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void TabBarBack()
 	{
-		// Back from any other screen goes to the landing screen
-		if(activeUI != landingUI)
+		// Back from the store leaves it; back from any other screen goes to the landing screen
+		if(GlobalControl.STOREMODE != StoreMode.NoStore)
+			StartCoroutine_Auto(ExitStore());
+		else if(activeUI != landingUI)
 			StartCoroutine_Auto(ReturnToLanding());
 	}
 
+	// The tab bar's store: the coin and cash packs
 	public virtual void TabBarStore()
 	{
-		throw new System.NotImplementedException("store");
+		OpenStore(StoreMode.GlobalStore, "StoreUI");
+	}
+
+	// The store's window over the screen, with a button for each pack the platform sells; the
+	// tab bar's back leaves it
+	private void OpenStore(StoreMode mode, string storeUI)
+	{
+		preStoreTabBack = tabBarBackBtn.IsHidden();
+		GlobalControl.STOREMODE = mode;
+		storeWindow = (GameObject)Instantiate(Resources.Load("UI-Prefabs/StoreWindow"));
+		foreach(string sku in StoreListenerSpawner.skus)
+		{
+			string product = sku;
+			((UIButton)storeWindow.transform.Find(product).GetComponent(typeof(UIButton))).SetValueChangedDelegate(obj => StoreListenerSpawner.PurchaseProduct(product));
+		}
+		LockInputBehindRibbon(true);
+		RequestUI(storeUI);
+		TabBarShowBack();
 	}
 
 	public virtual void TabBarHideBack()
@@ -1452,9 +1474,15 @@ public partial class MenuInterface : MonoBehaviour
 		button.Color = to;
 	}
 
+	// Too little of a currency for the pending purchase: the store opens on that currency's packs,
+	// and leaving it offers the purchase again
 	public virtual void OfferCurrencyPurchase()
 	{
-		throw new System.NotImplementedException("store");
+		offerRepurchase = true;
+		if(pendingPurchase.transactionCurrency == CurrencyType.Coins)
+			OpenStore(StoreMode.CoinPurchase, "StoreUI-Coins");
+		else
+			OpenStore(StoreMode.PrizeMoneyPurchase, "StoreUI");
 	}
 
 	// ---- Simple upgrades ----
@@ -2929,9 +2957,34 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("menu");
 	}
 
+	// The purchase popup of an item for the active weapon (an attachment, a mount, a licence): its
+	// name, its two prices and a button for each currency
 	public virtual void ShowPurchaseDecision(StoreItem item)
 	{
-		throw new System.NotImplementedException("menu");
+		attachPurchName.Text = item.nameOfItem.ToUpper();
+		attachPurchCoins.Text = item.coinPriceOfItem.ToString();
+		attachPurchCash.Text = "$" + item.priceOfItem;
+		attachPurchCoinsBtn.SetValueChangedDelegate(obj => BuyItem(item, CurrencyType.Coins, PanelType.AttachPurchase));
+		attachPurchCashBtn.SetValueChangedDelegate(obj => BuyItem(item, CurrencyType.PrizeMoney, PanelType.AttachPurchase));
+		StartCoroutine_Auto(HandlePopUp(PanelType.AttachPurchase, true, item));
+	}
+
+	// Buys the item for the active weapon in the currency and closes its popup; with too little
+	// of that currency it becomes the pending purchase: the store is offered on the currency, and
+	// leaving the store offers the purchase again
+	private void BuyItem(StoreItem item, CurrencyType currency, PanelType popup)
+	{
+		item.transactionCurrency = currency;
+		if(GlobalControl.PurchaseItem(item, currency, GlobalControl.GetActiveWeaponID()))
+		{
+			UpdateTabBar(true, true);
+			HandlePopUp(popup, false);
+		}
+		else
+		{
+			pendingPurchase = item;
+			StartCoroutine_Auto(OfferCurrency());
+		}
 	}
 
 	public virtual void SimTrainingBuyWithCoins(StoreItem item)
@@ -2939,15 +2992,20 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("menu");
 	}
 
-	// The dialogue popup's purchase button (value-changed delegate); the item is in its Data
+	// The dialogue popup's purchase button (value-changed delegate); the item is in its Data and
+	// costs the coins it shows
 	public virtual void BeginDialoguePurchase(IUIObject obj)
 	{
-		throw new System.NotImplementedException("menu");
+		BuyItem((StoreItem)obj.Data, CurrencyType.Coins, PanelType.DialoguePurchase);
 	}
 
+	// The shop's offer of the sale weapon, when there is one: her dialogue with the weapon to buy
 	public virtual void LaunchWeaponOffer()
 	{
-		throw new System.NotImplementedException("menu");
+		if(GlobalControl.SALEWEAPON == null)
+			return;
+		pendingPurchase = GlobalControl.SALEWEAPON;
+		ShowDialoguePopup(GlobalControl.SHOPGIRLNAME, "I've got a " + GlobalControl.SALEWEAPON.nameOfItem + " in the store that I think you'll like.\n\n" + GlobalControl.SALEWEAPON.descriptionOfItem, "SPECIAL OFFER", "Buy the " + GlobalControl.SALEWEAPON.nameOfItem + "?", false, "No Thanks", "", "", "", "shopgirl", true);
 	}
 
 	// ---- Simple upgrades and training ----
