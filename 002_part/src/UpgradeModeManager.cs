@@ -17,8 +17,8 @@ public class UpgradeModeManager : MonoBehaviour {
 	private List<GameObject> itemButtons = new List<GameObject>();
 
 	// partType: "Barrel", "Stocks", "Magazines", "Scopes", "Accessories", "Warsaw", "Modpoint", null.
-	// Lists the attachments of the category that the player owns for the active weapon, a button
-	// each, named after the item.
+	// Lists the attachments of the category that the active weapon can take, a button each, named
+	// after the item.
 	public virtual void TouchCategorySelected (string partType) {
 		railButton.SetColor(Color.white);
 		foreach (GameObject button in itemButtons) Destroy(button);
@@ -26,7 +26,7 @@ public class UpgradeModeManager : MonoBehaviour {
 		categoryText.Text = partType;
 
 		foreach (StoreItem item in GlobalControl.productList) {
-			if (!InCategory(item, partType) || !ItemOwnership.CheckOwnership(item)) continue;
+			if (!InCategory(item, partType) || item.itemPurchaseStatus[GlobalControl.GetActiveWeaponID()] < 0) continue;
 			UIButton button = (UIButton)Instantiate(itemButton);
 			button.name = item.shortNameOfItem;
 			button.transform.parent = itemButton.transform.parent;
@@ -44,7 +44,7 @@ public class UpgradeModeManager : MonoBehaviour {
 		Attachment attachment = item as Attachment;
 		switch (partType) {
 			case "Barrel": return attachment != null && attachment.attachmentType == AttachmentType.Suppressor;
-			case "Magazines": return attachment != null && attachment.attachmentType == AttachmentType.Magazine;
+			case "Magazines": return attachment != null && System.Array.IndexOf(NativeMagazines(), attachment) >= 0;
 			case "Scopes": return attachment != null && attachment.attachmentType == AttachmentType.Scope;
 			case "Accessories": return attachment != null && (attachment.attachmentType == AttachmentType.Launcher || attachment.attachmentType == AttachmentType.Grip || attachment.attachmentType == AttachmentType.Flashlight);
 			case "Stocks": return System.Array.Exists(GlobalControl.CURRENTSIMGUIFUNCTIONS.compatibleStocks, stock => stock.productID == item.productID);
@@ -54,10 +54,25 @@ public class UpgradeModeManager : MonoBehaviour {
 		return false;
 	}
 
+	// The magazines that fit the active weapon: its type's calibre, as the upgrade lists take them
+	private static Attachment[] NativeMagazines () {
+		switch (GlobalControl.ACTIVEWEAPON.weaponType) {
+			case WeaponType.SMG:
+			case WeaponType.Pistol: return GlobalControl.NATIVEMAGAZINES9X19;
+			case WeaponType.Shotgun: return GlobalControl.NATIVEMAGAZINESSLUG;
+		}
+		return GlobalControl.NATIVEMAGAZINES556;
+	}
+
 	// Puts the tapped attachment ("pRail/<shortName>") on the active rail or mod point. What the
-	// point holds comes off first, so tapping the attachment it holds only takes that off.
+	// point holds comes off first, so tapping the attachment it holds only takes that off. One the
+	// player does not own yet is offered for purchase instead.
 	public virtual void AttachmentSelected (IUIObject button) {
 		StoreItem item = (StoreItem)button.Data;
+		if (!ItemOwnership.CheckOwnership(item)) {
+			MenuInterface.selfReference.ShowPurchaseDecision(item);
+			return;
+		}
 		SimGUIFunctions gui = GlobalControl.CURRENTSIMGUIFUNCTIONS;
 		Transform point = gui.GetActiveAttachPoint();
 		foreach (Attachment_BaseLogic held in gui.GetComponentsInChildren(typeof(Attachment_BaseLogic))) {

@@ -48,6 +48,7 @@ namespace UnityEngine
 			pendingLevel = null; building = 0; buildingAsset = 0; QuitRequested = false;
 			Time.Reset();
 			Resources.Reset();
+			UIManager.pointerHitFrame = -1;
 			Input.Reset();
 			Application.loadedLevelName = "";
 		}

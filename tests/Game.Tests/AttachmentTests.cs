@@ -54,7 +54,7 @@ public class AttachmentTests : Play
 	bool Playing(string clip) { return gun.transform.Find("G36K").GetComponents<AudioSource>().Any(s => s.isPlaying && s.clip.name == clip); }
 
 	[Fact]
-	public void TouchedRailOpensItsCategoryWithTheOwnedAttachments()
+	public void TouchedRailOpensItsCategoryAndAnUnownedAttachmentIsOfferedForSale()
 	{
 		SimulatorUp(GlobalControl.attachment_RifleScope);
 		ribbon.HighlightRailButton();
@@ -62,11 +62,14 @@ public class AttachmentTests : Play
 
 		Tap(Part("A_PRail_Up"));
 		Assert.Equal("Scopes", ribbon.categoryText.Text);
-		Assert.Equal(new[] {"PST_RifleScope"}, Listed());
+		Assert.Equal(new[] {"ACOG", "Holographic", "PST_RifleScope"}, Listed());
 		Assert.Equal(Color.white, ribbon.railButton.Color);
 		Tap(Part("A_Barrel"));
 		Assert.Equal("Barrel", ribbon.categoryText.Text);
-		Assert.Empty(Listed());
+		Assert.Equal(new[] {"SMGSuppressor"}, Listed());
+		Pick("SMGSuppressor");
+		Assert.True(MenuInterface.selfReference.attachPurchPopup.gameObject.activeSelf);
+		Assert.Equal(0, Part("A_Barrel").childCount);
 	}
 
 	[Fact]
