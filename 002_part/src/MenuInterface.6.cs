@@ -437,6 +437,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
+    // Opens the simple upgrades screen on the active weapon (SimpleUpgradesGenerator)
+    public virtual System.Collections.IEnumerator SimpleUpgrades(bool openUpgrades) {
+        return new SimpleUpgradesGenerator(openUpgrades, this).GetEnumerator();
+    }
+
     [System.Serializable]
     internal sealed class SimpleUpgradesGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal bool openUpgrades;
@@ -583,6 +588,11 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
                 return false;
             }
         }
+    }
+
+    // Shows the training popup's collider a frame after the popup (TrainingColliderGenerator)
+    public virtual System.Collections.IEnumerator TrainingCollider() {
+        return new TrainingColliderGenerator(this).GetEnumerator();
     }
 
     [System.Serializable]

@@ -1028,7 +1028,9 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void EndTrainingPopup(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		// The certificate's collider and the darkened background go with the popup
+		DisplayTrainingCollider(false);
+		trainingAnimatingBackground.Dismiss();
 	}
 
 	public virtual void PlayAchievementPopSound(EZTransition transition)
@@ -1181,13 +1183,13 @@ public partial class MenuInterface : MonoBehaviour
 	// Opens the simple upgrades screen
 	public virtual void LaunchModShowcase()
 	{
-		throw new System.NotImplementedException("menu");
+		LaunchModShowcase(false);
 	}
 
 	// Opens the simple upgrades screen; openUpgrades also shows the item MapView asks for
 	public virtual void LaunchModShowcase(bool openUpgrades)
 	{
-		throw new System.NotImplementedException("menu");
+		StartCoroutine_Auto(SimpleUpgrades(openUpgrades));
 	}
 
 	// Brings in or dismisses the popup of the given type (without an item)
@@ -1472,27 +1474,129 @@ public partial class MenuInterface : MonoBehaviour
 	// Shows the selected upgrade's details and prices
 	public virtual void updateSimpleUpgradesInformation()
 	{
-		throw new System.NotImplementedException("menu");
+		StoreItem item = activeUpgradeList[activeIconIndex];
+		AttributeUpgrade upgrade = item as AttributeUpgrade;
+		// Every attribute upgrade but ammunition is a training; trainings share the generic icon
+		bool isTraining = upgrade != null && upgrade.upgradeType != UpgradeType.AmmunitionType;
+		bool owned = upgrade != null ? GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[activeWeaponID][upgrade.bundleID] >= upgrade.upgradeLevel : item.itemPurchaseStatus[activeWeaponID] > 0;
+
+		// A countdown shown before belongs to the item shown before
+		if(activeCountdown)
+			Destroy(activeCountdown);
+		noUpgradesAvailable_SU.SetActive(false);
+		simpleUpgradesPlane.SetActive(true);
+		navArrowRoot_SU.SetActive(activeUpgradeList.Length > 1);
+		activeIconList[activeIconIndex].SetActive(true);
+		recommendedUpgrade_SU.Text = "UPGRADE " + (activeIconIndex + 1) + " OF " + activeUpgradeList.Length;
+		recommendedName_SU.Text = GlobalControl.ACTIVEWEAPON.nameOfItem.ToUpper();
+		recommendedType_SU.Text = increaseDetail_SU.Text;
+		attributeName_SU.Text = item.nameOfItem.ToUpper();
+
+		// A training shows its level's pips and increase; the other upgrades show neither
+		trainingOverlay.Hide(!isTraining);
+		if(isTraining)
+		{
+			titleDescription.Text = item.nameOfItem.ToUpper();
+			trainingDescription.Text = item.descriptionOfItem;
+			AdjustStatIndicator(upgrade.upgradeLevel, trainingPercentage);
+		}
+		else
+		{
+			extraInfoGroup_SU.SetActive(false);
+			AdjustStatIndicator(0, trainingPercentage);
+		}
+
+		cashButton_SU.SetActive(false);
+		coinsButton_SU.SetActive(false);
+		splitText_SU.SetActive(false);
+		deliverButton_SU.SetActive(false);
+		purchasedButton_SU.SetActive(false);
+		if(owned)
+		{
+			purchasedButton_SU.SetActive(true);
+			purchaseStatus_SU.Text = "PURCHASED";
+		}
+		else if(timegateController.CheckUnlockAvailability(item, activeWeaponID))
+		{
+			// On its way: the deliver button and the time left in place of the prices
+			HideSimpleUpgradeOptions();
+			UpdateActiveSelectionTimeGate(item);
+			CreateNewDeliveryBlock(item, activeIconList[activeIconIndex]);
+			purchaseStatus_SU.Text = "ON ITS WAY";
+		}
+		else
+		{
+			purchaseCashAmount_SU.Text = "$" + item.priceOfItem;
+			cashButton_SU.SetActive(true);
+			// A training can also be bought with coins, through the coins button
+			if(isTraining)
+			{
+				purchaseCoinsAmount_SU.Text = item.coinPriceOfItem.ToString();
+				((UIButton)coinsButton_SU.transform.Find("Button_BuyWithCoins").GetComponent(typeof(UIButton))).SetValueChangedDelegate(obj => SimTrainingBuyWithCoins(item));
+				coinsButton_SU.SetActive(true);
+				splitText_SU.SetActive(true);
+			}
+			purchaseStatus_SU.Text = "UPGRADE AVAILABLE";
+		}
 	}
 
 	public virtual void selectAccuracySU()
 	{
-		throw new System.NotImplementedException("menu");
+		toggleSimpleSelection((int)UpgradeList.Accuracy);
 	}
 
 	public virtual void selectCapacitySU()
 	{
-		throw new System.NotImplementedException("menu");
+		toggleSimpleSelection((int)UpgradeList.Capacity);
 	}
 
 	public virtual void selectDamageSU()
 	{
-		throw new System.NotImplementedException("menu");
+		toggleSimpleSelection((int)UpgradeList.DPS);
 	}
 
+	// Buys the selected upgrade with prize money. A training is paid for whether or not it passes:
+	// it passes three times in four, and a failed one leaves the weapon's level as it was. A part
+	// is delivered: it is the player's once the timegate gives it
 	public virtual void buyWithCashSU()
 	{
-		throw new System.NotImplementedException("store");
+		StoreItem item = activeUpgradeList[activeIconIndex];
+		AttributeUpgrade upgrade = item as AttributeUpgrade;
+		int levelBefore = upgrade != null ? GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[activeWeaponID][upgrade.bundleID] : 0;
+		if(!GlobalControl.PurchaseItem(item, CurrencyType.PrizeMoney, activeWeaponID))
+		{
+			purchaseStatus_SU.Text = "NOT ENOUGH CASH";
+			return;
+		}
+		UpdateTabBar(false, true);
+		if(upgrade != null && upgrade.upgradeType != UpgradeType.AmmunitionType)
+		{
+			// A failed roll: the level goes back to what it was, and a tutorial offers the buy again
+			if(UnityEngine.Random.value >= 0.75f)
+			{
+				GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[activeWeaponID][upgrade.bundleID] = levelBefore;
+				Player.Save();
+				GlobalControl.TUT_FAILCHECK = true;
+				purchaseStatus_SU.Text = "TRAINING FAILED";
+				return;
+			}
+			trainingCertBtn.Text = item.nameOfItem.ToUpper();
+			GlobalControl.popUpActive = true;
+			trainingAnimatingBackground.BringIn();
+			trainingPopup.BringIn();
+			StartCoroutine_Auto(TrainingCollider());
+		}
+		else if(item.typeOfItem == TypeOfItem.Attachment || item.typeOfItem == TypeOfItem.UpgradeAttachment)
+		{
+			// Paid now, the player's when it arrives: the countdown starts its delivery
+			item.itemPurchaseStatus[activeWeaponID] = 0;
+			HideSimpleUpgradeOptions();
+			UpdateActiveSelectionTimeGate(item);
+			CreateNewDeliveryBlock(item, activeIconList[activeIconIndex]);
+			purchaseStatus_SU.Text = "ON ITS WAY";
+			return;
+		}
+		updateSimpleUpgradesInformation();
 	}
 
 	// ---- Ranges and challenges ----
@@ -2850,7 +2954,10 @@ public partial class MenuInterface : MonoBehaviour
 	// Turns the tab bar's back button into the exit button
 	public virtual void SetTabBarBackExit()
 	{
-		throw new System.NotImplementedException("menu");
+		// The button shows without the back arrow: it leaves the screen, and ExitStoreGenerator
+		// puts the back button as it was
+		tabBarBackBtn.Hide(false);
+		tabBarBackArrow.Hide(true);
 	}
 
 	public virtual void AddCoinsSynced(int amount)
@@ -2934,9 +3041,21 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("menu");
 	}
 
+	// Buys a training with coins; coins always pass it
 	public virtual void SimTrainingBuyWithCoins(StoreItem item)
 	{
-		throw new System.NotImplementedException("menu");
+		if(!GlobalControl.PurchaseItem(item, CurrencyType.Coins, activeWeaponID))
+		{
+			purchaseStatus_SU.Text = "NOT ENOUGH COINS";
+			return;
+		}
+		UpdateTabBar(true, false);
+		trainingCertBtn.Text = item.nameOfItem.ToUpper();
+		GlobalControl.popUpActive = true;
+		trainingAnimatingBackground.BringIn();
+		trainingPopup.BringIn();
+		StartCoroutine_Auto(TrainingCollider());
+		updateSimpleUpgradesInformation();
 	}
 
 	// The dialogue popup's purchase button (value-changed delegate); the item is in its Data
@@ -2952,14 +3071,16 @@ public partial class MenuInterface : MonoBehaviour
 
 	// ---- Simple upgrades and training ----
 
+	// Whether the weapon has a mastery level left to train
 	public virtual bool TestIfMasteryTrainingAvailable()
 	{
-		throw new System.NotImplementedException("menu");
+		return GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[activeWeaponID][GlobalControl.upgradeBundle_Mastery.indexReference] < GlobalControl.upgradeBundle_Mastery.upgrades.Length;
 	}
 
+	// The certificate's collider, up while the training popup shows
 	public virtual void DisplayTrainingCollider(bool show)
 	{
-		throw new System.NotImplementedException("menu");
+		trainingPopUpCollider.SetActive(show);
 	}
 
 	// ---- Range results ----

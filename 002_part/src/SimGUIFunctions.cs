@@ -69,14 +69,51 @@ public class SimGUIFunctions : MonoBehaviour {
 		return activePoint;
 	}
 
-	// Whether the weapon has a rail facing railDirection
+	// Whether the weapon has a rail facing railDirection; includeUpgrades also counts a rail that
+	// an upgrade on one of its mod points would add
 	public virtual bool SearchForRailDirection (Direction railDirection, bool includeUpgrades) {
-		throw new System.NotImplementedException("store");
+		foreach (Transform rail in GetComponentsInChildren(typeof(Transform)))
+			if (rail.gameObject.tag == "PRail" && RailDirection(rail.name) == railDirection)
+				return true;
+		return includeUpgrades && GetCompatibleUpgradesForDirection(railDirection).length > 0;
 	}
 
-	// The StoreItems of the upgrades that add a rail facing railDirection to the weapon
+	// The StoreItems of the upgrades that add a rail facing railDirection to the weapon: the
+	// mounts available for the weapon, when it has a mod point facing that way
 	public virtual Array GetCompatibleUpgradesForDirection (Direction railDirection) {
-		throw new System.NotImplementedException("store");
+		Array upgrades = new Array();
+		bool pointFound = false;
+		foreach (Transform point in GetComponentsInChildren(typeof(Transform)))
+			if (point.gameObject.tag == "UpgradePoint" && ModPointDirection(point.name) == railDirection)
+				pointFound = true;
+		if (!pointFound) return upgrades;
+		// A status of -1 marks an item the weapon can't take
+		foreach (StoreItem item in GlobalControl.productList)
+			if (item is UpgradeAttachment && item.itemPurchaseStatus[GlobalControl.GetActiveWeaponID()] > -1)
+				upgrades.Add(item);
+		return upgrades;
+	}
+
+	// The side a rail faces, read from its name as SetAttachmentIndex reads it
+	private static Direction RailDirection (string railName) {
+		if (railName.Contains("Barrel")) return Direction.Barrel;
+		if (railName.Contains("Stock")) return Direction.None;
+		if (railName.Contains("Magazine")) return Direction.Magazine;
+		if (railName.Contains("Up")) return Direction.Up;
+		if (railName.Contains("Down")) return Direction.Down;
+		if (railName.Contains("Left")) return Direction.Left;
+		if (railName.Contains("Right")) return Direction.Right;
+		return Direction.None;
+	}
+
+	// The side the rail faces that a mount on the mod point adds (Up_1Scope, Up_2Grip, Up_3RSide,
+	// Up_4LSide): a scope mount on top, a grip below, a side mount to its side
+	private static Direction ModPointDirection (string pointName) {
+		if (pointName.Contains("Scope")) return Direction.Up;
+		if (pointName.Contains("Grip")) return Direction.Down;
+		if (pointName.Contains("RSide")) return Direction.Right;
+		if (pointName.Contains("LSide")) return Direction.Left;
+		return Direction.None;
 	}
 
 	public virtual void SetTutorialText (string tutorialText) {
