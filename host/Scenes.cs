@@ -39,6 +39,7 @@ public static class Scenes
 	{
 		Showcase.Supply();
 		Guns.Supply();
+		Upgrades.Supply();
 		Attachments.Supply();
 		GlobalControlObject();
 		MusicLoader();
