@@ -38,6 +38,7 @@ public static class Scenes
 	{
 		Showcase.Supply();
 		Guns.Supply();
+		Dealer.Supply();
 		Attachments.Supply();
 		GlobalControlObject();
 		MusicLoader();

@@ -327,6 +327,12 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
+	// Leaves the dealer for the showcase (FadeOutPurgeGenerator)
+	public virtual IEnumerator FadeOutPurge()
+	{
+		return new FadeOutPurgeGenerator(this).GetEnumerator();
+	}
+
 	[Serializable]
 	internal sealed class FadeOutPurgeGenerator : GenericGenerator<WaitForSeconds>
 	{

@@ -1290,8 +1290,11 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void TabBarBack()
 	{
-		// Back from any other screen goes to the landing screen
-		if(activeUI != landingUI)
+		// Back in the dealer leaves it for the showcase; from any other screen it goes to the
+		// landing screen
+		if(GlobalControl.CURRENTGAMEMODE == GameMode.Dealer)
+			StartCoroutine_Auto(FadeOutPurge());
+		else if(activeUI != landingUI)
 			StartCoroutine_Auto(ReturnToLanding());
 	}
 
@@ -2850,7 +2853,8 @@ public partial class MenuInterface : MonoBehaviour
 	// Turns the tab bar's back button into the exit button
 	public virtual void SetTabBarBackExit()
 	{
-		throw new System.NotImplementedException("menu");
+		// The back button shows; in the dealer its TabBarBack leaves the dealer
+		TabBarShowBack();
 	}
 
 	public virtual void AddCoinsSynced(int amount)
@@ -2899,9 +2903,10 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("tutorial");
 	}
 
+	// Opens the dealer behind the fade (jt)
 	public virtual void LaunchDealer()
 	{
-		throw new System.NotImplementedException("menu");
+		StartCoroutine_Auto(new jt(this).GetEnumerator());
 	}
 
 	public virtual void CloseMapViewForDealer()
@@ -2909,24 +2914,74 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("menu");
 	}
 
+	// The menu lets go of what it holds and no longer uses before the showroom loads its cases
 	public virtual void DealerDegrade()
 	{
-		throw new System.NotImplementedException("menu");
+		Resources.UnloadUnusedAssets();
 	}
 
+	// The dealer's buy buttons: the weapon in the case, for prize money or for coins
 	public virtual void DealerPurchaseCashButton()
 	{
-		throw new System.NotImplementedException("menu");
+		DealerPurchase(CurrencyType.PrizeMoney);
 	}
 
 	public virtual void DealerPurchaseCoinsButton()
 	{
-		throw new System.NotImplementedException("menu");
+		DealerPurchase(CurrencyType.Coins);
 	}
 
+	// Buys the weapon in the dealer's case; the dealer's free gift is given for nothing. With too
+	// little of the currency nothing is taken and the dealer's purchase popup shows the prices
+	// and which currency is short
+	public virtual void DealerPurchase(CurrencyType currency)
+	{
+		Weapon weapon = dealerManager.GetCaseWeapon();
+		// An owned weapon is not bought again
+		if(weapon.itemPurchased)
+			return;
+		if(weapon == GlobalControl.FREEWEAPON)
+		{
+			// The gift is given once: it is the player's, no longer free, and marked received (the
+			// allied tutorial offers the M1911 until "M1911Received" is there); its button stops
+			// glowing
+			GlobalControl.GiveItem(weapon, weapon.weaponID);
+			GlobalControl.FREEWEAPON = null;
+			Player.Instance.extraData[weapon.shortNameOfItem + "Received"] = 1;
+			Player.Save();
+			foreach(HighlightButton glow in dealerGiftRoot.GetComponentsInChildren<HighlightButton>(true))
+				Destroy(glow);
+		}
+		else if(!GlobalControl.PurchaseItem(weapon, currency, weapon.weaponID))
+		{
+			// The weapon waits as the pending purchase while the popup is up; its dismissal drops it
+			pendingPurchase = weapon;
+			dealerWeaponNamePopupA.Text = weapon.nameOfItem.ToUpper();
+			dealerGunDescription.Text = "You need more " + (currency == CurrencyType.Coins ? "coins" : "cash") + " to buy the " + weapon.nameOfItem + ".";
+			dealerPurchCash.Text = "$" + weapon.priceOfItem;
+			dealerPurchCoins.Text = weapon.coinPriceOfItem.ToString();
+			dealerCashIcon.SetActive(currency != CurrencyType.Coins);
+			dealerCoinIcon.SetActive(currency == CurrencyType.Coins);
+			StartCoroutine_Auto(HandlePopUp(PanelType.DealerPurchase, true, weapon));
+			dealerPurchaseBackground.BringIn();
+			return;
+		}
+		// Bought from the popup's other button, the popup goes
+		if(dealerPurchPopup.gameObject.activeSelf)
+		{
+			HandlePopUp(PanelType.DealerPurchase, false);
+			dealerPurchaseBackground.Dismiss();
+		}
+		UpdateTabBar(currency == CurrencyType.Coins, currency != CurrencyType.Coins);
+		dealerManager.ShowCase();
+	}
+
+	// The buying tutorial's glow on the dealer's buy button, every frame until the first weapon is
+	// equipped; it is added once
 	public virtual void HighlightFirstWeaponPurchaseButton()
 	{
-		throw new System.NotImplementedException("menu");
+		if(!dealerPurchBtn.GetComponent(typeof(HighlightButton)))
+			dealerPurchBtn.gameObject.AddComponent(typeof(HighlightButton));
 	}
 
 	public virtual void ShowPurchaseDecision(StoreItem item)
