@@ -40,6 +40,7 @@ public static class Scenes
 		Showcase.Supply();
 		Guns.Supply();
 		Upgrades.Supply();
+		Dealer.Supply();
 		Attachments.Supply();
 		GlobalControlObject();
 		MusicLoader();
