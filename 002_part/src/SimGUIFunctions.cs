@@ -31,22 +31,11 @@ public class SimGUIFunctions : MonoBehaviour {
 	public virtual void SetAttachmentIndex (GameObject railHit) {
 		activePoint = railHit.transform;
 		string railName = railHit.name;
-		activeRailDirection = Direction.None;
-		if (railName.Contains("Barrel")) {
-			activeConnectionType = AttachmentConnectionType.Barrel;
-			activeRailDirection = Direction.Barrel;
-		} else if (railName.Contains("Stock")) {
-			activeConnectionType = AttachmentConnectionType.Stock;
-		} else if (railName.Contains("Magazine")) {
-			activeConnectionType = AttachmentConnectionType.Magazine;
-			activeRailDirection = Direction.Magazine;
-		} else {
-			activeConnectionType = AttachmentConnectionType.Picatinny;
-			if (railName.Contains("Up")) activeRailDirection = Direction.Up;
-			else if (railName.Contains("Down")) activeRailDirection = Direction.Down;
-			else if (railName.Contains("Left")) activeRailDirection = Direction.Left;
-			else if (railName.Contains("Right")) activeRailDirection = Direction.Right;
-		}
+		activeRailDirection = RailDirection(railName);
+		if (railName.Contains("Barrel")) activeConnectionType = AttachmentConnectionType.Barrel;
+		else if (railName.Contains("Stock")) activeConnectionType = AttachmentConnectionType.Stock;
+		else if (railName.Contains("Magazine")) activeConnectionType = AttachmentConnectionType.Magazine;
+		else activeConnectionType = AttachmentConnectionType.Picatinny;
 	}
 
 	// Makes the touched mod point the active upgrade point
@@ -94,7 +83,8 @@ public class SimGUIFunctions : MonoBehaviour {
 		return upgrades;
 	}
 
-	// The side a rail faces, read from its name as SetAttachmentIndex reads it
+	// The side a rail faces, read from its name: the barrel and magazine mounts, or a Picatinny
+	// rail's side (a stock faces none)
 	private static Direction RailDirection (string railName) {
 		if (railName.Contains("Barrel")) return Direction.Barrel;
 		if (railName.Contains("Stock")) return Direction.None;
