@@ -41,6 +41,9 @@ public static class Scenes
 		Guns.Supply();
 		Upgrades.Supply();
 		Dealer.Supply();
+		RangeScene.Supply();
+		RangeTargets.Supply();
+		MapViewPrefab.Supply();
 		Attachments.Supply();
 		GlobalControlObject();
 		MusicLoader();

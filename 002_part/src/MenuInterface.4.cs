@@ -346,6 +346,12 @@ public partial class MenuInterface : MonoBehaviour
         }
     }
 
+    // A line of the range's score feed (ScoreFeedGenerator)
+    public virtual IEnumerator ScoreFeed(string content, int score)
+    {
+        return new ScoreFeedGenerator(content, score, this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class ScoreFeedGenerator : GenericGenerator<WaitForSeconds>
     {
@@ -402,6 +408,12 @@ public partial class MenuInterface : MonoBehaviour
                 }
             }
         }
+    }
+
+    // The floating score of a hit at its place on the range, after delay (RangeScoreGenerator)
+    public virtual IEnumerator RangeScore(string content, Vector3 position, string shotType, float damageMultiplier, int damageInflicted, float delay)
+    {
+        return new RangeScoreGenerator(content, position, shotType, damageMultiplier, damageInflicted, delay, this).GetEnumerator();
     }
 
     [Serializable]

@@ -1093,6 +1093,19 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// <summary>
     /// A shot range prop reports its misc info, e.g. "light".
     /// </summary>
+    // A shot of the range gun hit what the ray met: a target takes the damage and scores, a prop
+    // or the paper target takes the hit
+    public virtual void RegisterHit(RaycastHit hit, float damage)
+    {
+        throw new System.NotImplementedException("range");
+    }
+
+    // The range gun fired a shot (it counts toward the accuracy)
+    public virtual void RegisterShotFired()
+    {
+        throw new System.NotImplementedException("range");
+    }
+
     public virtual void RegisterMiscHit(string miscInfo)
     {
         throw new System.NotImplementedException("range");

@@ -280,6 +280,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     {
         return new ne( newTimeScale, overTime, this ).GetEnumerator();
     }
+    // Moves the player's paper target to destination on its conveyor (ni)
+    public virtual System.Collections.IEnumerator MoveTarget( float destination )
+    {
+        return new ni( destination, this ).GetEnumerator();
+    }
+
     /// <summary>
     /// Moves the player target along z toward destination at lerpRate units per second and plays
     /// conveyor start and stop sounds.

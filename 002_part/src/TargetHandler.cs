@@ -55,6 +55,13 @@ public class TargetHandler : MonoBehaviour
 		throw new System.NotImplementedException("range");
 	}
 
+	// A shot of the range gun hit the target: it takes the damage, and drops and scores when it is
+	// done
+	public virtual void TargetHit(RaycastHit hit, float damage)
+	{
+		throw new System.NotImplementedException("range");
+	}
+
 	/// <summary>
 	/// Drops a hostage together with the hostile target it stands by.
 	/// </summary>
