@@ -254,7 +254,7 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
             FadeIn();
         }
 
-        StartRange();
+        StartCoroutine_Auto(StartRange());
     }
 
     public virtual IEnumerator OpenMapView()

@@ -829,6 +829,18 @@ public partial class MenuInterface : MonoBehaviour
         }
     }
 
+    // The results' restart: the event loads again (RestartRangeGenerator)
+    public virtual IEnumerator RestartRange()
+    {
+        return new RestartRangeGenerator(false, this).GetEnumerator();
+    }
+
+    // The pause menu's restart: the round running is ended first
+    public virtual IEnumerator RestartRangeEarly()
+    {
+        return new RestartRangeGenerator(true, this).GetEnumerator();
+    }
+
     [Serializable]
     internal sealed class RestartRangeGenerator : GenericGenerator<WaitForSeconds>
     {
@@ -904,6 +916,25 @@ public partial class MenuInterface : MonoBehaviour
                 }
             }
         }
+    }
+
+    // The results' exit to the map view (ExitRangeGenerator)
+    public virtual IEnumerator ExitRange()
+    {
+        return new ExitRangeGenerator(false, true, this).GetEnumerator();
+    }
+
+    // The pause menu's exit: the round running is ended first
+    public virtual IEnumerator ExitRangeEarly()
+    {
+        return new ExitRangeGenerator(true, true, this).GetEnumerator();
+    }
+
+    // The results' way back to the showcase: set before the exit, which then goes there
+    public virtual IEnumerator ReturnToShowcase()
+    {
+        GlobalControl.RANGETOSHOWCASE = true;
+        return ExitRange();
     }
 
     [Serializable]

@@ -941,22 +941,38 @@ public partial class MenuInterface : MonoBehaviour
 	// Send and return buttons of the simple range target
 	public virtual void TargetRangeButton(IUIObject obj)
 	{
-		throw new System.NotImplementedException("range");
+		// The paper target comes back to the bench (forward, level 0) or goes down the range to the
+		// distance chosen; the other button shows
+		SpawnedRangeHandler range = GlobalControl.CURRENTRANGEHANDLER;
+		range.isTargetForward = !range.isTargetForward;
+		ToggleTargetRecieve(!range.isTargetForward);
+		range.StartCoroutine_Auto(range.MoveTarget(range.isTargetForward ? 0f : range.currentTargetLevel * -5f));
 	}
 
+	// The distance buttons: ten distances five metres apart; a target down the range goes to the
+	// new one at once, a target at the bench goes there when it is sent
 	public virtual void GetNewTargetPositionUp(IUIObject obj)
 	{
-		throw new System.NotImplementedException("range");
+		SpawnedRangeHandler range = GlobalControl.CURRENTRANGEHANDLER;
+		range.currentTargetLevel = Mathf.Min(range.currentTargetLevel + 1, 10);
+		simpleTargetDistanceText.Text = range.currentTargetLevel * 5 + "m";
+		if(!range.isTargetForward)
+			range.StartCoroutine_Auto(range.MoveTarget(range.currentTargetLevel * -5f));
 	}
 
 	public virtual void GetNewTargetPositionDown(IUIObject obj)
 	{
-		throw new System.NotImplementedException("range");
+		SpawnedRangeHandler range = GlobalControl.CURRENTRANGEHANDLER;
+		range.currentTargetLevel = Mathf.Max(range.currentTargetLevel - 1, 1);
+		simpleTargetDistanceText.Text = range.currentTargetLevel * 5 + "m";
+		if(!range.isTargetForward)
+			range.StartCoroutine_Auto(range.MoveTarget(range.currentTargetLevel * -5f));
 	}
 
+	// The reset button: the paper target's holes go
 	public virtual void ResetTarget(IUIObject obj)
 	{
-		throw new System.NotImplementedException("range");
+		((PaperTargetHandler)GlobalControl.CURRENTRANGEHANDLER.playerTarget.GetComponent(typeof(PaperTargetHandler))).ResetTarget();
 	}
 
 	// The challenge screen's accept button
@@ -1009,9 +1025,11 @@ public partial class MenuInterface : MonoBehaviour
 			onClose();
 	}
 
+	// The results' stars stop sparkling once the results have gone
 	public virtual void EndStarParticles(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		for(int star = 1; star <= 4; star++)
+			((ParticleSystem)allStars.transform.Find("ANR_Star" + star).GetComponent(typeof(ParticleSystem))).Stop();
 	}
 
 	public virtual void PurchaseConfirmationClose(EZTransition transition)
@@ -1093,14 +1111,18 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("menu");
 	}
 
+	// The range's UI brings in the tournament's ladder before a competition round
 	public virtual void CheckTournamentPopup(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		if(MapView.isCompetitionRange)
+			ShowTournamentPopup(false);
 	}
 
+	// ...and it goes with the range's UI
 	public virtual void CheckEndTournamentPopup(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		if(tpdPopup.gameObject.activeSelf)
+			tpdPopup.Dismiss();
 	}
 
 	// ---- Fades, screens and popups ----
@@ -1175,9 +1197,16 @@ public partial class MenuInterface : MonoBehaviour
 		StartCoroutine_Auto(LaunchShowcase(GameMode.Menu));
 	}
 
+	// Opens the map view (OpenMapView): the range left goes, and a map already up gives way to the
+	// new one; from the map a range's exit comes back to the map, not the showcase
 	public virtual void LaunchMapView()
 	{
-		throw new System.NotImplementedException("menu");
+		GlobalControl.RANGETOSHOWCASE = false;
+		if(SceneHandler)
+			StartCoroutine_Auto(SceneHandler.DestroyScene());
+		if(mapViewObject)
+			Destroy(mapViewObject);
+		StartCoroutine_Auto(OpenMapView());
 	}
 
 	// Opens the simple upgrades screen
@@ -1270,7 +1299,9 @@ public partial class MenuInterface : MonoBehaviour
 	// A world position in the EZGUI camera's space
 	public virtual Vector3 WorldToEZGUI(Vector3 worldPosition)
 	{
-		throw new System.NotImplementedException("menu");
+		// Where the main camera shows it, on the orthographic UI camera's plane
+		Vector3 screen = Camera.main.WorldToScreenPoint(worldPosition);
+		return new Vector3((screen.x / Screen.width * 2f - 1f) * camera.orthographicSize * camera.aspect, (screen.y / Screen.height * 2f - 1f) * camera.orthographicSize, screen.z);
 	}
 
 	public virtual void UpdateShowMergeLogin()
@@ -1406,7 +1437,17 @@ public partial class MenuInterface : MonoBehaviour
 	// Next button of the range results
 	public virtual void ResultNext()
 	{
-		throw new System.NotImplementedException("menu");
+		// The ladder's next event once it is open (the restart loads the active event), else the map
+		Ladder ladder = GlobalControl.CURRENTACTIVELADDER;
+		int next = (int)GlobalControl.CURRENTACTIVEEVENT.eventListIndex + 1;
+		if(next < ladder.ladderEvents.Length && (GlobalControl.UNLOCKALL || next <= Player.LadderProgress[ladder.ladderPack][ladder.ladderNumber]))
+		{
+			GlobalControl.CURRENTACTIVEEVENT = ladder.ladderEvents[next];
+			GlobalControl.CURRENTACTIVEEVENT.eventListIndex = next;
+			StartCoroutine_Auto(RestartRange());
+		}
+		else
+			StartCoroutine_Auto(ExitRange());
 	}
 
 	// ---- Ammo boxes ----
@@ -1635,7 +1676,7 @@ public partial class MenuInterface : MonoBehaviour
 	// Loads the range of the event
 	public virtual void LoadRange(LadderEvent ladderEvent)
 	{
-		throw new System.NotImplementedException("menu");
+		StartCoroutine_Auto(LoadShootingRange(ladderEvent));
 	}
 
 	public virtual void ChallengeRestart()
@@ -1648,40 +1689,68 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("online");
 	}
 
+	// A hit's score rising from its place on the range as it fades (RangeScoreText)
 	public virtual void SpawnRangeFloatingText(Vector3 position, string content, float size)
 	{
-		throw new System.NotImplementedException("range");
+		GameObject floating = (GameObject)Instantiate(Resources.Load("UI-Prefabs/RangeFloatingText"), position, Quaternion.identity);
+		((SpriteText)floating.GetComponent(typeof(SpriteText))).SetCharacterSize(size);
+		((RangeScoreText)floating.GetComponent(typeof(RangeScoreText))).Init(content);
 	}
 
+	// The score feed, empty as a round starts: its line is what scoreFeed_1 shows
 	public virtual void InitFloatingText()
 	{
-		throw new System.NotImplementedException("range");
+		scoreFeed = new string[1];
+		scoreFeed_1.Text = string.Empty;
 	}
 
 	public virtual void HideFeedText()
 	{
-		throw new System.NotImplementedException("range");
+		scoreFeed_1.Text = string.Empty;
 	}
 
+	// The round's score and statistics labels (the simple range has none)
 	public virtual void ToggleStatDisplay(bool show)
 	{
-		throw new System.NotImplementedException("range");
+		statTextGroup.SetActive(show);
+		scoreValue.SetActive(show);
+		scoreTitle.SetActive(show);
 	}
 
+	// The simple range's return button while its target is down the range, the send button while it
+	// is back at the bench
 	public virtual void ToggleTargetRecieve(bool show)
 	{
-		throw new System.NotImplementedException("range");
+		simpleRangeTargetIn.SetActive(show);
+		simpleRangeTargetOut.SetActive(!show);
 	}
 
+	// The stage complete banner as a round ends: sparks and glowing heat for a pass, dust for a
+	// fail (TutorialPanStageGenerator)
 	public virtual void PlayStageComplete(bool passed)
 	{
-		throw new System.NotImplementedException("range");
+		// The banner's effects are found the first time; the heat shows only as it fades from white
+		if(!scHeatLeft)
+		{
+			scHeatLeft = (UIButton)stageCompleteLeft.transform.Find("RUI_StageHeat").GetComponent(typeof(UIButton));
+			scHeatRight = (UIButton)stageCompleteRight.transform.Find("RUI_CompleteHeat").GetComponent(typeof(UIButton));
+			scSpark = (ParticleSystem)stageCompleteParent.transform.Find("RUI_Spark").GetComponent(typeof(ParticleSystem));
+			scDusty = (ParticleSystem)stageCompleteParent.transform.Find("RUI_Dust").GetComponent(typeof(ParticleSystem));
+			scCCol = new Color(1f, 1f, 1f, 0f);
+			scHeatLeft.SetColor(scCCol);
+			scHeatRight.SetColor(scCCol);
+		}
+		stageCompleteParent.SetActive(true);
+		stageCompleteLeft.BringIn();
+		stageCompleteRight.BringIn();
+		StartCoroutine_Auto(new TutorialPanStageGenerator(passed, null, this).GetEnumerator());
 	}
 
 	// Seconds the stage complete banner takes
 	public virtual float GetStageCompleteTimer()
 	{
-		throw new System.NotImplementedException("range");
+		// TutorialPanStageGenerator: 0.7 s in, 2.4 s of effects, 0.3 s out
+		return 3.4f;
 	}
 
 	public virtual IEnumerator ShowTournamentTaunt(bool passed)
@@ -3197,63 +3266,110 @@ public partial class MenuInterface : MonoBehaviour
 
 	// ---- Range results ----
 
+	// The results start blank: no stamp, pips or stars
 	public virtual void ResetResultScreen()
 	{
-		throw new System.NotImplementedException("menu");
+		resultStampFailed.Hide(true);
+		resultStampPanel.Dismiss();
+		foreach(UIBistateInteractivePanel pip in resultPips)
+			pip.Dismiss();
+		ToggleStarItems("0");
 	}
 
 	// Prize money for the event at the given result ("Failed", "Bronze", ... "Platinum")
 	public virtual int CalculateEventReward(string scoreResult)
 	{
-		throw new System.NotImplementedException("menu");
+		// An event pays more the higher it is in its ladder and a medal its share of that; once the
+		// event has paid a gold or platinum prize it pays a tenth. What it pays goes on the event's
+		// record (prizeMoneyEarnt)
+		float share = 0f;
+		if(scoreResult == "Platinum")
+			share = 1.5f;
+		else if(scoreResult == "Gold")
+			share = 1f;
+		else if(scoreResult == "Silver")
+			share = 0.5f;
+		else if(scoreResult == "Bronze")
+			share = 0.25f;
+		prizeMoneyEarnt = Mathf.RoundToInt((500 + 100 * thisEvent.eventListIndex) * share);
+		if(Player.LadderEventScores[thisLadder.ladderPack][thisLadder.ladderNumber][(int)thisEvent.eventListIndex].prizeMoneyReceived > 0)
+			prizeMoneyEarnt /= 10;
+		return prizeMoneyEarnt;
 	}
 
+	// The stars of the medal (ANR_Star1 to ANR_Star4) show, the others not
 	public virtual void ToggleStarItems(string starLevel)
 	{
-		throw new System.NotImplementedException("menu");
+		for(int star = 1; star <= 4; star++)
+			allStars.transform.Find("ANR_Star" + star).gameObject.SetActive(star <= int.Parse(starLevel));
 	}
 
+	// The medal's stars sparkle one after another
 	public virtual IEnumerator AnimateStars(int starLevel)
 	{
-		throw new System.NotImplementedException("menu");
+		for(int star = 1; star <= starLevel; star++)
+		{
+			((ParticleSystem)allStars.transform.Find("ANR_Star" + star).GetComponent(typeof(ParticleSystem))).Play();
+			AudioHandler.PlayUISound(AudioHandler.aUIResultStamp);
+			yield return new WaitForSeconds(0.25f);
+		}
 	}
 
 	// Counts a time label from one value to another over duration seconds
 	public virtual IEnumerator LerpSpriteTextTime(SpriteText label, float from, float to, float duration)
 	{
-		throw new System.NotImplementedException("menu");
+		// Seconds with hundredths
+		for(float elapsed = 0f; elapsed < duration; elapsed += Time.deltaTime)
+		{
+			label.Text = Mathf.Lerp(from, to, elapsed / duration).ToString("0.00");
+			yield return null;
+		}
+		label.Text = to.ToString("0.00");
 	}
 
 	// Counts a number label from one value to another over duration seconds
 	public virtual IEnumerator LerpSpriteTextValue(SpriteText label, int from, int to, float duration)
 	{
-		throw new System.NotImplementedException("menu");
+		// Its caller (the results' targets hit) does not start it, so the label shows the value now
+		label.Text = to.ToString();
+		return LerpSpriteTextValue(label, from, to, duration, false);
 	}
 
 	public virtual IEnumerator LerpSpriteTextValue(SpriteText label, int from, int to, float duration, bool isPercent)
 	{
-		throw new System.NotImplementedException("menu");
+		string sign = isPercent ? "%" : string.Empty;
+		for(float elapsed = 0f; elapsed < duration; elapsed += Time.deltaTime)
+		{
+			label.Text = Mathf.RoundToInt(Mathf.Lerp(from, to, elapsed / duration)) + sign;
+			yield return null;
+		}
+		label.Text = to + sign;
 	}
 
-	// Adds a prize value onto a results label over duration seconds
+	// Adds a prize value onto a results label over duration seconds; the results mostly leave the
+	// enumerator unstarted, so the label takes the sum now and counts up to it only when started
 	public virtual IEnumerator ResultAddToScoreTotalOverTime(SpriteText label, int from, int add, float duration)
 	{
-		throw new System.NotImplementedException("menu");
+		label.Text = (from + add).ToString();
+		return LerpSpriteTextValue(label, from, from + add, duration, false);
 	}
 
 	public virtual IEnumerator ResultAddToScoreTotalOverTime(UIButton label, int from, int add, float duration)
 	{
-		throw new System.NotImplementedException("menu");
+		return ResultAddToScoreTotalOverTime(label, from, add, duration, false);
 	}
 
 	public virtual IEnumerator ResultAddToScoreTotalOverTime(UIButton label, int from, int add, float duration, bool isPercent)
 	{
-		throw new System.NotImplementedException("menu");
+		label.Text = (from + add) + (isPercent ? "%" : string.Empty);
+		return LerpSpriteTextValue(label.spriteText, from, from + add, duration, isPercent);
 	}
 
+	// The stage complete banner goes once its effects have played (TutorialPanStageGenerator)
 	public virtual void ResetStageComplete()
 	{
-		throw new System.NotImplementedException("menu");
+		stageCompleteLeft.Dismiss();
+		stageCompleteRight.Dismiss();
 	}
 
 	// ---- Challenges and replays ----
