@@ -68,7 +68,25 @@ public static class Scenes
 		menu.AddComponent<AudioListener>();
 		menu.AddComponent<UIPanelManager>();
 		menu.AddComponent<MenuInterface>();
+		TutorialPopup("Pop-Ups/RangeTutorialPopup");
+		TutorialPopup("Pop-Ups/RangeTutorialPopupThin");
 		return menu;
+	}
+
+	// A range tutorial popup: its manager points at the popup's parts and its okay button calls
+	// the manager, as the scene holds them.
+	static void TutorialPopup(string path)
+	{
+		Transform popup = GameObject.Find(path).transform;
+		TutorialPopupHandler manager = popup.Find("RTP_Manager").GetComponent<TutorialPopupHandler>();
+		manager.panel = popup.GetComponent<UIBistateInteractivePanel>();
+		manager.align = popup.Find("RTP_Align");
+		manager.bodyText = popup.Find("RTP_Align/RTP_Text").GetComponent<UIButton>();
+		manager.okayBtn = popup.Find("RTP_Align/RTP_OkayBtn").GetComponent<UIButton>();
+		manager.okayBtn.scriptWithMethodToInvoke = manager;
+		manager.okayBtn.methodToInvoke = "ButtonPressed";
+		manager.pointer = popup.Find("RTP_Pointer");
+		manager.pointerBtn = manager.pointer.GetComponent<UIButton>();
 	}
 
 	// The menu's music clips, as the loader's inspector holds them.

@@ -1896,9 +1896,12 @@ public partial class MenuInterface : MonoBehaviour
 	}
 
 	// Without a delegate; deactivateBtn hides the popup's button
+	// The range tutorial's popup pointing at newPos, with no action of its own; deactivateBtn hides
+	// its okay button
 	public virtual void ShowRangeTutorialPopup(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, bool deactivateBtn)
 	{
-		throw new System.NotImplementedException("tutorial");
+		rangeTutorialPopupHandler.SetupPopup(newText, newPos, isUp, isOffset, isPointerRight, null, deactivateBtn);
+		HandlePopUp(PanelType.RangeTutorial, true);
 	}
 
 	public virtual void ShowRangeTutorialPopupThin(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, Boo.Lang.ICallable newDelegate)

@@ -15,8 +15,6 @@ public class RangeResultsTests : MenuPlay
 			player();
 			Player.LadderProgress[1][1] = 1;
 			Player.LadderEventScores[1][1][0].highScore = 800;
-			// Past the challenge tutorial's popup (the tutorial's part)
-			Player.Instance.extraData["rangeResultChallengeTutShown"] = true;
 		});
 		GlobalControl.CURRENTACTIVELADDER = Ladders.ladder_Default_Events;
 		GlobalControl.CURRENTACTIVEEVENT = LadderEvents.event_01;
