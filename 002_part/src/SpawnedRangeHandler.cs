@@ -187,6 +187,36 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     public bool shootyCounting;
     public bool isTutCountFiring;
 
+    // The round's score. A hostile target down gives targetPoints, up to maxTimeBonus for the
+    // share of its up time left and streakBonus for each earlier target of the streak (10 at
+    // most); a civilian or hostage hit costs civilianPenalty and the streak. timeBonus is the time
+    // bonuses' part of score.
+    public int targetPoints = 100;
+    public int maxTimeBonus = 100;
+    public int streakBonus = 10;
+    public int civilianPenalty = 250;
+    public int score;
+    public int timeBonus;
+    public int streak;
+    public int longestStreak;
+    public int civiliansShot;
+    public int bonusPoints;
+    // Shots fired and shots that hit a hostile target (the accuracy); the range gun counts its
+    // reloads here
+    public int shotsFired;
+    public int shotsHit;
+    public int reloads;
+    public int perfectReloads;
+    // The best score the round allows, and the scores of bronze, silver, gold and platinum
+    public int topScore;
+    public int[] scoreRequirements;
+
+    // The range's labels and control groups on the menu's RangeUI-Started (LinkGUI)
+    public SpriteText scoreCountGUI;
+    public SpriteText targetDistanceGUI;
+    public GameObject fireGUI;
+    public GameObject aimGUI;
+
     public IEnumerator SpawnTargets(GameMode gameMode)
     {
         InitSpawnTargets();
@@ -967,9 +997,37 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         }
     }
 
+    // Links the round to the menu (unless one is linked already), the tutorial, and the ladder and
+    // event the map view chose; allocates the round's small arrays and starts the counts afresh.
     public virtual void InitSpawnTargets()
     {
-        throw new System.NotImplementedException("range");
+        if (!menuInterface)
+            menuInterface = (MenuInterface)GameObject.Find("UI-Master").GetComponent(typeof(MenuInterface));
+        tutorialHandler = menuInterface.GetTutorialHandler();
+        currentLadder = GlobalControl.CURRENTACTIVELADDER;
+        currentRangeEvent = GlobalControl.CURRENTACTIVEEVENT;
+        currentLadderProgress = Player.LadderProgress[currentLadder.ladderPack][currentLadder.ladderNumber];
+        // The event's place in its ladder sets the difficulty: indexValue runs from 0 at the first
+        // event to 1 at the last. For example, list index 10 of a 21-event ladder gives 0.5.
+        listIndex = currentRangeEvent.eventListIndex;
+        indexValue = listIndex / Mathf.Max(1, currentLadder.ladderEvents.Length - 1);
+        sequenceOffset = new int[2];
+        tempMulti = new TargetHandler[2];
+        rangeCountDown = new GameObject[4];
+        rangeCountDownPrefab = new UIInteractivePanel[4];
+        mainCam = Camera.main;
+        mainCamTrans = mainCam.transform;
+        playerCamera = mainCam.gameObject;
+        // The scene's volumetric lights (turned to the camera during the round) and its props
+        // (shot for bonus points, broken at night)
+        GameObject[] lights = GameObject.FindGameObjectsWithTag("VolumetricLight");
+        volumetricLights = new Transform[lights.Length];
+        for (i20 = 0; i20 < lights.Length; i20++)
+            volumetricLights[i20] = lights[i20].transform;
+        rangeExtrasHandlers = GetComponentsInChildren<RangeExtrasHandler>(true);
+        GlobalControl.RANGETARGETSHIT = 0;
+        GlobalControl.RANGETARGETSDROPPED = 0;
+        GlobalControl.RANGEDESTRUCTIBLESHIT = 0;
     }
 
     /// <summary>
@@ -977,7 +1035,22 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual void SetDifficultyValues()
     {
-        throw new System.NotImplementedException("range");
+        // Every spawn point is used twice: SpawnTargets joins the sequence to a copy of itself.
+        sequenceRepeat = 2;
+        // The first spawn points of the target set, from 4 at the ladder's first event to 8 at
+        // its last. For example, indexValue 0.5 gives spawn points 0..5.
+        sequenceLength = Mathf.RoundToInt(Mathf.Lerp(4f, 8f, indexValue));
+        sequenceOffset[0] = 0;
+        sequenceOffset[1] = sequenceLength;
+        // A target stays up 3 s at the first event and 1.5 s at the last.
+        targetUpTime = Mathf.Lerp(3f, 1.5f, indexValue);
+        // One hit of any weapon takes a target down.
+        targetHealthDefault = 25;
+        targetHealth = targetHealthDefault;
+        // Civilians stand among the targets from the ladder's second event: one, and two in its
+        // second half.
+        useCivTargets = listIndex > 0;
+        numberOfCivTargets = Mathf.RoundToInt(Mathf.Lerp(1f, 2f, indexValue));
     }
 
     /// <summary>
@@ -985,12 +1058,29 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual void GenerateDifficultySequences()
     {
-        throw new System.NotImplementedException("range");
+        // Only civilians are turned on by SetDifficultyValues: they stand at random spawn points of
+        // the sequence, both passes of such a point.
+        if (useCivTargets)
+            civTargetSequence = RandomSequence(numberOfCivTargets, sequenceOffset[0], sequenceOffset[1]);
     }
 
+    // The round's top score, with every hostile target down at once in one streak, and the medal
+    // scores: bronze, silver, gold and platinum at 40, 55, 70 and 85 per cent of it.
     public virtual void CalculateScoringRequirements()
     {
-        throw new System.NotImplementedException("range");
+        totalHostileTargets = 0;
+        for (i20 = 0; i20 < liveTargets.Length; i20++)
+            if (liveTargets[i20].targetType != TargetType.Civilian)
+                totalHostileTargets++;
+        topScore = 0;
+        for (i20 = 0; i20 < totalHostileTargets; i20++)
+            topScore += targetPoints + maxTimeBonus + streakBonus * Mathf.Min(i20, 10);
+        scoreRequirements = new int[] {
+            Mathf.RoundToInt(topScore * 0.4f),
+            Mathf.RoundToInt(topScore * 0.55f),
+            Mathf.RoundToInt(topScore * 0.7f),
+            Mathf.RoundToInt(topScore * 0.85f)
+        };
     }
 
     public virtual void CalculateTutorialRequirements()
@@ -998,9 +1088,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         throw new System.NotImplementedException("range");
     }
 
+    // The "don't shoot" sign of the range's UI is up in the target modes when civilians or hostages
+    // stand among the targets.
     public virtual void ShowDontShootUI(GameMode gameMode)
     {
-        throw new System.NotImplementedException("range");
+        bool targetMode = gameMode == GameMode.SimpleRange || gameMode == GameMode.MarksmanRange || gameMode == GameMode.ActionRange;
+        menuInterface.transform.Find("RangeUI-Started/RSUI_DontShoot").gameObject.SetActive(targetMode && (useCivTargets || useHostageTargets));
     }
 
     public virtual void SpawnDestructionTargets(bool state)
@@ -1013,7 +1106,15 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual void InitStartRange()
     {
-        throw new System.NotImplementedException("range");
+        rangeIsActive = true;
+        rangeIsEnding = false;
+        rangeStartTime = Time.time;
+        // The first target's up time runs from here, as the round's loop counts the next ones.
+        timeSinceLastPopup = (int)(Time.time + targetUpTime);
+        SetControlState(true);
+        // Aiming and firing take a finger each.
+        menuInterface.EnableMultitouch(true);
+        StartCoroutine_Auto(StartRange());
     }
 
     public virtual void RangeTutorial()
@@ -1026,9 +1127,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         throw new System.NotImplementedException("range");
     }
 
+    // A finger on the controls: the first range's tutorial steps count their time only then.
     public virtual void SetTutCounting(bool state)
     {
-        throw new System.NotImplementedException("range");
+        shootyCounting = state;
     }
 
     /// <summary>
@@ -1036,7 +1138,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual bool CheckTutorial()
     {
-        throw new System.NotImplementedException("range");
+        // Outside the tutorial the round ends as usual.
+        if (tutorialHandler.IsTutorialEnded())
+            return false;
+        throw new System.NotImplementedException("tutorial");
     }
 
     /// <summary>
@@ -1044,32 +1149,104 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual bool FinaliseScore()
     {
-        throw new System.NotImplementedException("range");
+        // The medal of the highest score reached; below bronze, three hostages shot or the player
+        // shot down fails.
+        string[] medals = { "Bronze", "Silver", "Gold", "Platinum" };
+        string scoreResult = "Failed";
+        for (i20 = 0; i20 < scoreRequirements.Length; i20++)
+            if (score >= scoreRequirements[i20])
+                scoreResult = medals[i20];
+        if (hostagesShot >= 3 || playerDied)
+            scoreResult = "Failed";
+        StorageManager.RangeResult result = new StorageManager.RangeResult();
+        result.Score = score;
+        result.topScore = topScore;
+        result.scorePercent = topScore > 0 ? Mathf.Clamp(Mathf.RoundToInt(score * 100f / topScore), 0, 100) : 0;
+        result.scoreResult = scoreResult;
+        result.Time = timeFinished - rangeStartTime - actionRangeAnimationTime;
+        result.LongestStreak = longestStreak;
+        result.AccuracyPercentage = shotsFired > 0 ? shotsHit * 100f / shotsFired : 0f;
+        result.BonusPoints = bonusPoints;
+        result.perfectReloads = perfectReloads;
+        result.totalReloads = reloads;
+        GlobalControl.LASTRANGERESULT = result;
+        // The results screen reads the targets and the score's parts from these keys.
+        PlayerPrefs.SetInt("FinaliseScore.TargetsHit", GlobalControl.RANGETARGETSHIT);
+        PlayerPrefs.SetInt("FinaliseScore.TotalTargets", totalHostileTargets);
+        PlayerPrefs.SetInt("FinaliseScore.Runningscore", score - timeBonus);
+        PlayerPrefs.SetFloat("FinaliseScore.TimeBonus", timeBonus);
+        // Flawless: every hostile target down, no civilian or hostage hit and no shot missed.
+        bool flawless = GlobalControl.RANGETARGETSHIT == totalHostileTargets && civiliansShot + hostagesShot == 0 && shotsHit == shotsFired;
+        PlayerPrefs.SetInt("VO_Flawless", flawless ? 1 : 0);
+        return scoreResult != "Failed";
     }
 
+    // Keeps the round: the weapon's shots, reloads and time, the ladder's progress past a passed
+    // event and the event's high score; the player is saved.
     public virtual void UpdateStats()
     {
-        throw new System.NotImplementedException("range");
+        StorageManager statsController = (StorageManager)GameObject.Find("_GlobalControl").GetComponent(typeof(StorageManager));
+        StorageManager.WeaponStatistic weaponStats = statsController.weaponStatistics.storedWeaponStatistics[GlobalControl.ACTIVEWEAPON.weaponID];
+        weaponStats.bulletsFired += shotsFired;
+        weaponStats.timesReloaded += reloads;
+        weaponStats.timeSpent += (int)(timeFinished - rangeStartTime);
+        statsController.saveStats("WeaponStatistics");
+        StorageManager.RangeResult result = GlobalControl.LASTRANGERESULT;
+        int eventIndex = (int)currentRangeEvent.eventListIndex;
+        // Progress is the number of the ladder's events passed in order, so passing event 3
+        // opens event 4.
+        if (result.scoreResult != "Failed" && Player.LadderProgress[currentLadder.ladderPack][currentLadder.ladderNumber] < eventIndex + 1)
+            Player.LadderProgress[currentLadder.ladderPack][currentLadder.ladderNumber] = eventIndex + 1;
+        EventHighScore best = Player.LadderEventScores[currentLadder.ladderPack][currentLadder.ladderNumber][eventIndex];
+        if (result.Score > best.highScore)
+        {
+            best.highScore = result.Score;
+            best.scorePercent = result.scorePercent;
+            best.weaponId = GlobalControl.ACTIVEWEAPON.weaponID;
+        }
+        Player.Save();
     }
 
+    // Takes down what the round spawned (targets, target sets, countdown panels) and the night's
+    // torch; the scene with this handler stays until the scene handler destroys it.
     public virtual void RangeCleanUp()
     {
-        throw new System.NotImplementedException("range");
+        GameObject[] spawned = { targetContainer, spawnContainer, zombieScratchParent, zombieAnimationObject, zombieTargetSpawns, bullseyeTextParent };
+        foreach (GameObject go in spawned)
+            if (go)
+                Destroy(go);
+        foreach (GameObject panel in rangeCountDown)
+            if (panel)
+                Destroy(panel);
+        if (isEventNightMode)
+            NightController.SetTorchState(false);
     }
 
+    // The round's result for the challenge it was played for.
     public virtual void HandleChallengeData()
     {
-        throw new System.NotImplementedException("range");
+        // Outside a challenge there is nothing to hand on.
+        if (PlaybackHandler.PLAYBACK_currentState == PlaybackState.idle || PlaybackHandler.PLAYBACK_currentState == PlaybackState.replayFromGame)
+            return;
+        throw new System.NotImplementedException("online");
     }
 
+    // The player leaves the round for the map view or the showcase.
     public virtual void EndRunEarly()
     {
-        throw new System.NotImplementedException("range");
+        EndRunEarly(false);
     }
 
+    // The player leaves the round before its end (state: to play again at once, a restart or a
+    // challenge): it stops with no result and its targets go. The scene handler takes the scene
+    // down or spawns it again.
     public virtual void EndRunEarly(bool state)
     {
-        throw new System.NotImplementedException("range");
+        rangeIsActive = false;
+        rangeIsEnding = false;
+        StopAllCoroutines();
+        SetControlState(false);
+        RangeCleanUp();
     }
 
     /// <summary>
@@ -1080,14 +1257,33 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         throw new System.NotImplementedException("range");
     }
 
+    // Moves target the given share of the way to destination over overTime seconds (0.6 stops short
+    // of it), facing it all the way when state is set.
     public virtual IEnumerator LerpPositionOverTime(Transform target, Vector3 destination, float overTime, float amount, bool state)
     {
-        throw new System.NotImplementedException("range");
+        Vector3 start = target.position;
+        Vector3 end = Vector3.Lerp(start, destination, amount);
+        float began = Time.time;
+        while (Time.time < began + overTime)
+        {
+            target.position = Vector3.Lerp(start, end, (Time.time - began) / overTime);
+            if (state)
+                target.LookAt(destination);
+            yield return null;
+        }
+        target.position = end;
     }
 
+    // The paper target's conveyor: its running sound goes with the target, and it carries the
+    // target 5 units (one level) a second.
     public virtual void InitAlleyConveyor()
     {
-        throw new System.NotImplementedException("range");
+        alleyAudioSource = (AudioSource)playerTarget.gameObject.AddComponent(typeof(AudioSource));
+        alleyAudioSource.clip = (AudioClip)Resources.Load("Audio/AlleyConveyor", typeof(AudioClip));
+        alleyAudioSource.loop = true;
+        alleyConveyorStartAudio = (AudioClip)Resources.Load("Audio/AlleyConveyorStart", typeof(AudioClip));
+        alleyConveyorStopAudio = (AudioClip)Resources.Load("Audio/AlleyConveyorStop", typeof(AudioClip));
+        lerpRate = 5f;
     }
 
     /// <summary>
@@ -1097,18 +1293,32 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     // or the paper target takes the hit
     public virtual void RegisterHit(RaycastHit hit, float damage)
     {
-        throw new System.NotImplementedException("range");
+        int colliderID = hit.collider.GetInstanceID();
+        if (liveTargetsID != null && liveTargetsID.ContainsKey(colliderID))
+            liveTargets[(int)liveTargetsID[colliderID]].TargetHit(hit, damage);
+        else if (multiLiveTargetsID != null && multiLiveTargetsID.ContainsKey(colliderID))
+            multiLiveTargets[(int)multiLiveTargetsID[colliderID]].TargetHit(hit, damage);
+        else if (hostageTargetsID != null && hostageTargetsID.ContainsKey(colliderID))
+            hostageLiveTargets[(int)hostageTargetsID[colliderID]].TargetHit(hit, damage);
+        else
+        {
+            RangeExtrasHandler extras = (RangeExtrasHandler)hit.collider.GetComponent(typeof(RangeExtrasHandler));
+            if (extras)
+                extras.Hit();
+        }
     }
 
     // The range gun fired a shot (it counts toward the accuracy)
     public virtual void RegisterShotFired()
     {
-        throw new System.NotImplementedException("range");
+        shotsFired++;
     }
 
+    // Each prop shot is a bonus point, shown in the score feed, e.g. "LIGHT 2".
     public virtual void RegisterMiscHit(string miscInfo)
     {
-        throw new System.NotImplementedException("range");
+        bonusPoints++;
+        menuInterface.StartCoroutine_Auto(menuInterface.ScoreFeed(miscInfo.ToUpper(), bonusPoints));
     }
 
     /// <summary>
@@ -1116,7 +1326,18 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual int[] RandomSequence(int count, int min, int max)
     {
-        throw new System.NotImplementedException("range");
+        // The indexes min..max-1 in random order, the first count of them (all when fewer).
+        int[] pool = new int[max - min];
+        for (int i = 0; i < pool.Length; i++)
+            pool[i] = min + i;
+        int[] sequence = new int[Mathf.Min(count, pool.Length)];
+        for (int i = 0; i < sequence.Length; i++)
+        {
+            int pick = UnityEngine.Random.Range(i, pool.Length);
+            sequence[i] = pool[pick];
+            pool[pick] = pool[i];
+        }
+        return sequence;
     }
 
     public virtual void SniperCalibrate()
@@ -1124,24 +1345,42 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         throw new System.NotImplementedException("range");
     }
 
+    // The player's controls: live and unlocked during the round, off and locked outside it.
     public virtual void SetControlState(bool state)
     {
-        throw new System.NotImplementedException("range");
+        GlobalControl.CONTROLSENABLED = state;
+        GlobalControl.CONTROLSLOCK = !state;
     }
 
+    // Finds the range's labels and control groups on the menu's RangeUI-Started.
     public virtual void LinkGUI()
     {
-        throw new System.NotImplementedException("range");
+        Transform rangeUI = menuInterface.transform.Find("RangeUI-Started");
+        timeCountGUI = (SpriteText)rangeUI.Find("RangeTopUIPanel/TabbackgroundParentRight/TimeCountLabel").GetComponent(typeof(SpriteText));
+        scoreCountGUI = (SpriteText)menuInterface.scoreValue.GetComponent(typeof(SpriteText));
+        targetDistanceGUI = (SpriteText)rangeUI.Find("RangeTopUIPanel/TabbackgroundParentRight/TargetDistanceLabel").GetComponent(typeof(SpriteText));
+        fireGUI = rangeUI.Find("FireBackgroundParent").gameObject;
+        aimGUI = rangeUI.Find("JoyBackgroundParent").gameObject;
     }
 
+    // Brings the range's UI in with the controls, the time and, in the modes where the player can
+    // be hurt, the HP bar.
     public virtual void ToggleGUI()
     {
-        throw new System.NotImplementedException("range");
+        menuInterface.RequestUI("RangeUI-Started");
+        fireGUI.SetActive(true);
+        aimGUI.SetActive(true);
+        timeCountGUI.Hide(false);
+        targetDistanceGUI.Hide(GlobalControl.CURRENTGAMEMODE != GameMode.MarksmanRange);
+        ShowHPBar(useShootyTargets || GlobalControl.CURRENTGAMEMODE == GameMode.Zombie);
     }
 
+    // The round is over: the controls and the HP bar go; the labels stay for the stage complete.
     public virtual void HideGUI()
     {
-        throw new System.NotImplementedException("range");
+        fireGUI.SetActive(false);
+        aimGUI.SetActive(false);
+        ShowHPBar(false);
     }
 
     public virtual void HideTutorialGUI(bool hideFireUI, bool hideAimUI)
@@ -1149,19 +1388,22 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         throw new System.NotImplementedException("range");
     }
 
+    // The labels before the start: no score, and the time of a count-down round or none.
     public virtual void InitialGUIUpdate()
     {
-        throw new System.NotImplementedException("range");
+        scoreCountGUI.Text = "0";
+        timeCountGUI.Text = (isCountDownTimer ? rangeEndTime : 0f).ToString("0.00");
     }
 
     public virtual void UpdateScoreGUI()
     {
-        throw new System.NotImplementedException("range");
+        scoreCountGUI.Text = score.ToString();
     }
 
+    // The round's time so far, without the action range's camera moves, e.g. "12.34".
     public virtual void UpdateTimeDisplayGUI()
     {
-        throw new System.NotImplementedException("range");
+        timeCountGUI.Text = (Time.time - rangeStartTime - actionRangeAnimationTime).ToString("0.00");
     }
 
     /// <summary>
@@ -1169,12 +1411,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual void UpdateNegativeTimeDisplayGUI(float endTime)
     {
-        throw new System.NotImplementedException("range");
+        timeCountGUI.Text = Mathf.Max(0f, endTime - Time.time).ToString("0.00");
     }
 
     public virtual void ShowHPBar(bool state)
     {
-        throw new System.NotImplementedException("range");
+        menuInterface.rangeHPBar.gameObject.SetActive(state);
     }
 
     /// <summary>
@@ -1182,12 +1424,13 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual void SetHPBar(float value)
     {
-        throw new System.NotImplementedException("range");
+        menuInterface.rangeHPBar.SetValue(value);
     }
 
+    // The distance from the camera to the target that came up, in whole metres, e.g. "25m".
     public virtual void ShowTargetDistance(int targetIndex)
     {
-        throw new System.NotImplementedException("range");
+        targetDistanceGUI.Text = Mathf.RoundToInt(Vector3.Distance(mainCamTrans.position, liveTargets[targetIndex].transform.position)) + "m";
     }
 
     public virtual void CreateNominatedIndicator(Vector3 position)

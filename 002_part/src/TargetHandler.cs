@@ -28,10 +28,20 @@ public class TargetHandler : MonoBehaviour
 	public bool instantDeath;
 	public bool isShootyTarget;
 	public bool zombieRunner;
+	// When it came up and the damage it took since (TargetHit)
+	public float popupTime;
+	public float damageTaken;
+	// The sound of a shot through the alley's paper target
+	public AudioClip clothImpactAudio;
 
+	// Comes up and can be hit: its up time and the damage it took start over
 	public virtual void TargetPopup()
 	{
-		throw new System.NotImplementedException("range");
+		isReady = true;
+		popupTime = Time.time;
+		damageTaken = 0f;
+		if (targetAnim)
+			targetAnim.Play("PopUp");
 	}
 
 	/// <summary>
@@ -39,7 +49,8 @@ public class TargetHandler : MonoBehaviour
 	/// </summary>
 	public virtual void TargetPopup(GameObject hostageObject)
 	{
-		throw new System.NotImplementedException("range");
+		hostageTargetName = hostageObject.name;
+		TargetPopup();
 	}
 
 	/// <summary>
@@ -47,19 +58,71 @@ public class TargetHandler : MonoBehaviour
 	/// </summary>
 	public virtual void TargetPopup(GameObject hostileTarget, Vector3 hostagePosition)
 	{
-		throw new System.NotImplementedException("range");
+		transform.parent = hostileTarget.transform;
+		transform.localPosition = hostagePosition;
+		TargetPopup();
 	}
 
+	// Goes down and out of play. A hostile target still up when it drops was missed, which ends the
+	// streak
 	public virtual void TargetDrop()
 	{
-		throw new System.NotImplementedException("range");
+		if (isReady && targetType != TargetType.Civilian && thisTargetTypeID != 2)
+			GlobalControl.CURRENTRANGEHANDLER.streak = 0;
+		isReady = false;
+		GlobalControl.RANGETARGETSDROPPED++;
+		gameObject.SetActive(false);
 	}
 
 	// A shot of the range gun hit the target: it takes the damage, and drops and scores when it is
 	// done
 	public virtual void TargetHit(RaycastHit hit, float damage)
 	{
-		throw new System.NotImplementedException("range");
+		// The alley's paper target keeps the hole and scores nothing
+		PaperTargetHandler paper = (PaperTargetHandler)GetComponent(typeof(PaperTargetHandler));
+		if (paper)
+		{
+			paper.AttachDecal(hit.point);
+			return;
+		}
+		// A target that is down takes no more hits
+		if (!isReady)
+			return;
+		SpawnedRangeHandler range = GlobalControl.CURRENTRANGEHANDLER;
+		MenuInterface menu = range.menuInterface;
+		if (targetType == TargetType.Civilian || thisTargetTypeID == 2)
+		{
+			// A civilian or a hostage goes down and costs points and the streak; the round counts
+			// the hostages shot (three end it)
+			isReady = false;
+			TargetDrop();
+			range.streak = 0;
+			range.score -= range.civilianPenalty;
+			if (thisTargetTypeID == 2)
+				range.hostagesShot++;
+			else
+				range.civiliansShot++;
+			menu.StartCoroutine_Auto(menu.RangeScore("-" + range.civilianPenalty, hit.point, "CIVILIAN", 1f, -range.civilianPenalty, 0f));
+			return;
+		}
+		range.shotsHit++;
+		damageTaken += damage;
+		if (!instantDeath && damageTaken < maxDamage)
+			return;
+		// Down: its points, the time bonus for the share of its up time left and the streak's
+		// bonus. For example, down after 1 s of 3 s as the third of a streak: 100 + 67 + 20.
+		isReady = false;
+		TargetDrop();
+		GlobalControl.RANGETARGETSHIT++;
+		range.streak++;
+		range.longestStreak = Mathf.Max(range.longestStreak, range.streak);
+		int timeBonus = Mathf.RoundToInt(range.maxTimeBonus * Mathf.Clamp01(1f - (Time.time - popupTime) / range.targetUpTime));
+		int points = range.targetPoints + timeBonus + range.streakBonus * Mathf.Min(range.streak - 1, 10);
+		range.timeBonus += timeBonus;
+		range.score += points;
+		range.lastRay = hit;
+		range.lastRayKnown = true;
+		menu.StartCoroutine_Auto(menu.RangeScore("+" + points, hit.point, range.streak > 1 ? "STREAK x" + range.streak : "HIT", 1f, points, 0f));
 	}
 
 	/// <summary>
@@ -75,8 +138,9 @@ public class TargetHandler : MonoBehaviour
 		throw new System.NotImplementedException("range");
 	}
 
+	// A shot through the paper target sounds where the target is
 	public virtual void PlayClothImpactAudio()
 	{
-		throw new System.NotImplementedException("range");
+		AudioHandler.PlaySoundAtPoint(transform.position, clothImpactAudio);
 	}
 }

@@ -10,6 +10,9 @@ public static class TransformExtensions
 	/// </summary>
 	public static GameObject[] GetOrderChildren(this Transform parent)
 	{
-		throw new System.NotImplementedException("range");
+		GameObject[] children = new GameObject[parent.childCount];
+		for (int i = 0; i < children.Length; i++)
+			children[i] = parent.GetChild(i).gameObject;
+		return children;
 	}
 }
