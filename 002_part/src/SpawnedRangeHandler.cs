@@ -1085,7 +1085,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
 
     public virtual void CalculateTutorialRequirements()
     {
-        throw new System.NotImplementedException("range");
+        throw new System.NotImplementedException("tutorial");
     }
 
     // The "don't shoot" sign of the range's UI is up in the target modes when civilians or hostages
@@ -1119,12 +1119,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
 
     public virtual void RangeTutorial()
     {
-        throw new System.NotImplementedException("range");
+        throw new System.NotImplementedException("tutorial");
     }
 
     public virtual IEnumerator ShowThirdTutPartOne()
     {
-        throw new System.NotImplementedException("range");
+        throw new System.NotImplementedException("tutorial");
     }
 
     // A finger on the controls: the first range's tutorial steps count their time only then.
@@ -1385,7 +1385,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
 
     public virtual void HideTutorialGUI(bool hideFireUI, bool hideAimUI)
     {
-        throw new System.NotImplementedException("range");
+        throw new System.NotImplementedException("tutorial");
     }
 
     // The labels before the start: no score, and the time of a count-down round or none.
