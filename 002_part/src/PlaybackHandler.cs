@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Records a round for replays and challenges, and holds whether the current round is a replay,
@@ -14,17 +15,34 @@ public class PlaybackHandler {
 	public static bool PLAYBACK_isRecording;
 	[System.NonSerialized]
 	public static PlaybackState PLAYBACK_currentState;
+	// The round being recorded, on its camera
+	[System.NonSerialized]
+	private static PlaybackInstance recording;
 
 	/// <summary>
 	/// Starts recording the camera for a round of about recordingLength seconds.
 	/// </summary>
 	public static void InitRecording(Transform cameraTransform, int recordingLength)
 	{
-		throw new System.NotImplementedException("range");
+		// The samples are taken on the camera itself, with room made for the round's length
+		recording = (PlaybackInstance)cameraTransform.gameObject.AddComponent(typeof(PlaybackInstance));
+		recording.recordedCamera = cameraTransform;
+		recording.cameraRotations = new List<Quaternion>((int)(recordingLength * recording.sampleRate));
+		recording.startTime = Time.time;
+		PLAYBACK_isRecording = true;
 	}
 
+	// Ends the recording and keeps it in the storage's playback, which outlives the range scene:
+	// the storage object's own instance takes each round's recording in place of the last
 	public static void SaveRecording()
 	{
-		throw new System.NotImplementedException("range");
+		PLAYBACK_isRecording = false;
+		StorageManager storage = StorageManager.Instance;
+		PlaybackInstance kept = (PlaybackInstance)storage.GetComponent(typeof(PlaybackInstance));
+		if (!kept)
+			kept = (PlaybackInstance)storage.gameObject.AddComponent(typeof(PlaybackInstance));
+		kept.sampleRate = recording.sampleRate;
+		kept.cameraRotations = new List<Quaternion>(recording.cameraRotations);
+		storage.playbackStorage = kept;
 	}
 }
