@@ -1,5 +1,5 @@
 // The range's prefabs, which the unwritten assets hold: the range scenes of the packs (RangePrefabs/<pack>/Prefab_<range>), the range guns (Guns/<pack>/RangeControl_<name>) and their fire pad.
-// A scene's player camera sits at the scene's origin looking along +z, so a shot through the
+// A scene's player camera stands at the shooting line, at eye height, looking along +z, so a shot through the
 // centre of the view runs along the z axis. The gun's muzzle and case ports are prefab parts
 // (Engine.PrefabParts), so no gun finds none.
 using UnityEngine;
@@ -20,7 +20,7 @@ public static class RangeScene
 
 	// A range scene with its handler (T; a test may give its own) on the root: the final shot's
 	// camera move on, the alley conveyor's speed and sounds. The player's camera (tagged MainCamera,
-	// animated on action ranges) with its controls, whose reticle starts hidden, and the gun's pivots:
+	// animated on action ranges) at eye height on the shooting line with its controls, whose reticle starts hidden, and the gun's pivots:
 	// held low at the right, and up at the eye for the sights.
 	public static GameObject Range<T>(string name) where T : SpawnedRangeHandler
 	{
@@ -32,6 +32,7 @@ public static class RangeScene
 		handler.alleyConveyorStopAudio = Sound("ConveyorStop");
 		GameObject camera = new GameObject("PlayerCamera", typeof(Camera), typeof(AudioListener), typeof(Animation)) { tag = "MainCamera" };
 		camera.transform.parent = scene.transform;
+		camera.transform.localPosition = new Vector3(0f, 1.6f, 0f);
 		camera.AddComponent<FirstPersonControls>().reticlePrefab = new GameObject("Reticle");
 		handler.playerCamera = camera;
 		handler.playerCameraControls = camera;

@@ -273,7 +273,7 @@ public partial class MenuInterface : MonoBehaviour
 					}
 
 					bfc.sCurrentScore = 0;
-					bfc.sTargetsHit = PlayerPrefs.GetInt("FinaliseScore.Runningscore");
+					bfc.sTargetsHit = PlayerPrefs.GetInt("FinaliseScore.TargetsHit");
 					bfc.sNumberOfTargets = PlayerPrefs.GetInt("FinaliseScore.TargetsHit");
 					bfc.sTotalScore = bem.Score;
 					bfc.sTopScore = bem.topScore;

@@ -102,7 +102,7 @@ public class RangeGunTests : Play
 	{
 		Start(GlobalControl.weapon_G36K);
 		BoxCollider target = new GameObject("Target").AddComponent<BoxCollider>();
-		target.transform.position = new Vector3(0f, 0f, 10f);
+		target.transform.position = new Vector3(0f, 1.6f, 10f);
 
 		// A touch away from the pad, and a finger still down, fire nothing
 		Press(100f, 100f);
