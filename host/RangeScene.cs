@@ -1,6 +1,6 @@
 // The range's prefabs, which the unwritten assets hold: the range scenes of the packs (RangePrefabs/<pack>/Prefab_<range>), the range guns (Guns/<pack>/RangeControl_<name>) and their fire pad.
-// A scene's player camera stands at the shooting line, at eye height, looking along +z, so a shot through the
-// centre of the view runs along the z axis. The gun's muzzle and case ports are prefab parts
+// A scene's player camera stands at the shooting line, at eye height, looking along +z (the alley's
+// along -z), so a shot through the centre of the view runs along the z axis. The gun's muzzle and case ports are prefab parts
 // (Engine.PrefabParts), so no gun finds none.
 using UnityEngine;
 
@@ -11,7 +11,7 @@ public static class RangeScene
 	public static void Supply()
 	{
 		Engine.PrefabParts.UnionWith(Parts);
-		Resources.Supply("RangePrefabs/00_ShootingAlley/Prefab_ShootingAlley", () => Range<SpawnedRangeHandler>("Prefab_ShootingAlley"));
+		Resources.Supply("RangePrefabs/00_ShootingAlley/Prefab_ShootingAlley", Alley);
 		Resources.Supply("RangePrefabs/01_Default/Prefab_DefaultRange", () => Range<SpawnedRangeHandler>("Prefab_DefaultRange"));
 		Resources.Supply("RangePrefabs/02_Allied/Prefab_AlliedRange", () => Range<SpawnedRangeHandler>("Prefab_AlliedRange"));
 		Resources.Supply("Guns/00_Free/RangeControl_G36K", () => Gun("G36K", 0.08f));
@@ -38,6 +38,19 @@ public static class RangeScene
 		handler.playerCameraControls = camera;
 		Child(camera.transform, "Unsighted_Pivot", new Vector3(0.12f, -0.12f, 0.3f));
 		Child(camera.transform, "Sighted_Pivot", new Vector3(0f, -0.04f, 0.25f));
+		return scene;
+	}
+
+	// The alley's conveyor runs its paper target down the range along -z, five metres a distance
+	// level, and back to the bench at z 0: the camera stands behind the bench looking down the
+	// range, and the target starts out at the second level (10 m)
+	static GameObject Alley()
+	{
+		GameObject scene = Range<SpawnedRangeHandler>("Prefab_ShootingAlley");
+		scene.GetComponent<SpawnedRangeHandler>().currentTargetLevel = 2;
+		Transform camera = scene.transform.Find("PlayerCamera");
+		camera.localPosition = new Vector3(0f, 1.6f, 1f);
+		camera.localRotation = Quaternion.Euler(0f, 180f, 0f);
 		return scene;
 	}
 

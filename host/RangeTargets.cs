@@ -57,15 +57,15 @@ public static class RangeTargets
 		return target;
 	}
 
-	// The alley's six lanes, 3 m apart across the range: the first holds the paper target, the
-	// others a plain clamp
+	// The alley's six lanes, 3 m apart across the range at its second distance (10 m down the
+	// range, along -z): the first holds the paper target, the others a plain clamp
 	static GameObject AlleyTargets()
 	{
 		GameObject set = new GameObject("Prefab_Targets_ShootingAlley");
 		for (int i = 0; i < 6; i++)
 		{
 			Transform spawn = Child(set.transform, "TargetSpawn_" + i);
-			spawn.localPosition = new Vector3(3f * i, 1.6f, 0f);
+			spawn.localPosition = new Vector3(3f * i, 1.6f, -10f);
 			spawn.gameObject.AddComponent<SpawnHandler>().targetType = i == 0 ? TargetType.Clamp : TargetType.Clamp2;
 		}
 		return set;
@@ -80,13 +80,14 @@ public static class RangeTargets
 		((TargetHandler)target.GetComponent(typeof(TargetHandler))).clothImpactAudio = (AudioClip)Resources.Load("Audio/ClothImpact", typeof(AudioClip));
 		PaperTargetHandler paper = target.AddComponent<PaperTargetHandler>();
 		paper.intCloth = Child(target.transform, "Paper").gameObject.AddComponent<Cloth>();
-		paper.intCloth.vertices = new Vector3[9];
+		Vector3[] vertices = new Vector3[9];
 		paper.intCloth.normals = new Vector3[9];
 		for (int i = 0; i < 9; i++)
 		{
-			paper.intCloth.vertices[i] = new Vector3(0.3f * (i % 3 - 1), 0.45f * (i / 3 - 1), 0f);
+			vertices[i] = new Vector3(0.3f * (i % 3 - 1), 0.45f * (i / 3 - 1), 0f);
 			paper.intCloth.normals[i] = Vector3.back;
 		}
+		paper.intCloth.vertices = vertices;
 		paper.decals = new Transform[5];
 		for (int i = 0; i < paper.decals.Length; i++)
 			paper.decals[i] = Child(target.transform, "Decal_" + i);

@@ -3249,8 +3249,10 @@ public partial class MenuInterface : MonoBehaviour
 	{
 		if(GlobalControl.SALEWEAPON == null)
 			return;
+		// The offer is made once, as a visit to the dealer uses it once
 		pendingPurchase = GlobalControl.SALEWEAPON;
-		ShowDialoguePopup(GlobalControl.SHOPGIRLNAME, "I've got a " + GlobalControl.SALEWEAPON.nameOfItem + " in the store that I think you'll like.\n\n" + GlobalControl.SALEWEAPON.descriptionOfItem, "SPECIAL OFFER", "Buy the " + GlobalControl.SALEWEAPON.nameOfItem + "?", false, "No Thanks", "", "", "", "shopgirl", true);
+		GlobalControl.SALEWEAPON = null;
+		ShowDialoguePopup(GlobalControl.SHOPGIRLNAME, "I've got a " + pendingPurchase.nameOfItem + " in the store that I think you'll like.\n\n" + pendingPurchase.descriptionOfItem, "SPECIAL OFFER", "Buy the " + pendingPurchase.nameOfItem + "?", false, "No Thanks", "", "", "", "shopgirl", true);
 	}
 
 	// ---- Simple upgrades and training ----

@@ -149,7 +149,7 @@ public class OfferManager : MonoBehaviour
 	
 	/// <summary>
 	/// Sets upgradeOfferPending and resets the counter only after eventsBeforeUpgradeOffer events;
-	/// nothing here increments eventsSinceLastUpgrade.
+	/// the range counts each event played (SpawnedRangeHandler.UpdateStats).
 	/// </summary>
 	public static void CheckForUpgradeOffer ()
 	{

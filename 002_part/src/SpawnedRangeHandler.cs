@@ -1182,9 +1182,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     }
 
     // Keeps the round: the weapon's shots, reloads and time, the ladder's progress past a passed
-    // event and the event's high score; the player is saved.
+    // event and the event's high score, one more event toward the mechanic's upgrade offer; the
+    // player is saved.
     public virtual void UpdateStats()
     {
+        OfferManager.eventsSinceLastUpgrade++;
         StorageManager statsController = (StorageManager)GameObject.Find("_GlobalControl").GetComponent(typeof(StorageManager));
         StorageManager.WeaponStatistic weaponStats = statsController.weaponStatistics.storedWeaponStatistics[GlobalControl.ACTIVEWEAPON.weaponID];
         weaponStats.bulletsFired += shotsFired;

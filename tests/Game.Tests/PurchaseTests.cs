@@ -64,13 +64,34 @@ public class PurchaseTests : Play
 		Player.Instance.prizeMoneyEarned = 4000;
 		menu.SendMessage("ValidateOffer");
 		Engine.RunSeconds(1f);
-		Weapon offered = GlobalControl.SALEWEAPON;
+		Weapon offered = (Weapon)menu.pendingPurchase;
 		Assert.False(offered.itemPurchased);
+		Assert.Null(GlobalControl.SALEWEAPON);
 		Assert.Equal("SPECIAL OFFER", menu.dpwTitleText.Text);
 		Assert.True(menu.dpwPurchaseObject.activeSelf);
 		menu.dpwPurchaseButton.Tap();
 		Assert.True(offered.itemPurchased);
 		Assert.Equal(350 - offered.coinPriceOfItem, Player.CoinsOwned);
+	}
+
+	[Fact]
+	public void SevenEventsOnTheMechanicOffersUpgradesAndHisButtonOpensThem()
+	{
+		MenuUp(0, 0);
+		menu.SendMessage("LandingToShowcase");
+		Engine.RunSeconds(2f);
+		GlobalControl.SALEWEAPON = null;
+		OfferManager.eventsSinceLastUpgrade = OfferManager.eventsBeforeUpgradeOffer;
+		menu.SendMessage("ValidateOffer");
+		Engine.RunSeconds(2f);
+		Assert.Equal("UPGRADE", menu.dpwTitleText.Text);
+		Assert.Equal(0, OfferManager.eventsSinceLastUpgrade);
+		Tap("Pop-Ups/DialoguePopup/ScreenBottomAlign/DPW_2BTN_Right");
+		Engine.RunSeconds(3f);
+		Assert.False(OfferManager.upgradeOfferPending);
+		Assert.Equal(GameMode.Upgrades, GlobalControl.CURRENTGAMEMODE);
+		GlobalControl.SetGameMode(GameMode.Menu);
+		GlobalControl.popUpActive = false;
 	}
 
 	[Fact]
