@@ -3115,9 +3115,13 @@ public partial class MenuInterface : MonoBehaviour
 		StartCoroutine_Auto(new jt(this).GetEnumerator());
 	}
 
+	// The map view gives way to the dealer, as it does to the showcase (CloseMapViewForShowcase)
 	public virtual void CloseMapViewForDealer()
 	{
-		throw new System.NotImplementedException("menu");
+		LoanedWeapon.isUsingLoanedWeapon = false;
+		Destroy(mapViewObject);
+		EnableUIListener(true);
+		LaunchDealer();
 	}
 
 	// The menu lets go of what it holds and no longer uses before the showroom loads its cases

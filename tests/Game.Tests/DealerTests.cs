@@ -194,4 +194,19 @@ public class DealerTests : Play, System.IDisposable
 		Assert.True(Player.Instance.extraData.Contains("M1891Received"));
 		Assert.Equal(9000, Player.PrizeMoneyOwned);
 	}
+
+	[Fact]
+	public void FromTheMapViewTheGiftClosesTheMapForTheDealer()
+	{
+		MenuUp(0, 0);
+		menu.LaunchMapView();
+		Engine.RunSeconds(2f);
+		GlobalControl.FREEWEAPON = GlobalControl.weapon_M1891;
+		menu.DealerGiftWeapon();
+		Engine.RunSeconds(1f);
+		Assert.False(menu.mapViewObject);
+		Assert.Equal(GameMode.Dealer, GlobalControl.CURRENTGAMEMODE);
+		Assert.Same(GlobalControl.weapon_M1891, menu.dealerManager.GetCaseWeapon());
+		Assert.True(menu.dealerGiftRoot.activeSelf);
+	}
 }
