@@ -19,7 +19,7 @@ public static class RangeScene
 	}
 
 	// A range scene with its handler (T; a test may give its own) on the root: the final shot's
-	// camera move on, the alley conveyor's speed and sounds. The player's camera (tagged MainCamera,
+	// camera move on, the competition qualifier's 20 s, the alley conveyor's speed and sounds. The player's camera (tagged MainCamera,
 	// animated on action ranges) at eye height on the shooting line with its controls, whose reticle starts hidden, and the gun's pivots:
 	// held low at the right, and up at the eye for the sights.
 	public static GameObject Range<T>(string name) where T : SpawnedRangeHandler
@@ -27,6 +27,7 @@ public static class RangeScene
 		GameObject scene = new GameObject(name);
 		T handler = scene.AddComponent<T>();
 		handler.isCamLerpEnabled = true;
+		handler.qualifierEndTime = 20f;
 		handler.lerpRate = 5f;
 		handler.alleyConveyorStartAudio = Sound("ConveyorStart");
 		handler.alleyConveyorStopAudio = Sound("ConveyorStop");

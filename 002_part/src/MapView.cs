@@ -159,10 +159,20 @@ public class MapView : MonoBehaviour
 		return buttons[index];
 	}
 
-	// Character names of the competition events, in event order
+	// Character names of the competition events, in event order: the pack's lists follow its
+	// competition ladders, so the third competition of a pack faces its third list
 	public static string[] GetAllCompetitionCharacters()
 	{
-		throw new System.NotImplementedException("menu");
+		Ladder ladder = GlobalControl.CURRENTACTIVELADDER;
+		int competition = 0;
+		foreach(Ladder other in GlobalControl.LADDERS[ladder.ladderPack])
+		{
+			if(other == ladder)
+				break;
+			if(other.ladderNameShort == "Competition")
+				competition++;
+		}
+		return PackHandler.competition_Characters[ladder.ladderPack][competition];
 	}
 
 	// Ammo boxes the selected event costs to start: two for a competition, one for any other

@@ -1095,9 +1095,10 @@ public partial class MenuInterface : MonoBehaviour
 		fadedOut = false;
 	}
 
+	// The tournament's fade has lifted: the rival's taunt is over (ShowTournamentTaunt)
 	public virtual void OnTFadeInEnd(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		tournEnder = true;
 	}
 
 	public virtual void OnCameraFlashEnd(EZTransition transition)
@@ -1106,9 +1107,19 @@ public partial class MenuInterface : MonoBehaviour
 		snapshotFade.gameObject.SetActive(false);
 	}
 
+	// The tournament's popup has gone: its slots are cleared for the next showing, and the end of a
+	// tournament waiting on it goes on (ShowEndingTournament)
 	public virtual void FinishTournamentPopup(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		foreach(TournamentPerson holder in tpdHolders)
+		{
+			if(holder == null)
+				continue;
+			holder.SetSelected(false);
+			holder.SetLocked(false);
+			holder.SetDefeated(false);
+		}
+		tournEnder = true;
 	}
 
 	// The range's UI brings in the tournament's ladder before a competition round
@@ -1186,9 +1197,11 @@ public partial class MenuInterface : MonoBehaviour
 			activeUI = null;
 	}
 
+	// The alley's notification (AlleyTutorialA) goes if it is still up
 	public virtual void CloseAlleyNotification()
 	{
-		throw new System.NotImplementedException("menu");
+		if(speechPopup.gameObject.activeSelf)
+			HandlePopUp(PanelType.SpeechBubble, false);
 	}
 
 	// Brings the weapon showcase up in the menu (ReturnToShowcaseGenerator)
@@ -1753,14 +1766,22 @@ public partial class MenuInterface : MonoBehaviour
 		return 3.4f;
 	}
 
+	// The rival's word after a competition round, over the tournament's fade; it goes on once the
+	// speech bubble is closed and the fade has lifted (EndTournamentTaunt, OnTFadeInEnd)
 	public virtual IEnumerator ShowTournamentTaunt(bool passed)
 	{
-		throw new System.NotImplementedException("range");
+		tournEnder = false;
+		tournFade.BringIn();
+		PackHandler.GetRivalTaunt(passed);
+		while(!tournEnder)
+			yield return null;
+		tournEnder = false;
 	}
 
+	// The rival's speech bubble was closed: the tournament's fade lifts
 	public virtual void EndTournamentTaunt()
 	{
-		throw new System.NotImplementedException("range");
+		tournFade.Dismiss();
 	}
 
 	// ---- Simulator ----
@@ -3397,14 +3418,23 @@ public partial class MenuInterface : MonoBehaviour
 
 	// ---- Tournament, tutorials, daily rewards ----
 
+	// The tournament's ladder: its six opponents from the qualifier to the championship, the one
+	// about to be faced picked out (ld); with progressMod the one just beaten falls and a tap goes
+	// on. The slots are found the first time, at the popup's person spawns.
 	public virtual void ShowTournamentPopup(bool progressMod)
 	{
-		throw new System.NotImplementedException("menu");
+		for(int i = 0; i < tpdHolders.Length; i++)
+			if(tpdHolders[i] == null)
+				tpdHolders[i] = new TournamentPerson(tpdSpawns[i]);
+		tpdTapCont.Hide(!progressMod);
+		tpdPopup.BringIn();
+		StartCoroutine_Auto(new ld(progressMod, this).GetEnumerator());
 	}
 
+	// The alley's first visit: the range master tells how its paper target works
 	public virtual void AlleyTutorialA()
 	{
-		throw new System.NotImplementedException("menu");
+		CreateSpeechBubble("Welcome to the Shooting Alley. No clock and no score in here, so take your time. Put a few rounds through your paper, then bring it back to the bench to check your grouping. Pick a distance to send it out again, or hang a fresh sheet whenever you like.", GlobalControl.TRAINERNAME, "training", null);
 	}
 
 	public virtual void ToggleProcessing(bool isProcessing)

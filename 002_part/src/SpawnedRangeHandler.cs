@@ -261,11 +261,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             LadderEvent[] actionSequence = null;
             int actionLength = 0;
             int actionSequenceStart = 0;
-            string weaponType = GlobalControl.ACTIVEWEAPON.weaponType.ToString();
             isActionRange = true;
             spawnPrefabPath = PackHandler.GetPrefabToSpawn(currentLadder.ladderPack, TargetType.Default);
             spawnCollectiblePrefabPath = "RangePrefabs/Targets/" + PackHandler.rangeLevels[currentLadder.ladderPack] + "/Static/Static_Targets_" + PackHandler.rangePrefix[currentLadder.ladderPack];
-            string ladderName = currentLadder.ladderName;
+            // The ladders are told apart by their short names; a competition is shot with any weapon.
+            string ladderName = currentLadder.ladderNameShort;
             if (ladderName == "Action")
             {
                 int[] actionProgression = PackHandler.actionSequenceSteps[currentLadder.ladderPack];
@@ -323,7 +323,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 for (; i20 < actionLength; actionSequenceStart += 1, i20 += 1)
                     actionSequence[i20] = LadderEvents.actionSequence[currentLadder.ladderPack][actionSequenceStart];
             }
-            else if (ladderName == weaponType + " Competition")
+            else if (ladderName == "Competition")
             {
                 actionSequence = currentLadder.ladderEvents;
                 actionBounds = new int[] { 1, currentLadder.ladderEvents.Length };

@@ -1,0 +1,66 @@
+// The tournaments' and the action ranges' prefabs, which the unwritten assets hold: the competitors' figures of the tournament popup (UI-Prefabs/Tournament/CCharacter_<name>), the Default pack's camera moves between its target sets (RangePrefabs/CameraAnimations/Default_CameraAnims) and the qualifier's circle target (RangeTargets/Target_Circle).
+using UnityEngine;
+
+public static class Tournament
+{
+	static readonly string[] Characters = {"Target", "Blonde", "ExMarine", "Gunslinger", "Pimp", "Redneck", "Marksman", "AlliedGuy"};
+
+	public static void Supply()
+	{
+		foreach (string character in Characters)
+		{
+			string name = character;
+			Resources.Supply("UI-Prefabs/Tournament/CCharacter_" + name, () => Figure(name));
+		}
+		Resources.Supply("RangePrefabs/CameraAnimations/" + PackHandler.rangePrefix[1] + "_CameraAnims", CameraAnims);
+		Resources.Supply("RangeTargets/Target_Circle", Circle);
+	}
+
+	// A competitor standing in the popup, with the clip it falls by when beaten
+	static GameObject Figure(string name)
+	{
+		GameObject figure = new GameObject("CCharacter_" + name);
+		Animation clips = figure.AddComponent<Animation>();
+		clips.clip = new AnimationClip { name = name + "_Defeated", length = 0.5f };
+		clips.AddClip(clips.clip, clips.clip.name);
+		return figure;
+	}
+
+	// The camera's move from one target set to the next, two seconds each, named
+	// "Default_08-Default_11": every step of the action sequences and of the competitions
+	static GameObject CameraAnims()
+	{
+		GameObject holder = new GameObject("Default_CameraAnims");
+		Animation clips = holder.AddComponent<Animation>();
+		System.Collections.Generic.List<LadderEvent[]> sequences = new System.Collections.Generic.List<LadderEvent[]> {LadderEvents.actionSequence[1]};
+		foreach (Ladder ladder in GlobalControl.LADDERS[1])
+			if (ladder.ladderNameShort == "Competition")
+				sequences.Add(ladder.ladderEvents);
+		foreach (LadderEvent[] sequence in sequences)
+			for (int i = 0; i + 1 < sequence.Length; i++)
+			{
+				string name = PackHandler.rangePrefix[1] + sequence[i].eventRange + "-" + PackHandler.rangePrefix[1] + sequence[i + 1].eventRange;
+				if (clips[name] == null)
+					clips.AddClip(new AnimationClip { name = name, length = 2f }, name);
+			}
+		return holder;
+	}
+
+	// The qualifier's round target: its handler with the up and down clips and the face's box
+	static GameObject Circle()
+	{
+		GameObject target = new GameObject("Target_Circle");
+		Animation clips = target.AddComponent<Animation>();
+		foreach (string clip in new[] {"PopUp", "PopDown"})
+			clips.AddClip(new AnimationClip { name = clip, length = 0.25f }, clip);
+		TargetHandler handler = target.AddComponent<TargetHandler>();
+		handler.targetType = TargetType.Precision;
+		handler.targetAnim = clips;
+		Transform strut = new GameObject("TargetStrut").transform;
+		strut.parent = target.transform;
+		Transform face = new GameObject("Target").transform;
+		face.parent = strut;
+		face.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.05f);
+		return target;
+	}
+}
