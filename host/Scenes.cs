@@ -48,6 +48,7 @@ public static class Scenes
 		GlobalControlObject();
 		MusicLoader();
 		Menu();
+		Challenges.Supply();
 		new GameObject("StoreListenerSpawner").AddComponent<StoreListenerSpawner>();
 	}
 

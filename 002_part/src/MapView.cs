@@ -27,6 +27,8 @@ public class MapView : MonoBehaviour
 	private static StoreItem requiredItem;
 	private static LadderEvent actionEvent;
 	private static GameMode actionEventMode;
+	// Whether a challenge from the server is taken on (SetChallengeServerState)
+	private static bool challengeLadder;
 
 	// The pack shown and the ladder picked; the buttons are made from the prefab's templates
 	public int pack;
@@ -173,14 +175,28 @@ public class MapView : MonoBehaviour
 		return 1;
 	}
 
+	// True while a challenge from the server is taken on: the ladder played is the challenge's
 	public static bool GetChallengeLadderState()
 	{
-		throw new System.NotImplementedException("menu");
+		return challengeLadder;
 	}
 
+	// A challenge from the server taken on (true) or done with (false): done, the rounds played are
+	// the player's own again
 	public static void SetChallengeServerState(bool state)
 	{
-		throw new System.NotImplementedException("menu");
+		challengeLadder = state;
+		if (!state)
+		{
+			// A challenge round cut short gives the lent weapon back, as the end of a round does
+			if (PlaybackHandler.PLAYBACK_isChallenge)
+			{
+				GlobalControl.ResetLoanedWeaponStats(GlobalControl.ACTIVEWEAPON.weaponID);
+				GlobalControl.ACTIVEWEAPON = GlobalControl.PREVIOUSWEAPON;
+			}
+			PlaybackHandler.PLAYBACK_isChallenge = false;
+			PlaybackHandler.PLAYBACK_currentState = PlaybackState.idle;
+		}
 	}
 
 	// The item the last locked ladder asked for; with none, the first of the mechanic's essential

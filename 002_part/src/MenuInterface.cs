@@ -975,15 +975,19 @@ public partial class MenuInterface : MonoBehaviour
 		((PaperTargetHandler)GlobalControl.CURRENTRANGEHANDLER.playerTarget.GetComponent(typeof(PaperTargetHandler))).ResetTarget();
 	}
 
-	// The challenge screen's accept button
+	// The challenge screen's accept button: after the challenger's replay the challenge is taken on
+	// over the range the replay leaves (AcceptChallengeGenerator)
 	public virtual void AcceptChallenge(IUIObject obj)
 	{
-		throw new System.NotImplementedException("online");
+		StartCoroutine_Auto(new AcceptChallengeGenerator(this).GetEnumerator());
 	}
 
+	// Takes the downloaded challenge on: its round is played for the answer, three times at most
 	public virtual void AcceptChallenge()
 	{
-		throw new System.NotImplementedException("online");
+		PlaybackHandler.PLAYBACK_currentState = PlaybackState.replyToChallenge;
+		MapView.SetChallengeServerState(true);
+		ChallengeRestart();
 	}
 
 	public virtual void AchievementFinishedClosing(EZTransition transition)
@@ -1679,14 +1683,38 @@ public partial class MenuInterface : MonoBehaviour
 		StartCoroutine_Auto(LoadShootingRange(ladderEvent));
 	}
 
+	// The challenge's round (again): its event with the challenger's weapon, an attempt counted when
+	// its countdown starts
 	public virtual void ChallengeRestart()
 	{
-		throw new System.NotImplementedException("online");
+		SetChallengeRange(storageManager.downloadedChallenge);
+		PlaybackHandler.PLAYBACK_isChallenge = true;
+		StartCoroutine_Auto(DisplayRangeList());
 	}
 
+	// The challenge's event becomes the active one, at its place in its ladder, and the challenger's
+	// weapon is lent: the player's own comes back when the round ends (EndRun). A restart from a
+	// challenge round's pause menu finds the player's own put aside already
+	public virtual void SetChallengeRange(StorageManager.ChallengeData challenge)
+	{
+		Ladder ladder = GlobalControl.LADDERS[challenge.ladderPack][challenge.ladderNumber];
+		GlobalControl.CURRENTACTIVELADDER = ladder;
+		GlobalControl.CURRENTACTIVEEVENT = ladder.ladderEvents[challenge.eventIndex];
+		GlobalControl.CURRENTACTIVEEVENT.eventListIndex = challenge.eventIndex;
+		MapView.isCompetitionRange = ladder.ladderNameShort == "Competition";
+		if (!PlaybackHandler.PLAYBACK_isChallenge)
+			GlobalControl.PREVIOUSWEAPON = GlobalControl.ACTIVEWEAPON;
+		GlobalControl.ACTIVEWEAPON = GlobalControl.WEAPONS[challenge.weaponID];
+		GlobalControl.SaveExistingConfig(GlobalControl.ACTIVEWEAPON);
+	}
+
+	// The challenge leaves the player's list: its attempt count goes, and with deleteOnServer the
+	// server's record of it for the player (ucid), told the attempts made
 	public virtual void DeleteChallenge(int challengeID, int attempts, bool deleteOnServer, int ucid)
 	{
-		throw new System.NotImplementedException("online");
+		PlayerPrefs.DeleteKey("ChallengeCount_" + challengeID);
+		if (deleteOnServer)
+			ServerManager.DeleteChallenge(ucid, attempts);
 	}
 
 	// A hit's score rising from its place on the range as it fades (RangeScoreText)
@@ -3383,16 +3411,58 @@ public partial class MenuInterface : MonoBehaviour
 
 	// ---- Challenges and replays ----
 
+	// The downloaded challenge's round replayed: it becomes the current challenge, its event loads
+	// with the challenger's weapon and the replay kept in the storage plays on the range's camera
 	public virtual void ViewReplay()
 	{
-		throw new System.NotImplementedException("menu");
+		StorageManager.ChallengeData challenge = storageManager.downloadedChallenge;
+		currentChallengeID = challenge.challengeID;
+		currentChallengeUCID = challenge.ucid;
+		SetChallengeRange(challenge);
+		PlaybackHandler.InitPlayback(PlaybackState.replayChallenge);
+		FadeOut();
+		StartCoroutine_Auto(DisplayRangeList());
 	}
 
 	// The challenge results screen: both results, then each side's name, time, streak, accuracy,
 	// score and score fraction (0..1)
 	public virtual IEnumerator ChallengeResults(StorageManager.RangeResult playerResult, StorageManager.RangeResult challengerResult, string playerName, float playerTime, int playerStreak, float playerAccuracy, int playerScore, float playerPercent, string challengerName, float challengerTime, int challengerStreak, float challengerAccuracy, int challengerScore, float challengerPercent)
 	{
-		throw new System.NotImplementedException("menu");
+		// Each side's figures; the headshots are the bullseyes
+		player_Name.Text = playerName;
+		player_Time.Text = UtilsHandler.ReturnTimeFloatAsFormattedString(playerTime);
+		player_Headshots.Text = playerResult.bullseyes.ToString();
+		player_Stat.Text = playerStreak.ToString();
+		player_Accuracy.Text = Mathf.RoundToInt(playerAccuracy) + "%";
+		player_Score.Text = playerScore.ToString();
+		challenger_Name.Text = challengerName;
+		challenger_Time.Text = UtilsHandler.ReturnTimeFloatAsFormattedString(challengerTime);
+		challenger_Headshots.Text = challengerResult.bullseyes.ToString();
+		challenger_Stat.Text = challengerStreak.ToString();
+		challenger_Accuracy.Text = Mathf.RoundToInt(challengerAccuracy) + "%";
+		challenger_Score.Text = challengerScore.ToString();
+		// The pips fill side by side, one for each tenth of the top score reached
+		for (int pip = 0; pip < challengerResultPips.Length; pip++)
+		{
+			if (pip < Mathf.RoundToInt(playerPercent * 10f))
+				playerResultPips[pip].BringIn();
+			if (pip < Mathf.RoundToInt(challengerPercent * 10f))
+				challengerResultPips[pip].BringIn();
+			yield return new WaitForSeconds(0.1f);
+		}
+		// The stamps: the higher score wins, a tie loses (ChallengeResultQueue)
+		player_Result.Text = playerWonChallenge ? "WIN" : "LOSS";
+		challenger_Result.Text = playerWonChallenge ? "LOSS" : "WIN";
+		AudioHandler.PlayUISound(AudioHandler.aUIResultStamp);
+		challengeResultStamps.BringIn();
+		result_ChallengeMessage.Text = playerWonChallenge ? "You beat " + challengerName + "!" : challengerName + " wins this one!";
+		resultMessagePanel.BringIn();
+		yield return new WaitForSeconds(0.4f);
+		// Try again is covered once the three attempts are used
+		tryAgainCover.SetActive(PlayerPrefs.GetInt("ChallengeCount_" + currentChallengeID) >= 3);
+		CHR_ChallengePanel.BringIn();
+		CHR_TryAgainPanel.BringIn();
+		CHR_ViewReplayPanel.BringIn();
 	}
 
 	// ---- Tournament, tutorials, daily rewards ----

@@ -19,6 +19,21 @@ public class PlaybackHandler {
 	[System.NonSerialized]
 	private static PlaybackInstance recording;
 
+	// A replay of the recording kept in the storage: the range's countdown puts a PlaybackInstance
+	// on its camera to play it
+	public static void InitPlayback(PlaybackState state)
+	{
+		PLAYBACK_isPlayback = true;
+		PLAYBACK_currentState = state;
+	}
+
+	// The replay is over: the rounds are played again
+	public static void EndPlayback()
+	{
+		PLAYBACK_isPlayback = false;
+		PLAYBACK_currentState = PlaybackState.idle;
+	}
+
 	/// <summary>
 	/// Starts recording the camera for a round of about recordingLength seconds.
 	/// </summary>
@@ -43,6 +58,7 @@ public class PlaybackHandler {
 			kept = (PlaybackInstance)storage.gameObject.AddComponent(typeof(PlaybackInstance));
 		kept.sampleRate = recording.sampleRate;
 		kept.cameraRotations = new List<Quaternion>(recording.cameraRotations);
+		kept.releaseTimes = new List<float>(recording.releaseTimes);
 		storage.playbackStorage = kept;
 	}
 }

@@ -79,6 +79,12 @@ public class RangeGunHandler : MonoBehaviour {
 		}
 	}
 
+	// A replay's release of the fire button (PlaybackInstance): the gun does what a lift does
+	public virtual void ReplayRelease () {
+		fingerWasDown = true;
+		HandleRelease();
+	}
+
 	// Raises the sights (true) or lowers them (false)
 	public virtual IEnumerator Sight (bool sight) {
 		isSighted = sight;

@@ -55,8 +55,68 @@ public class ServerManager {
 		return serverTime.HasValue ? serverTime.Value : System.DateTime.MaxValue;
 	}
 
-	// Downloads the challenge with the given ID: challenger, result and replay
+	// Downloads the challenge with the given ID: challenger, result and replay (null when the
+	// server has none)
 	public static StorageManager.ChallengeData FetchChallengeById(int challengeId) {
-		throw new System.NotImplementedException("online");
+		System.Collections.Generic.Dictionary<string, string> record = GameServerChallenges.Fetch(challengeId);
+		if (record == null)
+			return null;
+		StorageManager.ChallengeData challenge = new StorageManager.ChallengeData();
+		ReadFields(challenge, record);
+		challenge.result = new StorageManager.RangeResult();
+		ReadFields(challenge.result, record);
+		// The replay is a recording of its own, kept across scenes like the storage's
+		GameObject replay = new GameObject("ChallengePlayback_" + challengeId);
+		Object.DontDestroyOnLoad(replay);
+		challenge.playback = (PlaybackInstance)replay.AddComponent(typeof(PlaybackInstance));
+		challenge.playback.sampleRate = float.Parse(record["sampleRate"], Invariant);
+		foreach (string sample in record["cameraRotations"].Split(new char[] {';'}, System.StringSplitOptions.RemoveEmptyEntries)) {
+			string[] q = sample.Split(',');
+			challenge.playback.cameraRotations.Add(new Quaternion(float.Parse(q[0], Invariant), float.Parse(q[1], Invariant), float.Parse(q[2], Invariant), float.Parse(q[3], Invariant)));
+		}
+		foreach (string release in record["releaseTimes"].Split(new char[] {';'}, System.StringSplitOptions.RemoveEmptyEntries))
+			challenge.playback.releaseTimes.Add(float.Parse(release, Invariant));
+		return challenge;
+	}
+
+	// Sends the player's round as the answer to the challenge of that ucid: name, event, weapon,
+	// result and replay
+	public static void SubmitChallengeAnswer(int ucid, StorageManager.ChallengeData answer) {
+		GameServerChallenges.Answer(ucid, ChallengeRecord(answer));
+	}
+
+	// The challenge of that ucid leaves the player's list on the server, with the attempts made
+	public static void DeleteChallenge(int ucid, int attempts) {
+		GameServerChallenges.Delete(ucid, attempts);
+	}
+
+	// A challenge as the server keeps it: its fields and its result's by name, the replay's samples
+	// ("x,y,z,w;...") and the times the fire button was let go ("t;...")
+	public static System.Collections.Generic.Dictionary<string, string> ChallengeRecord(StorageManager.ChallengeData challenge) {
+		System.Collections.Generic.Dictionary<string, string> record = new System.Collections.Generic.Dictionary<string, string>();
+		WriteFields(challenge, record);
+		WriteFields(challenge.result, record);
+		record["sampleRate"] = challenge.playback.sampleRate.ToString(Invariant);
+		System.Text.StringBuilder samples = new System.Text.StringBuilder();
+		foreach (Quaternion q in challenge.playback.cameraRotations)
+			samples.Append(q.x.ToString(Invariant) + "," + q.y.ToString(Invariant) + "," + q.z.ToString(Invariant) + "," + q.w.ToString(Invariant) + ";");
+		record["cameraRotations"] = samples.ToString();
+		record["releaseTimes"] = string.Join(";", challenge.playback.releaseTimes.ConvertAll(t => t.ToString(Invariant)).ToArray());
+		return record;
+	}
+
+	static readonly System.Globalization.CultureInfo Invariant = System.Globalization.CultureInfo.InvariantCulture;
+
+	// The plain (number and text) fields of data, by name
+	static void WriteFields(object data, System.Collections.Generic.Dictionary<string, string> record) {
+		foreach (System.Reflection.FieldInfo field in data.GetType().GetFields())
+			if (field.FieldType.IsPrimitive || field.FieldType == typeof(string))
+				record[field.Name] = System.Convert.ToString(field.GetValue(data), Invariant);
+	}
+
+	static void ReadFields(object data, System.Collections.Generic.Dictionary<string, string> record) {
+		foreach (System.Reflection.FieldInfo field in data.GetType().GetFields())
+			if ((field.FieldType.IsPrimitive || field.FieldType == typeof(string)) && record.ContainsKey(field.Name))
+				field.SetValue(data, System.Convert.ChangeType(record[field.Name], field.FieldType, Invariant));
 	}
 }

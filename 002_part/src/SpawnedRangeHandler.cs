@@ -989,9 +989,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         Resources.UnloadUnusedAssets();
         GC.Collect();
         yield return null;
-        // Replays go straight to the replay UI and countdown.
+        // Replays go straight to the replay UI and countdown; the round's labels count behind it.
         if (PlaybackHandler.PLAYBACK_isPlayback)
         {
+            LinkGUI();
             menuInterface.RequestUI("RangeUI-Replay");
             RangeCountDown();
         }
@@ -1230,7 +1231,29 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         // Outside a challenge there is nothing to hand on.
         if (PlaybackHandler.PLAYBACK_currentState == PlaybackState.idle || PlaybackHandler.PLAYBACK_currentState == PlaybackState.replayFromGame)
             return;
-        throw new System.NotImplementedException("online");
+        // The challenger's replay is over: the challenge screen offers to take it on.
+        if (PlaybackHandler.PLAYBACK_currentState == PlaybackState.replayChallenge)
+        {
+            PlaybackHandler.EndPlayback();
+            menuInterface.RequestUI("ChallengeUI");
+            return;
+        }
+        // A round played for the challenge: its result and recording are the player's answer, sent
+        // to the server, and the results set both rounds side by side.
+        StorageManager.ChallengeData challenge = StorageManager.Instance.downloadedChallenge;
+        StorageManager.ChallengeData answer = new StorageManager.ChallengeData();
+        answer.UserName = ServerManager.Session.UserName;
+        answer.challengeID = challenge.challengeID;
+        answer.ucid = challenge.ucid;
+        answer.ladderPack = challenge.ladderPack;
+        answer.ladderNumber = challenge.ladderNumber;
+        answer.eventIndex = challenge.eventIndex;
+        answer.weaponID = challenge.weaponID;
+        answer.result = GlobalControl.LASTRANGERESULT;
+        answer.playback = StorageManager.Instance.playbackStorage;
+        ServerManager.SubmitChallengeAnswer(menuInterface.currentChallengeUCID, answer);
+        menuInterface.RequestUI("RangeUI-ChallengeResults");
+        menuInterface.StartCoroutine("ChallengeResultQueue");
     }
 
     // The player leaves the round for the map view or the showcase.

@@ -16,7 +16,7 @@ public class StorageManager : MonoBehaviour {
 	public static WeaponConfig[] weaponConfigs = new WeaponConfig[GlobalControl.WEAPONS.Length];
 
 	public WeaponStatistics weaponStatistics = new WeaponStatistics();
-	public ChallengeData downloadedChallenge;
+	public ChallengeData downloadedChallenge = new ChallengeData();
 	public PlaybackInstance playbackStorage;
 
 	/// <summary>
@@ -104,6 +104,14 @@ public class StorageManager : MonoBehaviour {
 	[Serializable]
 	public class ChallengeData {
 		public string UserName;
+		// The challenge and the player's own record of it on the server (ucid), the event played
+		// (its pack, ladder and place in the ladder) and the weapon it was played with
+		public int challengeID;
+		public int ucid;
+		public int ladderPack;
+		public int ladderNumber;
+		public int eventIndex;
+		public int weaponID;
 		public RangeResult result;
 		public PlaybackInstance playback;
 	}
