@@ -14,7 +14,8 @@ public class RangeEvent {
 	[System.NonSerialized]
 	public static float playerHealth;
 	[System.NonSerialized]
-	public static float modeTime_MultiTarget;
+	// A multi-target round lasts 30 s, the targets' up time (SpawnTargets)
+	public static float modeTime_MultiTarget = 30f;
 	[System.NonSerialized]
 	public static float modeTime_Destruction;
 	[System.NonSerialized]
@@ -24,7 +25,8 @@ public class RangeEvent {
 	[System.NonSerialized]
 	public static int rangeTarget_DestructableDestroyed;
 	[System.NonSerialized]
-	public static float zombieRunnerSpeed;
+	// Runners take their path three times as fast as a zombie of the ladder's first event
+	public static float zombieRunnerSpeed = 3f;
 	[System.NonSerialized]
 	public static sideshowTargetMode sideShow_TargetMode;
 }

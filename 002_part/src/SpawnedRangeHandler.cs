@@ -131,6 +131,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     public float nomTargetUptime;
     public float nomTargetTimeBetweenRounds;
     public int currentNominatedTargetIndex;
+    // The sign over the range showing the weapon of the target to shoot
+    public GameObject nominatedIndicator;
 
     // Destruction and flying fruit.
     public GameObject demoSpawnGroup;
@@ -149,6 +151,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     public GameObject zombieScratchParent;
     public GameObject zombieTargetSpawns;
     public Animation[] zombieMovers;
+    // The health a zombie at the player scratches off him each second (AdditionalTimer)
+    public float zombieDamage = 10f;
 
     // Shooting alley.
     public Transform playerTarget;
@@ -396,6 +400,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             spawnPrefabPath = "RangeTargets/Target_Nominated";
             spawnCollectiblePrefabPath = "RangePrefabs/Targets/" + PackHandler.rangeLevels[currentLadder.ladderPack] + "/Prefab_Targets_" + PackHandler.rangePrefix[currentLadder.ladderPack] + currentRangeEvent.eventRange;
             spawnType = SpawnType.Tagged;
+            // A target at each of the set's first nomTargetMaxPopups spawns, in their order
+            currentRangeSequence = new int[nomTargetMaxPopups];
+            for (i20 = 0; i20 < currentRangeSequence.Length; i20 += 1)
+                currentRangeSequence[i20] = i20;
         }
         else if (mode == GameMode.WaveMode)
         {
@@ -403,6 +411,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             spawnPrefabPath = "RangeTargets/Targets/" + PackHandler.rangeLevels[currentLadder.ladderPack] + "/Target_Zombie";
             spawnCollectiblePrefabPath = "RangePrefabs/Targets/Prefab_Targets_" + PackHandler.rangePrefix[currentLadder.ladderPack] + currentRangeEvent.eventRange;
             isWave = true;
+            // As the nominated range: a target at each of the set's first nomTargetMaxPopups spawns
+            currentRangeSequence = new int[nomTargetMaxPopups];
+            for (i20 = 0; i20 < currentRangeSequence.Length; i20 += 1)
+                currentRangeSequence[i20] = i20;
         }
         else if (mode == GameMode.FlyingFruitRange || mode == GameMode.Destruction)
         {
@@ -480,6 +492,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             targetUpTime = 30f;
             targetMoveSpeed = 0;
             targetHealth = 25;
+            // A target at each of the set's first numberOfTargets spawns, in their order
+            currentRangeSequence = new int[numberOfTargets];
+            for (i20 = 0; i20 < currentRangeSequence.Length; i20 += 1)
+                currentRangeSequence[i20] = i20;
         }
         else if (mode == GameMode.ShootingAlley)
         {
@@ -969,6 +985,9 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 break;
             case GameMode.SimpleRange:
             case GameMode.ActionRange:
+            case GameMode.Zombie:
+            case GameMode.MultiTargetRange:
+            case GameMode.NominatedTarget:
                 CalculateScoringRequirements();
                 break;
             default:
@@ -1254,9 +1273,32 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// <summary>
     /// Zombie round timer, started and stopped by name.
     /// </summary>
+    // The zombie round's clock beside its loop, which waits a spawn interval a pass: the time so far
+    // every frame, and each second every zombie that has walked its whole path and still stands
+    // scratches the player (a scratch across the screen) for zombieDamage of his health. For
+    // example, two zombies at the player for five seconds take 100: he is dead.
     public virtual IEnumerator AdditionalTimer()
     {
-        throw new System.NotImplementedException("range");
+        float nextScratch = Time.time + 1f;
+        while (rangeIsActive)
+        {
+            UpdateTimeDisplayGUI();
+            if (Time.time >= nextScratch)
+            {
+                nextScratch += 1f;
+                for (int zombie = 0; zombie < currentProgress; zombie++)
+                {
+                    if (liveTargets[zombie].isReady && !zombieMovers[zombie].isPlaying)
+                    {
+                        RangeEvent.playerHealth -= zombieDamage;
+                        GameObject scratch = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RangeTargets/Zombie_Scratch"));
+                        scratch.transform.parent = zombieScratchParent.transform;
+                        scratch.transform.localPosition = new Vector3(UnityEngine.Random.Range(-0.5f, 0.5f), UnityEngine.Random.Range(-0.3f, 0.3f), 0f);
+                    }
+                }
+            }
+            yield return null;
+        }
     }
 
     // Moves target the given share of the way to destination over overTime seconds (0.6 stops short
@@ -1342,9 +1384,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         return sequence;
     }
 
+    // The marksman's sight is set for the first target's distance, shown on the distance label (the
+    // round's loop shows each later one as it comes up).
     public virtual void SniperCalibrate()
     {
-        throw new System.NotImplementedException("range");
+        ShowTargetDistance(currentProgress);
     }
 
     // The player's controls: live and unlocked during the round, off and locked outside it.
@@ -1435,23 +1479,28 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         targetDistanceGUI.Text = Mathf.RoundToInt(Vector3.Distance(mainCamTrans.position, liveTargets[targetIndex].transform.position)) + "m";
     }
 
+    // The sign of the nominated range, at its place over the range, hidden until a round shows it.
     public virtual void CreateNominatedIndicator(Vector3 position)
     {
-        throw new System.NotImplementedException("range");
+        nominatedIndicator = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RangeTargets/NominatedIndicator"), position, Quaternion.identity);
+        nominatedIndicator.SetActive(false);
     }
 
+    // The sign comes up showing the icon of that weapon (its child "Icon_<type>"), the others hidden.
     public virtual void SetNominatedIndicator(NominatedIconType iconType)
     {
-        throw new System.NotImplementedException("range");
+        nominatedIndicator.SetActive(true);
+        foreach (Transform icon in nominatedIndicator.transform)
+            icon.gameObject.SetActive(icon.name == "Icon_" + iconType);
     }
 
     public virtual void HideNominatedIndicator()
     {
-        throw new System.NotImplementedException("range");
+        nominatedIndicator.SetActive(false);
     }
 
     public virtual void DestroyNominatedIndicator()
     {
-        throw new System.NotImplementedException("range");
+        UnityEngine.Object.Destroy(nominatedIndicator);
     }
 }

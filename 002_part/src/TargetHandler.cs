@@ -128,14 +128,26 @@ public class TargetHandler : MonoBehaviour
 	/// <summary>
 	/// Drops a hostage together with the hostile target it stands by.
 	/// </summary>
+	// The hostile target went down: the hostage leaves it for the container, where it stood beside
+	// it, goes down (its pop-down) and out of play.
 	public virtual IEnumerator HostageTargetDrop(Transform hostileTarget, Vector3 hostagePosition)
 	{
-		throw new System.NotImplementedException("range");
+		isReady = false;
+		transform.parent = targetContainer.transform;
+		transform.position = hostileTarget.TransformPoint(hostagePosition);
+		if (targetAnim)
+		{
+			targetAnim.Play("PopDown");
+			yield return new WaitForSeconds(targetAnim["PopDown"].length);
+		}
+		TargetDrop();
 	}
 
+	// Shows the icon of that weapon (NominatedIconType) on the target, the others hidden
 	public virtual void ShowNomination(int iconIndex)
 	{
-		throw new System.NotImplementedException("range");
+		foreach (Transform icon in transform.Find("TargetStrut/Target/NominationIcons"))
+			icon.gameObject.SetActive(icon.name == "Icon_" + (NominatedIconType)iconIndex);
 	}
 
 	// A shot through the paper target sounds where the target is

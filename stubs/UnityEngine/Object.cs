@@ -53,7 +53,14 @@ namespace UnityEngine
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object[] FindObjectsOfType(Type type) { return new List<Object>(Engine.LiveObjects(type)).ToArray(); }
+		// An array of the asked type, as the engine's, so the game may cast it to that type's array.
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			List<Object> found = new List<Object>(Engine.LiveObjects(type));
+			Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(typed);
+			return typed;
+		}
 		public static T[] FindObjectsOfType<T>() where T : Object { return new List<Object>(Engine.LiveObjects(typeof(T))).ConvertAll(o => (T)o).ToArray(); }
 
 		// A fresh object of the same type holding the fields a scene or prefab would keep
