@@ -44,6 +44,7 @@ public static class Scenes
 		RangeScene.Supply();
 		RangeTargets.Supply();
 		Tournament.Supply();
+		ZombieRange.Supply();
 		MapViewPrefab.Supply();
 		Attachments.Supply();
 		GlobalControlObject();
