@@ -25,6 +25,10 @@ static class Program
 		Application.persistentDataPath = Path.GetFullPath(prefs) + ".data";
 		Directory.CreateDirectory(Application.persistentDataPath);
 		Engine.SceneBuilder = Scenes.Build;
+		Application.systemLanguage = DeviceLanguage(CultureInfo.CurrentUICulture);
+		// A device that draws fewer frames a second than the host's 50 (GAME_FRAME_RATE)
+		if (float.TryParse(Environment.GetEnvironmentVariable("GAME_FRAME_RATE"), NumberStyles.Float, CultureInfo.InvariantCulture, out float rate) && rate > 0f)
+			Engine.FrameStep = 1f / rate;
 		Engine.LoadScene("Startup");
 		foreach (string raw in File.ReadAllLines(script))
 		{
@@ -62,10 +66,21 @@ static class Program
 				Engine.Step();
 				return true;
 			case "key": Input.PressKey(word[1]); Engine.Step(); return true;
+			case "tilt":
+				Input.acceleration = new Vector3(float.Parse(word[1], CultureInfo.InvariantCulture), float.Parse(word[2], CultureInfo.InvariantCulture), float.Parse(word[3], CultureInfo.InvariantCulture));
+				return true;
 			case "text": Console.Out.WriteLine(Describe(word[1])); return true;
 			case "quit": return false;
 			default: Console.Out.WriteLine("host: unknown command " + word[0]); return true;
 		}
+	}
+
+	// The device's language is the machine's (its culture, from LANG on Linux); a machine with no
+	// language set, or one the engine does not name, gives Unknown, as the engine reports it
+	static SystemLanguage DeviceLanguage(CultureInfo culture)
+	{
+		string language = culture.Name == "" ? "" : CultureInfo.GetCultureInfo(culture.TwoLetterISOLanguageName).EnglishName;
+		return Enum.TryParse(language, out SystemLanguage named) ? named : SystemLanguage.Unknown;
 	}
 
 	static object Argument(string text)
@@ -83,19 +98,23 @@ static class Program
 		string state = go.activeInHierarchy ? "active" : "inactive";
 		SpriteText[] labels = go.GetComponents<SpriteText>();
 		if (labels.Length > 0) return path + ": \"" + labels[0].Text + "\" " + state + (labels[0].IsHidden() ? " hidden" : "");
+		GUIText[] guiTexts = go.GetComponents<GUIText>();
+		if (guiTexts.Length > 0) return path + ": \"" + guiTexts[0].text + "\" " + state;
 		SpriteRoot[] sprites = go.GetComponents<SpriteRoot>();
 		if (sprites.Length > 0 && sprites[0] is AutoSpriteControlBase control) return path + ": \"" + control.Text + "\" " + state + (control.IsHidden() ? " hidden" : "");
 		return path + ": " + state + (sprites.Length > 0 && sprites[0].IsHidden() ? " hidden" : "") + Playing(go);
 	}
 
-	// Where the object is and what it shows or sounds now: the clips its animation plays, its
-	// particles, its sounds.
+	// Where the object is and what it shows or sounds now: a renderer that does not draw, the clips
+	// its animation plays, its particles, its sounds.
 	static string Playing(GameObject go)
 	{
 		string playing = " at " + go.transform.localPosition + " turned " + go.transform.localEulerAngles;
 		foreach (Animation animation in go.GetComponents<Animation>())
 			foreach (AnimationState clip in animation)
 				if (clip.enabled) playing += " playing " + clip.name;
+		foreach (Renderer renderer in go.GetComponents<Renderer>())
+			if (!renderer.enabled) playing += " not drawn";
 		foreach (ParticleSystem particles in go.GetComponents<ParticleSystem>())
 			if (particles.isPlaying) playing += " emitting";
 		foreach (AudioSource source in go.GetComponents<AudioSource>())

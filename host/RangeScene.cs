@@ -34,6 +34,7 @@ public static class RangeScene
 		camera.transform.parent = scene.transform;
 		camera.transform.localPosition = new Vector3(0f, 1.6f, 0f);
 		camera.AddComponent<FirstPersonControls>().reticlePrefab = new GameObject("Reticle");
+		camera.AddComponent<PlayerAnimationEventHandler>();
 		handler.playerCamera = camera;
 		handler.playerCameraControls = camera;
 		Child(camera.transform, "Unsighted_Pivot", new Vector3(0.12f, -0.12f, 0.3f));
@@ -90,6 +91,7 @@ public static class RangeScene
 		fireButton.anchoredToRight = true;
 		fireButton.touchZoneInCameraSpace = new Rect(0f, 0f, 1.2f, 1.2f);
 		gun.fireButton = fireButton;
+		Controls.Thumbstick(root.transform);
 		return root;
 	}
 

@@ -254,6 +254,7 @@ public partial class MenuInterface : MonoBehaviour
                         if (Player.AmmunitionTokens < 10)
                         {
                             self.AddAmmoBoxCount();
+                            self.EjectAmmoBoxShell();
                             return Yield(2, new WaitForSeconds(0.2f));
                         }
                         // Saved only once the loop ends, so progress from a refill cut short

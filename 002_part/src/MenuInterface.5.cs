@@ -1062,36 +1062,4 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
             }
         }
     }
-
-    [Serializable]
-    internal sealed partial class UpdateTabGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
-    {
-        internal MenuInterface menu;
-
-        public UpdateTabGenerator(MenuInterface self_)
-        {
-            menu = self_;
-        }
-
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
-        {
-            return new Enumerator(menu);
-        }
-
-        [Serializable]
-        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
-        {
-            internal MenuInterface menu;
-
-            public Enumerator(MenuInterface self_)
-            {
-                menu = self_;
-            }
-
-            public override bool MoveNext()
-            {
-                throw new System.NotImplementedException("menu");
-            }
-        }
-    }
 }

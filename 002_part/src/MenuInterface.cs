@@ -875,6 +875,8 @@ public partial class MenuInterface : MonoBehaviour
 		UpdateTabBar();
 		AudioHandler.PlayBGM(AudioHandler.aBGMusic);
 		OpenLandingUI();
+		// The start has succeeded: the start-up loader's count of failed starts begins again
+		PlayerPrefs.SetInt("GC3_InitFailCount", 0);
 		// The server's time drives the ammo boxes and the daily reward; a server that gives no answer
 		// leaves the menu offline (MaxValue)
 		serverTime = ServerManager.FetchServerTime();
@@ -911,10 +913,15 @@ public partial class MenuInterface : MonoBehaviour
 		SetJoystickSensitivity(inGameJoySlider.Value);
 	}
 
-	// Drag position updater of the range joystick
+	// Drag position updater of the range joystick: the indicator follows the finger on the UI's
+	// plane, but no further from its background than the aiming stick's reach
 	public virtual void DragRestriction(POINTER_INFO ptr)
 	{
-		throw new System.NotImplementedException("controls");
+		Joystick stick = TouchControl.FindStick();
+		Vector3 centre = leftJoystick.transform.parent.position;
+		Vector3 offset = ptr.ray.origin - centre;
+		offset.z = 0f;
+		leftJoystick.transform.position = centre + Vector3.ClampMagnitude(offset, stick.joystickOuterRadius) + Vector3.forward * (leftJoystick.transform.position.z - centre.z);
 	}
 
 	public virtual void LevelUpShare(IUIObject obj)
@@ -1460,6 +1467,14 @@ public partial class MenuInterface : MonoBehaviour
 			return false;
 		Player.AmmunitionTokens++;
 		return true;
+	}
+
+	// A shell jumps out of the tab bar's ammo box and falls away, as the refill adds a box
+	public virtual void EjectAmmoBoxShell()
+	{
+		GameObject shell = (GameObject)Instantiate(ammoBoxEjectShellPrefab, tabBarAmmoBox.position, Quaternion.identity);
+		shell.transform.parent = tabBarAmmoBox;
+		((AmmoBoxEjectedShell)shell.GetComponent(typeof(AmmoBoxEjectedShell))).Init(new Vector3(UnityEngine.Random.Range(-0.3f, 0.3f), 1.2f, 0f), new Vector3(0.1f, 1f, 0f), new Vector3(0f, -4f, 0f), 0.6f);
 	}
 
 	public virtual void RemoveAmmoBoxCount()

@@ -33,6 +33,12 @@ public class MenuSceneHandler : MonoBehaviour
 		StartCoroutine_Auto(DestroyScene());
 		yield return null;
 		GlobalControl.SetGameMode(gameMode);
+		// The scene's controls are set up by the options' control type; the snipe slider adds the
+		// slider to the thumbstick
+		if (GlobalControl.CURRENTCONTROLTYPE == ControlType.Thumbstick && GlobalControl.SNIPESLIDER)
+			FirstPersonControls.controlType = ControlType.ThumbstickSlide;
+		else
+			FirstPersonControls.controlType = GlobalControl.CURRENTCONTROLTYPE;
 		spawnedScene = (GameObject)Instantiate(Resources.Load("RangePrefabs/" + GlobalControl.ACTIVEPACK + "/" + scenePrefab));
 		SpawnedRangeHandler rangeHandler = (SpawnedRangeHandler)spawnedScene.GetComponent(typeof(SpawnedRangeHandler));
 		rangeHandler.SceneHandler = this;

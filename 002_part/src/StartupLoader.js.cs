@@ -55,8 +55,8 @@ public class StartupLoader : MonoBehaviour
             Instantiate( crashReporter );
     }
     /// <summary>
-    /// The counter is increased before loading and is never reset on success here. Each launch
-    /// counts as a failure until other code resets it.
+    /// The counter is increased before loading; the menu clears it once it has come up, so only
+    /// starts that never get there count.
     /// </summary>
     public virtual bool FailCheck ()
     {
