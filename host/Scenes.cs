@@ -45,6 +45,7 @@ public static class Scenes
 		RangeTargets.Supply();
 		Tournament.Supply();
 		ZombieRange.Supply();
+		Controls.Supply();
 		MapViewPrefab.Supply();
 		Attachments.Supply();
 		GlobalControlObject();
