@@ -30,6 +30,11 @@ public static class RangeScene
 		handler.lerpRate = 5f;
 		handler.alleyConveyorStartAudio = Sound("ConveyorStart");
 		handler.alleyConveyorStopAudio = Sound("ConveyorStop");
+		handler.currentRangeSequence = new int[0];
+		handler.sideshowTimeHandicap = 10f;
+		handler.shotgunTimeHandicap = 10f;
+		handler.sideshowIdealTime = 1f;
+		handler.sideshowTargetHealth = 25;
 		GameObject camera = new GameObject("PlayerCamera", typeof(Camera), typeof(AudioListener), typeof(Animation)) { tag = "MainCamera" };
 		camera.transform.parent = scene.transform;
 		camera.transform.localPosition = new Vector3(0f, 1.6f, 0f);
@@ -38,7 +43,35 @@ public static class RangeScene
 		handler.playerCameraControls = camera;
 		Child(camera.transform, "Unsighted_Pivot", new Vector3(0.12f, -0.12f, 0.3f));
 		Child(camera.transform, "Sighted_Pivot", new Vector3(0f, -0.04f, 0.25f));
+		Night(scene.transform, camera.transform);
 		return scene;
+	}
+
+	// The range's lights and what the night changes: the sun, the torch on the camera (off by day),
+	// the walls' night materials, the windows (gone at night) and two lamps to shoot, up at either
+	// side of the range 20 m away (each takes two hits: sparks and the glass's sound, a misc hit of
+	// "light", then it goes dark)
+	static void Night(Transform scene, Transform camera)
+	{
+		Child(scene, "Sun", new Vector3(0f, 20f, 0f)).gameObject.AddComponent<Light>().gameObject.AddComponent<TorchSwapper>().directionLight = true;
+		Light torch = Child(camera, "Torch", Vector3.zero).gameObject.AddComponent<Light>();
+		torch.enabled = false;
+		torch.gameObject.AddComponent<TorchSwapper>().torchLight = true;
+		Transform walls = Child(scene, "Walls", Vector3.zero);
+		walls.gameObject.AddComponent<MeshRenderer>().sharedMaterials = new[] {new Material("Walls")};
+		walls.gameObject.AddComponent<TorchSwapper>().torchMaterials = new[] {new Material("Walls_Night")};
+		Child(scene, "Windows", new Vector3(-6f, 3f, 10f)).gameObject.tag = "Exclude_NightMode";
+		for (int i = 0; i < 2; i++)
+		{
+			Transform lamp = Child(scene, "Lamp_" + i, new Vector3(i == 0 ? -4f : 4f, 4f, 20f));
+			lamp.gameObject.AddComponent<Light>();
+			lamp.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.4f, 0.4f);
+			RangeExtrasHandler extras = lamp.gameObject.AddComponent<RangeExtrasHandler>();
+			extras.particleEffect = Child(lamp, "PS_Sparks", Vector3.zero).gameObject.AddComponent<ParticleSystem>();
+			extras.audioClip = Sound("GlassBreak");
+			extras.hitsBeforeDisable = 2;
+			extras.extraDisable = new GameObject[0];
+		}
 	}
 
 	// The alley's conveyor runs its paper target down the range along -z, five metres a distance

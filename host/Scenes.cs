@@ -43,6 +43,7 @@ public static class Scenes
 		Dealer.Supply();
 		RangeScene.Supply();
 		RangeTargets.Supply();
+		Sideshow.Supply();
 		MapViewPrefab.Supply();
 		Attachments.Supply();
 		GlobalControlObject();

@@ -26,11 +26,11 @@ public class PaperTargetHandler : MonoBehaviour
 
     public virtual void Update()
     {
+        if (intCloth == null) return;
         clothNormals = intCloth.normals;
         clothVerts = intCloth.vertices;
-
-        if (intCloth != null) DropImpactForce();
-        if (decals.Length > 0) MoveDecals();
+        DropImpactForce();
+        if (decals != null && decals.Length > 0) MoveDecals();
 	}
 
     public virtual void DropImpactForce()
@@ -58,8 +58,8 @@ public class PaperTargetHandler : MonoBehaviour
         decalOffset[currentDecal].z = decalZOffset;
         decalActive[currentDecal] = true;
 
-        // Scale decal based on caliber
-        float diameter = GlobalControl.ACTIVEWEAPON.characteristics.ammunition.diameter;
+        // Scale decal based on caliber (the ammunition's diameter is in inches)
+        float diameter = GlobalControl.ACTIVEWEAPON.characteristics.ammunition.diameter * 25.4f;
         // Scale is 1 at a diameter of 9 and changes by 0.1 per unit. For example, 5.56 gives about
         // 0.656 and 12 gives 1.3.
         diameter -= 9f; // 9mm

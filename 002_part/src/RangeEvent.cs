@@ -16,9 +16,9 @@ public class RangeEvent {
 	[System.NonSerialized]
 	public static float modeTime_MultiTarget;
 	[System.NonSerialized]
-	public static float modeTime_Destruction;
+	public static float modeTime_Destruction = 30f;
 	[System.NonSerialized]
-	public static float modeTime_FlyingFruit;
+	public static float modeTime_FlyingFruit = 30f;
 	[System.NonSerialized]
 	public static int rangeTarget_DestructableHit;
 	[System.NonSerialized]

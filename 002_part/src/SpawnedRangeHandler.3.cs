@@ -644,6 +644,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 			currentTarget.rigidbody.AddForce(force, ForceMode.Impulse);
 			
 			currentProgress++;
+			spawnIndex = (spawnIndex + 1) % destructionSpawnPoints.Length;
 			
 			while(rangeIsActive) {
 				if(currentProgress < numOfDestructionTargets) {

@@ -1072,6 +1072,9 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         for (i20 = 0; i20 < liveTargets.Length; i20++)
             if (liveTargets[i20].targetType != TargetType.Civilian)
                 totalHostileTargets++;
+        // The daily ranges' targets are their sideshow targets or destructibles
+        if (isDailyRange)
+            totalHostileTargets = numOfSideshowTargets + numOfDestructionTargets;
         topScore = 0;
         for (i20 = 0; i20 < totalHostileTargets; i20++)
             topScore += targetPoints + maxTimeBonus + streakBonus * Mathf.Min(i20, 10);
@@ -1096,9 +1099,21 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         menuInterface.transform.Find("RangeUI-Started/RSUI_DontShoot").gameObject.SetActive(targetMode && (useCivTargets || useHostageTargets));
     }
 
+    // Each spawn point of the destruction set gets its destructible under it, of the spawn's kind
+    // or one of the five at random: up for the destruction round (state), hidden as the ones the
+    // flying fruit round throws. Each is a target of the round.
     public virtual void SpawnDestructionTargets(bool state)
     {
-        throw new System.NotImplementedException("range");
+        SpawnHandler[] spawns = demoSpawnGroup.GetComponentsInChildren<SpawnHandler>();
+        destructionTargetObject = new GameObject[spawns.Length];
+        for (i20 = 0; i20 < spawns.Length; i20++)
+        {
+            DestructibleType type = spawns[i20].randomDestructable ? PackHandler.destructionTargetTypes[UnityEngine.Random.Range(0, PackHandler.destructionTargetTypes.Length)] : spawns[i20].destructibleType;
+            destructionTargetObject[i20] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RangeTargets/Destructibles/Destructible_" + type), spawns[i20].transform.position, spawns[i20].transform.rotation);
+            destructionTargetObject[i20].transform.parent = spawns[i20].transform;
+            destructionTargetObject[i20].SetActive(state);
+        }
+        numOfDestructionTargets = destructionTargetObject.Length;
     }
 
     /// <summary>
@@ -1153,10 +1168,16 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         // shot down fails.
         string[] medals = { "Bronze", "Silver", "Gold", "Platinum" };
         string scoreResult = "Failed";
+        // The daily ranges' medal scores come from the targets they ended with
+        if (isDailyRange)
+            CalculateScoringRequirements();
         for (i20 = 0; i20 < scoreRequirements.Length; i20++)
             if (score >= scoreRequirements[i20])
                 scoreResult = medals[i20];
         if (hostagesShot >= 3 || playerDied)
+            scoreResult = "Failed";
+        // A sideshow or destruction round is won by all its hits before the time runs out
+        if (timeRanOut && (GlobalControl.CURRENTGAMEMODE == GameMode.SideshowRange || GlobalControl.CURRENTGAMEMODE == GameMode.Destruction))
             scoreResult = "Failed";
         StorageManager.RangeResult result = new StorageManager.RangeResult();
         result.Score = score;
@@ -1302,6 +1323,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             multiLiveTargets[(int)multiLiveTargetsID[colliderID]].TargetHit(hit, damage);
         else if (hostageTargetsID != null && hostageTargetsID.ContainsKey(colliderID))
             hostageLiveTargets[(int)hostageTargetsID[colliderID]].TargetHit(hit, damage);
+        else if (sideshowTargetsID != null && sideshowTargetsID.ContainsKey(colliderID))
+            sideshowLiveTargets[(int)sideshowTargetsID[colliderID]].TargetHit(hit);
         else
         {
             RangeExtrasHandler extras = (RangeExtrasHandler)hit.collider.GetComponent(typeof(RangeExtrasHandler));
@@ -1316,9 +1339,27 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         shotsFired++;
     }
 
-    // Each prop shot is a bonus point, shown in the score feed, e.g. "LIGHT 2".
+    // Each prop shot is a bonus point, shown in the score feed, e.g. "LIGHT 2". A destructible (its
+    // misc info names its kind, e.g. "Apple") is a target of the destruction and flying fruit
+    // rounds: it scores its points, the time bonus for the share of the round's time left and the
+    // streak's bonus, e.g. "APPLE 180".
     public virtual void RegisterMiscHit(string miscInfo)
     {
+        if (Enum.IsDefined(typeof(DestructibleType), miscInfo))
+        {
+            GlobalControl.RANGEDESTRUCTIBLESHIT++;
+            RangeEvent.rangeTarget_DestructableHit++;
+            GlobalControl.RANGETARGETSHIT++;
+            shotsHit++;
+            streak++;
+            longestStreak = Mathf.Max(longestStreak, streak);
+            int bonus = Mathf.RoundToInt(maxTimeBonus * Mathf.Clamp01(1f - (Time.time - rangeStartTime) / rangeEndTime));
+            int points = targetPoints + bonus + streakBonus * Mathf.Min(streak - 1, 10);
+            timeBonus += bonus;
+            score += points;
+            menuInterface.StartCoroutine_Auto(menuInterface.RangeScore(string.Empty, Vector3.zero, miscInfo.ToUpper(), 1f, points, 0f));
+            return;
+        }
         bonusPoints++;
         menuInterface.StartCoroutine_Auto(menuInterface.ScoreFeed(miscInfo.ToUpper(), bonusPoints));
     }
