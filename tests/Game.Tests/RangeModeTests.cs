@@ -67,21 +67,25 @@ public class RangeModeTests : Play, System.IDisposable
 	[Fact]
 	public void TheDailyLaddersSideshowIsWonByTheHitsItsMechanismNeeds()
 	{
-		Start(() => { });
-		PlayEvent(1, 6, 0);
+		// The first spinner whose target mode, drawn from the date and the event's place, is the
+		// standard one today: all six targets to hit
+		int index = 0;
+		do UnityEngine.Random.seed = System.DateTime.Now.Day + System.DateTime.Now.Month + index;
+		while (UnityEngine.Random.Range(0, 3) != 0 && ++index < 15);
+		Start(() => Player.LadderProgress[1][6] = index);
+		PlayEvent(1, 6, index);
 		Assert.Equal(GameMode.SideshowRange, GlobalControl.CURRENTGAMEMODE);
-		Transform mechanism = GameObject.Find("SpawnContainer").transform.Find("Prefab_SideshowRange_A1_1(Clone)");
+		Transform mechanism = GameObject.Find("SpawnContainer").transform.Find("Prefab_" + Ladders.ladder_Default_Daily.ladderEvents[index].eventRange + "(Clone)");
 		Quaternion turned = mechanism.Find("Wheel_0").localRotation;
-		int required = Range.numOfSideshowTargets;
-		Assert.Equal(RangeEvent.sideShow_TargetMode == sideshowTargetMode.yes_no ? 4 : 6, required);
+		Assert.Equal(6, Range.numOfSideshowTargets);
 		for (int shot = 0; shot < 6; shot++)
 			Fire();
 		Assert.NotEqual(turned, mechanism.Find("Wheel_0").localRotation);
-		Assert.Equal(required, GlobalControl.RANGETARGETSHIT);
+		Assert.Equal(6, GlobalControl.RANGETARGETSHIT);
 		Assert.NotEmpty(Range.bullseyeTextParent.GetComponentsInChildren<SideshowBullseyeUIHandler>());
 		Engine.RunSeconds(12f);
 		Assert.NotEqual("Failed", GlobalControl.LASTRANGERESULT.scoreResult);
-		Assert.Equal(1, Player.LadderProgress[1][6]);
+		Assert.Equal(index + 1, Player.LadderProgress[1][6]);
 	}
 
 	[Fact]
