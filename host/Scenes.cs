@@ -46,6 +46,7 @@ public static class Scenes
 		Tournament.Supply();
 		ZombieRange.Supply();
 		Controls.Supply();
+		Sideshow.Supply();
 		MapViewPrefab.Supply();
 		Attachments.Supply();
 		GlobalControlObject();

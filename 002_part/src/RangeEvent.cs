@@ -17,9 +17,9 @@ public class RangeEvent {
 	// A multi-target round lasts 30 s, the targets' up time (SpawnTargets)
 	public static float modeTime_MultiTarget = 30f;
 	[System.NonSerialized]
-	public static float modeTime_Destruction;
+	public static float modeTime_Destruction = 30f;
 	[System.NonSerialized]
-	public static float modeTime_FlyingFruit;
+	public static float modeTime_FlyingFruit = 30f;
 	[System.NonSerialized]
 	public static int rangeTarget_DestructableHit;
 	[System.NonSerialized]
