@@ -63,6 +63,8 @@ static class Program
 				return true;
 			case "key": Input.PressKey(word[1]); Engine.Step(); return true;
 			case "text": Console.Out.WriteLine(Describe(word[1])); return true;
+			case "type": GameObject.Find(word[1]).GetComponent<UITextField>().Text = string.Join(" ", word, 2, word.Length - 2); return true;
+			case "offline": GameServer.Offline = word[1] == "1"; return true;
 			case "quit": return false;
 			default: Console.Out.WriteLine("host: unknown command " + word[0]); return true;
 		}

@@ -33,8 +33,8 @@ public static class Scenes
 	}
 
 	// The scene the loader loads: the game's state object and the menu (both kept across scenes),
-	// the loader of the music clips and the store's billing listener; the showcase and the
-	// weapons come from their prefabs.
+	// the loader of the music clips, the store's billing listener, the promo codes' checker and
+	// GameCircle; the showcase and the weapons come from their prefabs.
 	static void Init()
 	{
 		Showcase.Supply();
@@ -49,6 +49,9 @@ public static class Scenes
 		MusicLoader();
 		Menu();
 		new GameObject("StoreListenerSpawner").AddComponent<StoreListenerSpawner>();
+		// The promo codes' checker and Amazon's GameCircle service
+		new GameObject("PromoCode").AddComponent<PromoCode>();
+		new GameObject("GameCircle").AddComponent<GameCircle>();
 	}
 
 	// UI-Master: the menu with the components on its own object, its UI camera and sound. The

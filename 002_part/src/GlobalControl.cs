@@ -375,6 +375,7 @@ public partial class GlobalControl : MonoBehaviour
 							RegisterTransactionItem(transactionItem);
 					}
 				}
+				menuInterface.UpdateTabBar();
 			}
 		}
 	}
@@ -423,6 +424,20 @@ public partial class GlobalControl : MonoBehaviour
 	public virtual void Start()
 	{
 		menuInterface = (MenuInterface)GameObject.Find("UI-Master").GetComponent(typeof(MenuInterface));
+		Achievements.Load();
+	}
+
+	//A push from the backend (its JSON text): a special offer shows its dialogue and a support
+	//ticket issues its items, each once the menu is free
+	public virtual void PushNotificationReceived(string message)
+	{
+		PushNotification push = JsonFx.Json.JsonReader.Deserialize<PushNotification>(message);
+		if(debugDisplay) Debug.Log(" Push received: " + push.title);
+
+		if(push.userdata.type == "SpecialOffer")
+			StartCoroutine(ShowSpecialOffer(push.userdata));
+		else if(push.userdata.type == "SupportTicket")
+			StartCoroutine(ProcessSupportTicket(push.userdata));
 	}
 
 	public static GlobalControl GetInstance()

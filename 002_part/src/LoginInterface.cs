@@ -15,12 +15,29 @@ public class LoginInterface : MonoBehaviour {
 		Auto = 3
 	}
 
+	static LoginInterface instance;
+
+	// The login object, made the first time it is asked for
 	public static LoginInterface GetInstance() {
-		throw new System.NotImplementedException("online");
+		if(!instance)
+			instance = new GameObject("LoginInterface").AddComponent<LoginInterface>();
+		return instance;
 	}
 
-	// Called once the server has made a new account of the given kind
+	// The menu's start: the account of a player signed in before is checked for progress sent from
+	// another device; a new player is registered automatically
+	public virtual void SignIn() {
+		MenuInterface menu = MenuInterface.selfReference;
+		if(ServerManager.LoadSession())
+			menu.CheckDeviceInUse();
+		else
+			menu.AutoRegisterUser();
+	}
+
+	// Called once the server has made a new account of the given kind: the player's progress so
+	// far becomes the account's
 	public virtual void OnNewAccountCreated(PreAuth preAuth) {
-		throw new System.NotImplementedException("online");
+		MenuInterface.selfReference.LoginSuccessful(preAuth);
+		ServerManager.SubmitUserData();
 	}
 }

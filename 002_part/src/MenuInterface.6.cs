@@ -205,6 +205,12 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
+    // Waits for the backup a logout starts with (BackupBeforeLogoutGenerator)
+    public virtual System.Collections.IEnumerator BackupBeforeLogout()
+    {
+        return new BackupBeforeLogoutGenerator(this).GetEnumerator();
+    }
+
     [System.Serializable]
     internal sealed class BackupBeforeLogoutGenerator : Boo.Lang.GenericGenerator<object> {
         internal MenuInterface menu;

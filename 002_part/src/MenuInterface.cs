@@ -880,6 +880,8 @@ public partial class MenuInterface : MonoBehaviour
 		serverTime = ServerManager.FetchServerTime();
 		serverTimeAmmo = serverTime;
 		BeginAmmoTimer();
+		// The player signs in: a returning player's account is checked, a new player registered
+		LoginInterface.GetInstance().SignIn();
 		CheckDailyRewards();
 		StartCoroutine_Auto(CheckRank());
 	}
@@ -917,15 +919,30 @@ public partial class MenuInterface : MonoBehaviour
 		throw new System.NotImplementedException("controls");
 	}
 
+	// The level-up popup's share button: the promotion is shared through Facebook, so the player's
+	// account must be linked with it; otherwise the player is told to link one
 	public virtual void LevelUpShare(IUIObject obj)
 	{
-		throw new System.NotImplementedException("online");
+		if(!Server.IsLinkedWithFacebook(Server.FetchCurrentUser()))
+		{
+			ShowGenericPopup("Link your account with Facebook to share your promotion with your friends.", "FACEBOOK");
+			return;
+		}
+		// Shared once: from now on the long collect button takes the place of share and collect
+		Player.Instance.extraData["hasSharedToFB"] = true;
+		Player.Save();
+		levelUpShareButton.gameObject.SetActive(false);
+		LUP_Standard.gameObject.SetActive(false);
+		LUP_LongButton.gameObject.SetActive(true);
 	}
 
 	// Validation delegate of the email field
 	public virtual string EmailTextValidation(UITextField field, string text, ref int insertion)
 	{
-		throw new System.NotImplementedException("online");
+		// An email holds no spaces: they are taken out as they are typed
+		string email = text.Replace(" ", string.Empty);
+		insertion = Mathf.Clamp(insertion - (text.Length - email.Length), 0, email.Length);
+		return email;
 	}
 
 	// The dialogue popup's three buttons
@@ -988,7 +1005,8 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void AchievementFinishedClosing(EZTransition transition)
 	{
-		throw new System.NotImplementedException("menu");
+		// The menu is free once the achievement popup has gone
+		GlobalControl.popUpActive = false;
 	}
 
 	public virtual void ScreenshotFinishedClosing(EZTransition transition)
@@ -1087,7 +1105,8 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void ProgMergeDismissEnd(EZTransition transition)
 	{
-		throw new System.NotImplementedException("online");
+		// The menu is free once the progress select has gone
+		GlobalControl.popUpActive = false;
 	}
 
 	public virtual void OnFadeInEnd(EZTransition transition)
@@ -1304,9 +1323,32 @@ public partial class MenuInterface : MonoBehaviour
 		return new Vector3((screen.x / Screen.width * 2f - 1f) * camera.orthographicSize * camera.aspect, (screen.y / Screen.height * 2f - 1f) * camera.orthographicSize, screen.z);
 	}
 
+	// The progress select: the local progress (left) against the progress the account holds on the
+	// server (right)
 	public virtual void UpdateShowMergeLogin()
 	{
-		throw new System.NotImplementedException("online");
+		ServerManager.UserData server = ServerManager.FetchUserData();
+		progMergeScoreL.Text = Player.Instance.Score.ToString();
+		progMergeCOwnedL.Text = Player.CoinsOwned.ToString();
+		progMergePML.Text = "$" + Player.PrizeMoneyOwned;
+		progMergePMEarntL.Text = "$" + Player.Instance.prizeMoneyEarned;
+		progMergeScoreS.Text = server.Score.ToString();
+		progMergeCOwnedS.Text = server.CoinsOwned.ToString();
+		progMergePMS.Text = "$" + server.PrizeMoneyOwned;
+		progMergePMEarntS.Text = "$" + server.PrizeMoneyEarned;
+		GlobalControl.popUpActive = true;
+		progMergePanel.BringIn();
+	}
+
+	// The progress select's keep-local button: the local progress goes to the account
+	// (_ProgressMergeAccount waits for the server's answer)
+	public virtual void ProgressMergeLocal()
+	{
+		progMergePanel.Dismiss();
+		progressMergeLocalResult = ServerManager.AsyncResult.None;
+		ServerManager.OnUserDataSubmitted += OnProgressMergeLocalCompleted;
+		StartCoroutine_Auto(_ProgressMergeAccount());
+		ServerManager.SubmitUserData();
 	}
 
 	// ---- Tab bar, rank and level-up ----
@@ -2958,11 +3000,58 @@ public partial class MenuInterface : MonoBehaviour
 	{
 		// 0 and 1 are the two boards the screen switches between
 		GlobalControl.leaderBoardType = 1 - GlobalControl.leaderBoardType;
+		// The server's players ranked by score (1, the left tab) or by prize money earned (0, the
+		// right tab), the first ten a row; with none, or no answer, the no-scores message shows
+		leftLeaderboardTab.SetActive(GlobalControl.leaderBoardType == 1);
+		rightLeaderboardTab.SetActive(GlobalControl.leaderBoardType == 0);
+		ServerManager.UserData[] entries = ServerManager.FetchLeaderboard(GlobalControl.leaderBoardType);
+		int shown = entries == null ? 0 : Mathf.Min(entries.Length, 10);
+		noScoresMessage.Hide(shown > 0);
+		for(int row = 0; row < 10; row++)
+		{
+			SpriteText entry = (SpriteText)transform.Find("LeaderBoardsUI/LB_Background/LB_Entry" + row).GetComponent(typeof(SpriteText));
+			if(row >= shown)
+				entry.Text = string.Empty;
+			else
+				entry.Text = (row + 1) + "  " + entries[row].UserName + "  " + (GlobalControl.leaderBoardType == 1 ? entries[row].Score.ToString() : "$" + entries[row].PrizeMoneyEarned);
+		}
 	}
 
 	public virtual void OpenStatistics()
 	{
 		RequestUI("StatisticsUI");
+		// The player's own statistics: the totals (names on the left, values beside them) and the
+		// rounds fired with each weapon used (right)
+		int rounds = 0;
+		int reloads = 0;
+		int seconds = 0;
+		int line = 0;
+		StorageManager.WeaponStatistic[] weapons = storageManager.weaponStatistics.storedWeaponStatistics;
+		for(int weapon = 0; weapon < weapons.Length; weapon++)
+		{
+			rounds += weapons[weapon].bulletsFired;
+			reloads += weapons[weapon].timesReloaded;
+			seconds += weapons[weapon].timeSpent;
+			if(weapons[weapon].bulletsFired > 0)
+				StatisticsLine(suiScrollerRight, line++).Text = GlobalControl.WEAPONS[weapon].nameOfItem.ToUpper() + "  " + weapons[weapon].bulletsFired;
+		}
+		int eventsPassed = 0;
+		foreach(int[] pack in Player.LadderProgress)
+			foreach(int passed in pack)
+				eventsPassed += passed;
+		string[] names = {"RANK SCORE", "EVENTS PASSED", "PRIZE MONEY EARNED", "ROUNDS FIRED", "RELOADS", "TIME ON THE RANGE"};
+		string[] values = {Player.Instance.Score.ToString(), eventsPassed.ToString(), "$" + Player.Instance.prizeMoneyEarned, rounds.ToString(), reloads.ToString(), seconds / 60 + "m " + seconds % 60 + "s"};
+		for(int stat = 0; stat < names.Length; stat++)
+		{
+			StatisticsLine(suiScrollerLeftLeft, stat).Text = names[stat];
+			StatisticsLine(suiScrollerLeftRight, stat).Text = values[stat];
+		}
+	}
+
+	// A line of a statistics list
+	public virtual SpriteText StatisticsLine(UIScrollList list, int line)
+	{
+		return (SpriteText)list.transform.Find("SUI_Line" + line).GetComponent(typeof(SpriteText));
 	}
 
 	public virtual void ProfileBack()
@@ -2980,41 +3069,159 @@ public partial class MenuInterface : MonoBehaviour
 
 	// ---- Login and account ----
 
+	// The login screen (after a logout): the saved session is forgotten and the login selection
+	// comes up (LoginSelectionGenerator)
 	public virtual void OpenLogin()
 	{
-		throw new System.NotImplementedException("menu");
+		GlobalControl.loginInitialisation = true;
+		ServerManager.SaveSession();
+		StartCoroutine_Auto(new LoginSelectionGenerator(this).GetEnumerator());
 	}
 
+	// Logs out (also the dialogue action "Logout"): the session and the local player are cleared
+	// and the login screen opens (LogoutGenerator)
 	public virtual void Logout()
 	{
-		throw new System.NotImplementedException("menu");
+		StartCoroutine_Auto(LogoutClearPlayer());
 	}
 
+	// A player signed in: the way in is kept with the session for the next start, the login is over
+	// and, for an email account, the progress the account holds on the server replaces the local one
 	public virtual void LoginSuccessful(LoginInterface.PreAuth preAuth)
 	{
-		throw new System.NotImplementedException("menu");
+		ServerManager.SessionDetail.PreAuthEmail = preAuth == LoginInterface.PreAuth.Email;
+		ServerManager.SessionDetail.PreAuthAuto = preAuth == LoginInterface.PreAuth.Auto;
+		ServerManager.Session.newDeviceInUseChecked = true;
+		ServerManager.SaveSession();
+		GlobalControl.loginInitialisation = false;
+		if(preAuth == LoginInterface.PreAuth.Email)
+		{
+			ServerManager.UserData saved = ServerManager.FetchUserData();
+			if(saved != null && saved.SaveData != null)
+			{
+				PlayerPrefs.SetString(Player.SAVEKEY, saved.SaveData);
+				Player.Load();
+			}
+		}
+		OpenTabBar();
+		UpdateTabBar();
 	}
 
+	// The server gives no answer: the player is told and plays offline
 	public virtual void LoginOfflinePopup()
 	{
-		throw new System.NotImplementedException("menu");
+		ServerManager.SessionDetail.PreAuthOffline = true;
+		ServerManager.Session.newDeviceInUseChecked = true;
+		GlobalControl.loginInitialisation = false;
+		OpenTabBar();
+		HandlePopUp(PanelType.LoginOffline, true);
 	}
 
+	// The local progress is the account's now
 	public virtual void ProgressMergeComplete()
 	{
-		throw new System.NotImplementedException("menu");
+		ShowGenericPopup("The progress on this device has been saved to your account.", "PROGRESS SAVED");
+	}
+
+	// A new player (the first start, or the login selection's new-player button): the server makes
+	// an automatic account for this device (_AutoRegisterUser waits for it)
+	public virtual void AutoRegisterUser()
+	{
+		GlobalControl.loginInitialisation = true;
+		autoRegisterUserResult = ServerManager.AsyncResult.None;
+		ServerManager.RegisterAutoUser(result => autoRegisterUserResult = result);
+		StartCoroutine_Auto(_AutoRegisterUser());
+	}
+
+	// The login selection's email button: the email panel comes up once the selection has gone
+	public virtual void LoginViaEmail()
+	{
+		HandlePopUp(PanelType.LoginSelection, false);
+		StartCoroutine_Auto(DelaySubmitPasswordButton());
+	}
+
+	// The email panel's next button: a well-formed email goes on to the password panel; a malformed
+	// one is refused with a popup over the email panel
+	public virtual void SubmitEmail()
+	{
+		string email = emailInfoInput.Text;
+		int at = email.IndexOf('@');
+		if(at < 1 || at != email.LastIndexOf('@') || email.LastIndexOf('.') < at + 2 || email.EndsWith("."))
+		{
+			ShowGenericPopup("Please enter a valid email address.", "INVALID EMAIL");
+			HandlePopUp(PanelType.LoginViaEmail, true);
+			return;
+		}
+		passwordLoginDispText.Text = "Enter the password of " + email;
+		HandlePopUp(PanelType.LoginViaEmail, false);
+		StartCoroutine_Auto(DelaySubmitUserPassword());
+	}
+
+	// The password panel's button: the server checks the email and password (_checkLoginDetails waits
+	// for its answer)
+	public virtual void SubmitPassword()
+	{
+		loginResultEmail = ServerManager.AsyncResult.None;
+		ServerManager.LoginUser(emailInfoInput.Text, passwordLoginInput.Text, result => loginResultEmail = result);
+		StartCoroutine_Auto(_checkLoginDetails());
+	}
+
+	// The logout button: the progress is backed up first (BackupBeforeLogoutGenerator waits for the
+	// server's answer)
+	public virtual void AttemptBackupBeforeLogout()
+	{
+		submitUserDataResult = ServerManager.AsyncResult.Pending;
+		ServerManager.OnUserDataSubmitted += OnAttemptBackupBeforeLogoutCompleted;
+		StartCoroutine_Auto(BackupBeforeLogout());
+		ServerManager.SubmitUserData();
 	}
 
 	// ServerManager.OnUserDataSubmitted handler while a logout waits for its backup
 	public virtual void OnAttemptBackupBeforeLogoutCompleted(ServerManager.AsyncResult result)
 	{
-		throw new System.NotImplementedException("menu");
+		// Backed up: the logout goes ahead; the generator deals with the other answers
+		submitUserDataResult = result;
+		if(result == ServerManager.AsyncResult.Success)
+			Logout();
 	}
 
 	// ServerManager.OnUserDataSubmitted handler while local progress merges into an account
 	public virtual void OnProgressMergeLocalCompleted(ServerManager.AsyncResult result)
 	{
-		throw new System.NotImplementedException("menu");
+		// The submit's answer in the merge's terms: no answer is no connection, any other refusal a
+		// failure
+		if(result == ServerManager.AsyncResult.Success)
+			progressMergeLocalResult = ServerManager.AsyncResult.Success;
+		else if(result == ServerManager.AsyncResult.Error_ServerInaccessible)
+			progressMergeLocalResult = ServerManager.AsyncResult.NoConnection;
+		else
+			progressMergeLocalResult = ServerManager.AsyncResult.Fail;
+	}
+
+	// A returning player's account: progress sent to it from another device since is offered
+	// against the local progress (WaitForDeviceInUseCheck)
+	public virtual void CheckDeviceInUse()
+	{
+		newDeviceInUseCheck = ServerManager.AsyncResult.None;
+		ServerManager.CheckNewDeviceInUse(result => newDeviceInUseCheck = result);
+		StartCoroutine_Auto(WaitForDeviceInUseCheck());
+	}
+
+	// The options screen's redeem button: the promo code typed is checked and sent to the backend;
+	// its answer shows under the field, and the code's items (TRANSACTIONITEMS, numbered from 1) are
+	// given
+	public virtual void RedeemPromoCode()
+	{
+		Transform promo = transform.Find("OptionsUI/OUI_PromoCode");
+		SpriteText response = (SpriteText)promo.Find("OUI_PromoResponse").GetComponent(typeof(SpriteText));
+		PromoCode._CodeResponse = message => response.Text = message;
+		PromoCode._ClaimItems = ids =>
+		{
+			foreach(int id in ids)
+				globalControl.RegisterTransactionItem(GlobalControl.TRANSACTIONITEMS[id - 1]);
+			UpdateTabBar();
+		};
+		PromoCode.RedeemCode(((UITextField)promo.Find("OUI_PromoInput").GetComponent(typeof(UITextField))).Text);
 	}
 
 	public virtual void ShowGenericPopup(string message, string title)

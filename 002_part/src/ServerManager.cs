@@ -42,6 +42,18 @@ public class ServerManager {
 		}
 	}
 
+	/// <summary>
+	/// The progress an account holds on the server: its figures and the saved player (base64).
+	/// </summary>
+	public class UserData {
+		public string UserName;
+		public int Score;
+		public int CoinsOwned;
+		public int PrizeMoneyOwned;
+		public int PrizeMoneyEarned;
+		public string SaveData;
+	}
+
 	public delegate void SubmitUserDataResultHander(AsyncResult result);
 
 	// Raised when a user-data submit to the server has an answer
@@ -53,6 +65,132 @@ public class ServerManager {
 	public static System.DateTime FetchServerTime() {
 		System.DateTime? serverTime = GameServer.RequestTime();
 		return serverTime.HasValue ? serverTime.Value : System.DateTime.MaxValue;
+	}
+
+	// The session of the account signed in at the last start; false when none was
+	public static bool LoadSession() {
+		LoginInterface.PreAuth preAuth = (LoginInterface.PreAuth)PlayerPrefs.GetInt("Session_PreAuth", -1);
+		Session = new SessionDetail(10);
+		SessionDetail.PreAuthEmail = preAuth == LoginInterface.PreAuth.Email;
+		SessionDetail.PreAuthAuto = preAuth == LoginInterface.PreAuth.Auto;
+		if(!SessionDetail.PreAuthEmail && !SessionDetail.PreAuthAuto)
+			return false;
+		Session.UserName = PlayerPrefs.GetString("Session_UserName");
+		Session.Email = PlayerPrefs.GetString("Session_Email");
+		Session.CachedPassword = PlayerPrefs.GetString("Session_Password");
+		return true;
+	}
+
+	// Keeps the session for the next start: the account and how it signed in (none after a logout)
+	public static void SaveSession() {
+		PlayerPrefs.SetInt("Session_PreAuth", SessionDetail.PreAuthEmail ? (int)LoginInterface.PreAuth.Email : SessionDetail.PreAuthAuto ? (int)LoginInterface.PreAuth.Auto : -1);
+		PlayerPrefs.SetString("Session_UserName", Session.UserName ?? string.Empty);
+		PlayerPrefs.SetString("Session_Email", Session.Email ?? string.Empty);
+		PlayerPrefs.SetString("Session_Password", Session.CachedPassword ?? string.Empty);
+		PlayerPrefs.Save();
+	}
+
+	// Asks the server for an automatic account for this device; the session takes its name and password
+	public static void RegisterAutoUser(System.Action<AsyncResult> callback) {
+		try {
+			GameServer.Account account = GameServer.Register(SystemInfo.deviceUniqueIdentifier);
+			Session.UserName = account.UserName;
+			Session.CachedPassword = account.Password;
+			callback(AsyncResult.Success);
+		} catch(System.Net.WebException) {
+			callback(AsyncResult.NoConnection);
+		}
+	}
+
+	// Signs in with an email and password; the session takes the account's name
+	public static void LoginUser(string email, string password, System.Action<AsyncResult> callback) {
+		try {
+			GameServer.Account account = GameServer.SignIn(email, password);
+			if(account == null) {
+				callback(AsyncResult.Fail);
+				return;
+			}
+			Session.UserName = account.UserName;
+			callback(AsyncResult.Success);
+		} catch(System.Net.WebException) {
+			callback(AsyncResult.NoConnection);
+		}
+	}
+
+	// Sends the saved player to the signed-in account and raises OnUserDataSubmitted with the answer:
+	// Error without an account, Error_TokenInvalidOrExpired when the server no longer knows the
+	// session's account, Error_ServerInaccessible when it does not answer (the submit then waits in
+	// the offline buffer)
+	public static void SubmitUserData() {
+		Player.Save();
+		GameServer.Account progress = new GameServer.Account();
+		progress.SaveData = PlayerPrefs.GetString(Player.SAVEKEY);
+		progress.Score = Player.Instance.Score;
+		progress.Coins = Player.CoinsOwned;
+		progress.PrizeMoney = Player.PrizeMoneyOwned;
+		progress.PrizeMoneyEarned = Player.Instance.prizeMoneyEarned;
+		string userName = Session.UserName;
+		string password = Session.CachedPassword;
+		AsyncResult result = string.IsNullOrEmpty(userName) ? AsyncResult.Error : Submit(userName, password, progress);
+		if(result == AsyncResult.Error_ServerInaccessible)
+			OfflineMessageBuffer.Add(() => Submit(userName, password, progress) != AsyncResult.Error_ServerInaccessible);
+		if(OnUserDataSubmitted != null)
+			OnUserDataSubmitted(result);
+	}
+
+	static AsyncResult Submit(string userName, string password, GameServer.Account progress) {
+		try {
+			return GameServer.Submit(userName, password, SystemInfo.deviceUniqueIdentifier, progress) ? AsyncResult.Success : AsyncResult.Error_TokenInvalidOrExpired;
+		} catch(System.Net.WebException) {
+			return AsyncResult.Error_ServerInaccessible;
+		}
+	}
+
+	// The progress the signed-in account holds on the server; null when the server does not answer
+	// or no longer knows the account
+	public static UserData FetchUserData() {
+		try {
+			return ToUserData(GameServer.Fetch(Session.UserName, Session.CachedPassword));
+		} catch(System.Net.WebException) {
+			return null;
+		}
+	}
+
+	// Whether the signed-in account is in use on a new device: Success when its progress was last
+	// sent from another device, Fail when from this one; either way the session is sorted
+	public static void CheckNewDeviceInUse(System.Action<AsyncResult> callback) {
+		AsyncResult result;
+		try {
+			GameServer.Account account = GameServer.Fetch(Session.UserName, Session.CachedPassword);
+			result = account != null && account.Device != SystemInfo.deviceUniqueIdentifier ? AsyncResult.Success : AsyncResult.Fail;
+		} catch(System.Net.WebException) {
+			result = AsyncResult.NoConnection;
+		}
+		Session.newDeviceInUseChecked = true;
+		callback(result);
+	}
+
+	// The leaderboard of the given type: 1 ranks the server's players by score, 0 by prize money
+	// earned; null when the server does not answer
+	public static UserData[] FetchLeaderboard(int leaderBoardType) {
+		try {
+			return System.Array.ConvertAll(GameServer.Leaderboard(leaderBoardType == 0), ToUserData);
+		} catch(System.Net.WebException) {
+			return null;
+		}
+	}
+
+	static UserData ToUserData(GameServer.Account account) {
+		if(account == null)
+			return null;
+		UserData data = new UserData();
+		data.UserName = account.UserName;
+		data.Score = account.Score;
+		data.CoinsOwned = account.Coins;
+		data.PrizeMoneyOwned = account.PrizeMoney;
+		data.PrizeMoneyEarned = account.PrizeMoneyEarned;
+		data.SaveData = account.SaveData;
+		return data;
 	}
 
 	// Downloads the challenge with the given ID: challenger, result and replay

@@ -10,7 +10,8 @@ namespace Parse
 		{
 			OtherCause = -1,
 			ConnectionFailed = 100,
-			ObjectNotFound = 101
+			ObjectNotFound = 101,
+			UsernameTaken = 202
 		}
 
 		public ParseException(ErrorCode code, string message) : base(message) { Code = code; }

@@ -6,7 +6,7 @@ using System;
 using System.Globalization;
 using UnityEngine;
 
-public static class GameServer
+public static partial class GameServer
 {
 	public static DateTime? ClockStart = ReadClockStart();
 	public static bool Offline = Environment.GetEnvironmentVariable("GAME_SERVER_OFFLINE") == "1";
