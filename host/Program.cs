@@ -70,6 +70,8 @@ static class Program
 				Input.acceleration = new Vector3(float.Parse(word[1], CultureInfo.InvariantCulture), float.Parse(word[2], CultureInfo.InvariantCulture), float.Parse(word[3], CultureInfo.InvariantCulture));
 				return true;
 			case "text": Console.Out.WriteLine(Describe(word[1])); return true;
+			case "type": GameObject.Find(word[1]).GetComponent<UITextField>().Text = string.Join(" ", word, 2, word.Length - 2); return true;
+			case "offline": GameServer.Offline = word[1] == "1"; return true;
 			case "quit": return false;
 			default: Console.Out.WriteLine("host: unknown command " + word[0]); return true;
 		}
