@@ -474,6 +474,9 @@ public partial class MenuInterface : MonoBehaviour
 					Player.Instance.UpdatePlayerProgress(bfc.totalPrize);
 					bfc.UpdateTabBar(false, true);
 					Player.Save();
+					// The experience won climbs the rank on the results' bar, with the level-up
+					// popup when a rank is gained
+					bfc.StartCoroutine_Auto(bfc.CheckRank());
 				}
 
 				AudioHandler.PlayUISound(AudioHandler.aUIResultEnd);

@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // A round as the program plays it: the map view's event loads the range with the gun for an ammo
-// box, the fire pad's shots hit the targets that come up, the results pay once and count toward the
-// mechanic's offer, and the ladder's progress and best score outlast a restart.
+// box, the fire pad's shots hit the targets that come up, the results pay once, climb the rank and count
+// toward the mechanic's offer, and the ladder's progress and best score outlast a restart.
 public class RangeTests : Play, System.IDisposable
 {
 	void System.IDisposable.Dispose()
@@ -58,6 +58,7 @@ public class RangeTests : Play, System.IDisposable
 		Assert.Equal(best.ToString(), GameObject.Find("UI-Master/RangeUI-AnimatedResults/ScoreBar/ANR_ScoreLabel").GetComponent<SpriteText>().Text);
 		Engine.RunSeconds(5f);
 		Assert.Equal(prize, Player.PrizeMoneyOwned);
+		Assert.Equal(Player.Instance.Score >= GlobalControl.RANKINCREMENTS[0] ? 1 : 0, Player.Instance.previousRank);
 		Assert.Equal(events + 1, OfferManager.eventsSinceLastUpgrade);
 
 		Restart();
