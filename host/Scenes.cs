@@ -43,6 +43,7 @@ public static class Scenes
 		Dealer.Supply();
 		RangeScene.Supply();
 		RangeTargets.Supply();
+		Tutorial.Supply();
 		MapViewPrefab.Supply();
 		Attachments.Supply();
 		GlobalControlObject();
@@ -70,6 +71,7 @@ public static class Scenes
 		menu.AddComponent<MenuInterface>();
 		TutorialPopup("Pop-Ups/RangeTutorialPopup");
 		TutorialPopup("Pop-Ups/RangeTutorialPopupThin");
+		Tutorial.Controls();
 		return menu;
 	}
 
@@ -106,10 +108,10 @@ public static class Scenes
 		globalControl.AddComponent<GlobalControl>();
 		globalControl.AddComponent<StorageManager>();
 		globalControl.AddComponent<OfferManager>();
-		// The tutorial's handler; the scene's list of tutorial steps is not written, so it holds none.
+		// The tutorial's handler with its steps (host/Tutorial.cs)
 		GameObject tutorial = new GameObject("_TutorialHandler");
 		tutorial.transform.parent = globalControl.transform;
-		tutorial.AddComponent<TutorialHandler>().tutorialEvents = new TutorialEvent[0];
+		tutorial.AddComponent<TutorialHandler>().tutorialEvents = Tutorial.Steps(tutorial.transform);
 		return globalControl;
 	}
 }

@@ -460,6 +460,13 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
+	// A frame after an upgrades tutorial's buy: the back button glows and the step ends
+	// (TabBarGlowGenerator)
+	public virtual IEnumerator TabBarGlow()
+	{
+		return new TabBarGlowGenerator(this).GetEnumerator();
+	}
+
 	[Serializable]
 	internal sealed class TabBarGlowGenerator : GenericGenerator<object>
 	{

@@ -674,6 +674,7 @@ public partial class MenuInterface : MonoBehaviour
 	public bool showcaseFirstRun;
 	public GameObject currentSelectionRibbon;
 	public bool contTutAfterShowFadeA;
+	public bool tutorialRangeResumed;
 	public bool startingRangeLock;
 	public int currentChallengeID;
 	public int currentChallengeUCID;
@@ -879,6 +880,9 @@ public partial class MenuInterface : MonoBehaviour
 		// leaves the menu offline (MaxValue)
 		serverTime = ServerManager.FetchServerTime();
 		serverTimeAmmo = serverTime;
+		// With the server's session the device check is done, and the tutorial can start
+		ServerManager.Session.newDeviceInUseChecked = true;
+		GlobalControl.TUTORIALSTARTREADY = true;
 		BeginAmmoTimer();
 		CheckDailyRewards();
 		StartCoroutine_Auto(CheckRank());
@@ -1669,6 +1673,9 @@ public partial class MenuInterface : MonoBehaviour
 			return;
 		}
 		updateSimpleUpgradesInformation();
+		// The upgrades screen's tutorials end their step once the buy has gone through
+		if(GlobalControl.UPGRADETUT || GlobalControl.CAPATUTORIAL)
+			StartCoroutine_Auto(TabBarGlow());
 	}
 
 	// ---- Ranges and challenges ----
@@ -1843,56 +1850,87 @@ public partial class MenuInterface : MonoBehaviour
 
 	// ---- Tutorial ----
 
+	// The tutorial's range: its round waits behind the tutorial's first steps (the range's
+	// RangeTutorial) until the tutorial resumes it (ResumeStartRange); then its countdown runs,
+	// without the tutorial's check this time, and the round starts
 	public virtual IEnumerator StartTutorialRange()
 	{
-		throw new System.NotImplementedException("tutorial");
+		tutorialRangeResumed = false;
+		while(!tutorialRangeResumed)
+			yield return null;
+		SpawnedRangeHandler range = GlobalControl.CURRENTRANGEHANDLER;
+		range.StartCoroutine_Auto(new SpawnedRangeHandler.CountDownGenerator(true, range).GetEnumerator());
 	}
 
+	// The welcome's range: the loaned pistol on the practice ladder's tutorial event
+	// (StartTutorialSequence)
 	public virtual void LoadTutorialRange()
 	{
-		throw new System.NotImplementedException("tutorial");
+		StartCoroutine_Auto(StartTutorialSequence());
 	}
 
+	// The tutorial's range is over: the loan ends (the player's own G36K is the weapon again), the
+	// aiming step ends and the menu comes back on the showcase, where the next step starts
 	public virtual void EndTutRange()
 	{
-		throw new System.NotImplementedException("tutorial");
+		GlobalControl.ACTIVEWEAPON = GlobalControl.weapon_G36K;
+		tutorialHandler.EndTutorialEvent();
+		StartCoroutine_Auto(LaunchShowcase(GameMode.Menu));
+		OpenMenuUI();
 	}
 
+	// The tutorial's speech in the range is over: the tutorial's range goes on to its countdown
+	// (StartTutorialRange)
 	public virtual void ResumeStartRange()
 	{
-		throw new System.NotImplementedException("tutorial");
+		tutorialRangeResumed = true;
 	}
 
+	// A dialogue's or popup's button goes on with the tutorial's step. A buy in the upgrades
+	// screen's tutorials that failed its training roll is offered again at once
 	public virtual void TutorialStartFromDialogue()
 	{
-		throw new System.NotImplementedException("tutorial");
+		tutorialHandler.StartTutorial();
+		if(GlobalControl.TUT_FAILCHECK && (GlobalControl.UPGRADETUT || GlobalControl.CAPATUTORIAL))
+			tutorialHandler.StartTutorial();
 	}
 
+	// A dialogue's or popup's button ends the tutorial's step; the next one starts if it can
 	public virtual void TutorialEndFromDialogue()
 	{
-		throw new System.NotImplementedException("tutorial");
+		tutorialHandler.EndTutorialEvent();
 	}
 
 	// Blocks input everywhere but the given collider
+	// A focus overlay on the UI camera with its covers round the collider, until the control goes
+	// or the tutorial ends the cover (ENDUICOVER)
 	public virtual void CreateFocusBlock(BoxCollider focus)
 	{
-		throw new System.NotImplementedException("tutorial");
+		GameObject block = new GameObject("UIFocusOverlay");
+		block.transform.parent = transform;
+		block.transform.localPosition = Vector3.zero;
+		((UIFocusOverlay)block.AddComponent(typeof(UIFocusOverlay))).Init(focus);
 	}
 
+	// Every tutorial cover of the menu's controls but the given one checks itself: a control
+	// whose step the tutorial has not reached takes no touches
 	public virtual void TutorialCoverAllExcept(TutorialDisable except)
 	{
-		throw new System.NotImplementedException("tutorial");
+		foreach(TutorialDisable control in GetComponentsInChildren<TutorialDisable>(true))
+			if(control != except)
+				control.CheckStatus();
 	}
 
 	// The range tutorial popup pointing at newPos; newDelegate runs when it is closed
 	public virtual void ShowRangeTutorialPopup(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, Boo.Lang.ICallable newDelegate)
 	{
-		throw new System.NotImplementedException("tutorial");
+		rangeTutorialPopupHandler.SetupPopup(newText, newPos, isUp, isOffset, isPointerRight, newDelegate, false);
+		HandlePopUp(PanelType.RangeTutorial, true);
 	}
 
 	public virtual void ShowRangeTutorialPopup(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, System.Action newDelegate)
 	{
-		throw new System.NotImplementedException("tutorial");
+		ShowRangeTutorialPopup(newText, newPos, isUp, isOffset, isPointerRight, new CompilerGenerated.acc(newDelegate));
 	}
 
 	// Without a delegate; deactivateBtn hides the popup's button
@@ -1904,14 +1942,16 @@ public partial class MenuInterface : MonoBehaviour
 		HandlePopUp(PanelType.RangeTutorial, true);
 	}
 
+	// The thin form of the range tutorial popup, for the upgrade screens' buttons
 	public virtual void ShowRangeTutorialPopupThin(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, Boo.Lang.ICallable newDelegate)
 	{
-		throw new System.NotImplementedException("tutorial");
+		rangeTutorialPopupHandlerThin.SetupPopup(newText, newPos, isUp, isOffset, isPointerRight, newDelegate, false);
+		HandlePopUp(PanelType.RangeTutorialThin, true);
 	}
 
 	public virtual void ShowRangeTutorialPopupThin(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, System.Action newDelegate)
 	{
-		throw new System.NotImplementedException("tutorial");
+		ShowRangeTutorialPopupThin(newText, newPos, isUp, isOffset, isPointerRight, new CompilerGenerated.acc(newDelegate));
 	}
 
 	public virtual void Awake()
@@ -3104,9 +3144,13 @@ public partial class MenuInterface : MonoBehaviour
 		StartCoroutine_Auto(DealerGift(GlobalControl.FREEWEAPON));
 	}
 
+	// The tutorial's last dialogue: its step ends, and with the tutorial over the day's reward
+	// (its cash bonus) is checked on the server's time a frame later (TutorialItemBundleGenerator)
 	public virtual void TutorialFinalEndFromDialogue()
 	{
-		throw new System.NotImplementedException("tutorial");
+		tutorialHandler.EndTutorialEvent();
+		serverTime = ServerManager.FetchServerTime();
+		StartCoroutine_Auto(new TutorialItemBundleGenerator(this).GetEnumerator());
 	}
 
 	// Opens the dealer behind the fade (jt)

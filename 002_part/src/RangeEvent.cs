@@ -13,8 +13,9 @@ public class RangeEvent {
 	public static int[] rangeTarget_HealthLevels;
 	[System.NonSerialized]
 	public static float playerHealth;
+	// Seconds a multi-target round lasts, as long as its targets stay up
 	[System.NonSerialized]
-	public static float modeTime_MultiTarget;
+	public static float modeTime_MultiTarget = 30f;
 	[System.NonSerialized]
 	public static float modeTime_Destruction;
 	[System.NonSerialized]

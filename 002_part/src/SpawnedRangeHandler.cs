@@ -1083,9 +1083,23 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         };
     }
 
+    // The welcome's range: its first three targets in order ("Shoot the 3 targets"), and its medal
+    // scores from them as CalculateScoringRequirements works them out
     public virtual void CalculateTutorialRequirements()
     {
-        throw new System.NotImplementedException("tutorial");
+        if (!GlobalControl.AIMINGTUTORIALON)
+            return;
+        numberOfTargets = 3;
+        currentRangeSequence = new int[] { 0, 1, 2 };
+        topScore = 0;
+        for (i20 = 0; i20 < numberOfTargets; i20++)
+            topScore += targetPoints + maxTimeBonus + streakBonus * i20;
+        scoreRequirements = new int[] {
+            Mathf.RoundToInt(topScore * 0.4f),
+            Mathf.RoundToInt(topScore * 0.55f),
+            Mathf.RoundToInt(topScore * 0.7f),
+            Mathf.RoundToInt(topScore * 0.85f)
+        };
     }
 
     // The "don't shoot" sign of the range's UI is up in the target modes when civilians or hostages
@@ -1117,14 +1131,29 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         StartCoroutine_Auto(StartRange());
     }
 
+    // The countdown has given the round to the tutorial. The welcome's range shows the aim
+    // control first and counts the player's touches (na); the other tutorials show nothing in the
+    // round, and its countdown runs on
     public virtual void RangeTutorial()
     {
-        throw new System.NotImplementedException("tutorial");
+        if (GlobalControl.AIMINGTUTORIALON)
+        {
+            HideTutorialGUI(true, false);
+            StartCoroutine_Auto(new na(this).GetEnumerator());
+        }
+        else
+            StartCoroutine_Auto(new CountDownGenerator(true, this).GetEnumerator());
     }
 
+    // The fire button comes up with its popup, which stays until the player presses it; the
+    // firing practice (nc) follows
     public virtual IEnumerator ShowThirdTutPartOne()
     {
-        throw new System.NotImplementedException("tutorial");
+        HideTutorialGUI(false, false);
+        while (!shootyCounting)
+            yield return null;
+        menuInterface.HandlePopUp(PanelType.RangeTutorial, false);
+        yield return StartCoroutine_Auto(new nc(this).GetEnumerator());
     }
 
     // A finger on the controls: the first range's tutorial steps count their time only then.
@@ -1141,7 +1170,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         // Outside the tutorial the round ends as usual.
         if (tutorialHandler.IsTutorialEnded())
             return false;
-        throw new System.NotImplementedException("tutorial");
+        // A step with no part of its own waits for a round to be played, as the upgraded retry
+        // (BEATABLETUT) does: the round's end completes it, and the round ends as usual
+        if (tutorialHandler.tutorialEvents[tutorialHandler.tutorialEventIndex].GetType() == typeof(TutorialEvent) || GlobalControl.BEATABLETUT)
+            tutorialHandler.EndTutorialEvent();
+        return false;
     }
 
     /// <summary>
@@ -1385,9 +1418,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         ShowHPBar(false);
     }
 
+    // The tutorial brings the round's controls in one at a time: the fire and aim groups hidden
+    // as asked
     public virtual void HideTutorialGUI(bool hideFireUI, bool hideAimUI)
     {
-        throw new System.NotImplementedException("tutorial");
+        fireGUI.SetActive(!hideFireUI);
+        aimGUI.SetActive(!hideAimUI);
     }
 
     // The labels before the start: no score, and the time of a count-down round or none.

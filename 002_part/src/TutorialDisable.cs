@@ -11,18 +11,33 @@ public class TutorialDisable : MonoBehaviour
 {
     public int disableBeforeStep;
 
+    // Covered while the tutorial is before disableBeforeStep, else free; the cover runs on the
+    // menu, so it lifts with its step even while the control is off the screen
     public virtual void CheckStatus()
     {
-        throw new System.NotImplementedException("tutorial");
+        if (MenuInterface.selfReference.GetTutorialHandler().tutorialEventIndex < disableBeforeStep)
+        {
+            MenuInterface.selfReference.StartCoroutine(CoverCollider());
+            return;
+        }
+
+        EndCover();
     }
 
+    // The control takes no touches (its collider is off) while the tutorial stays on the step it
+    // was covered at; the next step frees it
     public virtual IEnumerator CoverCollider()
     {
-        throw new System.NotImplementedException("tutorial");
+        TutorialHandler tutorial = MenuInterface.selfReference.GetTutorialHandler();
+        int coveredStep = tutorial.tutorialEventIndex;
+        collider.enabled = false;
+        while (tutorial.tutorialEventIndex == coveredStep)
+            yield return null;
+        EndCover();
     }
 
     public virtual void EndCover()
     {
-        throw new System.NotImplementedException("tutorial");
+        collider.enabled = true;
     }
 }

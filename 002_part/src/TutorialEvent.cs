@@ -45,16 +45,16 @@ public class TutorialEvent : MonoBehaviour
 		Debug.Log("End and clean up any remaining parts of the tutorial step");
 	}
 
-	// Callback for when the step's generic large popup is closed
+	// Callback for when the step's generic large popup is closed: the step goes on
 	public virtual void GenPopRun ()
 	{
-		throw new System.NotImplementedException("tutorial");
+		MenuInterface.selfReference.TutorialStartFromDialogue();
 	}
 
 	// Callback for a popup that should do nothing when closed
 	public virtual void NoDel ()
 	{
-		throw new System.NotImplementedException("tutorial");
+		Debug.Log("Popup closed with nothing more to run");
 	}
 
 

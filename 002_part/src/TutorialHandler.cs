@@ -129,6 +129,8 @@ public class TutorialHandler : MonoBehaviour
 	
 	public virtual bool IsTutorialEnded()
 	{
+		// The saved stage is read first, as the menu asks before any step is checked
+		if(isInit == false) Init();
 		if(tutorialEventIndex >= tutorialEvents.Length) return true;
 		return false;
 	}

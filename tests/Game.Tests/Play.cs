@@ -1,5 +1,6 @@
-// Test helper: a fresh start of the engine stand-in for each test, with prefs in memory, script
-// faults thrown into the test and the Debug lines kept for checking.
+// Test helper: a fresh start of the engine stand-in for each test, with prefs in memory holding a
+// player past the tutorial, script faults thrown into the test and the Debug lines kept for
+// checking.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,6 +23,17 @@ public abstract class Play : IDisposable
 		GameServer.ClockStart = null;
 		GameServer.Offline = false;
 		Console.SetOut(log);
+		PastTutorial();
+	}
+
+	// A test's saved player is past the tutorial (its last stage, the number of the tutorial
+	// handler's steps), unless the test starts from new prefs.
+	static void PastTutorial()
+	{
+		GameObject globalControl = Scenes.GlobalControlObject();
+		Player.Instance.tutorialStage = globalControl.transform.Find("_TutorialHandler").GetComponent<TutorialHandler>().tutorialEvents.Length;
+		Player.Save();
+		Engine.Reset();
 	}
 
 	public void Dispose() { Console.SetOut(console); }

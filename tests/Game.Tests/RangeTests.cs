@@ -28,10 +28,6 @@ public class RangeTests : Play, System.IDisposable
 	[Fact]
 	public void AnEventPlayedFromTheMapViewPaysOnceAndKeepsItsProgress()
 	{
-		Scenes.GlobalControlObject();
-		Player.Instance.tutorialStage = GlobalControl.TUTPROGRESS_SIM;
-		Player.Save();
-		Restart();
 		Start();
 		int events = OfferManager.eventsSinceLastUpgrade;
 		MenuInterface.selfReference.LaunchMapView();
