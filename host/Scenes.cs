@@ -47,6 +47,7 @@ public static class Scenes
 		ZombieRange.Supply();
 		Controls.Supply();
 		Sideshow.Supply();
+		Tutorial.Supply();
 		MapViewPrefab.Supply();
 		Attachments.Supply();
 		GlobalControlObject();
@@ -78,6 +79,7 @@ public static class Scenes
 		menu.AddComponent<MenuInterface>();
 		TutorialPopup("Pop-Ups/RangeTutorialPopup");
 		TutorialPopup("Pop-Ups/RangeTutorialPopupThin");
+		Tutorial.Controls();
 		return menu;
 	}
 
@@ -114,10 +116,10 @@ public static class Scenes
 		globalControl.AddComponent<GlobalControl>();
 		globalControl.AddComponent<StorageManager>();
 		globalControl.AddComponent<OfferManager>();
-		// The tutorial's handler; the scene's list of tutorial steps is not written, so it holds none.
+		// The tutorial's handler with its steps (host/Tutorial.cs)
 		GameObject tutorial = new GameObject("_TutorialHandler");
 		tutorial.transform.parent = globalControl.transform;
-		tutorial.AddComponent<TutorialHandler>().tutorialEvents = new TutorialEvent[0];
+		tutorial.AddComponent<TutorialHandler>().tutorialEvents = Tutorial.Steps(tutorial.transform);
 		return globalControl;
 	}
 }

@@ -13,8 +13,8 @@ public class RangeEvent {
 	public static int[] rangeTarget_HealthLevels;
 	[System.NonSerialized]
 	public static float playerHealth;
+	// Seconds a multi-target round lasts, as long as its targets stay up
 	[System.NonSerialized]
-	// A multi-target round lasts 30 s, the targets' up time (SpawnTargets)
 	public static float modeTime_MultiTarget = 30f;
 	[System.NonSerialized]
 	public static float modeTime_Destruction = 30f;
