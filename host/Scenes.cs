@@ -47,7 +47,6 @@ public static class Scenes
 		ZombieRange.Supply();
 		Controls.Supply();
 		Sideshow.Supply();
-		Tutorial.Supply();
 		MapViewPrefab.Supply();
 		Attachments.Supply();
 		GlobalControlObject();

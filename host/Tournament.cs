@@ -40,8 +40,13 @@ public static class Tournament
 			for (int i = 0; i + 1 < sequence.Length; i++)
 			{
 				string name = PackHandler.rangePrefix[1] + sequence[i].eventRange + "-" + PackHandler.rangePrefix[1] + sequence[i + 1].eventRange;
-				if (clips[name] == null)
-					clips.AddClip(new AnimationClip { name = name, length = 2f }, name);
+				if (clips[name] != null)
+					continue;
+				// The player runs to the next set: the running sound loops from the start and stops on arrival
+				AnimationClip clip = new AnimationClip { name = name, length = 2f };
+				clip.AddEvent(new AnimationEvent { time = 0f, functionName = "RequestLoopingSound", intParameter = (int)PlayerSounds.Running });
+				clip.AddEvent(new AnimationEvent { time = 1.9f, functionName = "StopSound" });
+				clips.AddClip(clip, name);
 			}
 		return holder;
 	}

@@ -1,4 +1,4 @@
-// The tutorial's parts, which the unwritten Init scene and assets hold: the tutorial handler's steps (TutorialEvent components, one a step, in the scene's order), the menu controls the tutorial points at or covers (TutorialDisable) and the target set of the welcome's range (RangePrefabs/Targets/01_Default/Static/Static_Targets_Default_MultiTarget_1).
+// The tutorial's parts, which the unwritten Init scene and assets hold: the tutorial handler's steps (TutorialEvent components, one a step, in the scene's order), the menu controls the tutorial points at or covers (TutorialDisable) (the welcome's range plays on the Practice ladder's multi-target set, host/ZombieRange.cs).
 // The steps: 0 the welcome and its range (TutorialAiming); 1 to 7 rounds to play (from stage 4 the
 // showcase takes its gestures, TUTPROGRESS_SIM); 8 the first upgrade, the ammunition
 // (TutorialUpgrades); 9 the upgraded retry (TutorialUpgraded), a round; 10 accuracy training
@@ -15,11 +15,6 @@ using UnityEngine;
 
 public static class Tutorial
 {
-	public static void Supply()
-	{
-		Resources.Supply("RangePrefabs/Targets/01_Default/Static/Static_Targets_Default_MultiTarget_1", MultiTargets);
-	}
-
 	// The handler's steps, each a component on its own child of the handler
 	public static TutorialEvent[] Steps(Transform handler)
 	{
@@ -60,28 +55,5 @@ public static class Tutorial
 		GameObject control = GameObject.Find(path);
 		control.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.1f, 0f);
 		control.AddComponent<T>().disableBeforeStep = disableBeforeStep;
-	}
-
-	// The welcome's targets: the camera's place 1.6 m up at the shooting line and three spawn
-	// points on its centre line 8, 12 and 16 m away, so a shot at the middle of the screen meets
-	// the nearest target still up
-	static GameObject MultiTargets()
-	{
-		GameObject set = new GameObject("Static_Targets_MultiTarget");
-		Child(set.transform, "SPAWNPOINT_StaticRangeCamera").localPosition = new Vector3(0f, 1.6f, 0f);
-		for (int i = 0; i < 3; i++)
-		{
-			Transform spawn = Child(set.transform, "TargetSpawn_MultiTarget_" + i);
-			spawn.localPosition = new Vector3(0f, 1.6f, 8f + 4f * i);
-			spawn.gameObject.AddComponent<SpawnHandler>().targetType = TargetType.Default;
-		}
-		return set;
-	}
-
-	static Transform Child(Transform parent, string name)
-	{
-		Transform child = new GameObject(name).transform;
-		child.parent = parent;
-		return child;
 	}
 }

@@ -23,9 +23,6 @@ public class ChallengeTests : Play, System.IDisposable
 
 	static MenuInterface Start()
 	{
-		Scenes.GlobalControlObject();
-		Player.Instance.tutorialStage = GlobalControl.TUTPROGRESS_SIM;
-		Player.Save();
 		Engine.Reset();
 		Engine.LoadScene("Init");
 		Engine.RunSeconds(2f);

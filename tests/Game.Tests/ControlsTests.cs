@@ -22,9 +22,6 @@ public class ControlsTests : Play, System.IDisposable
 	{
 		// The options' defaults (a new player's)
 		GlobalControl.JOYSTICK_SENSITIVITY = GlobalControl.ACCEL_SENSITIVITY = 0.5f;
-		Scenes.GlobalControlObject();
-		Player.Instance.tutorialStage = GlobalControl.TUTPROGRESS_SIM;
-		Player.Save();
 		Restart();
 		Engine.LoadScene("Init");
 		Engine.RunSeconds(2f);

@@ -18,7 +18,6 @@ public class RangeModeTests : Play, System.IDisposable
 	void Start(System.Action player)
 	{
 		Scenes.GlobalControlObject();
-		Player.Instance.tutorialStage = GlobalControl.TUTPROGRESS_SIM;
 		player();
 		Player.Save();
 		Restart();

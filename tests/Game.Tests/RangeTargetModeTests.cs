@@ -38,7 +38,6 @@ public class RangeTargetModeTests : Play, System.IDisposable
 	void Start(Weapon weapon)
 	{
 		Scenes.GlobalControlObject();
-		Player.Instance.tutorialStage = GlobalControl.TUTPROGRESS_SIM;
 		weapon.itemPurchased = true;
 		GlobalControl.ACTIVEWEAPON = weapon;
 		for (int ladder = 0; ladder < Player.LadderProgress[1].Length; ladder++)

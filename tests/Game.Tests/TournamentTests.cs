@@ -25,9 +25,6 @@ public class TournamentTests : Play, System.IDisposable
 	// The menu up for a player past the tutorial
 	void MenuUp()
 	{
-		Scenes.GlobalControlObject();
-		Player.Instance.tutorialStage = GlobalControl.TUTPROGRESS_SIM;
-		Player.Save();
 		Restart();
 		Engine.LoadScene("Init");
 		Engine.RunSeconds(2f);
