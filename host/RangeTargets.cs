@@ -42,7 +42,7 @@ public static class RangeTargets
 
 	// A target: its handler with the up and down clips, the body's box (0.6 m wide, height high)
 	// round the target's place on the strut, and the armour it shows when it takes more hits (off)
-	static GameObject Target(string name, TargetType type, float height)
+	public static GameObject Target(string name, TargetType type, float height)
 	{
 		GameObject target = new GameObject(name);
 		Animation clips = target.AddComponent<Animation>();

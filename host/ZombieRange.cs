@@ -58,17 +58,11 @@ public static class ZombieRange
 		return set;
 	}
 
-	// A target: its handler with the up and down clips and its body's box on the strut
+	// A target (RangeTargets.Target) with its body's box placed and sized on the strut
 	static GameObject Target(string name, TargetType type, Vector3 centre, Vector3 size)
 	{
-		GameObject target = new GameObject(name);
-		Animation clips = target.AddComponent<Animation>();
-		foreach (string clip in new[] {"PopUp", "PopDown"})
-			clips.AddClip(new AnimationClip { name = clip, length = 0.25f }, clip);
-		TargetHandler handler = target.AddComponent<TargetHandler>();
-		handler.targetType = type;
-		handler.targetAnim = clips;
-		BoxCollider body = Child(Child(target.transform, "TargetStrut"), "Target").gameObject.AddComponent<BoxCollider>();
+		GameObject target = RangeTargets.Target(name, type, size.y);
+		BoxCollider body = (BoxCollider)target.transform.Find("TargetStrut/Target").GetComponent(typeof(BoxCollider));
 		body.center = centre;
 		body.size = size;
 		return target;

@@ -29,18 +29,6 @@ public class ChallengeTests : Play, System.IDisposable
 		return MenuInterface.selfReference;
 	}
 
-	static void Shoot()
-	{
-		for (int shot = 0; shot < 18; shot++)
-		{
-			Input.Touch(1000f, 100f, TouchPhase.Began);
-			Engine.RunFrames(1);
-			Input.Touch(1000f, 100f, TouchPhase.Ended);
-			Engine.RunSeconds(1f);
-		}
-		Engine.RunSeconds(12f);
-	}
-
 	// Challenge 7 (the player's ucid 12) on the Events ladder's first event with the G36K
 	static void Send(StorageManager.RangeResult result, PlaybackInstance playback)
 	{
@@ -70,7 +58,7 @@ public class ChallengeTests : Play, System.IDisposable
 		GameObject.Find("MapViewPrefab(Clone)/Ladders/Ladder_1").GetComponent<UIButton>().Tap();
 		GameObject.Find("MapViewPrefab(Clone)/Events/Event_0").GetComponent<UIButton>().Tap();
 		Engine.RunSeconds(9f);
-		Shoot();
+		Shoot(18);
 		StorageManager.RangeResult aces = GlobalControl.LASTRANGERESULT;
 		Assert.NotEmpty(StorageManager.Instance.playbackStorage.releaseTimes);
 		Send(aces, StorageManager.Instance.playbackStorage);
@@ -92,7 +80,7 @@ public class ChallengeTests : Play, System.IDisposable
 		GameObject.Find("UI-Master/ChallengeUI/Challenge_Accept/Button_Challenge_Accept").GetComponent<UIButton>().Tap();
 		Engine.RunSeconds(9f);
 		Assert.Equal(GlobalControl.weapon_G36K, GlobalControl.ACTIVEWEAPON);
-		Shoot();
+		Shoot(18);
 		int score = GlobalControl.LASTRANGERESULT.Score;
 		Assert.Equal(1, PlayerPrefs.GetInt("ChallengeCount_7"));
 		Assert.Equal(score.ToString(), GameServerChallenges.Answers[12]["Score"]);

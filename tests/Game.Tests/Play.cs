@@ -40,6 +40,19 @@ public abstract class Play : IDisposable
 
 	protected List<string> Lines { get { return new List<string>(log.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)); } }
 
+	// Lifts of a finger on the range's fire pad, a second apart, then the time the round's end takes
+	protected static void Shoot(int shots)
+	{
+		for (int shot = 0; shot < shots; shot++)
+		{
+			Input.Touch(1000f, 100f, TouchPhase.Began);
+			Engine.RunFrames(1);
+			Input.Touch(1000f, 100f, TouchPhase.Ended);
+			Engine.RunSeconds(1f);
+		}
+		Engine.RunSeconds(12f);
+	}
+
 	// Ends this start of the program and begins another with the same prefs, as a second run of
 	// the start command does.
 	protected void Restart()

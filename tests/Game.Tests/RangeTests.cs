@@ -38,14 +38,7 @@ public class RangeTests : Play, System.IDisposable
 		Assert.Equal(9, Player.AmmunitionTokens);
 		Assert.True(GlobalControl.CURRENTRANGEHANDLER.rangeIsActive);
 
-		for (int shot = 0; shot < 18; shot++)
-		{
-			Input.Touch(1000f, 100f, TouchPhase.Began);
-			Engine.RunFrames(1);
-			Input.Touch(1000f, 100f, TouchPhase.Ended);
-			Engine.RunSeconds(1f);
-		}
-		Engine.RunSeconds(12f);
+		Shoot(18);
 		int best = Player.LadderEventScores[1][1][0].highScore;
 		int prize = Player.PrizeMoneyOwned;
 		Assert.True(GlobalControl.RANGETARGETSHIT > 0);
