@@ -801,10 +801,6 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
-    public virtual System.Collections.IEnumerator DialogueImage(string image, float waitTime) {
-        return new DialogueImageGenerator(image, waitTime, this).GetEnumerator();
-    }
-
     [System.Serializable]
     internal sealed class DialogueImageGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal string image;

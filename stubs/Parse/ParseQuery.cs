@@ -20,7 +20,6 @@ namespace Parse
 			return query;
 		}
 
-		public Task<IEnumerable<T>> FindAsync() { return Task.FromResult<IEnumerable<T>>(Matches()); }
 
 		public Task<int> CountAsync() { return Task.FromResult(Matches().Count); }
 

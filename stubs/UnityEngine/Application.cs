@@ -12,7 +12,6 @@ namespace UnityEngine
 		// Where the game keeps its files; the host points it at a folder beside the prefs file.
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
 
-		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			AsyncOperation op = new AsyncOperation { level = name };

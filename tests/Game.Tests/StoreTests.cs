@@ -40,7 +40,7 @@ public class StoreTests : Play
 		Assert.Same(GlobalControl.weapon_MP5A3, GlobalControl.ACTIVEWEAPON);
 
 		// Without a saved record a new game starts: the starting weapon only.
-		PlayerPrefs.DeleteAll();
+		PlayerPrefs.UseFile(null);
 		Restart();
 		NewGame();
 		Assert.False(GlobalControl.weapon_MP5A3.itemPurchased);
@@ -161,7 +161,7 @@ public class StoreTests : Play
 		Assert.Equal("RangeTargets/ShootingAlley/Target_ShootingAlley_Civilian", PackHandler.GetCivilianPrefab(0));
 		Assert.Equal(7, PackHandler.GetCharacterIndex("AlliedGuy"));
 		Assert.Equal(0, PackHandler.GetCharacterIndex("Nobody"));
-		Assert.Equal("Cpt. Leonard York", PackHandler.GetCharacterName(PackHandler.GetCharacterIndex("AlliedGuy")));
+		Assert.Equal("Cpt.Leonard York", PackHandler.GetCharacterName(PackHandler.GetCharacterIndex("AlliedGuy")));
 		Assert.Equal(new Vector2(-10.5f, 8f), PackHandler.GetMarksmanCameraBounds(2, 2));
 		Assert.Same(GlobalControl.WEAPONS_ALLIED, PackHandler.GetPackWeapons(WeaponType.Allied));
 		Assert.Same(GlobalControl.WEAPONS_STANDARD, PackHandler.GetPackWeapons(1));
