@@ -16,6 +16,12 @@ public static class RangeScene
 		Resources.Supply("RangePrefabs/02_Allied/Prefab_AlliedRange", () => Range<SpawnedRangeHandler>("Prefab_AlliedRange"));
 		Resources.Supply("Guns/00_Free/RangeControl_G36K", () => Gun("G36K", 0.08f));
 		Resources.Supply("Guns/00_Free/RangeControl_DESERTEAGLE", () => Gun("DESERTEAGLE", 0.12f));
+		// The other weapons the Daily ladder lends and the competitions are shot with
+		foreach (string name in new[] {"MP5A3", "TMP", "P90", "M870", "Striker"})
+		{
+			string gun = name;
+			Resources.Supply("Guns/00_Free/RangeControl_" + gun, () => Gun(gun, 0.08f));
+		}
 	}
 
 	// A range scene with its handler (T; a test may give its own) on the root: the final shot's

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The static catalogue of ladders, built from the event lists of LadderEvents. The ladders of a
-/// pack are listed in GlobalControl.LADDERS in ladderNumber order.
+/// pack are listed in GlobalControl.LADDERS in ladderNumber order. The code tells ladders apart by
+/// their names: "Action", "Daily", "Marksman" and each weapon type's "<type> Competition".
 /// </summary>
 [System.Serializable]
 public class Ladders {
@@ -26,25 +27,25 @@ public class Ladders {
 
 	public static Ladder ladder_Default_Pistol = new Ladder("Pistol Ladder", "Pistol", 1, 5, WeaponType.Pistol, LadderEvents.defaultEvents_Pistol, weaponNight);
 
-	public static Ladder ladder_Default_Daily = new Ladder("Daily Ladder", "Daily", 1, 6, WeaponType.Any, LadderEvents.defaultEvents_Daily_Easy, noNight);
+	public static Ladder ladder_Default_Daily = new Ladder("Daily", "Daily", 1, 6, WeaponType.Any, LadderEvents.defaultEvents_Daily_Easy, noNight);
 
 	public static Ladder ladder_Default_Rifle = new Ladder("Rifle Ladder", "Rifle", 1, 7, WeaponType.Rifle, LadderEvents.defaultEvents_Rifle, weaponNight);
 
-	public static Ladder ladder_Default_Marksman = new Ladder("Marksman Ladder", "Marksman", 1, 8, WeaponType.Rifle, LadderEvents.defaultEvents_Marksman, noNight);
+	public static Ladder ladder_Default_Marksman = new Ladder("Marksman", "Marksman", 1, 8, WeaponType.Rifle, LadderEvents.defaultEvents_Marksman, noNight);
 
-	public static Ladder ladder_Default_Competition_1 = new Ladder("Competition 1", "Competition", 1, 9, WeaponType.Any, LadderEvents.default_CompetitionEvents_01, noNight);
+	public static Ladder ladder_Default_Competition_1 = new Ladder("SMG Competition", "Competition", 1, 9, WeaponType.SMG, LadderEvents.default_CompetitionEvents_01, noNight);
 
-	public static Ladder ladder_Default_Competition_2 = new Ladder("Competition 2", "Competition", 1, 10, WeaponType.Any, LadderEvents.default_CompetitionEvents_02, noNight);
+	public static Ladder ladder_Default_Competition_2 = new Ladder("Assault Competition", "Competition", 1, 10, WeaponType.Assault, LadderEvents.default_CompetitionEvents_02, noNight);
 
-	public static Ladder ladder_Default_Competition_3 = new Ladder("Competition 3", "Competition", 1, 11, WeaponType.Any, LadderEvents.default_CompetitionEvents_03, noNight);
+	public static Ladder ladder_Default_Competition_3 = new Ladder("Shotgun Competition", "Competition", 1, 11, WeaponType.Shotgun, LadderEvents.default_CompetitionEvents_03, noNight);
 
-	public static Ladder ladder_Default_Competition_4 = new Ladder("Competition 4", "Competition", 1, 12, WeaponType.Any, LadderEvents.default_CompetitionEvents_04, noNight);
+	public static Ladder ladder_Default_Competition_4 = new Ladder("Pistol Competition", "Competition", 1, 12, WeaponType.Pistol, LadderEvents.default_CompetitionEvents_04, noNight);
 
-	public static Ladder ladder_Default_Competition_5 = new Ladder("Competition 5", "Competition", 1, 13, WeaponType.Any, LadderEvents.default_CompetitionEvents_05, noNight);
+	public static Ladder ladder_Default_Competition_5 = new Ladder("Rifle Competition", "Competition", 1, 13, WeaponType.Rifle, LadderEvents.default_CompetitionEvents_05, noNight);
 
 	public static Ladder ladder_Default_Zombie = new Ladder("Zombie Ladder", "Zombie", 1, 14, WeaponType.Any, LadderEvents.defaultEvents_Zombie, noNight);
 
-	public static Ladder ladder_Default_Action = new Ladder("Action Ladder", "Action", 1, 15, WeaponType.Any, LadderEvents.defaultEvents_Action, noNight);
+	public static Ladder ladder_Default_Action = new Ladder("Action", "Action", 1, 15, WeaponType.Any, LadderEvents.defaultEvents_Action, noNight);
 
 	public static Ladder ladder_Allied_SMG = new Ladder("SMG Ladder", "SMG", 2, 0, WeaponType.SMG, LadderEvents.alliedEvents_SMG, weaponNight);
 
@@ -58,21 +59,21 @@ public class Ladders {
 
 	public static Ladder ladder_Allied_Zombie = new Ladder("Zombie Ladder", "Zombie", 2, 5, WeaponType.Any, LadderEvents.alliedEvents_Zombie, noNight);
 
-	public static Ladder ladder_Allied_Daily = new Ladder("Daily Ladder", "Daily", 2, 6, WeaponType.Any, LadderEvents.alliedEvents_Daily_Easy, noNight);
+	public static Ladder ladder_Allied_Daily = new Ladder("Daily", "Daily", 2, 6, WeaponType.Any, LadderEvents.alliedEvents_Daily_Easy, noNight);
 
-	public static Ladder ladder_Allied_Action = new Ladder("Action Ladder", "Action", 2, 7, WeaponType.Any, LadderEvents.alliedEvents_Action, noNight);
+	public static Ladder ladder_Allied_Action = new Ladder("Action", "Action", 2, 7, WeaponType.Any, LadderEvents.alliedEvents_Action, noNight);
 
-	public static Ladder ladder_Allied_Marksman = new Ladder("Marksman Ladder", "Marksman", 2, 8, WeaponType.Rifle, LadderEvents.alliedEvents_Marksman, noNight);
+	public static Ladder ladder_Allied_Marksman = new Ladder("Marksman", "Marksman", 2, 8, WeaponType.Rifle, LadderEvents.alliedEvents_Marksman, noNight);
 
-	public static Ladder ladder_Allied_Competition_1 = new Ladder("Competition 1", "Competition", 2, 9, WeaponType.Any, LadderEvents.allied_CompetitionEvents_01, noNight);
+	public static Ladder ladder_Allied_Competition_1 = new Ladder("SMG Competition", "Competition", 2, 9, WeaponType.SMG, LadderEvents.allied_CompetitionEvents_01, noNight);
 
-	public static Ladder ladder_Allied_Competition_2 = new Ladder("Competition 2", "Competition", 2, 10, WeaponType.Any, LadderEvents.allied_CompetitionEvents_02, noNight);
+	public static Ladder ladder_Allied_Competition_2 = new Ladder("Assault Competition", "Competition", 2, 10, WeaponType.Assault, LadderEvents.allied_CompetitionEvents_02, noNight);
 
-	public static Ladder ladder_Allied_Competition_3 = new Ladder("Competition 3", "Competition", 2, 11, WeaponType.Any, LadderEvents.allied_CompetitionEvents_03, noNight);
+	public static Ladder ladder_Allied_Competition_3 = new Ladder("Shotgun Competition", "Competition", 2, 11, WeaponType.Shotgun, LadderEvents.allied_CompetitionEvents_03, noNight);
 
-	public static Ladder ladder_Allied_Competition_4 = new Ladder("Competition 4", "Competition", 2, 12, WeaponType.Any, LadderEvents.allied_CompetitionEvents_04, noNight);
+	public static Ladder ladder_Allied_Competition_4 = new Ladder("Pistol Competition", "Competition", 2, 12, WeaponType.Pistol, LadderEvents.allied_CompetitionEvents_04, noNight);
 
-	public static Ladder ladder_Allied_Competition_5 = new Ladder("Competition 5", "Competition", 2, 13, WeaponType.Any, LadderEvents.allied_CompetitionEvents_05, noNight);
+	public static Ladder ladder_Allied_Competition_5 = new Ladder("Rifle Competition", "Competition", 2, 13, WeaponType.Rifle, LadderEvents.allied_CompetitionEvents_05, noNight);
 
 	public static Ladder[] ladders_Alley = {ladder_Alley};
 

@@ -58,6 +58,7 @@ public class MapView : MonoBehaviour
 		pack = newPack;
 		GlobalControl.ACTIVEPACK = PackHandler.rangeLevels[pack];
 		selectedLadder = null;
+		ReturnLoanedWeapon();
 		Ladder[] ladders = GlobalControl.LADDERS[pack];
 		for(int i = 0; i < Mathf.Max(ladders.Length, ladderButtons.Count); i++)
 		{
@@ -80,6 +81,7 @@ public class MapView : MonoBehaviour
 	public virtual void SelectLadder(int ladderNumber)
 	{
 		Ladder ladder = GlobalControl.LADDERS[pack][ladderNumber];
+		ReturnLoanedWeapon();
 		requiredItem = null;
 		if(!ItemOwnership.CheckLicence(ladder))
 			requiredItem = ItemOwnership.GetRequiredLicence(ladder);
@@ -103,6 +105,30 @@ public class MapView : MonoBehaviour
 			return;
 		}
 		selectedLadder = ladder;
+		// The Marksman and Daily ladders lend their weapon with its config, the Daily one the pick of
+		// the server's day
+		if(ladder.ladderName == "Marksman" || ladder.ladderName == "Daily")
+		{
+			if(ladder.ladderName == "Daily")
+				LoanedWeapon.RandomizeLoanedWeapons(ServerManager.FetchServerTime().Day, ladder.ladderPack);
+			LoanedWeapon.InitLoanedWeapons(ladder.ladderName, ladder.ladderPack);
+			LoanedWeapon.EquipLoanedWeapon();
+			StorageManager.weaponConfigs[GlobalControl.ACTIVEWEAPON.weaponID] = LoanedWeapon.GetLoanedConfig(ladder.ladderPack);
+		}
+		// A competition is shot with a weapon of its type: the first of the pack's owned ones unless
+		// the player holds one
+		WeaponType ladderWeaponType = ItemOwnership.GetWeaponType(ladder);
+		if(ladder.ladderNameShort == "Competition" && GlobalControl.ACTIVEWEAPON.weaponType != ladderWeaponType)
+		{
+			foreach(Weapon weapon in PackHandler.GetPackWeapons(ladder.ladderPack))
+			{
+				if(weapon.weaponType == ladderWeaponType && weapon.itemPurchased)
+				{
+					GlobalControl.GetInstance().EquipWeapon(weapon);
+					break;
+				}
+			}
+		}
 		for(int i = 0; i < GlobalControl.LADDERS[pack].Length; i++)
 			((MapViewLadderButton)ladderButtons[i].GetComponent(typeof(MapViewLadderButton))).SetSelected(i == ladderNumber);
 		ShowEvents();
@@ -183,6 +209,14 @@ public class MapView : MonoBehaviour
 		if(GlobalControl.CURRENTACTIVELADDER != null && GlobalControl.CURRENTACTIVELADDER.ladderNameShort == "Competition")
 			return 2;
 		return 1;
+	}
+
+	// The weapon lent for a Marksman or Daily ladder goes back as the ladder is left: the player
+	// holds his own again
+	public static void ReturnLoanedWeapon()
+	{
+		if(LoanedWeapon.isUsingLoanedWeapon)
+			LoanedWeapon.ResetLoanedWeapon();
 	}
 
 	// True while a challenge from the server is taken on: the ladder played is the challenge's

@@ -285,6 +285,7 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
         // The challenge server state is cleared only while the challenge ladder is active, before
         // the map view is destroyed.
         if (MapView.GetChallengeLadderState()) MapView.SetChallengeServerState(false);
+        MapView.ReturnLoanedWeapon();
         LoanedWeapon.isUsingLoanedWeapon = false;
         UnityEngine.Object.Destroy(mapViewObject);
         EnableUIListener(true);

@@ -43,6 +43,8 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
                 // The mode has to be Menu before the showcase and menu UI open, since CycleTabText
                 // stops running whenever the mode is anything else.
                 GlobalControl.SetGameMode(GameMode.Menu);
+                // The ladder is left: a weapon it lent goes back
+                MapView.ReturnLoanedWeapon();
                 menu.LaunchShowcase();
                 menu.OpenMenuUI();
                 YieldDefault(1);

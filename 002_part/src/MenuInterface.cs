@@ -3433,7 +3433,7 @@ public partial class MenuInterface : MonoBehaviour
 	// The map view gives way to the dealer, as it does to the showcase (CloseMapViewForShowcase)
 	public virtual void CloseMapViewForDealer()
 	{
-		LoanedWeapon.isUsingLoanedWeapon = false;
+		MapView.ReturnLoanedWeapon();
 		Destroy(mapViewObject);
 		EnableUIListener(true);
 		LaunchDealer();

@@ -75,6 +75,7 @@ public class SideshowTargetHandler : MonoBehaviour
 			return;
 		}
 		GlobalControl.RANGETARGETSHIT++;
+		range.bullseyes++;
 		range.shotsHit++;
 		range.streak++;
 		range.longestStreak = Mathf.Max(range.longestStreak, range.streak);

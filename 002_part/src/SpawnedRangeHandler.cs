@@ -205,6 +205,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     public int longestStreak;
     public int civiliansShot;
     public int bonusPoints;
+    // The sideshow's bullseyes hit (the Daily ladder's results pay for them)
+    public int bullseyes;
     // Shots fired and shots that hit a hostile target (the accuracy); the range gun counts its
     // reloads here
     public int shotsFired;
@@ -265,11 +267,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             LadderEvent[] actionSequence = null;
             int actionLength = 0;
             int actionSequenceStart = 0;
+            string weaponType = GlobalControl.ACTIVEWEAPON.weaponType.ToString();
             isActionRange = true;
             spawnPrefabPath = PackHandler.GetPrefabToSpawn(currentLadder.ladderPack, TargetType.Default);
             spawnCollectiblePrefabPath = "RangePrefabs/Targets/" + PackHandler.rangeLevels[currentLadder.ladderPack] + "/Static/Static_Targets_" + PackHandler.rangePrefix[currentLadder.ladderPack];
-            // The ladders are told apart by their short names; a competition is shot with any weapon.
-            string ladderName = currentLadder.ladderNameShort;
+            string ladderName = currentLadder.ladderName;
             if (ladderName == "Action")
             {
                 int[] actionProgression = PackHandler.actionSequenceSteps[currentLadder.ladderPack];
@@ -327,7 +329,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 for (; i20 < actionLength; actionSequenceStart += 1, i20 += 1)
                     actionSequence[i20] = LadderEvents.actionSequence[currentLadder.ladderPack][actionSequenceStart];
             }
-            else if (ladderName == "Competition")
+            else if (ladderName == weaponType + " Competition")
             {
                 actionSequence = currentLadder.ladderEvents;
                 actionBounds = new int[] { 1, currentLadder.ladderEvents.Length };
@@ -1241,6 +1243,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         result.LongestStreak = longestStreak;
         result.AccuracyPercentage = shotsFired > 0 ? shotsHit * 100f / shotsFired : 0f;
         result.BonusPoints = bonusPoints;
+        result.bullseyes = bullseyes;
         result.perfectReloads = perfectReloads;
         result.totalReloads = reloads;
         GlobalControl.LASTRANGERESULT = result;

@@ -55,11 +55,11 @@ public class WeaponSway : MonoBehaviour
 	
 	public static void  HandleBipod()
 	{
-		// The bipod counts only when both the weapon has a positive bonus and the ladder's short
-		// name is exactly "Marksman"; then sway becomes smaller (amplitude times 0.4) and faster
+		// The bipod counts only when both the weapon has a positive bonus and the ladder is named
+		// exactly "Marksman"; then sway becomes smaller (amplitude times 0.4) and faster
 		// (frequency times 2).
 		bool bipodAvailable = GlobalControl.BIPODSTABILITYBONUS[GlobalControl.ACTIVEWEAPON.weaponID] > 0; 
-		bool ladderIsMarksman = GlobalControl.CURRENTACTIVELADDER.ladderNameShort == "Marksman";
+		bool ladderIsMarksman = GlobalControl.CURRENTACTIVELADDER.ladderName == "Marksman";
 		if(bipodAvailable)
 		{
 			if(ladderIsMarksman)

@@ -71,7 +71,7 @@ public class MapViewTests : MenuPlay
 		Assert.Equal(GameMode.MapView, GlobalControl.CURRENTGAMEMODE);
 		Assert.Equal("EVENTS  2/21", Button(Map + "Ladders/Ladder_1").Text);
 		Assert.Equal(2f / 21f, Button(Map + "Ladders/Ladder_1").layers[4].width, 3);
-		Assert.Equal("ACTION LADDER  0/20", Button(Map + "Ladders/Ladder_15").Text);
+		Assert.Equal("ACTION  0/20", Button(Map + "Ladders/Ladder_15").Text);
 
 		Tap(Map + "Ladders/Ladder_1");
 		Assert.Equal("EVENT 1  BEST 900", Button(Map + "Events/Event_0").Text);

@@ -85,6 +85,34 @@ public class RangeModeTests : Play, System.IDisposable
 		Engine.RunSeconds(12f);
 		Assert.NotEqual("Failed", GlobalControl.LASTRANGERESULT.scoreResult);
 		Assert.Equal(index + 1, Player.LadderProgress[1][6]);
+		// The Daily ladder's results pay 10 for each bullseye
+		MenuInterface menu = MenuInterface.selfReference;
+		Assert.Equal("Bullseyes", menu.resultTextToggle.Text);
+		Assert.Equal("60", menu.resultPrizeInner[2].Text);
+	}
+
+	// The Marksman ladder lends its rifle, the Daily ladder the weapon of the server's day with a
+	// sight at random; leaving the ladder gives the player his own G36K back
+	[Fact]
+	public void TheMarksmanAndDailyLaddersLendTheirWeaponsUntilTheLadderIsLeft()
+	{
+		GameServer.ClockStart = new System.DateTime(2026, 12, 14, 10, 0, 0, System.DateTimeKind.Utc);
+		Start(() => { });
+		PlayEvent(1, 8, 0);
+		Assert.Equal(GlobalControl.weapon_AWSM, GlobalControl.ACTIVEWEAPON);
+		Assert.Equal("RangeControl_AWSM", GlobalControl.CURRENTRANGEGUN.name);
+		Assert.Equal("PST_RifleScope", StorageManager.weaponConfigs[GlobalControl.weapon_AWSM.weaponID].railAttachmentNames[3]);
+		MenuInterface.selfReference.StartCoroutine_Auto(MenuInterface.selfReference.ExitRangeEarly());
+		Engine.RunSeconds(4f);
+		Assert.Equal(GlobalControl.weapon_G36K, GlobalControl.ACTIVEWEAPON);
+		Assert.False(LoanedWeapon.isUsingLoanedWeapon);
+		Assert.Null(StorageManager.weaponConfigs[GlobalControl.weapon_AWSM.weaponID]);
+
+		Tap("MapViewPrefab(Clone)/Ladders/Ladder_6");
+		Assert.Equal(GlobalControl.weapon_TMP, GlobalControl.ACTIVEWEAPON);
+		Assert.Contains(StorageManager.weaponConfigs[GlobalControl.weapon_TMP.weaponID].railAttachmentNames[3], new[] {"ACOG", "Holographic", "AimReflex", "RailwayRDS", "ViperRDS", "HoloCompact", "RedCompact", "RDS3x", "RDS15x", "2xHuntingRDS", "5xTactical", "CompactVariable", "4xSpecter", "AimRangefinder", "MiniRDS", "RifleSights"});
+		Tap("MapViewPrefab(Clone)/Ladders/Ladder_1");
+		Assert.Equal(GlobalControl.weapon_G36K, GlobalControl.ACTIVEWEAPON);
 	}
 
 	[Fact]

@@ -31,10 +31,12 @@ public class TournamentTests : Play, System.IDisposable
 		menu = MenuInterface.selfReference;
 	}
 
-	// The player picks the pack's ladder and its event on the map view
+	// The player, who owns an SMG besides his G36K, picks the pack's ladder and its event on the map
+	// view
 	void PlayEvent(int pack, int ladder, int rangeEvent)
 	{
 		MenuUp();
+		GlobalControl.weapon_MP5A3.itemPurchased = true;
 		menu.LaunchMapView();
 		Engine.RunSeconds(2f);
 		Tap("MapViewPrefab(Clone)/Packs/Pack_" + pack);
@@ -80,6 +82,8 @@ public class TournamentTests : Play, System.IDisposable
 		Assert.False(people[1].person.activeSelf);
 
 		SpawnedRangeHandler range = Shoot(4);
+		// The SMG Competition is shot with the player's SMG
+		Assert.Equal("RangeControl_MP5A3", GlobalControl.CURRENTRANGEGUN.name);
 		Assert.False(menu.tpdPopup.gameObject.activeSelf);
 		Assert.True(range.isQualifier && range.isCountDownTimer);
 		Assert.StartsWith("Target_Circle", range.liveTargets[3].name);
