@@ -34,6 +34,9 @@ public class DealerManager : MonoBehaviour {
 		// weapon on offer, if there is one
 		cases = GlobalControl.AVAILABLEWEAPONS;
 		caseIndex = Mathf.Max(0, System.Array.IndexOf(cases, GlobalControl.FREEWEAPON ?? GlobalControl.SALEWEAPON));
+		// The visit that opens on the free gift (DealerGiftWeapon) is the dealer's first run: leaving
+		// the store there keeps the back button hidden (ExitStoreGenerator)
+		isWithinFirstRun = GlobalControl.FREEWEAPON != null;
 		ShowCase();
 		// The menu faded out to open the dealer
 		menuInterface.FadeIn();

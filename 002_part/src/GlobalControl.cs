@@ -186,7 +186,7 @@ public partial class GlobalControl : MonoBehaviour
 	//Attachments; magazines named NativeMag<n> add n rounds to a weapon's own magazine
 	public static Attachment attachment_IronSights = new Attachment("Iron Sights", "IronSights", "The weapon's own sights.", 0, 0, AttachmentType.Native, new AttachmentType[0], 1f);
 	public static Attachment attachment_ACOG = new Attachment("ACOG Sight", "ACOG", "A 4x combat sight.", 2500, 25, AttachmentType.Scope, new AttachmentType[0], 4f);
-	public static Attachment attachment_Holographic = new Attachment("Holographic Sight", "Holographic", "A red-dot holographic sight.", 1500, 15, AttachmentType.Scope, new AttachmentType[0], 1f);
+	public static Attachment attachment_Holographic = new Attachment("Holographic Sight", "Holographic", "A red-dot holographic sight.", 2500, 25, AttachmentType.Scope, new AttachmentType[0], 1f);
 	public static Attachment attachment_RifleScope = new Attachment("Rifle Scope", "PST_RifleScope", "An 8x precision scope.", 5000, 50, AttachmentType.Scope, new AttachmentType[0], 8f);
 	public static Attachment attachment_Launcher = new Attachment("Grenade Launcher", "M203", "An under-barrel grenade launcher.", 8000, 80, AttachmentType.Launcher, new AttachmentType[0], 0f);
 	public static Attachment attachment_Flashlight = new Attachment("Flashlight", "Flashlight", "A rail-mounted flashlight.", 1000, 10, AttachmentType.Flashlight, new AttachmentType[0], 0f);
@@ -198,8 +198,9 @@ public partial class GlobalControl : MonoBehaviour
 	public static Attachment[] NATIVEMAGAZINES556 = {NativeMagazine(10), NativeMagazine(20)};
 	public static Attachment[] NATIVEMAGAZINESSLUG = {NativeMagazine(2), NativeMagazine(4)};
 	//Stocks a weapon lists as compatible (SimGUIFunctions.compatibleStocks); at the end of the
-	//product list, so saved ownership keeps its places
-	public static Attachment attachment_ARStock = new Attachment("Folding Stock", "ARStock", "A side-folding skeleton stock.", 2000, 20, AttachmentType.Stock, new AttachmentType[0], 0f);
+	//product list, so saved ownership keeps its places; priced above the suppressor, as the
+	//mechanic's stability list puts the stock last
+	public static Attachment attachment_ARStock = new Attachment("Folding Stock", "ARStock", "A side-folding skeleton stock.", 3500, 35, AttachmentType.Stock, new AttachmentType[0], 0f);
 	public static Attachment[] STOCKS = {attachment_ARStock};
 
 	//Attribute upgrades come in bundles of levels; a weapon's level in each bundle is kept in
@@ -220,7 +221,8 @@ public partial class GlobalControl : MonoBehaviour
 	public static UpgradeBundle[] UPGRADEBUNDLES = {upgradeBundle_Accuracy, upgradeBundle_Reload, upgradeBundle_Ammuntion, upgradeBundle_Mastery};
 	public static int[][] ATTRIBUTEUPGRADEOWNERSHIP = NewOwnershipTable();
 
-	//The simple upgrade paths of the mechanic's screen
+	//The simple upgrade paths of the mechanic's screen; its lists keep this order, so prices rise
+	//along each path, and the scope path starts at the top accuracy level's price
 	public static StoreItem[] SIMPLEUPGRADE_ESSENTIALPATH = {attributeUpgrade_Accuracy1, attributeUpgrade_Reload1, attributeUpgrade_FMJ};
 	public static StoreItem[] SIMPLEUPGRADE_SCOPEPATH = {attachment_Holographic, attachment_ACOG, attachment_RifleScope};
 	public static StoreItem[] SIMPLEUPGRADE_STABPATH = {attachment_TacticalGrip, attributeUpgrade_Accuracy2};

@@ -401,10 +401,6 @@ public partial class MenuInterface : MonoBehaviour
         sortingCapacityUpgrades = SortArrayByPrice(sortingCapacityUpgrades);
         #endregion
 
-        // Accuracy and stability are sorted like the others
-        sortingAccUpgrades = SortArrayByPrice(sortingAccUpgrades);
-        sortingStabilityUpgrades = SortArrayByPrice(sortingStabilityUpgrades);
-
         #region DPS Sorting
         sortingDpsUpgrades = SortArrayByPrice(sortingDpsUpgrades);
         #endregion

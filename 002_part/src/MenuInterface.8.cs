@@ -361,9 +361,7 @@ public partial class MenuInterface : MonoBehaviour
 					bew = 0.15f;
 					bfc.StartCoroutine_Auto(bfc.LerpSpriteTextTime(bfc.resultTimeDisplay, 0, bfc.sTotalTimeTaken,
 						2));
-					// This returns an enumerator that is never started, so the targets-hit label
-					// is not animated here.
-					bfc.LerpSpriteTextValue(bfc.resultTargetsHitA, 0, bfc.sTargetsHit, 1);
+					bfc.StartCoroutine_Auto(bfc.LerpSpriteTextValue(bfc.resultTargetsHitA, 0, bfc.sTargetsHit, 1));
 					bfc.StartCoroutine_Auto(bfc.LerpSpriteTextValue(bfc.resultAvgTimeDisplay, 0,
 						(int) bfc.sAverageTimeTaken, 1, false));
 					bex = 0;
@@ -398,10 +396,7 @@ public partial class MenuInterface : MonoBehaviour
 			{
 				while (bfa < Extensions.get_length((System.Array) bfc.resultPrizeInner))
 				{
-					// As with the call above, the return value is discarded here. Only the row for
-					// info index 1 is run as a coroutine, and index 3 goes through
-					// LerpSpriteTextValue.
-					bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeInner[bfa], 0, bfc.sValues[bfa], 0.4f);
+					bfc.StartCoroutine_Auto(bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeInner[bfa], 0, bfc.sValues[bfa], 0.4f));
 					if (bfa > 0)
 					{
 						if (bfa == 3)
@@ -416,13 +411,13 @@ public partial class MenuInterface : MonoBehaviour
 						}
 						else
 						{
-							bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeInfo[bfa], 0, bfc.sExValues[bfa],
-								0.4f);
+							bfc.StartCoroutine_Auto(bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeInfo[bfa], 0, bfc.sExValues[bfa],
+								0.4f));
 						}
 					}
 
-					bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeTotalInner, bfc.sCurrentScore,
-						bfc.sValues[bfa], 0.4f);
+					bfc.StartCoroutine_Auto(bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeTotalInner, bfc.sCurrentScore,
+						bfc.sValues[bfa], 0.4f));
 					bfc.sCurrentScore = bfc.sCurrentScore + bfc.sValues[bfa];
 					AudioHandler.PlayUISound(AudioHandler.aUIResultCashCount);
 					if (bfc.sValues[bfa] > 0)

@@ -775,8 +775,6 @@ public partial class MenuInterface : MonoBehaviour
 	public int dailyClaimFailStage;
 	public bool tournEnder;
 
-	// ---- Start-up ----
-
 	// Sets the UI manager's drag threshold
 	public virtual void SetNewDragThreshold(float threshold)
 	{
@@ -882,9 +880,6 @@ public partial class MenuInterface : MonoBehaviour
 		// leaves the menu offline (MaxValue)
 		serverTime = ServerManager.FetchServerTime();
 		serverTimeAmmo = serverTime;
-		// With the server's session the device check is done, and the tutorial can start
-		ServerManager.Session.newDeviceInUseChecked = true;
-		GlobalControl.TUTORIALSTARTREADY = true;
 		BeginAmmoTimer();
 		// The player signs in: a returning player's account is checked, a new player registered
 		LoginInterface.GetInstance().SignIn();
@@ -896,8 +891,6 @@ public partial class MenuInterface : MonoBehaviour
 	{
 		return tutorialHandler;
 	}
-
-	// ---- Handlers of the controls and transitions registered in Start ----
 
 	public virtual void InGameAccelSliderChange(IUIObject obj)
 	{
@@ -1170,8 +1163,6 @@ public partial class MenuInterface : MonoBehaviour
 			tpdPopup.Dismiss();
 	}
 
-	// ---- Fades, screens and popups ----
-
 	public virtual void FadeIn()
 	{
 		mainFade.Dismiss();
@@ -1379,8 +1370,6 @@ public partial class MenuInterface : MonoBehaviour
 		ServerManager.SubmitUserData();
 	}
 
-	// ---- Tab bar, rank and level-up ----
-
 	public virtual void OpenTabBar()
 	{
 		tabBarPanel.BringIn();
@@ -1520,8 +1509,6 @@ public partial class MenuInterface : MonoBehaviour
 			StartCoroutine_Auto(ExitRange());
 	}
 
-	// ---- Ammo boxes ----
-
 	// Adds one ammo box; false when none was added
 	public virtual bool AddAmmoBoxCount()
 	{
@@ -1608,8 +1595,6 @@ public partial class MenuInterface : MonoBehaviour
 		else
 			OpenStore(StoreMode.PrizeMoneyPurchase, "StoreUI");
 	}
-
-	// ---- Simple upgrades ----
 
 	public virtual bool GetTrainingPopupActive()
 	{
@@ -1752,8 +1737,6 @@ public partial class MenuInterface : MonoBehaviour
 			StartCoroutine_Auto(TabBarGlow());
 	}
 
-	// ---- Ranges and challenges ----
-
 	// Loads the range of the event
 	public virtual void LoadRange(LadderEvent ladderEvent)
 	{
@@ -1876,8 +1859,6 @@ public partial class MenuInterface : MonoBehaviour
 		tournFade.Dismiss();
 	}
 
-	// ---- Simulator ----
-
 	// Opens the simulator on the showcase's weapon: its screen over the weapon, the tab bar away,
 	// the weapon's controls live and its tutorial running
 	public virtual void LoadSimulator()
@@ -1954,8 +1935,6 @@ public partial class MenuInterface : MonoBehaviour
 			((SimGUIFunctions)localControl.GetComponent(typeof(SimGUIFunctions))).SetIndicatorDisplay(false);
 	}
 
-	// ---- Tutorial ----
-
 	// The tutorial's range: its round waits behind the tutorial's first steps (the range's
 	// RangeTutorial) until the tutorial resumes it (ResumeStartRange); then its countdown runs,
 	// without the tutorial's check this time, and the round starts
@@ -2007,9 +1986,8 @@ public partial class MenuInterface : MonoBehaviour
 		tutorialHandler.EndTutorialEvent();
 	}
 
-	// Blocks input everywhere but the given collider
-	// A focus overlay on the UI camera with its covers round the collider, until the control goes
-	// or the tutorial ends the cover (ENDUICOVER)
+	// Blocks input everywhere but the given collider: a focus overlay on the UI camera with its
+	// covers round the collider, until the control goes or the tutorial ends the cover (ENDUICOVER)
 	public virtual void CreateFocusBlock(BoxCollider focus)
 	{
 		GameObject block = new GameObject("UIFocusOverlay");
@@ -2039,7 +2017,6 @@ public partial class MenuInterface : MonoBehaviour
 		ShowRangeTutorialPopup(newText, newPos, isUp, isOffset, isPointerRight, new CompilerGenerated.acc(newDelegate));
 	}
 
-	// Without a delegate; deactivateBtn hides the popup's button
 	// The range tutorial's popup pointing at newPos, with no action of its own; deactivateBtn hides
 	// its okay button
 	public virtual void ShowRangeTutorialPopup(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, bool deactivateBtn)
@@ -3087,8 +3064,6 @@ public partial class MenuInterface : MonoBehaviour
 				gameObject.AddComponent (typeof(TestServerMessage));
 	}
 
-	// ---- Landing, leaderboards, statistics, profile ----
-
 	public virtual void OpenLandingUI()
 	{
 		RequestUI("LandingUI");
@@ -3171,8 +3146,6 @@ public partial class MenuInterface : MonoBehaviour
 		AudioHandler.PlayUISound(PackHandler.GetCharacterSound(image));
 	}
 
-	// ---- Login and account ----
-
 	// The login screen (after a logout): the saved session is forgotten and the login selection
 	// comes up (LoginSelectionGenerator)
 	public virtual void OpenLogin()
@@ -3189,13 +3162,15 @@ public partial class MenuInterface : MonoBehaviour
 		StartCoroutine_Auto(LogoutClearPlayer());
 	}
 
-	// A player signed in: the way in is kept with the session for the next start, the login is over
-	// and, for an email account, the progress the account holds on the server replaces the local one
+	// A player signed in (a new account, or an email login): the way in is kept with the session for
+	// the next start, the session is sorted so the tutorial can start, the login is over and, for an
+	// email account, the progress the account holds on the server replaces the local one
 	public virtual void LoginSuccessful(LoginInterface.PreAuth preAuth)
 	{
 		ServerManager.SessionDetail.PreAuthEmail = preAuth == LoginInterface.PreAuth.Email;
 		ServerManager.SessionDetail.PreAuthAuto = preAuth == LoginInterface.PreAuth.Auto;
 		ServerManager.Session.newDeviceInUseChecked = true;
+		GlobalControl.TUTORIALSTARTREADY = true;
 		ServerManager.SaveSession();
 		GlobalControl.loginInitialisation = false;
 		if(preAuth == LoginInterface.PreAuth.Email)
@@ -3211,11 +3186,12 @@ public partial class MenuInterface : MonoBehaviour
 		UpdateTabBar();
 	}
 
-	// The server gives no answer: the player is told and plays offline
+	// The server gives no answer: the player is told and plays offline, the session sorted as it is
 	public virtual void LoginOfflinePopup()
 	{
 		ServerManager.SessionDetail.PreAuthOffline = true;
 		ServerManager.Session.newDeviceInUseChecked = true;
+		GlobalControl.TUTORIALSTARTREADY = true;
 		GlobalControl.loginInitialisation = false;
 		OpenTabBar();
 		HandlePopUp(PanelType.LoginOffline, true);
@@ -3336,8 +3312,6 @@ public partial class MenuInterface : MonoBehaviour
 		HandlePopUp(PanelType.Generic, true);
 	}
 
-	// ---- Tab bar ----
-
 	public virtual void UpdateTabBar()
 	{
 		RefreshTabBarName();
@@ -3380,8 +3354,6 @@ public partial class MenuInterface : MonoBehaviour
 		Player.Save();
 		UpdateTabBar(true, false);
 	}
-
-	// ---- Scene UI, store and dealer ----
 
 	// Opens the UI that belongs to the current game mode
 	public virtual void OpenUIForScene()
@@ -3574,8 +3546,6 @@ public partial class MenuInterface : MonoBehaviour
 		ShowDialoguePopup(GlobalControl.SHOPGIRLNAME, "I've got a " + pendingPurchase.nameOfItem + " in the store that I think you'll like.\n\n" + pendingPurchase.descriptionOfItem, "SPECIAL OFFER", "Buy the " + pendingPurchase.nameOfItem + "?", false, "No Thanks", "", "", "", "shopgirl", true);
 	}
 
-	// ---- Simple upgrades and training ----
-
 	// Whether the weapon has a mastery level left to train
 	public virtual bool TestIfMasteryTrainingAvailable()
 	{
@@ -3587,8 +3557,6 @@ public partial class MenuInterface : MonoBehaviour
 	{
 		trainingPopUpCollider.SetActive(show);
 	}
-
-	// ---- Range results ----
 
 	// The results start blank: no stamp, pips or stars
 	public virtual void ResetResultScreen()
@@ -3654,8 +3622,6 @@ public partial class MenuInterface : MonoBehaviour
 	// Counts a number label from one value to another over duration seconds
 	public virtual IEnumerator LerpSpriteTextValue(SpriteText label, int from, int to, float duration)
 	{
-		// Its caller (the results' targets hit) does not start it, so the label shows the value now
-		label.Text = to.ToString();
 		return LerpSpriteTextValue(label, from, to, duration, false);
 	}
 
@@ -3670,11 +3636,9 @@ public partial class MenuInterface : MonoBehaviour
 		label.Text = to + sign;
 	}
 
-	// Adds a prize value onto a results label over duration seconds; the results mostly leave the
-	// enumerator unstarted, so the label takes the sum now and counts up to it only when started
+	// Adds a prize value onto a results label, counting up to the sum over duration seconds
 	public virtual IEnumerator ResultAddToScoreTotalOverTime(SpriteText label, int from, int add, float duration)
 	{
-		label.Text = (from + add).ToString();
 		return LerpSpriteTextValue(label, from, from + add, duration, false);
 	}
 
@@ -3685,7 +3649,6 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual IEnumerator ResultAddToScoreTotalOverTime(UIButton label, int from, int add, float duration, bool isPercent)
 	{
-		label.Text = (from + add) + (isPercent ? "%" : string.Empty);
 		return LerpSpriteTextValue(label.spriteText, from, from + add, duration, isPercent);
 	}
 
@@ -3695,8 +3658,6 @@ public partial class MenuInterface : MonoBehaviour
 		stageCompleteLeft.Dismiss();
 		stageCompleteRight.Dismiss();
 	}
-
-	// ---- Challenges and replays ----
 
 	// The downloaded challenge's round replayed: it becomes the current challenge, its event loads
 	// with the challenger's weapon and the replay kept in the storage plays on the range's camera
@@ -3751,8 +3712,6 @@ public partial class MenuInterface : MonoBehaviour
 		CHR_TryAgainPanel.BringIn();
 		CHR_ViewReplayPanel.BringIn();
 	}
-
-	// ---- Tournament, tutorials, daily rewards ----
 
 	// The tournament's ladder: its six opponents from the qualifier to the championship, the one
 	// about to be faced picked out (ld); with progressMod the one just beaten falls and a tap goes

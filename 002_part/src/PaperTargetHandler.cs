@@ -26,11 +26,11 @@ public class PaperTargetHandler : MonoBehaviour
 
     public virtual void Update()
     {
-        if (intCloth == null) return;
         clothNormals = intCloth.normals;
         clothVerts = intCloth.vertices;
-        DropImpactForce();
-        if (decals != null && decals.Length > 0) MoveDecals();
+
+        if (intCloth != null) DropImpactForce();
+        if (decals.Length > 0) MoveDecals();
 	}
 
     public virtual void DropImpactForce()

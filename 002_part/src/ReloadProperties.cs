@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The simulated weapon's reload settings (SimWeaponManager.reloadProperties); no field is read
-/// yet.
+/// The simulated weapon's reload settings (SimWeaponManager.reloadProperties): the game reads
+/// none of them, so the class holds no field.
 /// </summary>
 [System.Serializable]
 public class ReloadProperties {

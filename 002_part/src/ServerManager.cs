@@ -157,7 +157,8 @@ public class ServerManager {
 	}
 
 	// Whether the signed-in account is in use on a new device: Success when its progress was last
-	// sent from another device, Fail when from this one; either way the session is sorted
+	// sent from another device, Fail when from this one; with any answer the session is sorted and
+	// the tutorial can start
 	public static void CheckNewDeviceInUse(System.Action<AsyncResult> callback) {
 		AsyncResult result;
 		try {
@@ -167,6 +168,7 @@ public class ServerManager {
 			result = AsyncResult.NoConnection;
 		}
 		Session.newDeviceInUseChecked = true;
+		GlobalControl.TUTORIALSTARTREADY = true;
 		callback(result);
 	}
 

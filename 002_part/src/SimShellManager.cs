@@ -218,7 +218,7 @@ public class SimShellManager : MonoBehaviour {
 		soundSource.transform.parent = gameObject.transform;
 		
 		//For making sure sounds don't clip
-		shellAudioSources = new AudioSource[Mathf.Max(1, (int)(shellsToCreate * 0.5f))];
+		shellAudioSources = new AudioSource[(int)(shellsToCreate * 0.5f)];
 		
 		for (int x=0; x<shellAudioSources.Length; x++) {
 			shellAudioSources[x]=soundSource.AddComponent(typeof(AudioSource)) as AudioSource;

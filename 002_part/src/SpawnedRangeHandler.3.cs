@@ -397,10 +397,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 							hostageLiveTargets[hostageSequenceProgress].TargetPopup(liveTargets[currentProgress].gameObject, hostageDefaultPosition);
 							hostageSequenceProgress++;
 							hostageTargetPopup = false;
-						} else {
-							// Headshots are announced again once a target comes up with no hostage.
-							announceHeadshots = true;
 						}
+						
+						// Turns headshot announcements back on, after the hostage branch switched
+						// them off for this popup.
+						announceHeadshots = true;
 						
 						if(useMultiTargets){
 							if(multiTargetPopup == true) {

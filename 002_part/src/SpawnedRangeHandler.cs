@@ -1347,9 +1347,6 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         RangeCleanUp();
     }
 
-    /// <summary>
-    /// Zombie round timer, started and stopped by name.
-    /// </summary>
     // The zombie round's clock beside its loop, which waits a spawn interval a pass: the time so far
     // every frame, and each second every zombie that has walked its whole path and still stands
     // scratches the player (a scratch across the screen) for zombieDamage of his health. For
@@ -1407,9 +1404,6 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         lerpRate = 5f;
     }
 
-    /// <summary>
-    /// A shot range prop reports its misc info, e.g. "light".
-    /// </summary>
     // A shot of the range gun hit what the ray met: a target takes the damage and scores, a prop
     // or the paper target takes the hit
     public virtual void RegisterHit(RaycastHit hit, float damage)

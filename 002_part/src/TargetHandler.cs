@@ -125,9 +125,6 @@ public class TargetHandler : MonoBehaviour
 		menu.StartCoroutine_Auto(menu.RangeScore("+" + points, hit.point, range.streak > 1 ? "STREAK x" + range.streak : "HIT", 1f, points, 0f));
 	}
 
-	/// <summary>
-	/// Drops a hostage together with the hostile target it stands by.
-	/// </summary>
 	// The hostile target went down: the hostage leaves it for the container, where it stood beside
 	// it, goes down (its pop-down) and out of play.
 	public virtual IEnumerator HostageTargetDrop(Transform hostileTarget, Vector3 hostagePosition)

@@ -178,6 +178,12 @@ public class DealerTests : Play, System.IDisposable
 		Assert.False(menu.dealerButtonPanel.activeSelf);
 		Transform giftButton = menu.dealerGiftRoot.transform.Find("Button_BuyGift");
 		Assert.NotNull(giftButton.GetComponent<HighlightButton>());
+		// The gift's visit is the dealer's first run: leaving the store there keeps the back hidden
+		menu.TabBarStore();
+		Engine.RunSeconds(1f);
+		menu.TabBarBack();
+		Engine.RunSeconds(1f);
+		Assert.True(menu.tabBarBackBtn.IsHidden());
 
 		menu.DealerPurchaseCashButton();
 		Engine.RunFrames(1);

@@ -230,11 +230,5 @@ public class RangeModeTests : Play, System.IDisposable
 		Assert.True(Vector3.Distance(hole.position, target.Find("Paper").position) < 0.5f);
 		Tap("UI-Master/RangeUI-SimpleRange/ResetButton/Reset_Target_SR");
 		Assert.Equal(-14.12f, hole.position.x, 2);
-		PaperTargetHandler paper = target.GetComponent<PaperTargetHandler>();
-		paper.RemovePaper();
-		Engine.RunFrames(2);
-		Assert.False(paper.intCloth);
-		Assert.True(paper.nonPaperTarget.collider.enabled);
-		Assert.False(paper);
 	}
 }

@@ -153,7 +153,6 @@ public class RangeTargetModeTests : Play, System.IDisposable
 		PlayEvent(8, 0);
 		TargetHandler hostage = Range.hostageLiveTargets[0];
 		Assert.True(hostage.isReady);
-		Assert.False(Range.announceHeadshots);
 		// The target it stands by is shot: the hostage goes down with it, costing nothing
 		Fire(new Vector3(0f, 1.6f, 100f));
 		Engine.RunSeconds(0.5f);
@@ -163,7 +162,6 @@ public class RangeTargetModeTests : Play, System.IDisposable
 		// Each next target's hostage shot: a penalty each, and the third ends the round
 		for (int shot = 1; shot <= 3; shot++)
 		{
-			Assert.False(Range.announceHeadshots);
 			int score = Range.score;
 			Fire(Range.hostageLiveTargets[shot].transform.position);
 			Assert.Equal(shot, Range.hostagesShot);
