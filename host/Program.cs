@@ -100,6 +100,8 @@ static class Program
 		string state = go.activeInHierarchy ? "active" : "inactive";
 		SpriteText[] labels = go.GetComponents<SpriteText>();
 		if (labels.Length > 0) return path + ": \"" + labels[0].Text + "\" " + state + (labels[0].IsHidden() ? " hidden" : "");
+		BulgeBar[] bars = go.GetComponents<BulgeBar>();
+		if (bars.Length > 0) return path + ": " + bars[0].currentValue.ToString("0.00", CultureInfo.InvariantCulture) + " " + state;
 		GUIText[] guiTexts = go.GetComponents<GUIText>();
 		if (guiTexts.Length > 0) return path + ": \"" + guiTexts[0].text + "\" " + state;
 		SpriteRoot[] sprites = go.GetComponents<SpriteRoot>();

@@ -25,7 +25,8 @@ public static class RangeScene
 	}
 
 	// A range scene with its handler (T; a test may give its own) on the root: the final shot's
-	// camera move on, the competition qualifier's 20 s, the alley conveyor's speed and sounds. The player's camera (tagged MainCamera,
+	// camera move on, the competition qualifier's 20 s, the alley conveyor's speed and sounds, the
+	// multi-targets' and hostages' places. The player's camera (tagged MainCamera,
 	// animated on action ranges) at eye height on the shooting line with its controls, whose reticle starts hidden, and the gun's pivots:
 	// held low at the right, and up at the eye for the sights.
 	public static GameObject Range<T>(string name) where T : SpawnedRangeHandler
@@ -42,6 +43,10 @@ public static class RangeScene
 		handler.shotgunTimeHandicap = 10f;
 		handler.sideshowIdealTime = 1f;
 		handler.sideshowTargetHealth = 25;
+		// Two multi-targets come up with their spawn point's target; a hostage stands 0.8 m to its
+		// right
+		handler.liveTargetSpawnChildren = 2;
+		handler.hostageDefaultPosition = new Vector3(0.8f, 0f, 0f);
 		GameObject camera = new GameObject("PlayerCamera", typeof(Camera), typeof(AudioListener), typeof(Animation)) { tag = "MainCamera" };
 		camera.transform.parent = scene.transform;
 		camera.transform.localPosition = new Vector3(0f, 1.6f, 0f);

@@ -2,7 +2,8 @@
 // A target set of the Default pack's simple-range events puts the camera's place
 // (SPAWNPOINT_StaticRangeCamera, a prefab part: Engine.PrefabParts) 1.6 m up at the shooting line,
 // looking down the range (+z), and eight spawn points on the camera's centre line from 8 to 22 m
-// away, so a shot at the middle of the screen meets whichever target is up. The shooting alley's
+// away, so a shot at the middle of the screen meets whichever target is up (unless it moved
+// aside), each with the places of its multi-targets and hostage. The shooting alley's
 // set holds the player's paper target on its conveyor and the clamps of the other lanes.
 using UnityEngine;
 
@@ -35,9 +36,29 @@ public static class RangeTargets
 		{
 			Transform spawn = Child(set.transform, "TargetSpawn_" + i);
 			spawn.localPosition = new Vector3(0f, 1.6f, 8f + 2f * i);
-			spawn.gameObject.AddComponent<SpawnHandler>().targetType = TargetType.Default;
+			SpawnHandler spawnHandler = spawn.gameObject.AddComponent<SpawnHandler>();
+			spawnHandler.targetType = TargetType.Default;
+			// A target that moves goes 1.5 m to the side, right and left by turns, and there goes
+			// back and forth, drops or stops by turns
+			spawnHandler.targetMoveOffset = new Vector3(i % 2 == 0 ? 1.5f : -1.5f, 0f, 0f);
+			spawnHandler.targetMovementEndAction = (TargetMoveType)(i % 3);
+			MultiAndHostageSpawns(spawn);
 		}
 		return set;
+	}
+
+	// A spawn point's places of its two multi-targets, 1.5 m to either side, and of its hostage
+	public static void MultiAndHostageSpawns(Transform spawn)
+	{
+		for (int side = -1; side <= 1; side += 2)
+		{
+			Transform multi = Child(spawn, "MultiSpawn");
+			multi.localPosition = new Vector3(1.5f * side, 0f, 0f);
+			multi.gameObject.tag = "Multi_Target";
+		}
+		Transform hostage = Child(spawn, "HostageSpawn");
+		hostage.localPosition = Vector3.right;
+		hostage.gameObject.tag = "Hostage_Target";
 	}
 
 	// A target: its handler with the up and down clips, the body's box (0.6 m wide, height high)
@@ -53,7 +74,7 @@ public static class RangeTargets
 		handler.targetAnim = clips;
 		Transform body = Child(Child(target.transform, "TargetStrut"), "Target");
 		body.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.6f, height, 0.05f);
-		Child(body, "BodyArmour").gameObject.SetActive(false);
+		Child(body, "BodyArmour").gameObject.AddComponent<MeshRenderer>().gameObject.SetActive(false);
 		return target;
 	}
 

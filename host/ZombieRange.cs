@@ -77,7 +77,7 @@ public static class ZombieRange
 	}
 
 	// A static target set: the camera's place and count spawn points on the centre line from first
-	// metres away, step apart, with the hostage's place a metre to the right of each when asked
+	// metres away, step apart, with the places of the multi-targets and hostage of each when asked
 	static GameObject Spawns(string name, int count, float first, float step, TargetType type, bool hostages)
 	{
 		GameObject set = new GameObject(name);
@@ -88,11 +88,7 @@ public static class ZombieRange
 			spawn.localPosition = new Vector3(0f, 1.6f, first + step * i);
 			spawn.gameObject.AddComponent<SpawnHandler>().targetType = type;
 			if (hostages)
-			{
-				Transform hostage = Child(spawn, "HostageSpawn");
-				hostage.localPosition = Vector3.right;
-				hostage.gameObject.tag = "Hostage_Target";
-			}
+				RangeTargets.MultiAndHostageSpawns(spawn);
 		}
 		return set;
 	}

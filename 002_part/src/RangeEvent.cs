@@ -10,7 +10,7 @@ public class RangeEvent {
 	/// Health steps of the targets; a target above the first step shows body armour.
 	/// </summary>
 	[System.NonSerialized]
-	public static int[] rangeTarget_HealthLevels;
+	public static int[] rangeTarget_HealthLevels = {25, 50, 75, 100};
 	[System.NonSerialized]
 	public static float playerHealth;
 	// Seconds a multi-target round lasts, as long as its targets stay up

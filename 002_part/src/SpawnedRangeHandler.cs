@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public partial class SpawnedRangeHandler : MonoBehaviour
@@ -153,6 +154,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     public Animation[] zombieMovers;
     // The health a zombie at the player scratches off him each second (AdditionalTimer)
     public float zombieDamage = 10f;
+    // The health a shooting target's shot takes off the player (TargetHandler)
+    public float targetShotDamage = 25f;
 
     // Shooting alley.
     public Transform playerTarget;
@@ -1066,13 +1069,32 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         sequenceOffset[1] = sequenceLength;
         // A target stays up 3 s at the first event and 1.5 s at the last.
         targetUpTime = Mathf.Lerp(3f, 1.5f, indexValue);
-        // One hit of any weapon takes a target down.
+        // One hit of any weapon takes a target down. The armoured targets take the health step
+        // (RangeEvent.rangeTarget_HealthLevels) of the event's place: the first step, no armour, at
+        // the ladder's first event and the last at its end. For example, indexValue 0.5 of four
+        // steps gives the third.
         targetHealthDefault = 25;
-        targetHealth = targetHealthDefault;
+        int[] healthLevels = RangeEvent.rangeTarget_HealthLevels;
+        targetHealth = healthLevels[Mathf.RoundToInt(indexValue * (healthLevels.Length - 1))];
+        useHpTargets = targetHealth > healthLevels[0];
         // Civilians stand among the targets from the ladder's second event: one, and two in its
         // second half.
         useCivTargets = listIndex > 0;
         numberOfCivTargets = Mathf.RoundToInt(Mathf.Lerp(1f, 2f, indexValue));
+        // From a quarter of the ladder targets move along their spawn points' offsets: a quarter
+        // of them then and half at its end, at 1 m/s rising to 2.
+        useMovingTargets = indexValue >= 0.25f;
+        movingTargetPercent = Mathf.Lerp(0.25f, 0.5f, indexValue);
+        targetMoveSpeed = Mathf.Lerp(1f, 2f, indexValue);
+        // From halfway a spawn point brings up a pair of multi-targets with its target and another
+        // holds a hostage beside it; two of each at the end.
+        useMultiTargets = indexValue >= 0.5f;
+        numberMultiTargets = Mathf.RoundToInt(Mathf.Lerp(0f, 2f, indexValue));
+        useHostageTargets = useMultiTargets;
+        numberOfHosTargets = numberMultiTargets;
+        // In the last quarter targets left up shoot back: after 1 s, and after 0.5 s at the end.
+        useShootyTargets = indexValue >= 0.75f;
+        targetShootDelay = Mathf.Lerp(1f, 0.5f, indexValue);
     }
 
     /// <summary>
@@ -1080,10 +1102,35 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual void GenerateDifficultySequences()
     {
-        // Only civilians are turned on by SetDifficultyValues: they stand at random spawn points of
-        // the sequence, both passes of such a point.
+        // Each kind stands at random spawn points of the sequence, both passes of such a point. Of
+        // one random order of the points the civilians take the first, the hostages the next and
+        // the multi-targets those after. The moving targets are the moving share of the points
+        // after the civilians, and as many shooting targets follow the hostages; the armoured ones
+        // are drawn on their own, as many as the event's share of the ladder.
+        int[] points = RandomSequence(sequenceLength, sequenceOffset[0], sequenceOffset[1]);
+        int movingCount = Mathf.RoundToInt(sequenceLength * movingTargetPercent);
+        int taken = 0;
         if (useCivTargets)
-            civTargetSequence = RandomSequence(numberOfCivTargets, sequenceOffset[0], sequenceOffset[1]);
+        {
+            civTargetSequence = points.Skip(taken).Take(numberOfCivTargets).ToArray();
+            taken += numberOfCivTargets;
+        }
+        if (useMovingTargets)
+            movingTargetSequence = points.Skip(taken).Take(movingCount).ToArray();
+        if (useHostageTargets)
+        {
+            hostageTargetSequence = points.Skip(taken).Take(numberOfHosTargets).ToArray();
+            taken += numberOfHosTargets;
+        }
+        if (useMultiTargets)
+            multiTargetSequence = points.Skip(taken).Take(numberMultiTargets).ToArray();
+        if (useShootyTargets)
+            shootyTargetSequence = points.Skip(taken).Take(movingCount).ToArray();
+        if (useHpTargets)
+        {
+            hpTargetSequence = RandomSequence(Mathf.RoundToInt(sequenceLength * indexValue), sequenceOffset[0], sequenceOffset[1]);
+            multiHpTargetSequence = hpTargetSequence;
+        }
     }
 
     // The round's top score, with every hostile target down at once in one streak, and the medal
@@ -1160,6 +1207,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         rangeIsActive = true;
         rangeIsEnding = false;
         rangeStartTime = Time.time;
+        // The player starts the round unhurt
+        RangeEvent.playerHealth = 100;
         // The first target's up time runs from here, as the round's loop counts the next ones.
         timeSinceLastPopup = (int)(Time.time + targetUpTime);
         SetControlState(true);
@@ -1169,14 +1218,21 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     }
 
     // The countdown has given the round to the tutorial. The welcome's range shows the aim
-    // control first and counts the player's touches (na); the other tutorials show nothing in the
-    // round, and its countdown runs on
+    // control first and counts the player's touches (na); a range with shooting targets warns of
+    // them the first time; the other tutorials show nothing in the round, and its countdown runs on
     public virtual void RangeTutorial()
     {
         if (GlobalControl.AIMINGTUTORIALON)
         {
             HideTutorialGUI(true, false);
             StartCoroutine_Auto(new na(this).GetEnumerator());
+        }
+        else if (useShootyTargets && !Player.Instance.extraData.ContainsKey("ShotWarnTut"))
+        {
+            // The first range whose targets shoot back warns of them, at the health bar, once; the
+            // countdown runs when the warning is closed
+            Player.Instance.extraData["ShotWarnTut"] = true;
+            menuInterface.ShowRangeTutorialPopup("Some targets shoot back! Take them down quickly or they will hurt you.", menuInterface.rangeHPBar.transform.position, true, true, false, () => StartCoroutine_Auto(new CountDownGenerator(true, this).GetEnumerator()));
         }
         else
             StartCoroutine_Auto(new CountDownGenerator(true, this).GetEnumerator());

@@ -28,9 +28,11 @@ public class TargetHandler : MonoBehaviour
 	public bool instantDeath;
 	public bool isShootyTarget;
 	public bool zombieRunner;
-	// When it came up and the damage it took since (TargetHit)
+	// When and where it came up, the damage it took since (TargetHit) and whether it shot since
 	public float popupTime;
+	public Vector3 popupPosition;
 	public float damageTaken;
+	public bool hasShot;
 	// The sound of a shot through the alley's paper target
 	public AudioClip clothImpactAudio;
 
@@ -39,9 +41,38 @@ public class TargetHandler : MonoBehaviour
 	{
 		isReady = true;
 		popupTime = Time.time;
+		popupPosition = transform.position;
 		damageTaken = 0f;
+		hasShot = false;
 		if (targetAnim)
 			targetAnim.Play("PopUp");
+	}
+
+	// While up: a target with movement goes from where it came up toward that place +
+	// targetMoveOffset at targetMoveSpeed, and at the end goes back and forth (PingPong), drops
+	// (Drop) or stays (Stop); a shooting target still up after shootDelay shoots the player once
+	public virtual void Update()
+	{
+		if (!isReady)
+			return;
+		float upTime = Time.time - popupTime;
+		float length = targetMoveOffset.magnitude;
+		if (targetMoveSpeed > 0f && length > 0f)
+		{
+			float travelled = targetMoveSpeed * upTime;
+			float along = targetMovementEndAction == TargetMoveType.PingPong ? Mathf.PingPong(travelled, length) : Mathf.Min(travelled, length);
+			transform.position = popupPosition + targetMoveOffset * (along / length);
+			if (travelled >= length && targetMovementEndAction == TargetMoveType.Drop)
+			{
+				TargetDrop();
+				return;
+			}
+		}
+		if (isShootyTarget && !hasShot && upTime >= shootDelay)
+		{
+			hasShot = true;
+			RangeEvent.playerHealth -= GlobalControl.CURRENTRANGEHANDLER.targetShotDamage;
+		}
 	}
 
 	/// <summary>

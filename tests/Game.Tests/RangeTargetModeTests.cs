@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -143,6 +144,126 @@ public class RangeTargetModeTests : Play, System.IDisposable
 		Assert.Equal(1f, Time.timeScale);
 		Engine.RunSeconds(8f);
 		Assert.Equal(4, PlayerPrefs.GetInt("FinaliseScore.TargetsHit"));
+	}
+
+	// The Events ladder's eleventh event of 21, halfway up: some targets move at 1.5 m/s, some take
+	// 75, multi-targets and a hostage come in; none shoots yet
+	static void HalfwayUpTheLadder()
+	{
+		PlayEvent(1, 10);
+		Assert.Equal(1.5f, Range.targetMoveSpeed);
+		Assert.False(Range.useShootyTargets);
+	}
+
+	static TargetHandler WhenUp(TargetHandler target)
+	{
+		while (!target.isReady)
+			Engine.RunFrames(1);
+		return target;
+	}
+
+	[Fact]
+	public void AMovingTargetGoesAlongItsSpawnPointsOffsetAndEndsAsItSays()
+	{
+		Start(GlobalControl.weapon_G36K);
+		HalfwayUpTheLadder();
+		TargetHandler mover = WhenUp(Range.liveTargets.First(target => target.targetHasMovement));
+		Vector3 start = mover.transform.position, offset = mover.targetMoveOffset;
+		Engine.RunSeconds(0.5f);
+		Assert.InRange(Vector3.Distance(start + offset.normalized * 0.75f, mover.transform.position), 0f, 0.05f);
+		// 2.25 m travelled, past its end, before its up time is out
+		Engine.RunSeconds(1f);
+		switch (mover.targetMovementEndAction)
+		{
+			case TargetMoveType.PingPong:
+				Assert.True(mover.isReady);
+				Assert.InRange(Vector3.Distance(start + offset * (Mathf.PingPong(2.25f, offset.magnitude) / offset.magnitude), mover.transform.position), 0f, 0.05f);
+				break;
+			case TargetMoveType.Drop:
+				Assert.False(mover.gameObject.activeSelf);
+				Assert.Equal(start + offset, mover.transform.position);
+				break;
+			default:
+				Assert.True(mover.isReady);
+				Assert.Equal(start + offset, mover.transform.position);
+				break;
+		}
+	}
+
+	[Fact]
+	public void AnArmouredTargetShowsItsArmourAndTakesTwoShotsOfTheG36K()
+	{
+		Start(GlobalControl.weapon_G36K);
+		HalfwayUpTheLadder();
+		TargetHandler armoured = WhenUp(Range.liveTargets.First(target => target.maxDamage > Range.targetHealthDefault));
+		Assert.Equal(75, armoured.maxDamage);
+		Assert.True(armoured.transform.Find("TargetStrut/Target/BodyArmour").gameObject.activeSelf);
+		Fire(armoured.transform.position);
+		Assert.True(armoured.isReady);
+		Fire(armoured.transform.position);
+		Assert.False(armoured.isReady);
+		Assert.Equal(1, GlobalControl.RANGETARGETSHIT);
+	}
+
+	[Fact]
+	public void MultiTargetsComeUpBesideTheirTargetAndAHostageStandsByHis()
+	{
+		Start(GlobalControl.weapon_G36K);
+		HalfwayUpTheLadder();
+		int[] sequence = Range.currentRangeSequence;
+		int multiAt = Enumerable.Range(0, sequence.Length).First(n => Range.multiTargetSequence.Contains(sequence[n]));
+		TargetHandler hostage = Range.hostageLiveTargets[0];
+		int hostageAt = System.Array.FindIndex(Range.liveTargets, live => live.hostageTargetName == hostage.name);
+		// In the order they come up
+		foreach (int n in new[] {multiAt, hostageAt}.OrderBy(n => n))
+		{
+			TargetHandler target = WhenUp(Range.liveTargets[n]);
+			Engine.RunFrames(3);
+			if (n == multiAt)
+				for (int side = 0; side < 2; side++)
+				{
+					Assert.True(Range.multiLiveTargets[side].isReady);
+					Assert.Equal(1.5f, Mathf.Abs(Range.multiLiveTargets[side].transform.position.x - target.popupPosition.x), 3);
+				}
+			else
+			{
+				Assert.True(hostage.isReady);
+				Assert.Equal(target.transform, hostage.transform.parent);
+			}
+		}
+	}
+
+	// The ladder's last event: its targets shoot back, which the first such range warns of; those left
+	// up shoot the player, and his death fails the round
+	[Fact]
+	public void ShootingTargetsLeftUpKillThePlayerAndFailTheRound()
+	{
+		Start(GlobalControl.weapon_G36K);
+		MenuInterface menu = MenuInterface.selfReference;
+		menu.LaunchMapView();
+		Engine.RunSeconds(2f);
+		foreach (string button in new[] {"Ladders/Ladder_1", "Events/Event_20"})
+		{
+			GameObject.Find("MapViewPrefab(Clone)/" + button).GetComponent<UIButton>().Tap();
+			Engine.RunSeconds(0.1f);
+		}
+		Engine.RunSeconds(3f);
+		Assert.StartsWith("Some targets shoot back", menu.rangeTutorialPopupHandler.bodyText.Text);
+		Assert.False(Range.rangeIsActive);
+		GameObject.Find("Pop-Ups/RangeTutorialPopup/RTP_Align/RTP_OkayBtn").GetComponent<UIButton>().Tap();
+		StartOfRound();
+		int shooter = Enumerable.Range(1, Range.currentRangeSequence.Length - 1).First(n => Range.shootyTargetSequence.Contains(Range.currentRangeSequence[n]));
+		TargetHandler target = WhenUp(Range.liveTargets[shooter]);
+		float health = RangeEvent.playerHealth;
+		Engine.RunSeconds(Range.targetShootDelay + 0.05f);
+		Assert.True(target.isShootyTarget);
+		Assert.Equal(health - 25f, RangeEvent.playerHealth);
+		Assert.Equal(RangeEvent.playerHealth / 100f, menu.rangeHPBar.currentValue);
+		while (Range.rangeIsActive)
+			Engine.RunFrames(1);
+		Assert.True(Range.playerDied);
+		Engine.RunSeconds(5f);
+		Assert.Equal("Failed", GlobalControl.LASTRANGERESULT.scoreResult);
 	}
 
 	[Fact]
