@@ -9,7 +9,6 @@ namespace Parse
 		public enum ErrorCode
 		{
 			OtherCause = -1,
-			ConnectionFailed = 100,
 			ObjectNotFound = 101,
 			UsernameTaken = 202
 		}

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		public static string loadedLevelName { get; internal set; } = "";
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		// Where the game keeps its files; the host points it at a folder beside the prefs file.
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");

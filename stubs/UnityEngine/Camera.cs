@@ -9,7 +9,6 @@ namespace UnityEngine
 		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float depth;
 		Matrix4x4? customProjection;
 
 		public static Camera main

@@ -37,14 +37,12 @@ namespace UnityEngine
 		internal string level;
 		public float progress { get; private set; }
 		public bool isDone { get; private set; }
-		public bool allowSceneActivation = true;
 
 		internal static AsyncOperation Done() { return new AsyncOperation { progress = 1f, isDone = true }; }
 
 		internal void Tick()
 		{
 			if (progress < 0.9f) { progress = Mathf.Min(0.9f, progress + 0.3f); return; }
-			if (!allowSceneActivation) return;
 			Engine.loads.Remove(this);
 			Engine.LoadScene(level);
 			progress = 1f;

@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		// Seconds of game time per frame before Time.timeScale.
 		public static float FrameStep = 0.02f;
-		// Builds a scene by name (the host's part); LoadLevel and LoadLevelAsync call it.
+		// Builds a scene by name (the host's part); LoadLevelAsync calls it.
 		public static Action<string> SceneBuilder;
 		// Tests set this so a fault in a script fails them; the host logs faults and goes on, as the
 		// engine does.
@@ -32,11 +32,10 @@ namespace UnityEngine
 		static readonly Dictionary<string, GameObject> placeholders = new Dictionary<string, GameObject>();
 		static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
 		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
-		static string pendingLevel;
 		static int building;
 		internal static int buildingAsset;
 
-		class InvokeEntry { public MonoBehaviour owner; public string method; public float due; public float repeat; }
+		class InvokeEntry { public MonoBehaviour owner; public string method; public float due; }
 
 		// Clears the scene, time and every pending call, as a fresh start of the program.
 		public static void Reset()
@@ -45,12 +44,11 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours) b.destroyed = true;
 			scene.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear();
 			timedDestroys.Clear(); pendingDestroys.Clear(); placeholders.Clear(); loads.Clear();
-			pendingLevel = null; building = 0; buildingAsset = 0; QuitRequested = false;
+			building = 0; buildingAsset = 0; QuitRequested = false;
 			Time.Reset();
 			Resources.Reset();
 			UIManager.pointerHitFrame = -1;
 			Input.Reset();
-			Application.loadedLevelName = "";
 		}
 
 		public static void RunFrames(int count) { for (int i = 0; i < count && !QuitRequested; i++) Step(); }
@@ -61,7 +59,7 @@ namespace UnityEngine
 		}
 
 		// One frame: Start for new scripts, FixedUpdate, Update, coroutines and Invoke, LateUpdate,
-		// end-of-frame coroutines, then destroys and a pending level load.
+		// end-of-frame coroutines, then destroys.
 		public static void Step()
 		{
 			Time.Advance(FrameStep);
@@ -83,7 +81,6 @@ namespace UnityEngine
 				if (timedDestroys[i].Value <= Time.time) { MarkForDestroy(timedDestroys[i].Key); timedDestroys.RemoveAt(i); }
 			foreach (Object o in new List<Object>(pendingDestroys)) DestroyNow(o);
 			pendingDestroys.Clear();
-			if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; LoadScene(level); }
 		}
 
 		static void RunStarts()
@@ -109,7 +106,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in new List<GameObject>(scene))
 				if (go.transform.parent == null && !go.keepOnLoad) DestroyNow(go);
-			Application.loadedLevelName = name;
 			Time.levelLoadTime = Time.time;
 			List<GameObject> before = new List<GameObject>(scene);
 			building++;
@@ -118,7 +114,6 @@ namespace UnityEngine
 			foreach (GameObject go in new List<GameObject>(scene))
 				if (!before.Contains(go) && go.transform.parent == null) WakeTree(go);
 		}
-		internal static void RequestLevel(string name) { pendingLevel = name; }
 
 		static void WakeTree(GameObject go)
 		{
@@ -501,24 +496,16 @@ namespace UnityEngine
 
 		// Invoke
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float time)
 		{
-			invokes.Add(new InvokeEntry { owner = owner, method = method, due = Time.time + time, repeat = repeat });
-		}
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => i.owner == owner && i.method == method);
+			invokes.Add(new InvokeEntry { owner = owner, method = method, due = Time.time + time });
 		}
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry i in invokes.ToArray())
 			{
-				if (i.due > Time.time || !invokes.Contains(i)) continue;
-				if (i.repeat > 0f) i.due += i.repeat; else invokes.Remove(i);
+				if (i.due > Time.time) continue;
+				invokes.Remove(i);
 				if (!i.owner.destroyed) Call(i.owner, i.method, null);
 			}
 		}

@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.GameObject (the engine is not part of this project): components,
-// active state, tags, messages and the lookups, with the blank-placeholder rule of DESIGN.md.
+// active state, tags, messages and the lookups. A name or path that Find matches nowhere stands
+// for the unwritten scene: a blank placeholder, made once and kept, on which GetComponent adds
+// what is asked for.
 using System;
 using System.Collections.Generic;
 
@@ -95,19 +97,16 @@ namespace UnityEngine
 			if (!Engine.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
-			if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
+			if (!Broadcast(methodName) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
 		}
-		bool Broadcast(string methodName, object parameter)
+		bool Broadcast(string methodName)
 		{
 			if (!activeInHierarchy) return false;
-			bool any = Engine.Send(this, methodName, parameter);
-			foreach (Transform child in transform) any |= child.gameObject.Broadcast(methodName, parameter);
+			bool any = Engine.Send(this, methodName, null);
+			foreach (Transform child in transform) any |= child.gameObject.Broadcast(methodName);
 			return any;
 		}
 		public void SampleAnimation(AnimationClip clip, float time) { if (clip) clip.SampleAt(this, time); }

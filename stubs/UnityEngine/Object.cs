@@ -45,7 +45,6 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
 
 		public static Object FindObjectOfType(Type type)
 		{
@@ -61,7 +60,6 @@ namespace UnityEngine
 			found.CopyTo(typed);
 			return typed;
 		}
-		public static T[] FindObjectsOfType<T>() where T : Object { return new List<Object>(Engine.LiveObjects(typeof(T))).ConvertAll(o => (T)o).ToArray(); }
 
 		// A fresh object of the same type holding the fields a scene or prefab would keep
 		// (public and [SerializeField] ones); references are mapped by the caller.

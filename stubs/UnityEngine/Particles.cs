@@ -16,8 +16,5 @@ namespace UnityEngine
 		public void Clear() { }
 	}
 
-	public class ParticleEmitter : Component
-	{
-		public bool emit = true;
-	}
+	public class ParticleEmitter : Component { }
 }

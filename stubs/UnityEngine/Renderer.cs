@@ -64,9 +64,4 @@ namespace UnityEngine
 		public void ReadPixels(Rect source, int destX, int destY) { }
 		public void Apply() { }
 	}
-
-	public class TextAsset : Object
-	{
-		public string text = "";
-	}
 }

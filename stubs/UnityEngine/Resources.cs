@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Resources (the engine is not part of this project). The project holds
 // no assets: a path the host supplies gives what the host builds there (a prefab with its
 // configured components, say); any other path gives a blank object of the asked type named after
-// the path (a GameObject prefab, a Texture2D, an AudioClip, a TextAsset with empty text), made
+// the path (a GameObject prefab, a Texture2D, an AudioClip), made
 // once and kept, standing for the unwritten asset.
 using System;
 using System.Collections.Generic;
@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static void Supply(string path, Func<Object> make) { supplied[path] = make; loaded.Remove(path); }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			if (loaded.TryGetValue(path, out Object kept) && kept && (supplied.ContainsKey(path) || systemTypeInstance.IsInstanceOfType(kept)))

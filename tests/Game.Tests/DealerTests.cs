@@ -174,10 +174,9 @@ public class DealerTests : Play, System.IDisposable
 		Engine.RunSeconds(1f);
 		dealer = menu.dealerManager;
 		Assert.Same(GlobalControl.weapon_M1891, dealer.GetCaseWeapon());
-		Assert.True(menu.dealerGiftRoot.activeSelf);
 		Assert.False(menu.dealerButtonPanel.activeSelf);
 		Transform giftButton = menu.dealerGiftRoot.transform.Find("Button_BuyGift");
-		Assert.NotNull(giftButton.GetComponent<HighlightButton>());
+		Assert.NotEmpty(giftButton.GetComponents<HighlightButton>());
 
 		menu.DealerPurchaseCashButton();
 		Engine.RunFrames(1);
@@ -207,6 +206,6 @@ public class DealerTests : Play, System.IDisposable
 		Assert.False(menu.mapViewObject);
 		Assert.Equal(GameMode.Dealer, GlobalControl.CURRENTGAMEMODE);
 		Assert.Same(GlobalControl.weapon_M1891, menu.dealerManager.GetCaseWeapon());
-		Assert.True(menu.dealerGiftRoot.activeSelf);
+		Assert.False(menu.dealerButtonPanel.activeSelf);
 	}
 }

@@ -31,7 +31,6 @@ public class MenuTests : Play
 		Assert.Equal("40", menu.tabBarCoins.Text);
 		Assert.Equal("$900", menu.tabBarPrizeMoney.Text);
 		Assert.Equal("MP5A3", menu.tabBarWeaponName.Text);
-		Assert.True(Screen("LandingUI").activeSelf);
 		Assert.Same(menu.landingUI, menu.activeUI);
 		Assert.False(menu.fadedOut);
 		Assert.True(menu.camera.enabled);
@@ -50,7 +49,7 @@ public class MenuTests : Play
 		Assert.True(menu.fadedOut);
 		Assert.True(Screen("LandingUI").activeSelf);
 		Engine.RunSeconds(0.5f);
-		Assert.True(Screen("LeaderBoardsUI").activeSelf);
+		Assert.Same(Screen("LeaderBoardsUI").GetComponent<UIPanel>(), menu.activeUI);
 		Assert.False(Screen("LandingUI").activeSelf);
 		Assert.False(menu.fadedOut);
 		Assert.Equal(1, GlobalControl.leaderBoardType);
@@ -101,7 +100,7 @@ public class MenuTests : Play
 		Engine.RunSeconds(0.7f);
 		Assert.False(menu.dpwPopup.gameObject.activeSelf);
 		Assert.False(GlobalControl.popUpActive);
-		Assert.True(Screen("LeaderBoardsUI").activeSelf);
+		Assert.Same(Screen("LeaderBoardsUI").GetComponent<UIPanel>(), menu.activeUI);
 	}
 
 	[Fact]

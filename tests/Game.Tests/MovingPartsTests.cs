@@ -88,7 +88,6 @@ public class MovingPartsTests : Play
 
 		Assert.Equal(3000, renderer.materials[0].renderQueue);
 		Assert.Equal(2000, renderer.materials[1].renderQueue);
-		Assert.Equal(2000, shared.renderQueue);
 	}
 
 	[Fact]

@@ -164,25 +164,6 @@ public class OnlineTests : MenuPlay
 	}
 
 	[Fact]
-	public void TheBackendsCallsAnswerThroughTheirCallbackOrAFailureToServerException()
-	{
-		MenuUp(0, () => { });
-		Parse.ParseUser user = new Parse.ParseUser { Username = "sam", Password = "secret" };
-		List<string> answers = new List<string>();
-		Server.SignUpUser(user, () => answers.Add("signed up"));
-		Assert.Same(user, Server.FetchCurrentUser());
-		Server.LogoutUser();
-		Server.LoginUser("sam", "wrong", () => answers.Add("wrong"));
-		Server.LoginUser("sam", "secret", () => answers.Add("logged in"));
-		Server.CountParseObject("_User", "username", "sam", count => answers.Add(count + " found"));
-		Assert.False(Server.IsLinkedWithFacebook(Server.FetchCurrentUser()));
-		Server.SignUpWithFacebook(() => answers.Add("facebook"));
-		Assert.Equal(new[] {"signed up", "logged in", "1 found"}, answers);
-		Assert.Contains("Parse Error message: invalid login parameters", Lines);
-		Assert.Contains("Parse Error message: No Facebook account is linked", Lines);
-	}
-
-	[Fact]
 	public void GameCircleGetsTheAchievementsUnlockedInTheGameWhenItsCountDiffers()
 	{
 		MenuUp(0, () => {

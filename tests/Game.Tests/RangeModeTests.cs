@@ -99,6 +99,14 @@ public class RangeModeTests : Play, System.IDisposable
 		Assert.Equal(0, Player.LadderProgress[1][6]);
 	}
 
+	// A target's mark, hidden as the target's prefab holds it
+	static GameObject Mark(string name)
+	{
+		GameObject mark = new GameObject(name);
+		mark.SetActive(false);
+		return mark;
+	}
+
 	// Six targets on one part of a mechanism, in the given mode
 	static SideshowTargetHandler[] Mechanism(sideshowTargetMode mode, out SideshowSequencer sequencer)
 	{
@@ -109,8 +117,8 @@ public class RangeModeTests : Play, System.IDisposable
 		{
 			targets[i] = new GameObject("Target_" + i).AddComponent<SideshowTargetHandler>();
 			targets[i].transform.parent = part;
-			targets[i].dontHitMark = new GameObject("DontHit");
-			targets[i].designatedMark = new GameObject("Designated");
+			targets[i].dontHitMark = Mark("DontHit");
+			targets[i].designatedMark = Mark("Designated");
 			targets[i].Init(i, SideshowTargetTriggerType.none);
 			sequencer.AddTarget(targets[i].gameObject, SideshowTargetTriggerType.none);
 		}

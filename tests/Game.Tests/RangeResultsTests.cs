@@ -39,7 +39,6 @@ public class RangeResultsTests : MenuPlay
 		MenuUp(0, () => { });
 		menu.PlayStageComplete(true);
 		Engine.RunSeconds(1f);
-		Assert.True(menu.stageCompleteLeft.gameObject.activeSelf);
 		Assert.True(menu.scSpark.isPlaying);
 		Engine.RunSeconds(menu.GetStageCompleteTimer());
 		Assert.False(menu.stageCompleteLeft.gameObject.activeSelf);
@@ -108,7 +107,7 @@ public class RangeResultsTests : MenuPlay
 		MenuUp(0, () => { });
 		GlobalControl.CURRENTRANGEHANDLER = range = new GameObject("Range").AddComponent<RangeRecorder>();
 		range.alleyAudioSource = range.gameObject.AddComponent<AudioSource>();
-		range.alleyConveyorStartAudio = range.alleyConveyorStopAudio = Resources.Load<AudioClip>("Audio/Conveyor");
+		range.alleyConveyorStartAudio = range.alleyConveyorStopAudio = (AudioClip)Resources.Load("Audio/Conveyor", typeof(AudioClip));
 		range.lerpRate = 10f;
 		range.currentTargetLevel = 2;
 		PaperRecorder paper = new GameObject("Target_Clamp").AddComponent<PaperRecorder>();

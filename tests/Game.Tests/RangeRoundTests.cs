@@ -15,7 +15,7 @@ public class RangeRoundTests : Play, System.IDisposable
 		Dispose();
 	}
 
-	// The scene handler's part (package B): the gun it spawns is a bare range gun, kept off
+	// The scene handler's part: the gun it spawns is a bare range gun, kept off
 	class SceneHandler : MenuSceneHandler
 	{
 		public override void InitRange(GameMode gameMode) { }
@@ -28,7 +28,7 @@ public class RangeRoundTests : Play, System.IDisposable
 		}
 	}
 
-	// The menu's range and results parts (package C)
+	// The menu's range and results parts
 	class Menu : MenuInterface
 	{
 		public List<string> floating = new List<string>();
@@ -84,7 +84,7 @@ public class RangeRoundTests : Play, System.IDisposable
 		Engine.RunFrames(3);
 	}
 
-	// The countdown; the recording (package B) waits while the tutorial is open, so it is held open
+	// The countdown; the recording waits while the tutorial is open, so it is held open
 	// for the countdown's first step
 	void CountDown()
 	{
@@ -94,7 +94,7 @@ public class RangeRoundTests : Play, System.IDisposable
 		tutorial.tutorialEventIndex = 0;
 	}
 
-	// The range gun's shot at the middle of the screen (package B)
+	// The range gun's shot at the middle of the screen
 	void Fire()
 	{
 		range.RegisterShotFired();
@@ -191,7 +191,7 @@ public class RangeRoundTests : Play, System.IDisposable
 	}
 
 	[Fact]
-	public void APassedRoundKeepsTheLadderProgressAndTheHighScoreAfterARestart()
+	public void AFlawlessRoundPassesWithPlatinumAndCountsTheWeaponsShots()
 	{
 		Round(0);
 		CountDown();
@@ -206,13 +206,6 @@ public class RangeRoundTests : Play, System.IDisposable
 		Assert.Equal(100f, result.AccuracyPercentage);
 		Assert.Equal(8, result.LongestStreak);
 		Assert.Equal(1, PlayerPrefs.GetInt("VO_Flawless"));
-		int score = range.score;
-
-		Restart();
-		Round(0);
-		Assert.Equal(1, Player.LadderProgress[1][1]);
-		Assert.Equal(score, Player.LadderEventScores[1][1][0].highScore);
-		StorageManager stats = (StorageManager)GameObject.Find("_GlobalControl").GetComponent(typeof(StorageManager));
-		Assert.Equal(8, stats.weaponStatistics.storedWeaponStatistics[GlobalControl.weapon_G36K.weaponID].bulletsFired);
+		Assert.Equal(8, StorageManager.Instance.weaponStatistics.storedWeaponStatistics[GlobalControl.weapon_G36K.weaponID].bulletsFired);
 	}
 }

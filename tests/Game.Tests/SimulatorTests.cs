@@ -77,23 +77,21 @@ public class SimulatorTests : Play
 	}
 
 	[Fact]
-	public void TheSelectorGivesSemiBurstAndFullFire()
+	public void TheSelectorGivesBurstFullAndSafe()
 	{
 		Simulator(GlobalControl.weapon_G36K);
 		Drag("Z_Slide", 60f, 0f);
 		Engine.RunSeconds(1f);
-		Press("C_Trigger", 20);
-		Assert.Equal(1, weapon.shotsFired);
 
 		Press("C_FMSwitch");
 		Assert.Equal(FireModes.Burst, weapon.receiverProperties.fireMode);
 		Press("C_Trigger", 20);
-		Assert.Equal(4, weapon.shotsFired);
+		Assert.Equal(3, weapon.shotsFired);
 
 		Press("C_FMSwitch");
 		Assert.Equal(FireModes.Full, weapon.receiverProperties.fireMode);
 		Press("C_Trigger", 20);
-		Assert.InRange(weapon.shotsFired, 8, 12);
+		Assert.InRange(weapon.shotsFired, 7, 11);
 
 		// Past Full the lever comes back: Burst, Semi, Safe, which fires nothing
 		Press("C_FMSwitch");

@@ -11,10 +11,13 @@ public class StartupTests : Play
 		return loader;
 	}
 
+	// Whether Init is built: its menu is there
+	static bool InitBuilt { get { return Object.FindObjectOfType(typeof(MenuInterface)); } }
+
 	// Frames until the loader has built Init (or a few seconds have passed).
 	static void RunUntilInit()
 	{
-		for (int i = 0; i < 100 && Application.loadedLevelName != "Init"; i++)
+		for (int i = 0; i < 100 && !InitBuilt; i++)
 			Engine.Step();
 	}
 
@@ -27,7 +30,7 @@ public class StartupTests : Play
 			Assert.Contains("GC3 Startup Fail Count : " + run, Lines);
 			Assert.Equal("LOADING", loader.loadText.Text);
 			RunUntilInit();
-			Assert.Equal("Init", Application.loadedLevelName);
+			Assert.True(InitBuilt);
 			Restart();
 		}
 
@@ -35,7 +38,7 @@ public class StartupTests : Play
 		RunUntilInit();
 		Assert.Contains("GC3 Startup Fail Count : 2", Lines);
 		Assert.Equal("STARTUP TROUBLES HAVE BEEN DETECTED\nTAP THE SCREEN TO CONTACT SUPPORT", failed.loadText.Text);
-		Assert.Equal("Startup", Application.loadedLevelName);
+		Assert.False(InitBuilt);
 		Assert.True(failed.supportButton.enabled);
 		Assert.False(failed.uiManager.blockInput);
 		Assert.False(failed.loadBar.gameObject.activeSelf);
@@ -47,7 +50,7 @@ public class StartupTests : Play
 		Launch();
 		RunUntilInit();
 		Assert.Contains("GC3 Startup Fail Count : 0", Lines);
-		Assert.Equal("Init", Application.loadedLevelName);
+		Assert.True(InitBuilt);
 	}
 
 	[Fact]
@@ -56,7 +59,7 @@ public class StartupTests : Play
 		Engine.LoadScene("Startup");
 		BulgeBar bar = GameObject.Find("LoadBar").GetComponent<BulgeBar>();
 		float last = -1f;
-		while (Application.loadedLevelName == "Startup")
+		while (!InitBuilt)
 		{
 			Engine.Step();
 			Assert.True(bar.currentValue >= last);

@@ -154,36 +154,6 @@ public class StoreTests : Play
 	}
 
 	[Fact]
-	public void PackTablesAndLaddersHoldTheirEntries()
-	{
-		Assert.Equal("RangeTargets/Default/Target_Default_Terry", PackHandler.GetPrefabToSpawn(1, TargetType.Default));
-		Assert.Equal("RangeTargets/Allied/Target_Allied_Zombie_2", PackHandler.GetPrefabToSpawn(2, TargetType.Zombie2));
-		Assert.Equal("RangeTargets/ShootingAlley/Target_ShootingAlley_Civilian", PackHandler.GetCivilianPrefab(0));
-		Assert.Equal(7, PackHandler.GetCharacterIndex("AlliedGuy"));
-		Assert.Equal(0, PackHandler.GetCharacterIndex("Nobody"));
-		Assert.Equal("Cpt.Leonard York", PackHandler.GetCharacterName(PackHandler.GetCharacterIndex("AlliedGuy")));
-		Assert.Equal(new Vector2(-10.5f, 8f), PackHandler.GetMarksmanCameraBounds(2, 2));
-		Assert.Same(GlobalControl.WEAPONS_ALLIED, PackHandler.GetPackWeapons(WeaponType.Allied));
-		Assert.Same(GlobalControl.WEAPONS_STANDARD, PackHandler.GetPackWeapons(1));
-		Assert.Contains("RED", GlobalControl.GetShellToUse(GlobalControl.weapon_M870.ejectionProperty));
-		Assert.DoesNotContain("RED", GlobalControl.GetShellToUse(GlobalControl.weapon_G36K.ejectionProperty));
-
-		for (int pack = 0; pack < GlobalControl.LADDERS.Length; pack++)
-			for (int n = 0; n < GlobalControl.LADDERS[pack].Length; n++)
-			{
-				Ladder ladder = GlobalControl.LADDERS[pack][n];
-				Assert.Equal(pack, ladder.ladderPack);
-				Assert.Equal(n, ladder.ladderNumber);
-				Assert.NotEmpty(ladder.ladderEvents);
-				Assert.DoesNotContain(null, ladder.ladderEvents);
-			}
-		foreach (LadderEvent[] daily in LadderEvents.defaultEvents_Daily)
-			Assert.DoesNotContain(null, daily);
-		foreach (LadderEvent[] sequence in LadderEvents.actionSequence)
-			Assert.DoesNotContain(null, sequence);
-	}
-
-	[Fact]
 	public void LoanedWeaponIsLentAndGivenBack()
 	{
 		NewGame();

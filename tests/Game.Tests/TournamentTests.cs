@@ -147,7 +147,7 @@ public class TournamentTests : Play, System.IDisposable
 		menu.CloseAlleyNotification();
 		Assert.False(menu.speechPopup.gameObject.activeSelf);
 
-		menu.ExitRangeEarly();
+		menu.StartCoroutine(menu.ExitRangeEarly());
 		Engine.RunSeconds(4f);
 		Tap("MapViewPrefab(Clone)/Packs/Pack_0");
 		Tap("MapViewPrefab(Clone)/Ladders/Ladder_0");

@@ -121,7 +121,8 @@ public class TutorialTests : Play, IDisposable
 		Assert.Equal("DAILY TRIALS", Title);
 		Tap(Dialogue + "DPW_1BTN_Main");
 		Assert.Equal("CONGRATULATIONS", Title);
-		Assert.True(Up(Dialogue + "DPW_BlueOverlay/DPW_CashIcon"));
+		// The text's cash marker gives way to the icon
+		Assert.DoesNotContain("$", menu.dpwText.Text);
 		Tap(Dialogue + "DPW_1BTN_Main");
 		Assert.Equal(25, Player.Instance.tutorialStage);
 		Assert.True(menu.drpPopup.gameObject.activeSelf);
@@ -152,18 +153,18 @@ public class TutorialTests : Play, IDisposable
 		Tap(Popup, 4f);
 		Assert.Equal(GameMode.Upgrades, GlobalControl.CURRENTGAMEMODE);
 		Assert.Equal("FULL METAL JACKET", menu.attributeName_SU.Text);
-		Assert.True(GameObject.Find("Button_BuyWithCash").GetComponent<HighlightButton>());
+		Assert.NotEmpty(GameObject.Find("Button_BuyWithCash").GetComponents<HighlightButton>());
 		Tap(Thin);
 		Assert.Equal(4500, Player.PrizeMoneyOwned);
 		Assert.Equal(9, Player.Instance.tutorialStage);
 		Assert.False(GlobalControl.UPGRADETUT);
-		Assert.True(GameObject.Find("TB_BackButton").GetComponent<HighlightButton>());
+		Assert.NotEmpty(GameObject.Find("TB_BackButton").GetComponents<HighlightButton>());
 		Assert.False(GlobalControl.UICOVERON);
 		Assert.True(next.enabled);
 	}
 
 	[Fact]
-	public void AFailedTrainingRollOffersTheBuyAgain()
+	public void AFailedTrainingRollIsPaidForAndOffersTheBuyAgain()
 	{
 		Showcase(10, 6000);
 		Assert.Equal("TIME FOR TRAINING", Title);
@@ -173,6 +174,8 @@ public class TutorialTests : Play, IDisposable
 		UnityEngine.Random.seed = Seed(false);
 		Tap(Thin);
 		Assert.Equal("TRAINING FAILED", menu.purchaseStatus_SU.Text);
+		Assert.Equal(5000, Player.PrizeMoneyOwned);
+		Assert.Equal(0, GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[1][0]);
 		Assert.True(menu.rangeTutorialPopupThin.gameObject.activeSelf);
 		Assert.False(GlobalControl.TUT_FAILCHECK);
 		Assert.Equal(10, Stage);

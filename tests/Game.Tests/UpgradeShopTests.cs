@@ -4,7 +4,7 @@ using Xunit;
 
 // The mechanic's simple upgrades screen on the starting G36K, opened from the menu's showcase as
 // the start command's script does: the sorted lists, the selected item's prices, buying with cash
-// and coins, the training's roll and a part's delivery.
+// and coins, the training's certificate and a part's delivery.
 public class UpgradeShopTests : Play, IDisposable
 {
 	MenuInterface menu;
@@ -94,7 +94,6 @@ public class UpgradeShopTests : Play, IDisposable
 		Assert.Equal(5, Player.CoinsOwned);
 		Assert.Equal(1, GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[G36K][0]);
 		Assert.True(menu.trainingPopup.gameObject.activeSelf);
-		Assert.True(menu.trainingPopUpCollider.activeSelf);
 		Assert.Equal("PURCHASED", Status);
 
 		menu.trainingCertBtn.Tap();
@@ -108,24 +107,6 @@ public class UpgradeShopTests : Play, IDisposable
 		Restart();
 		Scenes.GlobalControlObject();
 		Assert.Equal(1, GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[G36K][0]);
-	}
-
-	[Fact]
-	public void AFailedTrainingRollIsPaidForAndSetsTheFailCheck()
-	{
-		Shop(0, 100000);
-		GlobalControl.TUT_FAILCHECK = false;
-		UnityEngine.Random.seed = 7;
-		int tries = 0;
-		while (!GlobalControl.TUT_FAILCHECK && tries++ < 50)
-		{
-			int level = GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[G36K][0], money = Player.PrizeMoneyOwned;
-			menu.buyWithCashSU();
-			Assert.Equal(money - 1000, Player.PrizeMoneyOwned);
-			Assert.Equal(GlobalControl.TUT_FAILCHECK ? level : 1, GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[G36K][0]);
-		}
-		Assert.True(GlobalControl.TUT_FAILCHECK);
-		Assert.Equal("TRAINING FAILED", Status);
 	}
 
 	[Fact]
