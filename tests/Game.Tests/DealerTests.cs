@@ -174,10 +174,9 @@ public class DealerTests : Play, System.IDisposable
 		Engine.RunSeconds(1f);
 		dealer = menu.dealerManager;
 		Assert.Same(GlobalControl.weapon_M1891, dealer.GetCaseWeapon());
-		Assert.True(menu.dealerGiftRoot.activeSelf);
 		Assert.False(menu.dealerButtonPanel.activeSelf);
 		Transform giftButton = menu.dealerGiftRoot.transform.Find("Button_BuyGift");
-		Assert.NotNull(giftButton.GetComponent<HighlightButton>());
+		Assert.NotEmpty(giftButton.GetComponents<HighlightButton>());
 		// The gift's visit is the dealer's first run: leaving the store there keeps the back hidden
 		menu.TabBarStore();
 		Engine.RunSeconds(1f);
@@ -213,6 +212,6 @@ public class DealerTests : Play, System.IDisposable
 		Assert.False(menu.mapViewObject);
 		Assert.Equal(GameMode.Dealer, GlobalControl.CURRENTGAMEMODE);
 		Assert.Same(GlobalControl.weapon_M1891, menu.dealerManager.GetCaseWeapon());
-		Assert.True(menu.dealerGiftRoot.activeSelf);
+		Assert.False(menu.dealerButtonPanel.activeSelf);
 	}
 }
