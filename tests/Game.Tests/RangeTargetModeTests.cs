@@ -52,6 +52,12 @@ public class RangeTargetModeTests : Play, System.IDisposable
 	// The event of the default pack's ladder, picked on the map view, counted down
 	static void PlayEvent(int ladder, int eventIndex)
 	{
+		PickEvent(ladder, eventIndex);
+		StartOfRound();
+	}
+
+	static void PickEvent(int ladder, int eventIndex)
+	{
 		MenuInterface.selfReference.LaunchMapView();
 		Engine.RunSeconds(2f);
 		foreach (string button in new[] {"Ladders/Ladder_" + ladder, "Events/Event_" + eventIndex})
@@ -59,7 +65,6 @@ public class RangeTargetModeTests : Play, System.IDisposable
 			GameObject.Find("MapViewPrefab(Clone)/" + button).GetComponent<UIButton>().Tap();
 			Engine.RunSeconds(0.1f);
 		}
-		StartOfRound();
 	}
 
 	// Runs to the end of the countdown
@@ -240,13 +245,7 @@ public class RangeTargetModeTests : Play, System.IDisposable
 	{
 		Start(GlobalControl.weapon_G36K);
 		MenuInterface menu = MenuInterface.selfReference;
-		menu.LaunchMapView();
-		Engine.RunSeconds(2f);
-		foreach (string button in new[] {"Ladders/Ladder_1", "Events/Event_20"})
-		{
-			GameObject.Find("MapViewPrefab(Clone)/" + button).GetComponent<UIButton>().Tap();
-			Engine.RunSeconds(0.1f);
-		}
+		PickEvent(1, 20);
 		Engine.RunSeconds(3f);
 		Assert.StartsWith("Some targets shoot back", menu.rangeTutorialPopupHandler.bodyText.Text);
 		Assert.False(Range.rangeIsActive);
