@@ -16,11 +16,12 @@ public static class RangeScene
 		Resources.Supply("RangePrefabs/02_Allied/Prefab_AlliedRange", () => Range<SpawnedRangeHandler>("Prefab_AlliedRange"));
 		Resources.Supply("Guns/00_Free/RangeControl_G36K", () => Gun("G36K", 0.08f));
 		Resources.Supply("Guns/00_Free/RangeControl_DESERTEAGLE", () => Gun("DESERTEAGLE", 0.12f));
-		// The other weapons the Daily ladder lends and the competitions are shot with
-		foreach (string name in new[] {"MP5A3", "TMP", "P90", "M870", "Striker"})
+		// The other weapons the Daily ladders lend and the competitions are shot with
+		foreach (Weapon weapon in new[] {GlobalControl.weapon_MP5A3, GlobalControl.weapon_TMP, GlobalControl.weapon_P90, GlobalControl.weapon_M870, GlobalControl.weapon_Striker,
+			GlobalControl.weapon_M1911, GlobalControl.weapon_M3, GlobalControl.weapon_PPSH41, GlobalControl.weapon_M1GARAND, GlobalControl.weapon_M1918A2, GlobalControl.weapon_M1897})
 		{
-			string gun = name;
-			Resources.Supply("Guns/00_Free/RangeControl_" + gun, () => Gun(gun, 0.08f));
+			string gun = weapon.shortNameOfItem;
+			Resources.Supply("Guns/" + weapon.packPath + "/RangeControl_" + gun, () => Gun(gun, 0.08f));
 		}
 	}
 
@@ -105,7 +106,7 @@ public static class RangeScene
 	// clips and their event relay: the shot flashes the muzzle and ejects the case, the reload takes
 	// the magazine out, puts the new one in at 0.9 s and works the slide. The fire button covers the
 	// lower right of the screen, a square of 0.6 of its height (384 px of 1136 x 640).
-	static GameObject Gun(string shortName, float fireLength)
+	public static GameObject Gun(string shortName, float fireLength)
 	{
 		GameObject root = new GameObject("RangeControl_" + shortName) { tag = "Gun" };
 		for (int i = 0; i < 3; i++) root.AddComponent<AudioSource>();

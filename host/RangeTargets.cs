@@ -1,5 +1,5 @@
 // The range's prefabs, which the unwritten assets hold: the target sets of the events (RangePrefabs/Targets/...), the targets (RangeTargets/...) and the countdown panels (UI-Prefabs/RangeCountDown-*).
-// A target set of the Default pack's simple-range events puts the camera's place
+// A target set of the Default and Allied packs' simple-range events puts the camera's place
 // (SPAWNPOINT_StaticRangeCamera, a prefab part: Engine.PrefabParts) 1.6 m up at the shooting line,
 // looking down the range (+z), and eight spawn points on the camera's centre line from 8 to 22 m
 // away, so a shot at the middle of the screen meets whichever target is up (unless it moved
@@ -12,12 +12,17 @@ public static class RangeTargets
 	public static void Supply()
 	{
 		Engine.PrefabParts.Add("SPAWNPOINT_StaticRangeCamera");
-		foreach (Ladder ladder in GlobalControl.LADDERS[1])
-			foreach (LadderEvent rangeEvent in ladder.ladderEvents)
-				if (rangeEvent.rangeMode == GameMode.SimpleRange)
-					Resources.Supply("RangePrefabs/Targets/" + PackHandler.rangeLevels[1] + "/Static/Static_Targets_" + PackHandler.rangePrefix[1] + rangeEvent.eventRange, StaticTargets);
-		Resources.Supply(PackHandler.GetPrefabToSpawn(1, TargetType.Default), () => Target("Target_Default_Terry", TargetType.Default, 1.8f));
-		Resources.Supply(PackHandler.GetCivilianPrefab(1), () => Target("Target_Default_Civilian", TargetType.Civilian, 1.8f));
+		// The Default and Allied packs' sets and targets alike
+		for (int pack = 1; pack <= 2; pack++)
+		{
+			foreach (Ladder ladder in GlobalControl.LADDERS[pack])
+				foreach (LadderEvent rangeEvent in ladder.ladderEvents)
+					if (rangeEvent.rangeMode == GameMode.SimpleRange)
+						Resources.Supply("RangePrefabs/Targets/" + PackHandler.rangeLevels[pack] + "/Static/Static_Targets_" + PackHandler.rangePrefix[pack] + rangeEvent.eventRange, StaticTargets);
+			string target = "Target_" + PackHandler.rangePrefix[pack] + "_" + PackHandler.targetNames[pack], civilian = "Target_" + PackHandler.rangePrefix[pack] + "_Civilian";
+			Resources.Supply(PackHandler.GetPrefabToSpawn(pack, TargetType.Default), () => Target(target, TargetType.Default, 1.8f));
+			Resources.Supply(PackHandler.GetCivilianPrefab(pack), () => Target(civilian, TargetType.Civilian, 1.8f));
+		}
 		foreach (string step in new[] {"3", "2", "1", "Start"})
 		{
 			string name = "RangeCountDown-" + step;

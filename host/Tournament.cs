@@ -1,4 +1,4 @@
-// The tournaments' and the action ranges' prefabs, which the unwritten assets hold: the competitors' figures of the tournament popup (UI-Prefabs/Tournament/CCharacter_<name>), the Default pack's camera moves between its target sets (RangePrefabs/CameraAnimations/Default_CameraAnims) and the qualifier's circle target (RangeTargets/Target_Circle).
+// The tournaments' and the action ranges' prefabs, which the unwritten assets hold: the competitors' figures of the tournament popup (UI-Prefabs/Tournament/CCharacter_<name>), the Default and Allied packs' camera moves between their target sets (RangePrefabs/CameraAnimations/<pack>_CameraAnims) and the qualifier's circle target (RangeTargets/Target_Circle).
 using UnityEngine;
 
 public static class Tournament
@@ -12,7 +12,11 @@ public static class Tournament
 			string name = character;
 			Resources.Supply("UI-Prefabs/Tournament/CCharacter_" + name, () => Figure(name));
 		}
-		Resources.Supply("RangePrefabs/CameraAnimations/" + PackHandler.rangePrefix[1] + "_CameraAnims", CameraAnims);
+		for (int pack = 1; pack <= 2; pack++)
+		{
+			int ladderPack = pack;
+			Resources.Supply("RangePrefabs/CameraAnimations/" + PackHandler.rangePrefix[pack] + "_CameraAnims", () => CameraAnims(ladderPack));
+		}
 		Resources.Supply("RangeTargets/Target_Circle", Circle);
 	}
 
@@ -27,19 +31,19 @@ public static class Tournament
 	}
 
 	// The camera's move from one target set to the next, two seconds each, named
-	// "Default_08-Default_11": every step of the action sequences and of the competitions
-	static GameObject CameraAnims()
+	// "Default_08-Default_11": every step of the pack's action sequence and of its competitions
+	static GameObject CameraAnims(int pack)
 	{
-		GameObject holder = new GameObject("Default_CameraAnims");
+		GameObject holder = new GameObject(PackHandler.rangePrefix[pack] + "_CameraAnims");
 		Animation clips = holder.AddComponent<Animation>();
-		System.Collections.Generic.List<LadderEvent[]> sequences = new System.Collections.Generic.List<LadderEvent[]> {LadderEvents.actionSequence[1]};
-		foreach (Ladder ladder in GlobalControl.LADDERS[1])
+		System.Collections.Generic.List<LadderEvent[]> sequences = new System.Collections.Generic.List<LadderEvent[]> {LadderEvents.actionSequence[pack]};
+		foreach (Ladder ladder in GlobalControl.LADDERS[pack])
 			if (ladder.ladderNameShort == "Competition")
 				sequences.Add(ladder.ladderEvents);
 		foreach (LadderEvent[] sequence in sequences)
 			for (int i = 0; i + 1 < sequence.Length; i++)
 			{
-				string name = PackHandler.rangePrefix[1] + sequence[i].eventRange + "-" + PackHandler.rangePrefix[1] + sequence[i + 1].eventRange;
+				string name = PackHandler.rangePrefix[pack] + sequence[i].eventRange + "-" + PackHandler.rangePrefix[pack] + sequence[i + 1].eventRange;
 				if (clips[name] != null)
 					continue;
 				// The player runs to the next set: the running sound loops from the start and stops on arrival

@@ -1,4 +1,4 @@
-// The prefabs of the range's other modes, which the unwritten assets hold: the zombie ranges' path sets (RangePrefabs/Targets/<pack>/Zombie/...), zombies, scratches; the multi-target, marksman, nominated and wave target sets; the precision and nominated targets, the nominated sign; the marksman's rifles (Guns/00_Free/RangeControl_AWSM, _Vintorez) with their sway.
+// The prefabs of the range's other modes, which the unwritten assets hold: the zombie ranges' path sets (RangePrefabs/Targets/<pack>/Zombie/...), zombies, scratches; the multi-target, marksman, nominated and wave target sets; the precision and nominated targets, the nominated sign; the marksman's rifles (Guns/00_Free/RangeControl_AWSM, _Vintorez; Guns/02_Allied/RangeControl_M1891) with their sway.
 // A zombie path set holds the paths the zombies walk to the player (animation clips; the stand-in
 // samples no curves, so a zombie stands where it came on, at the player's feet) and a slow-down
 // at each path's jump (ZombieHandler.ChangeAnimSpeed). The marksman's and the multi-target's spawn
@@ -25,12 +25,13 @@ public static class ZombieRange
 		Resources.Supply("RangeTargets/Zombie_ScratchParent", () => new GameObject("Zombie_ScratchParent"));
 		Resources.Supply("RangeTargets/Zombie_Scratch", Scratch);
 		Resources.Supply("RangePrefabs/Targets/01_Default/Static/Static_Targets_Default_MultiTarget_1", () => Spawns("Static_Targets", 8, 8f, 2f, TargetType.Default, false));
-		Resources.Supply("RangePrefabs/Targets/01_Default/Static/Static_Targets_Default_Marksman_1", () => Spawns("Static_Targets", 8, 30f, 10f, TargetType.Precision, true));
+		for (int pack = 1; pack <= 2; pack++)
+			Resources.Supply("RangePrefabs/Targets/" + PackHandler.rangeLevels[pack] + "/Static/Static_Targets_" + PackHandler.rangePrefix[pack] + "_Marksman_1", () => Spawns("Static_Targets", 8, 30f, 10f, TargetType.Precision, true));
 		Resources.Supply("RangeTargets/Target_Precision", () => Target("Target_Precision", TargetType.Precision, Vector3.zero, new Vector3(0.6f, 1.8f, 0.05f)));
-		foreach (string rifle in new[] {"AWSM", "Vintorez"})
+		foreach (Weapon rifle in new[] {GlobalControl.weapon_AWSM, GlobalControl.weapon_Vintorez, GlobalControl.weapon_M1891})
 		{
-			string name = rifle;
-			Resources.Supply("Guns/00_Free/RangeControl_" + name, () => Rifle(name));
+			string name = rifle.shortNameOfItem;
+			Resources.Supply("Guns/" + rifle.packPath + "/RangeControl_" + name, () => Rifle(name));
 		}
 		foreach (string range in new[] {"_NomTarget_1", "_NomTarget_2"})
 			Resources.Supply("RangePrefabs/Targets/01_Default/Prefab_Targets_Default" + range, () => Tagged("Prefab_Targets", "TargetSpawn_Nom", TargetType.Nominated));
@@ -125,11 +126,10 @@ public static class ZombieRange
 		return parent;
 	}
 
-	// A marksman's rifle: the range gun's parts (as the G36K's) with its sway up and across
+	// A marksman's rifle: a range gun with its sway up and across
 	static GameObject Rifle(string name)
 	{
-		GameObject rifle = (GameObject)Object.Instantiate(Resources.Load("Guns/00_Free/RangeControl_G36K"));
-		rifle.name = "RangeControl_" + name;
+		GameObject rifle = RangeScene.Gun(name, 0.08f);
 		rifle.AddComponent<WeaponSway>().swayAxis = WeaponSway.SwayAxis.up;
 		rifle.AddComponent<WeaponSway>().swayAxis = WeaponSway.SwayAxis.right;
 		return rifle;
