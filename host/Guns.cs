@@ -20,6 +20,16 @@ public static class Guns
 		Resources.Supply("Guns/00_Free/SimControl_DESERTEAGLE", DesertEagle);
 		Resources.Supply("Guns/00_Free/SimControl_Striker", Striker);
 		Resources.Supply("Guns/00_Free/SimControl_P90", P90);
+		Resources.Supply("Guns/02_Allied/SimControl_M1911", () => Pistol("M1911"));
+		Plain(GlobalControl.weapon_MP5A3, ReceiverType.ClosedBolt, FireModes.Full);
+		Plain(GlobalControl.weapon_TMP, ReceiverType.ClosedBolt, FireModes.Full);
+		Plain(GlobalControl.weapon_Vintorez, ReceiverType.ClosedBolt, FireModes.Semi);
+		Plain(GlobalControl.weapon_M1GARAND, ReceiverType.ClosedBolt, FireModes.Semi);
+		Plain(GlobalControl.weapon_M3, ReceiverType.OpenBolt, FireModes.Full);
+		Plain(GlobalControl.weapon_PPSH41, ReceiverType.OpenBolt, FireModes.Full);
+		Plain(GlobalControl.weapon_M1918A2, ReceiverType.OpenBolt, FireModes.Full);
+		foreach (Weapon manual in new[] {GlobalControl.weapon_AWSM, GlobalControl.weapon_M1891, GlobalControl.weapon_M870, GlobalControl.weapon_M1897})
+			Plain(manual, ReceiverType.BoltActionRifle, FireModes.Semi);
 		foreach (string shell in new[] {"Shell_Rifle", "Shell_Pistol", "Shell_12G_RED"})
 		{
 			string name = shell;
@@ -92,12 +102,14 @@ public static class Guns
 		return weapon.gameObject;
 	}
 
+	static GameObject DesertEagle() { return Pistol("DESERTEAGLE"); }
+
 	// The semi-automatic pistol: single-action hammer with a half-cock, safety lever (off, on),
 	// slide with its release, magazine.
-	static GameObject DesertEagle()
+	static GameObject Pistol(string shortName)
 	{
 		Transform model;
-		SimWeaponManager weapon = Weapon("DESERTEAGLE", ReceiverType.Pistol, FireModes.Semi, out model);
+		SimWeaponManager weapon = Weapon(shortName, ReceiverType.Pistol, FireModes.Semi, out model);
 		Transform triggers = weapon.transform.Find("Triggers");
 		Transform slide = Slide(model, triggers, 0.06f, 0.05f, 0.06f);
 		Child(slide, "Z_SlideRelease", 0f, 0f);
@@ -115,8 +127,34 @@ public static class Guns
 			new SafetyFunctions(),
 			new SafetyFunctions {engagesSafety = true, locksSlide = true, locksHammer = true, decocks = true}};
 		Magazine(model, triggers, -0.08f, 0.1f);
-		Clips(model, "DESERTEAGLE", 0.12f);
+		Clips(model, shortName, 0.12f);
 		return weapon.gameObject;
+	}
+
+	// The other weapons: a magazine and the charging handle (an open bolt's stays back once
+	// pulled), or for a bolt-action rifle or pump shotgun the bolt or fore-end worked by hand
+	// after each shot, its lever down.
+	static void Plain(Weapon source, ReceiverType receiverType, FireModes fireMode)
+	{
+		string shortName = source.shortNameOfItem;
+		Resources.Supply("Guns/" + source.packPath + "/SimControl_" + shortName, () => {
+			Transform model;
+			SimWeaponManager weapon = Weapon(shortName, receiverType, fireMode, out model);
+			Transform triggers = weapon.transform.Find("Triggers");
+			Slide(model, triggers, 0.05f, 0.1f, 0.08f);
+			Magazine(model, triggers, -0.08f, -0.05f);
+			Clips(model, shortName, 0.1f);
+			// The shot chambers nothing: an open bolt takes its round with the shot, and a weapon
+			// worked by hand leaves its case in the chamber for the bolt or fore-end
+			if (receiverType == ReceiverType.OpenBolt)
+				Clip(model, shortName + "_Fire", 0.1f, Event(0f, "FlashMuzzle"), Event(0.025f, "EjectShell"));
+			if (receiverType == ReceiverType.BoltActionRifle)
+			{
+				weapon.slideClass.leverState = HingeState.Down;
+				Clip(model, shortName + "_Fire", 0.1f, Event(0f, "FlashMuzzle"));
+			}
+			return weapon.gameObject;
+		});
 	}
 
 	// The revolver: a drum of twelve chambers with its latch, a double-action hammer; the reload

@@ -91,6 +91,9 @@ public class LogicSlide : MonoBehaviour {
 		if (!dragging)
 			yield break;
 		dragging = false;
+		// An open bolt pulled back stays back, caught by the sear, until the trigger lets it go
+		if (boltExtended && _receiver.receiverType == ReceiverType.OpenBolt)
+			yield break;
 		// Pulled back over an empty magazine, a slide with a release stays held back
 		if (boltExtended && releaseLever && controller_weaponManager.GetAmmo() <= 0) {
 			HandleSlideRelease();

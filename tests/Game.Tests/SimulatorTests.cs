@@ -76,6 +76,39 @@ public class SimulatorTests : Play
 		Assert.True(GameObject.Find("PS_Muzzle").GetComponentsInChildren<ParticleSystem>()[0].isPlaying);
 	}
 
+	// A bolt action fires once a working of its bolt
+	[Fact]
+	public void TheBoltActionFiresOnceABolt()
+	{
+		Simulator(GlobalControl.weapon_AWSM);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Press("C_Trigger");
+		Press("C_Trigger");
+		Assert.Equal(1, weapon.shotsFired);
+		Assert.Equal(ChamberState.Fired, weapon.receiverProperties.chamberState);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Assert.Equal(ChamberState.Loaded, weapon.receiverProperties.chamberState);
+		Press("C_Trigger");
+		Assert.Equal(2, weapon.shotsFired);
+	}
+
+	// An open bolt fires only from the back, where it stays once pulled
+	[Fact]
+	public void TheOpenBoltFiresFromTheBack()
+	{
+		Simulator(GlobalControl.weapon_M3);
+		Press("C_Trigger");
+		Assert.Equal(0, weapon.shotsFired);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Assert.Equal(SlidePosition.Extended, weapon.slideClass.position);
+		Press("C_Trigger");
+		Assert.Equal(1, weapon.shotsFired);
+		Assert.Equal(29, weapon.GetAmmo());
+	}
+
 	[Fact]
 	public void TheSelectorGivesBurstFullAndSafe()
 	{
