@@ -17,7 +17,7 @@ public static class Guns
 	{
 		Engine.PrefabParts.UnionWith(Parts);
 		Resources.Supply("Guns/00_Free/SimControl_G36K", G36K);
-		Resources.Supply("Guns/00_Free/SimControl_DESERTEAGLE", DesertEagle);
+		Resources.Supply("Guns/00_Free/SimControl_DESERTEAGLE", () => Pistol("DESERTEAGLE"));
 		Resources.Supply("Guns/00_Free/SimControl_Striker", Striker);
 		Resources.Supply("Guns/00_Free/SimControl_P90", P90);
 		Resources.Supply("Guns/02_Allied/SimControl_M1911", () => Pistol("M1911"));
@@ -101,8 +101,6 @@ public static class Guns
 			Step("Drag the magazine down to reload.", TutorialStepType.Reload, false, true, null)};
 		return weapon.gameObject;
 	}
-
-	static GameObject DesertEagle() { return Pistol("DESERTEAGLE"); }
 
 	// The semi-automatic pistol: single-action hammer with a half-cock, safety lever (off, on),
 	// slide with its release, magazine.
