@@ -16,6 +16,8 @@ public class GameCircle : MonoBehaviour {
 	
 	void Start()
 	{
+		// A reload of the scene brings another copy: the kept one already holds the callbacks
+		if (instance != null && instance != this) { Destroy(this); return; }
 		instance = this;
 		
 		InitialiseGameCircle();
