@@ -16,6 +16,7 @@ public class TutorialCapacity : TutorialEvent {
 		// From the map view the full path is used: back to the showcase first, then into upgrades.
 		if (GlobalControl.CURRENTGAMEMODE == GameMode.MapView)
 		{
+			ignoreMap = false;
 			Init();
 			return true;
         }

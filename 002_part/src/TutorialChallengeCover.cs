@@ -5,8 +5,8 @@ using UnityEngine;
 public class TutorialChallengeCover : TutorialDisable
 {
     /// <summary>
-    /// Keeps the cover up until the tutorial reaches disableBeforeStep or this challenge has been
-    /// tried at least three times.
+    /// Keeps the cover up while the tutorial is before disableBeforeStep, and while this challenge
+    /// has used its three attempts (as the challenge results cover their try again).
     /// </summary>
     public override void CheckStatus()
     {

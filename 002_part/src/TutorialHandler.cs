@@ -114,12 +114,12 @@ public class TutorialHandler : MonoBehaviour
 	{
 		if(isInit == false) return;
 		
-		// Completes the current step first so its cleanup runs before the index jumps to the end.
-		EndTutorialEvent();
-		// Only the stage is written here; Player.Save is not called again, so persisting the jump
-		// depends on a later save.
+		// Completes the current step first so its cleanup runs before the index jumps to the end;
+		// no later step is checked, and the skipped tutorial is saved with the player.
+		if(tutorialEventIndex < tutorialEvents.Length) tutorialEvents[tutorialEventIndex].Complete();
 		tutorialEventIndex = tutorialEvents.Length;	
 		SaveTutorialStatus();
+		Player.Save();
 	}
 	
 	public virtual void SaveTutorialStatus()

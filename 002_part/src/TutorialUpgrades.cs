@@ -7,8 +7,8 @@ public class TutorialUpgrades : TutorialEvent {
 	int stepNo = 0;
 
 	/// <summary>
-	/// Set only on the showcase path and never reset, so later inits on the map also skip the
-	/// back-button step.
+	/// Set on the showcase path and cleared on the map path, so only a start in the showcase skips
+	/// the back-button step.
 	/// </summary>
 	bool ignoreMap = false;
 
@@ -24,6 +24,7 @@ public class TutorialUpgrades : TutorialEvent {
 		// straight to the upgrade button.
 		if(GlobalControl.CURRENTGAMEMODE == GameMode.MapView ){
 
+			ignoreMap = false;
 			Init();
 			return true;
 		}

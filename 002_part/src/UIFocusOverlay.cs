@@ -51,13 +51,13 @@ public class UIFocusOverlay : MonoBehaviour {
 		// This must be set before CalibrateCover, which may end the overlay at once if the tracked
 		// object is inactive.
 		disableOnColliderDisabled = isDis;
-	
-		CalibrateCover();
 		
 		// UICOVERON stays true until Finish clears it, which is done by destroying the overlay.
 		GlobalControl.UICOVERON = true;
 		
 		isInit = true;
+	
+		CalibrateCover();
 	}
 	
 	public virtual void Finish () {

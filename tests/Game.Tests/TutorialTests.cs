@@ -222,4 +222,31 @@ public class TutorialTests : Play, IDisposable
 		menu.TutorialCoverAllExcept(null);
 		Assert.True(challenge.enabled);
 	}
+
+	// A step the showcase started once, started again from the map view, begins at the tab bar's
+	// back button, the way to the showcase
+	[Theory]
+	[InlineData(8)]
+	[InlineData(10)]
+	public void AnUpgradesStepStartedAgainFromTheMapViewPointsBackToTheShowcase(int stage)
+	{
+		Showcase(stage, 6000);
+		menu.LaunchMapView();
+		Engine.RunSeconds(2f);
+		Tap(Dialogue + "DPW_1BTN_Main");
+		Assert.Equal("Tap back to go to the showcase.", menu.rangeTutorialPopupHandler.bodyText.Text);
+		Assert.NotEmpty(GameObject.Find("TB_BackButton").GetComponents<HighlightButton>());
+	}
+
+	// A skip ends the tutorial: the step after the current one does not start
+	[Fact]
+	public void ASkipStartsNoNextStep()
+	{
+		Showcase(7);
+		menu.tutorialHandler.SkipTutorial();
+		Engine.RunSeconds(1f);
+		Assert.False(Up("Pop-Ups/DialoguePopup"));
+		Assert.False(GlobalControl.UPGRADETUT);
+		Assert.Equal(25, Player.Instance.tutorialStage);
+	}
 }
