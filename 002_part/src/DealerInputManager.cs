@@ -176,6 +176,7 @@ public class DealerInputManager : MonoBehaviour
                 inputActionPerformed = InputAction.Began;
 				break;
 			case TouchPhase.Stationary:
+                inputActionPerformed = InputAction.Stationary;
 				break;
 			case TouchPhase.Moved:
                 inputActionPerformed = InputAction.Dragged;

@@ -46,7 +46,7 @@ public class ItemInfo : MonoBehaviour
 			}
 			else
 			{
-				if(markerPos < weaponEnd.localPosition.x)
+				if(markerPos > weaponEnd.localPosition.x)
 				{
 					weaponEnd = marker;
 					resetCentre = true;

@@ -209,6 +209,13 @@ public class Joystick : MonoBehaviour
 							
 							if(position.magnitude > 1)
 							position = position.normalized;
+
+							// Its lift lets the stick go back and frees it for the next finger
+							if(phase == TouchPhase.Ended || phase == TouchPhase.Canceled)
+							{
+								lastFingerId = -1;
+								position = Vector2.zero;
+							}
 						}
                     }
                 }
@@ -237,7 +244,7 @@ public class Joystick : MonoBehaviour
 				position = Vector2.zero;
 				displayPos = position;
 			}
-			else if(normalizeAfterDeadzone) position *= (position.magnitude-deadZone)/(1f-deadZone);
+			else if(normalizeAfterDeadzone) position = position.normalized*(position.magnitude-deadZone)/(1f-deadZone);
         }
 		
 		// Runs on every frame with no touch in the zone, not only on the frame the finger lifts.

@@ -90,6 +90,38 @@ public class ControlsTests : Play, System.IDisposable
 	}
 
 	[Fact]
+	public void TheStickLetsGoWhenItsFingerLiftsAndRescalesLinearlyPastItsDeadZone()
+	{
+		MenuInterface menu = Start();
+		menu.LaunchMapView();
+		Engine.RunSeconds(2f);
+		GameObject.Find("MapViewPrefab(Clone)/Ladders/Ladder_1").GetComponent<UIButton>().Tap();
+		GameObject.Find("MapViewPrefab(Clone)/Events/Event_0").GetComponent<UIButton>().Tap();
+		Engine.RunSeconds(9f);
+		Joystick stick = TouchControl.FindStick();
+
+		// A second finger comes from outside into the zone while the stick's own is pushed full
+		// right; the stick's finger lifts (the stand-in gives a frame's fingers one phase) and the
+		// other stays
+		Input.Touch(TouchPhase.Began, new Vector2(600f, 600f), new Vector2(200f, 200f));
+		Engine.Step();
+		Input.Touch(TouchPhase.Moved, new Vector2(100f, 100f), new Vector2(264f, 200f));
+		Engine.Step();
+		Assert.Equal(new Vector2(1f, 0f), stick.GetJoystickPosition());
+		Input.Touch(TouchPhase.Ended, new Vector2(100f, 100f), new Vector2(264f, 200f));
+		Engine.Step();
+		Touch(TouchPhase.Stationary, 100f, 100f, 3);
+		Assert.Equal(Vector2.zero, stick.GetJoystickPosition());
+		Engine.RunFrames(1);
+
+		// Past the dead zone the push is remapped to the full range: half out gives (0.5 - 0.05) / 0.95
+		stick.normalizeAfterDeadzone = true;
+		Touch(TouchPhase.Began, 200f, 200f);
+		Touch(TouchPhase.Moved, 232f, 200f);
+		Assert.Equal(0.45f / 0.95f, stick.GetJoystickPosition().x, 4);
+	}
+
+	[Fact]
 	public void TiltTurnsTheMarksmanViewAndKeepsTheScreenAwake()
 	{
 		Start().SetAccelerometer(1);

@@ -93,6 +93,17 @@ public class DealerTests : Play, System.IDisposable
 		Camera camera = GameObject.Find("DealerCamera").GetComponent<Camera>();
 		Assert.Equal(dealer.fullscreenFOV, camera.fieldOfView);
 
+		// A finger held still after its drag leaves the view where the drag took it
+		Input.Touch(500f, 300f, TouchPhase.Began);
+		Engine.Step();
+		Input.Touch(500f, 320f, TouchPhase.Moved);
+		Engine.Step();
+		for (int i = 0; i < 5; i++) { Input.Touch(500f, 320f, TouchPhase.Stationary); Engine.Step(); }
+		Assert.Equal(359f, camera.transform.parent.localEulerAngles.x, 2);
+		Input.Touch(500f, 320f, TouchPhase.Ended);
+		Engine.Step();
+		Engine.RunSeconds(0.5f);
+
 		Drag(500f, 300f, 0f, 200f);
 		Assert.Equal(352f, camera.transform.parent.localEulerAngles.x, 2);
 		Assert.Equal(dealer.fullscreenFOV + 8f * dealer.tiltWidening, camera.fieldOfView, 2);

@@ -167,4 +167,28 @@ public class ShowcaseTests : Play
 		for (int i = 4; i <= 6; i++) Touch(TouchPhase.Moved, Empty + new Vector2(30f * i, 0f));
 		Assert.Equal(yaw + 27f, Yaw, 2);
 	}
+
+	[Fact]
+	public void AWeaponsCentreLiesMidwayBetweenItsOutermostStartAndEndMarkers()
+	{
+		GameObject weapon = new GameObject("Weapon");
+		ItemInfo info = weapon.AddComponent<ItemInfo>();
+		info.weaponStart = Marker(weapon, "Start", -0.2f);
+		info.weaponEnd = Marker(weapon, "End", 0.2f);
+		info.AddMarker(Marker(weapon, "MuzzleEnd", 0.6f));
+		info.AddMarker(Marker(weapon, "StockStart", -0.4f));
+		// Markers within the outermost pair leave the centre
+		info.AddMarker(Marker(weapon, "GripEnd", 0f));
+		info.AddMarker(Marker(weapon, "RailStart", 0f));
+		Assert.True(info.CheckCentre());
+		Assert.Equal(0.1f, info.GetMyCentre().y, 4);
+	}
+
+	static Transform Marker(GameObject weapon, string name, float x)
+	{
+		Transform marker = new GameObject(name).transform;
+		marker.parent = weapon.transform;
+		marker.localPosition = new Vector3(x, 0f, 0f);
+		return marker;
+	}
 }
