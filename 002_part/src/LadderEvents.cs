@@ -1214,11 +1214,13 @@ public class LadderEvents {
 				
 				
 				// When the random index was already taken in this pass, the pick falls back to the
-				// pool entry at the loop position i instead of drawing again. That keeps the loop
-				// to one draw per slot and makes it deterministic for a given seed.
+				// pool entry at the loop position i, or the first one after it not yet taken,
+				// instead of drawing again. That keeps the loop to one draw per slot and makes it
+				// deterministic for a given seed.
 				if(is_used[rn] == 1) {
 					rn = i;
 				}
+				while(is_used[rn] == 1) rn = (rn + 1) % events.Length;
 				
 				// randomEvents is allocated once and reused by both passes, so the second pass
 				// overwrites the first pass's picks in place.

@@ -26,8 +26,11 @@ public class PaperTargetHandler : MonoBehaviour
 
     public virtual void Update()
     {
-        clothNormals = intCloth.normals;
-        clothVerts = intCloth.vertices;
+        if (intCloth != null)
+        {
+            clothNormals = intCloth.normals;
+            clothVerts = intCloth.vertices;
+        }
 
         if (intCloth != null) DropImpactForce();
         if (decals.Length > 0) MoveDecals();
@@ -193,6 +196,7 @@ public class PaperTargetHandler : MonoBehaviour
             for(int i = 0; i < decals.Length; i++)
             {
                 decals[i].parent = staticDecals;
+                decalActive[i] = false;
             }
         }
         nonPaperTarget.SetActive(false);

@@ -233,9 +233,9 @@ public class SideshowMechanismMotor : MonoBehaviour
 		if(pingPong && smoothReversal && (currentMotionLimit_positive - currentMotionLimit_negative) != 0)
 		{
 			float normalisedOffset = (currentOffset - currentMotionLimit_negative) / (currentMotionLimit_positive - currentMotionLimit_negative);
-			// A cosine ease across the range, so speed falls to zero at each limit. The mapping is
-			// mirrored: the negative limit gives the positive position and the other way round.
-			position = (Mathf.Cos(normalisedOffset * Mathf.PI) + 1) * 0.5f * (currentMotionLimit_positive - currentMotionLimit_negative) + currentMotionLimit_negative;
+			// A cosine ease across the range, so speed falls to zero at each limit; each limit
+			// gives its own position.
+			position = (1 - Mathf.Cos(normalisedOffset * Mathf.PI)) * 0.5f * (currentMotionLimit_positive - currentMotionLimit_negative) + currentMotionLimit_negative;
 			if(enableDebugLogging)
 				print("   normalisedOffset: " + normalisedOffset + "   smoothedOffset: " + position);
 		}

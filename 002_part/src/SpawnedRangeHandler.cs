@@ -464,9 +464,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 zombieTypeIndex += 1;
                 if (zombieTypeIndex > 2)
                     zombieTypeIndex = 0;
-                // totalHitPoints is accumulated from zombieMixMaxDamage after the type index has
-                // advanced, with a factor of 2 per zombie.
-                totalHitPoints += 2 * zombieMixMaxDamage[zombieTypeIndex];
+                // totalHitPoints adds up the health of each zombie's type.
+                totalHitPoints += zombieMixMaxDamage[zombieTargetSequence[i20]];
                 i20 += 1;
             }
             currentRangeSequence = zombieTargetSequence;

@@ -32,8 +32,7 @@ public class ZombieHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call appends every clip name again, so tmpZombieAnimations grows and the loop revisits
-    /// names already seen.
+    /// Each call lists the clip names afresh in tmpZombieAnimations, so each clip is visited once.
     /// </summary>
     public virtual void ChangeAnimSpeed(float animSpeed)
     {
@@ -43,6 +42,7 @@ public class ZombieHandler : MonoBehaviour
             currentAnimation = (Animation) GetComponent(typeof(Animation));
         }
 
+        tmpZombieAnimations = new UnityScript.Lang.Array();
         AnimationState animItem;
         IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(currentAnimation);
         while (enumerator.MoveNext())

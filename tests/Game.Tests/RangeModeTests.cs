@@ -154,6 +154,24 @@ public class RangeModeTests : Play, System.IDisposable
 		return targets;
 	}
 
+	// A mechanism's arm swinging smoothly between 0 and 60 degrees sets off from its start toward
+	// its positive limit
+	[Fact]
+	public void ASmoothSwingSetsOffFromItsStartTowardItsPositiveLimit()
+	{
+		SideshowMechanismMotor arm = new GameObject("Arm").AddComponent<SideshowMechanismMotor>();
+		arm.startOnSpawn = true;
+		arm.smoothReversal = true;
+		arm.motionLimit_negative = 0f;
+		arm.motionLimit_positive = 60f;
+		arm.speed = 30f;
+		Engine.RunSeconds(0.5f);
+		// 15 degrees along, eased: (1 - cos 45) / 2 of the way
+		Assert.InRange(arm.transform.localEulerAngles.z, 7f, 11f);
+		Engine.RunSeconds(1.5f);
+		Assert.InRange(arm.transform.localEulerAngles.z, 58f, 60.01f);
+	}
+
 	[Fact]
 	public void YesNoLeavesEveryThirdTargetAndDesignatedGoesInOrder()
 	{

@@ -107,12 +107,22 @@ public class RangeTargetModeTests : Play, System.IDisposable
 		Assert.Equal(15, Range.liveTargets.Length);
 		Assert.Equal(new[] {200, 250, 300}, new[] {Range.liveTargets[0].maxDamage, Range.liveTargets[1].maxDamage, Range.liveTargets[2].maxDamage});
 		Assert.Equal(TargetType.Zombie3, Range.liveTargets[2].targetType);
+		// The round's hit points are its zombies' health: 5 of each kind
+		Assert.Equal(5 * (200 + 250 + 300), Range.totalHitPoints);
 		Engine.RunSeconds(2.5f);
 		ZombieHandler runner = Range.zombieMovers[0].GetComponent<ZombieHandler>(), walker = Range.zombieMovers[1].GetComponent<ZombieHandler>();
 		Assert.True(Range.liveTargets[0].zombieRunner);
 		Assert.Equal(RangeEvent.zombieRunnerSpeed, runner.zombieAnimationSpeed);
 		Assert.False(Range.liveTargets[1].zombieRunner);
 		Assert.Equal(1.5f, walker.zombieAnimationSpeed);
+		// The path's jump slows the runner; the next speed change after it gives his speed back,
+		// the one after that slows him again
+		AnimationState path = Range.zombieMovers[0].Cast<AnimationState>().Single(state => state.enabled);
+		Assert.Equal(0.85f, path.speed);
+		runner.ChangeAnimSpeed(1f);
+		Assert.Equal(RangeEvent.zombieRunnerSpeed, path.speed);
+		runner.ChangeAnimSpeed(1f);
+		Assert.Equal(0.85f, path.speed);
 		// The timer runs beside the round's loop
 		string time = Label("TimeCountLabel");
 		Engine.RunFrames(5);
