@@ -164,6 +164,7 @@ public class CylinderLogic : MonoBehaviour
 			acceleration = Input.acceleration;
 			float num;
 			num = acceleration.x * 0.1f + deviceAcceleration * 0.9f;
+			deviceAcceleration = num;
 			if (((new Vector3(acceleration.x - num, acceleration.y - num, acceleration.z - num)).magnitude >= 2.2f || Input.GetKeyUp(KeyCode.R)) && cylinderOpen && pollForShake)
 			{
 				pollForShake = false;

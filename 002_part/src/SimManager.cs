@@ -898,9 +898,8 @@ public class SimManager : MonoBehaviour {
 
     public virtual IEnumerator RunTutorial (bool isEndless) {
         int step = GetTutorialStep(0);
-        // With no matching step the coroutine ends at once, and the tutorial text stays shown if a
-        // caller just enabled it.
-        if (step < 0) yield break;
+        // With no matching step the tutorial ends at once: the flag is cleared and the text hidden.
+        if (step < 0) { EndTutorial(); yield break; }
         bool isReversable = true;
 
         while (step >= 0) {

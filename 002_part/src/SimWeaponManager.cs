@@ -353,7 +353,7 @@ public class SimWeaponManager : MonoBehaviour
         ammoCurrent = x;
         // Going to zero or below triggers OnMagEmpty on every call, including repeated calls at
         // zero.
-        if (ammoCurrent <= 0)
+        if (ammoCurrent <= 0 && shellManager)
             shellManager.OnMagEmpty();
     }
 
@@ -469,9 +469,10 @@ public class SimWeaponManager : MonoBehaviour
                     controller_simManager.LockInput(false);
                 }
             }
-            shellManager.OnFeedComplete();
+            if (shellManager)
+                shellManager.OnFeedComplete();
 
-            if (ammoCurrent <= 0)
+            if (ammoCurrent <= 0 && shellManager)
                 shellManager.OnMagEmpty();
         }
         else
@@ -555,7 +556,7 @@ public class SimWeaponManager : MonoBehaviour
         if (slideClass.logicController)
             slideClass.logicController.OnBoltExtend();
 
-        if (fullCharge)
+        if (fullCharge && slideClass.logicController)
             slideClass.logicController.OnBoltReturn();
 
         if (standardSlide)
@@ -563,7 +564,7 @@ public class SimWeaponManager : MonoBehaviour
 
         // After a partial charge the standard slide takes the tutorial slide's position, so the
         // slide stays where the animation left it.
-        if (!fullCharge)
+        if (!fullCharge && standardSlide && tutorialSlide)
             standardSlide.transform.position = tutorialSlide.transform.position;
 
         if (tutorialSlide)
@@ -605,7 +606,8 @@ public class SimWeaponManager : MonoBehaviour
         // unchanged.
         if (stateToEject != ChamberState.Empty)
         {
-            shellManager.EjectShell(stateToEject);
+            if (shellManager)
+                shellManager.EjectShell(stateToEject);
             receiverProperties.chamberState = ChamberState.Empty;
         }
     }
@@ -710,7 +712,8 @@ public class SimWeaponManager : MonoBehaviour
             if (ammoCurrent > 0)
             {
                 receiverProperties.chamberState = ChamberState.Loaded;
-                shellManager.OnFeedComplete();
+                if (shellManager)
+                    shellManager.OnFeedComplete();
 
                 if (!useUnlimitedAmmo)
                     SetAmmo(ammoCurrent-1);

@@ -101,9 +101,9 @@ public class WeaponSway : MonoBehaviour
 		
 		while(j < weaponSwaysLength_Length)
 		{
-			// Stops at the first component that is already swaying, so components after it in the
-			// array are neither started nor stopped on this call.
-			if(weaponSwaysLength[j].swaying)
+			// A start stops at the first component that is already swaying, so components after it
+			// in the array are not started on this call; a stop clears every one.
+			if(weaponSwaysLength[j].swaying && sweigh && (!PlaybackHandler.PLAYBACK_isPlayback))
 			{
 				break;
 			}

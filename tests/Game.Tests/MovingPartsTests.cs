@@ -165,6 +165,26 @@ public class MovingPartsTests : Play
 		Assert.True(handler.gameObject);
 	}
 
+	// Sway lives only in the marksman range
+	[Fact]
+	public void WeaponSwayStopsWhenAskedTo()
+	{
+		GameMode mode = GlobalControl.CURRENTGAMEMODE;
+		GlobalControl.CURRENTGAMEMODE = GameMode.MarksmanRange;
+		WeaponSway sway = Make<WeaponSway>();
+		WeaponSway.InitSway();
+		WeaponSway.Sway(1f, 0.5f);
+		Engine.RunSeconds(0.5f);
+		Assert.NotEqual(Quaternion.identity, sway.transform.localRotation);
+		WeaponSway.Sway(false);
+		Engine.RunFrames(1);
+		Quaternion stopped = sway.transform.localRotation;
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(stopped, sway.transform.localRotation);
+		GlobalControl.CURRENTGAMEMODE = mode;
+		WeaponSway.weaponSways = null;
+	}
+
 	[Fact]
 	public void FpsCounterShowsTheFrameRate()
 	{

@@ -8,11 +8,13 @@ public class SimulatorTests : Play
 	MenuInterface menu;
 	SimWeaponManager weapon;
 
-	// The menu, its showcase with the weapon, and the simulator opened on it
-	void Simulator(Weapon gun, bool limitedAmmo = true)
+	// The menu, its showcase with the weapon (its prefab first changed by prepare, if given), and
+	// the simulator opened on it
+	void Simulator(Weapon gun, bool limitedAmmo = true, System.Action prepare = null)
 	{
 		Engine.LoadScene("Init");
 		Engine.RunSeconds(2f);
+		if (prepare != null) prepare();
 		menu = MenuInterface.selfReference;
 		gun.itemPurchased = true;
 		GlobalControl.SELFREFERENCE.EquipWeapon(gun);
@@ -22,6 +24,14 @@ public class SimulatorTests : Play
 		menu.SetSimLimitedAmmo(limitedAmmo ? 1 : 0);
 		Engine.RunFrames(2);
 		weapon = GameObject.FindWithTag("LocalControl").GetComponent<SimWeaponManager>();
+	}
+
+	// The weapon's prefab without some of its parts, as a weapon built without them
+	static SimWeaponManager Without(Weapon gun, params string[] parts)
+	{
+		GameObject prefab = (GameObject)Resources.Load("Guns/" + gun.packPath + "/SimControl_" + gun.shortNameOfItem);
+		foreach (string part in parts) prefab.transform.Find(gun.shortNameOfItem + "/" + part).name = "No" + part;
+		return prefab.GetComponent<SimWeaponManager>();
 	}
 
 	static Vector2 At(string part) { return Camera.main.WorldToScreenPoint(GameObject.Find(part).transform.position); }
@@ -107,6 +117,34 @@ public class SimulatorTests : Play
 		Press("C_Trigger");
 		Assert.Equal(1, weapon.shotsFired);
 		Assert.Equal(29, weapon.GetAmmo());
+	}
+
+	// Without case ports no cases show, but rounds still feed, fire and run out
+	[Fact]
+	public void AWeaponWithoutCasePortsFeedsAndEmpties()
+	{
+		Simulator(GlobalControl.weapon_G36K, true, () => Without(GlobalControl.weapon_G36K, "Z_AmmoEjection", "Z_AmmoFeed"));
+		weapon.SetAmmo(2);
+		Drag("Z_Slide", 60f, 0f);
+		Engine.RunSeconds(1f);
+		Assert.Equal(ChamberState.Loaded, weapon.receiverProperties.chamberState);
+		Press("C_Trigger");
+		Engine.RunSeconds(0.5f);
+		Assert.Equal(1, weapon.shotsFired);
+		Assert.Equal(0, weapon.GetAmmo());
+		Assert.Equal(ChamberState.Loaded, weapon.receiverProperties.chamberState);
+	}
+
+	// An open bolt with no slide part, held back, runs home on an empty magazine without firing
+	[Fact]
+	public void AnOpenBoltWithoutASlidePartRunsHomeOnAnEmptyMagazine()
+	{
+		Simulator(GlobalControl.weapon_M3, true, () => Without(GlobalControl.weapon_M3, "Z_SlideRoot").slideClass.position = SlidePosition.Extended);
+		weapon.SetAmmo(0);
+		Press("C_Trigger");
+		Engine.RunSeconds(1f);
+		Assert.Equal(0, weapon.shotsFired);
+		Assert.Equal(SlidePosition.Returned, weapon.slideClass.position);
 	}
 
 	[Fact]
