@@ -32,12 +32,10 @@ public class MapViewLadderButton : MonoBehaviour {
 		icon = (UIButton)bkg.layers[1].GetComponent(typeof(UIButton));
 		iconSel = (UIButton)bkg.layers[2].GetComponent(typeof(UIButton));
 		progressBar = (UIButton)bkg.layers[4].GetComponent(typeof(UIButton));
-		// The full bar width is captured before SetProgress(0) shrinks it, so later sizes scale
-		// from the original.
+		// The full bar width is captured before the bar is shrunk to no progress, so later sizes
+		// scale from the original.
 		progWidth = progressBar.width;
-		// Runs before isInit is set, so the guard in SetProgress returns early and the bar keeps
-		// its full width here.
-		SetProgress(0);
+		progressBar.SetSize(0f, progressBar.height);
 
 		goldPulse = transform.Find("GoldPulse").gameObject;
 		goldPulse.SetActive(false);

@@ -426,11 +426,12 @@ public partial class MenuInterface : MonoBehaviour
 
         #region Move Weapon Mastery to Accuracy
         // Mastery levels are appended after the operation speed sort. They stay at the end in
-        // bundle order, starting from the owned level.
+        // bundle order, starting from the owned level; a bundle marked -1 is not available and
+        // adds none, as in the bundle loop above.
         int masteryCount = ownershipArray[GlobalControl.upgradeBundle_Mastery.indexReference];
         int maCount = masteryCount;
 
-        for (; maCount < GlobalControl.upgradeBundle_Mastery.upgrades.Length; maCount++)
+        for (; maCount > -1 && maCount < GlobalControl.upgradeBundle_Mastery.upgrades.Length; maCount++)
         {
             tempAttribute = GlobalControl.upgradeBundle_Mastery.upgrades[maCount];
             sortingOpSpeedUpgrades.Add(tempAttribute);
@@ -612,9 +613,13 @@ public partial class MenuInterface : MonoBehaviour
         if (matchFound)
         {
             // Switching lists first, then hiding the icon at the old index, means the hidden icon
-            // belongs to the list just switched to.
+            // belongs to the list just switched to. While the training popup is open the toggle
+            // only closes it and the list stays, so the matched index is not applied to it.
             toggleSimpleSelection((int)matchedType);
-            activeIconList[activeIconIndex].SetActive(false);
+            if (activeUpgradeMode != matchedType)
+                return;
+            if (activeIconList[activeIconIndex])
+                activeIconList[activeIconIndex].SetActive(false);
             activeIconIndex = panelCount;
 
             if (debugDisplay)
@@ -703,10 +708,10 @@ public partial class MenuInterface : MonoBehaviour
     public virtual void DisplayPanelForMode(UpgradeList listType)
     {
         if (activeIconList != null && activeIconList.Length > 0
-            && activeIconIndex < activeIconList.Length)
+            && activeIconIndex < activeIconList.Length && activeIconList[activeIconIndex])
         {
-            // This bounds check protects the first call, before any list is active, and also empty
-            // lists.
+            // This check protects the first call, before any list is active, empty lists, and
+            // a slot left empty because its icon did not load.
             activeIconList[activeIconIndex].SetActive(false);
         }
 

@@ -134,10 +134,9 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
                 }
             }
 
-            // The step is initEzInterval + 1, while each inner loop covers only initEzInterval
-            // entries. With initEzInterval = 4, batches start at 0, 5 and 10, so indices 4, 9, 14
-            // and so on are never activated by this loop.
-            batchStart += initEzInterval + 1;
+            // The step equals the batch size, so the next batch starts at the first panel this
+            // one did not cover.
+            batchStart += initEzInterval;
         }
 
         // This runs only after every batch has been switched back off. The landing screen is

@@ -113,8 +113,8 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
                 while (true)
                 {
                     // Each full pass over the modes checks the game mode again and restarts at
-                    // index 0. The cycle therefore runs without end while in the menu, and an
-                    // empty array only yields frames through the mode check.
+                    // index 0. The cycle therefore runs without end while in the menu; an empty
+                    // array waits a frame before each check.
                     if (checkMode)
                     {
                         if (GlobalControl.CURRENTGAMEMODE != GameMode.Menu)
@@ -134,7 +134,10 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
                         return YieldDefault(3);
                     }
                     // The end of the array has been reached. The loop goes back to the top to
-                    // re-check the mode and wrap around.
+                    // re-check the mode and wrap around; with no modes at all it first waits a
+                    // frame and resumes at the start, where the mode is checked.
+                    if (modes.Length == 0)
+                        return YieldDefault(0);
                     checkMode = true;
                 }
                 // On leaving the menu, the plain weapon name is restored and the busy flag is
@@ -541,9 +544,9 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
                 progress = 0f;
                 // Progress is measured inside the current rank's band. For example, with
                 // thresholds of 100 at index currentRank - 1 and 300 at currentRank, and 250 total
-                // experience, progress is (250 - 100) / (300 - 100) = 0.75. At index 0 or 1 the
-                // band is taken to start from zero instead.
-                if (currentRank - 1 >= 1)
+                // experience, progress is (250 - 100) / (300 - 100) = 0.75. At index 0 the band
+                // starts from zero instead.
+                if (currentRank - 1 >= 0)
                 {
                     progress = (totalExperience - GlobalControl.RANKINCREMENTS[currentRank - 1]) / (GlobalControl.RANKINCREMENTS[currentRank] - GlobalControl.RANKINCREMENTS[currentRank - 1]);
                 }

@@ -111,6 +111,7 @@ public partial class MenuInterface : MonoBehaviour
 						bhj.dpwPurchaseObject.SetActive(false);
 						bhj.dpwPopup.gameObject.SetActive(false);
 						bhj.purchaseConfirmationPanel.gameObject.SetActive(false);
+						bhj.purchaseWeaponSimConfirmation.gameObject.SetActive(false);
 						bhj.simOptionsPopup.gameObject.SetActive(false);
 						bhj.attachPurchPopup.gameObject.SetActive(false);
 						bhj.loginSelectionPopup.gameObject.SetActive(false);

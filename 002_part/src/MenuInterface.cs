@@ -1621,7 +1621,9 @@ public partial class MenuInterface : MonoBehaviour
 		noUpgradesAvailable_SU.SetActive(false);
 		simpleUpgradesPlane.SetActive(true);
 		navArrowRoot_SU.SetActive(activeUpgradeList.Length > 1);
-		activeIconList[activeIconIndex].SetActive(true);
+		// A slot is empty where the item's icon did not load (CreateUpgradePanels)
+		if(activeIconList[activeIconIndex])
+			activeIconList[activeIconIndex].SetActive(true);
 		recommendedUpgrade_SU.Text = "UPGRADE " + (activeIconIndex + 1) + " OF " + activeUpgradeList.Length;
 		recommendedName_SU.Text = GlobalControl.ACTIVEWEAPON.nameOfItem.ToUpper();
 		recommendedType_SU.Text = increaseDetail_SU.Text;

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,9 @@ public class MenuTests : Play
 		Assert.True(menu.camera.enabled);
 		foreach (MonoBehaviour popup in new MonoBehaviour[] {menu.dpwPopup, menu.genericPopup, menu.levelUpPopup, menu.ammoBoxPanel, menu.speechPopup, menu.glpPopup, menu.trainingPopup})
 			Assert.False(popup.gameObject.activeSelf);
+		// The warm-up has switched every panel on for a while, so the popups Start hid have started
+		foreach (MonoBehaviour popup in new MonoBehaviour[] {menu.ammoBoxPanel, menu.attachPurchPopup, menu.screenShotConfirm})
+			Assert.True(popup.started, popup.name);
 		Assert.Same(AudioHandler.aBGMusic, AudioHandler.BGMAudioSource.clip);
 		Assert.True(AudioHandler.BGMAudioSource.isPlaying);
 	}
@@ -78,6 +82,28 @@ public class MenuTests : Play
 		Engine.RunSeconds(0.7f);
 		Assert.True(Screen("LandingUI").activeSelf);
 		Assert.False(Screen("ProfileUI").activeSelf);
+	}
+
+	// The tab bar's text cycle given no texts waits a frame at a time in the menu and ends with it
+	[Fact]
+	public void TabTextCycleWithNoTextsWaitsAFrameAtATime()
+	{
+		MenuUp();
+		GlobalControl.CURRENTGAMEMODE = GameMode.Menu;
+		IEnumerator cycle = menu.CycleTabText(new string[0]);
+		// Its first step comes back (a spinning one would not)
+		bool stepped = false;
+		Thread step = new Thread(() => stepped = cycle.MoveNext()) { IsBackground = true };
+		step.Start();
+		Assert.True(step.Join(2000) && stepped);
+		Assert.True(cycle.MoveNext());
+		Assert.True(menu.isCyclingTabText);
+
+		GlobalControl.CURRENTGAMEMODE = GameMode.Upgrades;
+		Assert.False(cycle.MoveNext());
+		Assert.False(menu.isCyclingTabText);
+		Assert.Equal(GlobalControl.ACTIVEWEAPON.nameOfItem, menu.tabBarWeaponName.Text);
+		GlobalControl.CURRENTGAMEMODE = GameMode.Menu;
 	}
 
 	[Fact]

@@ -139,4 +139,55 @@ public class UpgradeShopTests : Play, IDisposable
 		Scenes.GlobalControlObject();
 		Assert.Equal(1, magazine.itemPurchaseStatus[G36K]);
 	}
+
+	[Fact]
+	public void AWeaponWithoutTheMasteryBundleListsNoMasteryLevels()
+	{
+		Shop(0, 0);
+		Assert.Contains(GlobalControl.attributeUpgrade_Mastery1, menu.sortedOpSpeedUpgrades);
+		GlobalControl.ATTRIBUTEUPGRADEOWNERSHIP[G36K][GlobalControl.upgradeBundle_Mastery.indexReference] = -1;
+		menu.GenerateUpgradeList();
+		Assert.DoesNotContain(GlobalControl.attributeUpgrade_Mastery1, menu.sortedOpSpeedUpgrades);
+		Assert.DoesNotContain(GlobalControl.attributeUpgrade_Mastery2, menu.sortedOpSpeedUpgrades);
+	}
+
+	// An upgrade whose icon prefab does not load keeps an empty slot: it is shown all the same,
+	// and another category can be chosen from it
+	[Fact]
+	public void AnUpgradeWhoseIconDidNotLoadIsShownAndLeft()
+	{
+		const string icon = "Icons/AttachmentRibbon/AttachmentIcon-NativePlus_556_10";
+		Resources.Supply(icon, () => new Texture2D(1, 1));
+		try
+		{
+			Shop(0, 0);
+			menu.selectCapacitySU();
+			Assert.Null(menu.activeIconList[menu.activeIconIndex]);
+			Assert.Equal("40 ROUND MAGAZINE", menu.attributeName_SU.Text);
+			menu.selectDamageSU();
+			Assert.Equal("FULL METAL JACKET", menu.attributeName_SU.Text);
+		}
+		finally
+		{
+			Resources.Supply(icon, () => new GameObject(icon) { placeholder = true });
+		}
+	}
+
+	// While the training's certificate is up, showing an upgrade of another category only closes
+	// it: the selection stays on the training
+	[Fact]
+	public void AnUpgradeShownOverTheTrainingPopupOnlyClosesIt()
+	{
+		Shop(15, 0);
+		menu.coinsButton_SU.transform.Find("Button_BuyWithCoins").GetComponent<UIButton>().Tap();
+		Engine.RunFrames(2);
+		Assert.True(menu.trainingPopup.gameObject.activeSelf);
+		string shown = menu.attributeName_SU.Text;
+
+		menu.DisplaySimpleUpgradeItem(menu.sortedDpsUpgrades[1]);
+		Assert.False(menu.trainingPopup.gameObject.activeSelf);
+		Assert.Equal(UpgradeList.Accuracy, menu.activeUpgradeMode);
+		Assert.Equal(0, menu.activeIconIndex);
+		Assert.Equal(shown, menu.attributeName_SU.Text);
+	}
 }
