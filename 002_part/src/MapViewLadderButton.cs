@@ -32,15 +32,16 @@ public class MapViewLadderButton : MonoBehaviour {
 		icon = (UIButton)bkg.layers[1].GetComponent(typeof(UIButton));
 		iconSel = (UIButton)bkg.layers[2].GetComponent(typeof(UIButton));
 		progressBar = (UIButton)bkg.layers[4].GetComponent(typeof(UIButton));
-		// The full bar width is captured before the bar is shrunk to no progress, so later sizes
-		// scale from the original.
+		// The full bar width is captured before SetProgress(0) shrinks it, so later sizes scale
+		// from the original.
 		progWidth = progressBar.width;
-		progressBar.SetSize(0f, progressBar.height);
 
 		goldPulse = transform.Find("GoldPulse").gameObject;
 		goldPulse.SetActive(false);
 
 		isInit = true;
+		// Runs after isInit is set, so the guard in SetProgress lets the bar shrink to no progress.
+		SetProgress(0);
 	}
 
 	public virtual void SetSelected( bool setIsSelected ) {
