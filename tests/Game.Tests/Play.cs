@@ -22,6 +22,9 @@ public abstract class Play : IDisposable
 		PlayerPrefs.UseFile(null);
 		GameServer.ClockStart = null;
 		GameServer.Offline = false;
+		// A start of the program holds no lent weapon: a test that ends on a Marksman or Daily
+		// ladder leaves its loan in LoanedWeapon's statics
+		LoanedWeapon.isUsingLoanedWeapon = false;
 		Console.SetOut(log);
 		PastTutorial();
 	}
