@@ -33,6 +33,16 @@ public class ControlsTests : Play, System.IDisposable
 		for (int i = 0; i < frames; i++) { Input.Touch(x, y, phase); Engine.Step(); }
 	}
 
+	// The first event of the default pack's first ladder, through its countdown
+	static void FirstRound(MenuInterface menu)
+	{
+		menu.LaunchMapView();
+		Engine.RunSeconds(2f);
+		GameObject.Find("MapViewPrefab(Clone)/Ladders/Ladder_1").GetComponent<UIButton>().Tap();
+		GameObject.Find("MapViewPrefab(Clone)/Events/Event_0").GetComponent<UIButton>().Tap();
+		Engine.RunSeconds(9f);
+	}
+
 	// A scene of the range as the range spawns it, for a mode no host target set plays yet
 	static Transform Scene(GameMode mode, Ladder ladder)
 	{
@@ -51,11 +61,7 @@ public class ControlsTests : Play, System.IDisposable
 		MenuInterface menu = Start();
 		menu.SetSnipeSlider(1);
 		menu.SetInvertedYAxis(1);
-		menu.LaunchMapView();
-		Engine.RunSeconds(2f);
-		GameObject.Find("MapViewPrefab(Clone)/Ladders/Ladder_1").GetComponent<UIButton>().Tap();
-		GameObject.Find("MapViewPrefab(Clone)/Events/Event_0").GetComponent<UIButton>().Tap();
-		Engine.RunSeconds(9f);
+		FirstRound(menu);
 		Transform cam = Camera.main.transform;
 		Assert.True(cam.GetComponent<TouchControl>() && cam.GetComponent<SliderControl>());
 		Assert.False(cam.GetComponent<TiltControl>());
@@ -93,11 +99,7 @@ public class ControlsTests : Play, System.IDisposable
 	public void TheStickLetsGoWhenItsFingerLiftsAndRescalesLinearlyPastItsDeadZone()
 	{
 		MenuInterface menu = Start();
-		menu.LaunchMapView();
-		Engine.RunSeconds(2f);
-		GameObject.Find("MapViewPrefab(Clone)/Ladders/Ladder_1").GetComponent<UIButton>().Tap();
-		GameObject.Find("MapViewPrefab(Clone)/Events/Event_0").GetComponent<UIButton>().Tap();
-		Engine.RunSeconds(9f);
+		FirstRound(menu);
 		Joystick stick = TouchControl.FindStick();
 
 		// A second finger comes from outside into the zone while the stick's own is pushed full
