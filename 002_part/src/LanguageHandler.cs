@@ -120,9 +120,10 @@ public class LanguageHandler : MonoBehaviour
 		{
 			MonoBehaviour.print("LanguageHandler.ReadLanguageFile()");
 		}
-		// The table holds at most 450 rows; a longer file overflows the array and throws.
+		// The table holds at most 450 rows; a longer file overflows the array and throws, the file
+		// closed all the same.
 		LanguageHandler.languageText = new string[450];
-		StreamReader reader = new StreamReader("Assets/LanguageText.txt");
+		using StreamReader reader = new StreamReader("Assets/LanguageText.txt");
 		string line = null;
 		string[] fields = null;
 		int row = 0;

@@ -596,22 +596,22 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
         }
     }
 
-    // Shows the training popup's collider a frame after the popup (TrainingColliderGenerator)
+    // Shows the training popup's collider 0.75 seconds after the popup (TrainingColliderGenerator)
     public virtual System.Collections.IEnumerator TrainingCollider() {
         return new TrainingColliderGenerator(this).GetEnumerator();
     }
 
     [System.Serializable]
-    internal sealed class TrainingColliderGenerator : Boo.Lang.GenericGenerator<float> {
+    internal sealed class TrainingColliderGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal MenuInterface menu;
         public TrainingColliderGenerator(MenuInterface menu) {
             this.menu = menu;
         }
-        public override IEnumerator<float> GetEnumerator() {
+        public override IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
             return new Enumerator(menu);
         }
         [System.Serializable]
-        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator {
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
             internal MenuInterface menu;
             public Enumerator(MenuInterface menu) {
                 this.menu = menu;
@@ -619,9 +619,7 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
             public override bool MoveNext() {
                 switch (_state) {
                 case 0:
-                    // A float yielded to a Unity coroutine is not a timed wait. It pauses for one
-                    // frame, not 0.75 seconds.
-                    return Yield(2, 0.75f);
+                    return Yield(2, new UnityEngine.WaitForSeconds(0.75f));
                 case 2:
                     // The collider is shown only if the training popup is still open when the
                     // routine resumes.

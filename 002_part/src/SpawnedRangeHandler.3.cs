@@ -397,11 +397,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 							hostageLiveTargets[hostageSequenceProgress].TargetPopup(liveTargets[currentProgress].gameObject, hostageDefaultPosition);
 							hostageSequenceProgress++;
 							hostageTargetPopup = false;
+						} else {
+							// Turns headshot announcements back on for a popup without a hostage.
+							announceHeadshots = true;
 						}
-						
-						// Turns headshot announcements back on, after the hostage branch switched
-						// them off for this popup.
-						announceHeadshots = true;
 						
 						if(useMultiTargets){
 							if(multiTargetPopup == true) {

@@ -51,6 +51,8 @@ public class UIFocusOverlay : MonoBehaviour {
 		// This must be set before CalibrateCover, which may end the overlay at once if the tracked
 		// object is inactive.
 		disableOnColliderDisabled = isDis;
+		// No position yet, so the first calibration places the covers wherever the track stands.
+		trackPrevPos = new Vector3(float.NaN, float.NaN, float.NaN);
 		
 		// UICOVERON stays true until Finish clears it, which is done by destroying the overlay.
 		GlobalControl.UICOVERON = true;
