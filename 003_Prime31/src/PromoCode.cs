@@ -91,22 +91,22 @@ public class PromoCode : MonoBehaviour
 			return false;
 		}
 		ulong intToCheck = 3;
-		for(int char_value = 0; char_value < 10; char_value ++)
+		for(int charIndex = 0; charIndex < 10; charIndex ++)
 		{
-			object tableValue = valueTable[charArray[char_value].ToUpper()];
+			object tableValue = valueTable[charArray[charIndex].ToUpper()];
 			if(tableValue == null)
 			{
 				return false;
 			}
 			int charValue = (int)tableValue;
-			intToCheck += (ulong)charValue * PRIME * ((ulong)char_value + 3UL);
+			intToCheck += (ulong)charValue * PRIME * ((ulong)charIndex + 3UL);
 		}
 		UInt64 checkNumber = 0;
 		UInt64 placeValue = 100;
-		for(int char_value = 10; char_value < 13; char_value ++)
+		for(int charIndex = 10; charIndex < 13; charIndex ++)
 		{
 			int charValue;
-			bool parseSuccess = Int32.TryParse(charArray[char_value], out charValue);
+			bool parseSuccess = Int32.TryParse(charArray[charIndex], out charValue);
 			if(!parseSuccess)
 			{
 				return false;
