@@ -12,65 +12,65 @@ using Random = UnityEngine.Random;
 
 public partial class MenuInterface : MonoBehaviour
 {
-	// The animated range results screen (jf)
+	// The animated range results screen (AnimateResultScreenGenerator)
 	public virtual IEnumerator AnimateResultScreen()
 	{
-		return new jf(this).GetEnumerator();
+		return new AnimateResultScreenGenerator(this).GetEnumerator();
 	}
 
-	internal sealed partial class jf : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed partial class AnimateResultScreenGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal MenuInterface menu;
 
-		public jf(MenuInterface self_)
+		public AnimateResultScreenGenerator(MenuInterface self_)
 		{
 			menu = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new jg(menu);
+			return new AnimateResultScreenEnumerator(menu);
 		}
 
-		internal sealed partial class jg : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class AnimateResultScreenEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
-			internal StorageManager.RangeResult bem;
+			internal StorageManager.RangeResult rangeResult;
 
-			internal bool ben;
+			internal bool recordsPrizeMoney;
 
-			internal string beo;
+			internal string scoreResult;
 
-			internal float bep;
+			internal float perfectReloadRatio;
 
-			internal int beq;
+			internal int playerScore;
 
-			internal int ber;
+			internal int nextRankScore;
 
-			internal int bes;
+			internal int pendingExperience;
 
-			internal bool bet;
+			internal bool showChallengeTutorial;
 
-			internal GameObject beu;
+			internal GameObject challengeButton;
 
-			internal int bev;
+			internal int clearIndex;
 
-			internal float bew;
+			internal float pipInterval;
 
-			internal int bex;
+			internal int pipIndex;
 
-			internal bool bey;
+			internal bool failed;
 
-			internal string bez;
+			internal string stampResult;
 
-			internal int bfa;
+			internal int prizeIndex;
 
-			internal GameObject bfb;
+			internal GameObject nextButton;
 
-			internal MenuInterface bfc;
+			internal MenuInterface self;
 
-			public jg(MenuInterface self_)
+			public AnimateResultScreenEnumerator(MenuInterface self_)
 			{
-				bfc = self_;
+				self = self_;
 			}
 
 			/// <summary>
@@ -87,47 +87,47 @@ public partial class MenuInterface : MonoBehaviour
 				case 1:
 					return false;
 				case 2:
-					if (bfc.resultSkipper)
+					if (self.resultSkipper)
 						return false;
-					bex++;
+					pipIndex++;
 					return ContinuePips();
 				case 3:
-					if (bfc.resultSkipper)
+					if (self.resultSkipper)
 						return false;
 					AudioHandler.PlayUISound(AudioHandler.aUIResultBarSlide);
-					bfc.StartCoroutine_Auto(bfc.resultBulgeBar.LerpOverTime(1, bfc.sScorePercent * 0.01f));
-					bfc.StartCoroutine_Auto(bfc.LerpSpriteTextValue(bfc.resultScoreSlideLabel, 0,
-						bfc.sTotalScore, 1, false));
+					self.StartCoroutine_Auto(self.resultBulgeBar.LerpOverTime(1, self.sScorePercent * 0.01f));
+					self.StartCoroutine_Auto(self.LerpSpriteTextValue(self.resultScoreSlideLabel, 0,
+						self.sTotalScore, 1, false));
 					return Yield(4, new WaitForSeconds(1));
 				case 4:
-					if (bfc.resultSkipper)
+					if (self.resultSkipper)
 						return false;
-					bey = false;
-					if (bfc.sScoreResult == "Failed")
-						bey = true;
-					bez = bfc.sScoreResult;
-					if (bez == "Platinum")
-						bfc.starLevel = 4;
-					else if (bez == "Gold")
-						bfc.starLevel = 3;
-					else if (bez == "Silver")
-						bfc.starLevel = 2;
-					else if (bez == "Bronze")
-						bfc.starLevel = 1;
+					failed = false;
+					if (self.sScoreResult == "Failed")
+						failed = true;
+					stampResult = self.sScoreResult;
+					if (stampResult == "Platinum")
+						self.starLevel = 4;
+					else if (stampResult == "Gold")
+						self.starLevel = 3;
+					else if (stampResult == "Silver")
+						self.starLevel = 2;
+					else if (stampResult == "Bronze")
+						self.starLevel = 1;
 					else
 					{
-						bfc.resultStampFailed.Hide(false);
-						bfc.starLevel = 0;
+						self.resultStampFailed.Hide(false);
+						self.starLevel = 0;
 					}
 
 					AudioHandler.PlayUISound(AudioHandler.aUIResultStamp);
-					if (bfc.sScoreResult != "Failed")
+					if (self.sScoreResult != "Failed")
 					{
-						bfc.ToggleStarItems(bfc.starLevel.ToString());
-						bfc.StartCoroutine_Auto(bfc.AnimateStars(bfc.starLevel));
+						self.ToggleStarItems(self.starLevel.ToString());
+						self.StartCoroutine_Auto(self.AnimateStars(self.starLevel));
 					}
 
-					bfc.resultStampPanel.BringIn();
+					self.resultStampPanel.BringIn();
 					return Yield(5, new WaitForSeconds(0.4f));
 				case 5:
 					if (PlayerPrefs.GetInt("VO_Flawless", 0) == 1)
@@ -136,113 +136,113 @@ public partial class MenuInterface : MonoBehaviour
 					}
 					else
 					{
-						if (bfc.sScoreResult == "Platinum")
+						if (self.sScoreResult == "Platinum")
 						{
 							AudioHandler.LoadAnnounce(Announcement.Platinum);
 						}
 
-						if (bey)
+						if (failed)
 						{
 							AudioHandler.LoadAnnounce(Announcement.ChallengeFailed);
 						}
 					}
 
-					if (bfc.resultSkipper)
+					if (self.resultSkipper)
 						return false;
-					bfa = 0;
+					prizeIndex = 0;
 					return ContinuePrizes();
 				case 6:
-					if (bfc.resultSkipper)
+					if (self.resultSkipper)
 						return false;
-					bfa++;
+					prizeIndex++;
 					return ContinuePrizes();
 				case 7:
 					// The blocker is cleared only if no level-up popup is open at this point.
 					// Otherwise LEVELUPPENDING stays set.
-					if (!bfc.levelUpPopup.gameObject.activeSelf)
+					if (!self.levelUpPopup.gameObject.activeSelf)
 					{
-						bfc.resultPendingLevelUpBlocker.Hide(true);
+						self.resultPendingLevelUpBlocker.Hide(true);
 						GlobalControl.LEVELUPPENDING = false;
 					}
 
 					YieldDefault(1);
 					return false;
 				default:
-					bfc.completedEvent = true;
-					bfc.ResetResultScreen();
-					bfc.TabBarHideBack();
-					bfc.allStars.SetActive(true);
-					bfc.updateResultBar = true;
+					self.completedEvent = true;
+					self.ResetResultScreen();
+					self.TabBarHideBack();
+					self.allStars.SetActive(true);
+					self.updateResultBar = true;
 					// The next-rank label shows previousRank + 2, presumably so that a zero-based
 					// rank index is shown as the following rank counted from one.
-					bfc.resultNextLevel.Text = (Player.Instance.previousRank + 2).ToString();
-					bfc.resultProgressBar.SetValue(bfc.rankProgressBar.currentValue);
-					bfc.EnableUIListener(true);
-					bfc.resultSkipper = false;
-					bfc.resultPrizeAdded = false;
-					bem = null;
-					bem = GlobalControl.LASTRANGERESULT;
-					bfc.thisEvent = GlobalControl.CURRENTACTIVEEVENT;
-					bfc.thisLadder = GlobalControl.CURRENTACTIVELADDER;
-					bfc.resultScoreSlideLabel.Text = "0";
-					bfc.eventReward = bfc.CalculateEventReward(bem.scoreResult);
-					ben = true;
-					beo = bem.scoreResult;
-					if (beo == "Failed")
+					self.resultNextLevel.Text = (Player.Instance.previousRank + 2).ToString();
+					self.resultProgressBar.SetValue(self.rankProgressBar.currentValue);
+					self.EnableUIListener(true);
+					self.resultSkipper = false;
+					self.resultPrizeAdded = false;
+					rangeResult = null;
+					rangeResult = GlobalControl.LASTRANGERESULT;
+					self.thisEvent = GlobalControl.CURRENTACTIVEEVENT;
+					self.thisLadder = GlobalControl.CURRENTACTIVELADDER;
+					self.resultScoreSlideLabel.Text = "0";
+					self.eventReward = self.CalculateEventReward(rangeResult.scoreResult);
+					recordsPrizeMoney = true;
+					scoreResult = rangeResult.scoreResult;
+					if (scoreResult == "Failed")
 					{
 						// Failed, Bronze and Silver cap the event reward at 0, 300 and 600 and
-						// clear ben, so only higher results add prize money to the ladder event
+						// clear recordsPrizeMoney, so only higher results add prize money to the ladder event
 						// record.
-						bfc.eventReward = Mathf.Clamp(bfc.eventReward, 0, 0);
-						ben = false;
+						self.eventReward = Mathf.Clamp(self.eventReward, 0, 0);
+						recordsPrizeMoney = false;
 					}
-					else if (beo == "Bronze")
+					else if (scoreResult == "Bronze")
 					{
-						bfc.eventReward = Mathf.Clamp(bfc.eventReward, 0, 300);
-						ben = false;
+						self.eventReward = Mathf.Clamp(self.eventReward, 0, 300);
+						recordsPrizeMoney = false;
 					}
-					else if (beo == "Silver")
+					else if (scoreResult == "Silver")
 					{
-						bfc.eventReward = Mathf.Clamp(bfc.eventReward, 0, 600);
-						ben = false;
+						self.eventReward = Mathf.Clamp(self.eventReward, 0, 600);
+						recordsPrizeMoney = false;
 					}
 
 					// The perfect-reload ratio divides by totalReloads clamped to 1..100, so zero
 					// reloads gives 0 instead of a division by zero. For example, 6 perfect of 8
 					// gives 0.75, which becomes 19 prize and 75 experience.
-					bep = bem.perfectReloads / Mathf.Clamp((float) bem.totalReloads, 1f, 100f) * 1f;
-					bfc.sValues = new int[5];
-					bfc.sValues[0] = bfc.eventReward;
+					perfectReloadRatio = rangeResult.perfectReloads / Mathf.Clamp((float) rangeResult.totalReloads, 1f, 100f) * 1f;
+					self.sValues = new int[5];
+					self.sValues[0] = self.eventReward;
 					// Every prize slot is capped: reloads up to 25, bonus up to 50 (2 each),
 					// accuracy up to 50 (half the percent) and streak up to 50 (5 each). For
 					// example, 84% accuracy gives 42 and a streak of 7 gives 35.
-					bfc.sValues[1] = Mathf.Clamp(Mathf.RoundToInt(bep * 25), 0, 25);
-					bfc.sValues[2] = Mathf.Clamp(bem.BonusPoints * 2, 0, 50);
-					bfc.sValues[3] = (int) Mathf.Clamp(Mathf.Round(bem.AccuracyPercentage / 2), 0, 50);
-					bfc.sValues[4] = Mathf.Clamp(bem.LongestStreak * 5, 0, 50);
-					if (bfc.sValues[3] < 0)
-						bfc.sValues[3] = 0;
-					bfc.totalPrize = bfc.sValues[0] + bfc.sValues[1] + bfc.sValues[2] + bfc.sValues[3] +
-					                 bfc.sValues[4];
-					beq = Player.Instance.Score;
-					ber = GlobalControl.RANKINCREMENTS[Player.Instance.previousRank];
-					if (bfc.debugDisplay)
+					self.sValues[1] = Mathf.Clamp(Mathf.RoundToInt(perfectReloadRatio * 25), 0, 25);
+					self.sValues[2] = Mathf.Clamp(rangeResult.BonusPoints * 2, 0, 50);
+					self.sValues[3] = (int) Mathf.Clamp(Mathf.Round(rangeResult.AccuracyPercentage / 2), 0, 50);
+					self.sValues[4] = Mathf.Clamp(rangeResult.LongestStreak * 5, 0, 50);
+					if (self.sValues[3] < 0)
+						self.sValues[3] = 0;
+					self.totalPrize = self.sValues[0] + self.sValues[1] + self.sValues[2] + self.sValues[3] +
+					                 self.sValues[4];
+					playerScore = Player.Instance.Score;
+					nextRankScore = GlobalControl.RANKINCREMENTS[Player.Instance.previousRank];
+					if (self.debugDisplay)
 						Debug.Log(new StringBuilder().Append(" Checking for level up requirements, Score : ")
-							.Append(beq).Append(" + total Prize : ").Append(bfc.totalPrize)
-							.Append(" ||| Next rank Score is ").Append(ber).ToString());
-					bes = 0;
+							.Append(playerScore).Append(" + total Prize : ").Append(self.totalPrize)
+							.Append(" ||| Next rank Score is ").Append(nextRankScore).ToString());
+					pendingExperience = 0;
 					if (PlayerPrefs.HasKey("PendingExperience") && PlayerPrefs.GetInt("PendingExperience") != 0)
-						bes = PlayerPrefs.GetInt("PendingExperience");
+						pendingExperience = PlayerPrefs.GetInt("PendingExperience");
 					// A level-up is only flagged while a higher rank exists in RANKINCREMENTS.
 					// Pending experience counts toward the threshold because it is added to weapon
 					// experience in the same payout.
 					if (Player.Instance.previousRank + 1 <
 					    Extensions.get_length((System.Array) GlobalControl.RANKINCREMENTS))
 					{
-						if (Player.Instance.Score + bfc.totalPrize + bes >= ber)
+						if (Player.Instance.Score + self.totalPrize + pendingExperience >= nextRankScore)
 						{
 							GlobalControl.LEVELUPPENDING = true;
-							bfc.resultPendingLevelUpBlocker.Hide(false);
+							self.resultPendingLevelUpBlocker.Hide(false);
 						}
 					}
 					else
@@ -250,141 +250,141 @@ public partial class MenuInterface : MonoBehaviour
 						Debug.Log(" Skipping Rank up due to cap");
 					}
 
-					bfc.sExValues = new int[5];
-					bfc.sExValues[0] = 0;
-					bfc.sExValues[1] = Mathf.Clamp(Mathf.RoundToInt(bep * 100), 0, 100);
-					bfc.sExValues[2] = bem.BonusPoints;
-					bfc.sExValues[3] = (int) Mathf.Round(bem.AccuracyPercentage);
-					bfc.sExValues[4] = bem.LongestStreak;
-					if (bfc.sExValues[3] < 0)
-						bfc.sExValues[3] = 0;
+					self.sExValues = new int[5];
+					self.sExValues[0] = 0;
+					self.sExValues[1] = Mathf.Clamp(Mathf.RoundToInt(perfectReloadRatio * 100), 0, 100);
+					self.sExValues[2] = rangeResult.BonusPoints;
+					self.sExValues[3] = (int) Mathf.Round(rangeResult.AccuracyPercentage);
+					self.sExValues[4] = rangeResult.LongestStreak;
+					if (self.sExValues[3] < 0)
+						self.sExValues[3] = 0;
 					if (GlobalControl.CURRENTACTIVELADDER.ladderName == "Daily")
 					{
-						bfc.resultTextToggle.Text = "Bullseyes";
+						self.resultTextToggle.Text = "Bullseyes";
 						// On the Daily ladder the bonus slot pays 10 per bullseye and is not
 						// capped, replacing the capped bonus-point value set above. totalPrize was
 						// already summed before this line, so it does not include this change.
-						bfc.sValues[2] = bem.bullseyes * 10;
-						bfc.sExValues[2] = bem.bullseyes;
+						self.sValues[2] = rangeResult.bullseyes * 10;
+						self.sExValues[2] = rangeResult.bullseyes;
 					}
 					else
 					{
-						bfc.resultTextToggle.Text = "Headshots";
+						self.resultTextToggle.Text = "Headshots";
 					}
 
-					bfc.sCurrentScore = 0;
-					bfc.sTargetsHit = PlayerPrefs.GetInt("FinaliseScore.TargetsHit");
-					bfc.sNumberOfTargets = PlayerPrefs.GetInt("FinaliseScore.TargetsHit");
-					bfc.sTotalScore = bem.Score;
-					bfc.sTopScore = bem.topScore;
-					bfc.sScorePercent = bem.scorePercent;
-					bfc.sTopTargets = PlayerPrefs.GetInt("FinaliseScore.TotalTargets");
-					bfc.sScoreResult = bem.scoreResult;
+					self.sCurrentScore = 0;
+					self.sTargetsHit = PlayerPrefs.GetInt("FinaliseScore.TargetsHit");
+					self.sNumberOfTargets = PlayerPrefs.GetInt("FinaliseScore.TargetsHit");
+					self.sTotalScore = rangeResult.Score;
+					self.sTopScore = rangeResult.topScore;
+					self.sScorePercent = rangeResult.scorePercent;
+					self.sTopTargets = PlayerPrefs.GetInt("FinaliseScore.TotalTargets");
+					self.sScoreResult = rangeResult.scoreResult;
 					// Number of pips to show, scaled to 10 for a full hit rate. For example, 7
 					// hits of 10 targets gives 7.0, so pips drop while checkCurr is below 7. When
 					// TotalTargets is 0 the float division gives Infinity or NaN and is not
 					// guarded.
-					bfc.checkTarHits = bfc.sNumberOfTargets * 1f / (bfc.sTopTargets * 1f) * 10f;
-					bfc.checkAddPerPip = 1f;
-					bfc.checkCurr = 0;
-					bfc.challengeCover.SetActive(false);
+					self.checkTarHits = self.sNumberOfTargets * 1f / (self.sTopTargets * 1f) * 10f;
+					self.checkAddPerPip = 1f;
+					self.checkCurr = 0;
+					self.challengeCover.SetActive(false);
 					if (GlobalControl.CURRENTGAMEMODE == GameMode.SideshowRange &&
-					    bfc.tutorialHandler.IsTutorialEnded())
-						bfc.dailyRangeBlocker.SetActive(true);
+					    self.tutorialHandler.IsTutorialEnded())
+						self.dailyRangeBlocker.SetActive(true);
 					else
-						bfc.dailyRangeBlocker.SetActive(false);
-					bet = true;
-					bfc.sTotalTimeTaken = bem.Time;
-					bfc.sAverageTimeTaken = Mathf.RoundToInt(PlayerPrefs.GetFloat("FinaliseScore.TimeBonus"));
-					if (!(bfc.sAverageTimeTaken >= 0)) bfc.sAverageTimeTaken = 0;
-					bfc.sGotAchievements = false;
-					if (bfc.sScoreResult == "Failed")
+						self.dailyRangeBlocker.SetActive(false);
+					showChallengeTutorial = true;
+					self.sTotalTimeTaken = rangeResult.Time;
+					self.sAverageTimeTaken = Mathf.RoundToInt(PlayerPrefs.GetFloat("FinaliseScore.TimeBonus"));
+					if (!(self.sAverageTimeTaken >= 0)) self.sAverageTimeTaken = 0;
+					self.sGotAchievements = false;
+					if (self.sScoreResult == "Failed")
 					{
 						// A failed round loses the event reward from both the total and its
 						// display slot. The stat bonuses are still paid.
-						bfc.totalPrize = bfc.totalPrize - bfc.sValues[0];
-						bfc.sValues[0] = 0;
-						bfc.allStars.SetActive(false);
-						if (bfc.tutorialHandler.IsTutorialEnded())
-							bfc.challengeCover.SetActive(true);
-						bet = false;
+						self.totalPrize = self.totalPrize - self.sValues[0];
+						self.sValues[0] = 0;
+						self.allStars.SetActive(false);
+						if (self.tutorialHandler.IsTutorialEnded())
+							self.challengeCover.SetActive(true);
+						showChallengeTutorial = false;
 					}
 
-					if (LoanedWeapon.isUsingLoanedWeapon && bfc.tutorialHandler.IsTutorialEnded())
+					if (LoanedWeapon.isUsingLoanedWeapon && self.tutorialHandler.IsTutorialEnded())
 					{
-						bfc.dailyRangeBlocker.SetActive(true);
-						bet = false;
+						self.dailyRangeBlocker.SetActive(true);
+						showChallengeTutorial = false;
 					}
 
 					// The challenge tutorial popup appears only once, tracked by the extraData
-					// key. Failed runs and runs with a loaned weapon cleared bet, so they never
+					// key. Failed runs and runs with a loaned weapon cleared showChallengeTutorial, so they never
 					// show it.
-					if (bet && bfc.tutorialHandler.IsTutorialEnded() &&
+					if (showChallengeTutorial && self.tutorialHandler.IsTutorialEnded() &&
 					    !Player.Instance.extraData.ContainsKey("rangeResultChallengeTutShown"))
 					{
 						Debug.Log("SHOWING CHALLENG POPUPR");
 						Player.Instance.extraData["rangeResultChallengeTutShown"] = true;
 						GlobalControl.CHALLENGERANGERESULTPOPUPISUP = true;
-						bfc.ShowRangeTutorialPopup("You can send this as a challenge to your friends!",
+						self.ShowRangeTutorialPopup("You can send this as a challenge to your friends!",
 							new Vector3(500.31073f, -0.7397907f, 0), true, false, false, true);
-						beu = GameObject.Find(
+						challengeButton = GameObject.Find(
 							"UI-Master/RangeUI-AnimatedResults/ANR_Container/ANR_Container_Buttons/ANR_BTNPanel/BtnStandChallenge/Button_MyWep");
-						if (beu)
-							beu.AddComponent(typeof(HighlightButton));
+						if (challengeButton)
+							challengeButton.AddComponent(typeof(HighlightButton));
 					}
 					else
 					{
-						Debug.Log("NOT SHOWING IT" + bet + bfc.tutorialHandler.IsTutorialEnded() +
+						Debug.Log("NOT SHOWING IT" + showChallengeTutorial + self.tutorialHandler.IsTutorialEnded() +
 						          Player.Instance.extraData.ContainsKey("rangeResultChallengeTutShown") + "tff");
 					}
 
-					bfc.resultPrizeTotalInner.Text = "0";
-					bev = 0;
-					while (bev < Extensions.get_length((System.Array) bfc.sValues))
+					self.resultPrizeTotalInner.Text = "0";
+					clearIndex = 0;
+					while (clearIndex < Extensions.get_length((System.Array) self.sValues))
 					{
-						bfc.resultPrizeInner[bev].Text = "0";
-						bfc.resultPrizeInfo[bev].Text = "-";
-						bev++;
+						self.resultPrizeInner[clearIndex].Text = "0";
+						self.resultPrizeInfo[clearIndex].Text = "-";
+						clearIndex++;
 					}
 
-					bfc.resultBulgeBar.SetValue(0);
-					if (bfc.sScoreResult == "Failed")
+					self.resultBulgeBar.SetValue(0);
+					if (self.sScoreResult == "Failed")
 					{
 						AudioHandler.StopBGM();
 					}
 					else
 					{
-						bfc.StartCoroutine_Auto(
+						self.StartCoroutine_Auto(
 							AudioHandler.PlayBGMThenContinue(AudioHandler.aRRMusic, AudioHandler.aBGMusic));
 					}
 
-					bew = 0.15f;
-					bfc.StartCoroutine_Auto(bfc.LerpSpriteTextTime(bfc.resultTimeDisplay, 0, bfc.sTotalTimeTaken,
+					pipInterval = 0.15f;
+					self.StartCoroutine_Auto(self.LerpSpriteTextTime(self.resultTimeDisplay, 0, self.sTotalTimeTaken,
 						2));
-					bfc.StartCoroutine_Auto(bfc.LerpSpriteTextValue(bfc.resultTargetsHitA, 0, bfc.sTargetsHit, 1));
-					bfc.StartCoroutine_Auto(bfc.LerpSpriteTextValue(bfc.resultAvgTimeDisplay, 0,
-						(int) bfc.sAverageTimeTaken, 1, false));
-					bex = 0;
+					self.StartCoroutine_Auto(self.LerpSpriteTextValue(self.resultTargetsHitA, 0, self.sTargetsHit, 1));
+					self.StartCoroutine_Auto(self.LerpSpriteTextValue(self.resultAvgTimeDisplay, 0,
+						(int) self.sAverageTimeTaken, 1, false));
+					pipIndex = 0;
 					return ContinuePips();
 				}
 			}
 
 			/// <summary>
-			/// One pip drops every bew seconds until all pips are shown or the hit share is
-			/// reached. The final wait of 0.5 - bew keeps the step before the bar slide at a fixed
+			/// One pip drops every pipInterval seconds until all pips are shown or the hit share is
+			/// reached. The final wait of 0.5 - pipInterval keeps the step before the bar slide at a fixed
 			/// total.
 			/// </summary>
 			private bool ContinuePips()
 			{
-				if (bex < Extensions.get_length((System.Array) bfc.resultPips) && bfc.checkCurr < bfc.checkTarHits)
+				if (pipIndex < Extensions.get_length((System.Array) self.resultPips) && self.checkCurr < self.checkTarHits)
 				{
 					AudioHandler.PlayUISound(AudioHandler.aUIResultDropDown);
-					bfc.resultPips[bex].BringIn();
-					bfc.checkCurr = bfc.checkCurr + bfc.checkAddPerPip;
-					return Yield(2, new WaitForSeconds(bew));
+					self.resultPips[pipIndex].BringIn();
+					self.checkCurr = self.checkCurr + self.checkAddPerPip;
+					return Yield(2, new WaitForSeconds(pipInterval));
 				}
 
-				return Yield(3, new WaitForSeconds(0.5f - bew));
+				return Yield(3, new WaitForSeconds(0.5f - pipInterval));
 			}
 
 			/// <summary>
@@ -394,131 +394,131 @@ public partial class MenuInterface : MonoBehaviour
 			/// </summary>
 			private bool ContinuePrizes()
 			{
-				while (bfa < Extensions.get_length((System.Array) bfc.resultPrizeInner))
+				while (prizeIndex < Extensions.get_length((System.Array) self.resultPrizeInner))
 				{
-					bfc.StartCoroutine_Auto(bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeInner[bfa], 0, bfc.sValues[bfa], 0.4f));
-					if (bfa > 0)
+					self.StartCoroutine_Auto(self.ResultAddToScoreTotalOverTime(self.resultPrizeInner[prizeIndex], 0, self.sValues[prizeIndex], 0.4f));
+					if (prizeIndex > 0)
 					{
-						if (bfa == 3)
+						if (prizeIndex == 3)
 						{
-							bfc.StartCoroutine_Auto(bfc.LerpSpriteTextValue(bfc.resultPrizeInfo[bfa].spriteText, 0,
-								bfc.sExValues[bfa], 0.4f, true));
+							self.StartCoroutine_Auto(self.LerpSpriteTextValue(self.resultPrizeInfo[prizeIndex].spriteText, 0,
+								self.sExValues[prizeIndex], 0.4f, true));
 						}
-						else if (bfa == 1)
+						else if (prizeIndex == 1)
 						{
-							bfc.StartCoroutine_Auto(bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeInfo[bfa],
-								0, bfc.sExValues[bfa], 0.4f, true));
+							self.StartCoroutine_Auto(self.ResultAddToScoreTotalOverTime(self.resultPrizeInfo[prizeIndex],
+								0, self.sExValues[prizeIndex], 0.4f, true));
 						}
 						else
 						{
-							bfc.StartCoroutine_Auto(bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeInfo[bfa], 0, bfc.sExValues[bfa],
+							self.StartCoroutine_Auto(self.ResultAddToScoreTotalOverTime(self.resultPrizeInfo[prizeIndex], 0, self.sExValues[prizeIndex],
 								0.4f));
 						}
 					}
 
-					bfc.StartCoroutine_Auto(bfc.ResultAddToScoreTotalOverTime(bfc.resultPrizeTotalInner, bfc.sCurrentScore,
-						bfc.sValues[bfa], 0.4f));
-					bfc.sCurrentScore = bfc.sCurrentScore + bfc.sValues[bfa];
+					self.StartCoroutine_Auto(self.ResultAddToScoreTotalOverTime(self.resultPrizeTotalInner, self.sCurrentScore,
+						self.sValues[prizeIndex], 0.4f));
+					self.sCurrentScore = self.sCurrentScore + self.sValues[prizeIndex];
 					AudioHandler.PlayUISound(AudioHandler.aUIResultCashCount);
-					if (bfc.sValues[bfa] > 0)
+					if (self.sValues[prizeIndex] > 0)
 					{
 						return Yield(6, new WaitForSeconds(0.5f));
 					}
 
-					if (bfc.resultSkipper)
+					if (self.resultSkipper)
 						return false;
-					bfa++;
+					prizeIndex++;
 				}
 
 				// resultPrizeAdded guards against paying more than once if this point is reached
 				// again. It is reset only in the setup state.
-				if (!bfc.resultPrizeAdded)
+				if (!self.resultPrizeAdded)
 				{
-					bfc.resultPrizeAdded = true;
+					self.resultPrizeAdded = true;
 					// The money paid out is sCurrentScore, the animated sum of sValues, which can
 					// differ from totalPrize on the Daily ladder. Weapon experience and player
 					// progress use totalPrize.
-					Player.PrizeMoneyOwned = Player.PrizeMoneyOwned + bfc.sCurrentScore;
-					Player.Instance.prizeMoneyEarned = Player.Instance.prizeMoneyEarned + bfc.sCurrentScore;
-					if (bfc.debugDisplay)
-						Debug.Log(new StringBuilder().Append("Adding ").Append(bfc.sCurrentScore)
+					Player.PrizeMoneyOwned = Player.PrizeMoneyOwned + self.sCurrentScore;
+					Player.Instance.prizeMoneyEarned = Player.Instance.prizeMoneyEarned + self.sCurrentScore;
+					if (self.debugDisplay)
+						Debug.Log(new StringBuilder().Append("Adding ").Append(self.sCurrentScore)
 							.Append(" onto prize money to make ").Append(Player.PrizeMoneyOwned).ToString());
 					if (PlayerPrefs.HasKey("PendingExperience"))
 					{
 						if (PlayerPrefs.GetInt("PendingExperience") != 0)
 							Player.Instance.weaponExperience[GlobalControl.ACTIVEWEAPON.weaponID] =
 								Player.Instance.weaponExperience[GlobalControl.ACTIVEWEAPON.weaponID] +
-								(bfc.totalPrize + PlayerPrefs.GetInt("PendingExperience"));
+								(self.totalPrize + PlayerPrefs.GetInt("PendingExperience"));
 						else
 							Player.Instance.weaponExperience[GlobalControl.ACTIVEWEAPON.weaponID] =
 								Player.Instance.weaponExperience[GlobalControl.ACTIVEWEAPON.weaponID] +
-								bfc.totalPrize;
+								self.totalPrize;
 					}
 					else
 						Player.Instance.weaponExperience[GlobalControl.ACTIVEWEAPON.weaponID] =
-							Player.Instance.weaponExperience[GlobalControl.ACTIVEWEAPON.weaponID] + bfc.totalPrize;
-					if (bfc.debugDisplay)
+							Player.Instance.weaponExperience[GlobalControl.ACTIVEWEAPON.weaponID] + self.totalPrize;
+					if (self.debugDisplay)
 						Debug.Log("Prize Money earnt with current gun = " +
 						          Player.Instance.weaponExperience[GlobalControl.ACTIVEWEAPON.weaponID]);
-					if (ben)
-						Player.LadderEventScores[bfc.thisLadder.ladderPack][bfc.thisLadder.ladderNumber][
-								(int) bfc.thisEvent.eventListIndex].prizeMoneyReceived =
-							Player.LadderEventScores[bfc.thisLadder.ladderPack][bfc.thisLadder.ladderNumber][
-									(int) bfc.thisEvent.eventListIndex].prizeMoneyReceived +
-							bfc.prizeMoneyEarnt;
-					Player.Instance.UpdatePlayerProgress(bfc.totalPrize);
-					bfc.UpdateTabBar(false, true);
+					if (recordsPrizeMoney)
+						Player.LadderEventScores[self.thisLadder.ladderPack][self.thisLadder.ladderNumber][
+								(int) self.thisEvent.eventListIndex].prizeMoneyReceived =
+							Player.LadderEventScores[self.thisLadder.ladderPack][self.thisLadder.ladderNumber][
+									(int) self.thisEvent.eventListIndex].prizeMoneyReceived +
+							self.prizeMoneyEarnt;
+					Player.Instance.UpdatePlayerProgress(self.totalPrize);
+					self.UpdateTabBar(false, true);
 					Player.Save();
 					// The experience won climbs the rank on the results' bar, with the level-up
 					// popup when a rank is gained
-					bfc.StartCoroutine_Auto(bfc.CheckRank());
+					self.StartCoroutine_Auto(self.CheckRank());
 				}
 
 				AudioHandler.PlayUISound(AudioHandler.aUIResultEnd);
-				if (bfc.tutorialHandler.tutorialEventIndex < 18 && !GlobalControl.LEVELUPPENDING)
+				if (self.tutorialHandler.tutorialEventIndex < 18 && !GlobalControl.LEVELUPPENDING)
 				{
-					bfb = GameObject.Find("ANR_Container_Buttons/ANR_BTNPanel/Button_Next");
-					if (bfb && !bfb.GetComponent(typeof(HighlightButton)))
-						bfb.AddComponent(typeof(HighlightButton));
+					nextButton = GameObject.Find("ANR_Container_Buttons/ANR_BTNPanel/Button_Next");
+					if (nextButton && !nextButton.GetComponent(typeof(HighlightButton)))
+						nextButton.AddComponent(typeof(HighlightButton));
 				}
 
 				// Setting resultSkipper ends any later resumption of this coroutine.
 				// PendingExperience is zeroed because it has just been applied.
-				bfc.resultSkipper = true;
-				bfc.updateResultBar = false;
+				self.resultSkipper = true;
+				self.updateResultBar = false;
 				PlayerPrefs.SetInt("PendingExperience", 0);
 				return Yield(7, new WaitForSeconds(2));
 			}
 		}
 	}
 
-	// Validates the offers, then launches a sale weapon or an upgrade offer (jl)
+	// Validates the offers, then launches a sale weapon or an upgrade offer (ValidateOfferGenerator)
 	public virtual IEnumerator ValidateOffer()
 	{
-		return new jl(this).GetEnumerator();
+		return new ValidateOfferGenerator(this).GetEnumerator();
 	}
 
 	[Serializable]
-	internal sealed class jl : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class ValidateOfferGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal MenuInterface menu;
 
-		public jl(MenuInterface self_)
+		public ValidateOfferGenerator(MenuInterface self_)
 		{
 			menu = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new jm(menu);
+			return new ValidateOfferEnumerator(menu);
 		}
 
 		[Serializable]
-		internal sealed class jm : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class ValidateOfferEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal MenuInterface menu;
 
-			public jm(MenuInterface self_)
+			public ValidateOfferEnumerator(MenuInterface self_)
 			{
 				menu = self_;
 			}
@@ -553,33 +553,33 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
-	// The mechanic's upgrade offer once the tutorial is over (jn)
+	// The mechanic's upgrade offer once the tutorial is over (LaunchUpgradeOfferGenerator)
 	public virtual IEnumerator LaunchUpgradeOffer()
 	{
-		return new jn(this).GetEnumerator();
+		return new LaunchUpgradeOfferGenerator(this).GetEnumerator();
 	}
 
 	[Serializable]
-	internal sealed class jn : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class LaunchUpgradeOfferGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal MenuInterface menu;
 
-		public jn(MenuInterface self_)
+		public LaunchUpgradeOfferGenerator(MenuInterface self_)
 		{
 			menu = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new jo(menu);
+			return new LaunchUpgradeOfferEnumerator(menu);
 		}
 
 		[Serializable]
-		internal sealed class jo : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class LaunchUpgradeOfferEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal MenuInterface menu;
 
-			public jo(MenuInterface self_)
+			public LaunchUpgradeOfferEnumerator(MenuInterface self_)
 			{
 				menu = self_;
 			}
@@ -614,26 +614,26 @@ public partial class MenuInterface : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class jp : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class CollectAwardGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal MenuInterface menu;
 
-		public jp(MenuInterface self_)
+		public CollectAwardGenerator(MenuInterface self_)
 		{
 			menu = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new jq(menu);
+			return new CollectAwardEnumerator(menu);
 		}
 
 		[Serializable]
-		internal sealed class jq : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class CollectAwardEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal MenuInterface menu;
 
-			public jq(MenuInterface self_)
+			public CollectAwardEnumerator(MenuInterface self_)
 			{
 				menu = self_;
 			}
@@ -678,33 +678,33 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
-	// Photo mode's camera button: the capture after a moment, then the flash and the popup (jr)
+	// Photo mode's camera button: the capture after a moment, then the flash and the popup (TakeScreenshotGenerator)
 	public virtual IEnumerator TakeScreenshot()
 	{
-		return new jr(this).GetEnumerator();
+		return new TakeScreenshotGenerator(this).GetEnumerator();
 	}
 
 	[Serializable]
-	internal sealed class jr : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class TakeScreenshotGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal MenuInterface menu;
 
-		public jr(MenuInterface self_)
+		public TakeScreenshotGenerator(MenuInterface self_)
 		{
 			menu = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new js(menu);
+			return new TakeScreenshotEnumerator(menu);
 		}
 
 		[Serializable]
-		internal sealed class js : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class TakeScreenshotEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal MenuInterface menu;
 
-			public js(MenuInterface self_)
+			public TakeScreenshotEnumerator(MenuInterface self_)
 			{
 				menu = self_;
 			}
@@ -731,28 +731,28 @@ public partial class MenuInterface : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class jt : Boo.Lang.GenericGenerator<WaitForSeconds>
+	internal sealed class LaunchDealerGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
 	{
 		internal MenuInterface menu;
 
-		public jt(MenuInterface self_)
+		public LaunchDealerGenerator(MenuInterface self_)
 		{
 			menu = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new ju(menu);
+			return new LaunchDealerEnumerator(menu);
 		}
 
 		[Serializable]
-		internal sealed class ju : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class LaunchDealerEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal GameObject dealerObject;
 
 			internal MenuInterface menu;
 
-			public ju(MenuInterface self_)
+			public LaunchDealerEnumerator(MenuInterface self_)
 			{
 				menu = self_;
 			}

@@ -3398,10 +3398,10 @@ public partial class MenuInterface : MonoBehaviour
 		StartCoroutine_Auto(new TutorialItemBundleGenerator(this).GetEnumerator());
 	}
 
-	// Opens the dealer behind the fade (jt)
+	// Opens the dealer behind the fade (LaunchDealerGenerator)
 	public virtual void LaunchDealer()
 	{
-		StartCoroutine_Auto(new jt(this).GetEnumerator());
+		StartCoroutine_Auto(new LaunchDealerGenerator(this).GetEnumerator());
 	}
 
 	// The map view gives way to the dealer, as it does to the showcase (CloseMapViewForShowcase)
