@@ -6,9 +6,9 @@ using UnityEngine;
 
 public partial class MenuInterface : MonoBehaviour
 {
-	internal sealed partial class kz : GenericGenerator<object>
+	internal sealed partial class EarnDailyRewardGenerator : GenericGenerator<object>
 	{
-		internal sealed partial class la : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed partial class EarnDailyRewardEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			public override bool MoveNext()
 			{
@@ -17,72 +17,72 @@ public partial class MenuInterface : MonoBehaviour
 					case 1:
 						return false;
 					case 2:
-						bjp.ShowDailyRewardsPopup();
-						bjl = bjp.drpCollect.Length - 1;
+						self.ShowDailyRewardsPopup();
+						slot = self.drpCollect.Length - 1;
 						// Walks from the last slot down to 0; each slot is hidden first so exactly
 						// one of collect, fix or future is left visible.
-						while (bjl >= 0)
+						while (slot >= 0)
 						{
-							bjp.drpCollect[bjl].Hide(true);
-							bjp.drpFix[bjl].Hide(true);
-							bjp.drpFuture[bjl].Hide(true);
-							if (bjl == bjm)
+							self.drpCollect[slot].Hide(true);
+							self.drpFix[slot].Hide(true);
+							self.drpFuture[slot].Hide(true);
+							if (slot == stage)
 							{
-								bjp.drpCollect[bjl].Hide(false);
+								self.drpCollect[slot].Hide(false);
 							}
-							else if (bjl > bjm)
+							else if (slot > stage)
 							{
-								bjp.drpFuture[bjl].Hide(false);
+								self.drpFuture[slot].Hide(false);
 							}
-							if (bjl >= bjm)
+							if (slot >= stage)
 							{
-								// Today and later days show a weekday name; bjl - bjm is the day
-								// offset, so with bjm 2 slot 4 shows the weekday two days ahead.
-								bjp.drpHeader[bjl].Text = DateTime.Now.AddDays(bjl - bjm).ToString("dddd");
+								// Today and later days show a weekday name; slot - stage is the day
+								// offset, so with stage 2 slot 4 shows the weekday two days ahead.
+								self.drpHeader[slot].Text = DateTime.Now.AddDays(slot - stage).ToString("dddd");
 							}
 							else
 							{
-								bjp.drpHeader[bjl].Text = "COLLECTED";
+								self.drpHeader[slot].Text = "COLLECTED";
 							}
 							// Every slot but the last shows its win count; the last slot always
 							// shows the mystery drop instead.
-							if (bjl < bjp.drpCollect.Length - 1)
+							if (slot < self.drpCollect.Length - 1)
 							{
-								bjp.drpPrize[bjl].Text = string.Empty + bjp.drpWins[bjl];
+								self.drpPrize[slot].Text = string.Empty + self.drpWins[slot];
 							}
 							else
 							{
-								bjp.drpPrize[bjl].Text = "MYSTERY DROP";
+								self.drpPrize[slot].Text = "MYSTERY DROP";
 							}
-							bjl--;
+							slot--;
 						}
 						// Index 0 is excluded here, so a failed stage of 0 never swaps its future
 						// icon and the footer stays hidden.
-						if (bjn && bjo > 0 && bjo < bjp.drpFuture.Length)
+						if (failDay && failStage > 0 && failStage < self.drpFuture.Length)
 						{
-							bjp.drpFuture[bjo].Hide(true);
-							bjp.drpFix[bjo].Hide(false);
-							bjp.drpFooter.Hide(false);
+							self.drpFuture[failStage].Hide(true);
+							self.drpFix[failStage].Hide(false);
+							self.drpFooter.Hide(false);
 						}
 						else
 						{
-							bjp.drpFooter.Hide(true);
+							self.drpFooter.Hide(true);
 						}
 						YieldDefault(1);
 						return false;
 					default:
-						if (bjp.debugDisplay)
+						if (self.debugDisplay)
 						{
-							Debug.Log("----!!!! EARNING DAILY REWARD STAGE " + bjm + " !!!!----");
+							Debug.Log("----!!!! EARNING DAILY REWARD STAGE " + stage + " !!!!----");
 						}
 						// Advances the stage by one less than the stored value, clamped to 0..4,
 						// and saves it before the popup is drawn in state 2, which reads it back
 						// as the current day.
-						bjm = Mathf.Clamp(bjm - 1, 0, 4);
-						bjp.dailyClaimStage = bjm;
-						if (bjn)
+						stage = Mathf.Clamp(stage - 1, 0, 4);
+						self.dailyClaimStage = stage;
+						if (failDay)
 						{
-							bjp.dailyClaimFailStage = bjo;
+							self.dailyClaimFailStage = failStage;
 						}
 						return YieldDefault(2);
 				}
@@ -91,33 +91,33 @@ public partial class MenuInterface : MonoBehaviour
 
 	}
 
-	// Runs the alley tutorial once per player (lb)
+	// Runs the alley tutorial once per player (AlleyTutorialGenerator)
 	public virtual IEnumerator AlleyTutorial()
 	{
-		return new lb(this).GetEnumerator();
+		return new AlleyTutorialGenerator(this).GetEnumerator();
 	}
 
 	[Serializable]
-	internal sealed class lb : GenericGenerator<object>
+	internal sealed class AlleyTutorialGenerator : GenericGenerator<object>
 	{
 		internal MenuInterface owner;
 
-		public lb(MenuInterface self_)
+		public AlleyTutorialGenerator(MenuInterface self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new lc(owner);
+			return new AlleyTutorialEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class lc : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class AlleyTutorialEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal MenuInterface owner;
 
-			public lc(MenuInterface self_)
+			public AlleyTutorialEnumerator(MenuInterface self_)
 			{
 				owner = self_;
 			}
@@ -147,13 +147,13 @@ public partial class MenuInterface : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class ld : GenericGenerator<WaitForSeconds>
+	internal sealed class ShowTournamentPopupGenerator : GenericGenerator<WaitForSeconds>
 	{
 		internal bool progressMod;
 
 		internal MenuInterface owner;
 
-		public ld(bool progressMod, MenuInterface self_)
+		public ShowTournamentPopupGenerator(bool progressMod, MenuInterface self_)
 		{
 			this.progressMod = progressMod;
 			owner = self_;
@@ -161,11 +161,11 @@ public partial class MenuInterface : MonoBehaviour
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new le(progressMod, owner);
+			return new ShowTournamentPopupEnumerator(progressMod, owner);
 		}
 
 		[Serializable]
-		internal sealed class le : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class ShowTournamentPopupEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal string[] characters;
 
@@ -181,7 +181,7 @@ public partial class MenuInterface : MonoBehaviour
 
 			internal MenuInterface owner;
 
-			public le(bool progressMod, MenuInterface self_)
+			public ShowTournamentPopupEnumerator(bool progressMod, MenuInterface self_)
 			{
 				this.progressMod = progressMod;
 				owner = self_;
@@ -304,33 +304,33 @@ public partial class MenuInterface : MonoBehaviour
 
 	}
 
-	// The end-of-tournament popup; ends when tournEnder is set (lf)
+	// The end-of-tournament popup; ends when tournEnder is set (ShowEndingTournamentGenerator)
 	public virtual IEnumerator ShowEndingTournament()
 	{
-		return new lf(this).GetEnumerator();
+		return new ShowEndingTournamentGenerator(this).GetEnumerator();
 	}
 
 	[Serializable]
-	internal sealed class lf : GenericGenerator<object>
+	internal sealed class ShowEndingTournamentGenerator : GenericGenerator<object>
 	{
 		internal MenuInterface owner;
 
-		public lf(MenuInterface self_)
+		public ShowEndingTournamentGenerator(MenuInterface self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new lg(owner);
+			return new ShowEndingTournamentEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class lg : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed class ShowEndingTournamentEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			internal MenuInterface owner;
 
-			public lg(MenuInterface self_)
+			public ShowEndingTournamentEnumerator(MenuInterface self_)
 			{
 				owner = self_;
 			}

@@ -801,14 +801,14 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
-	// Brings in or dismisses a popup; storeItem gives the popup's icon (jv)
+	// Brings in or dismisses a popup; storeItem gives the popup's icon (HandlePopUpGenerator)
 	public virtual IEnumerator HandlePopUp(PanelType panelType, bool bringIn, StoreItem storeItem)
 	{
-		return new jv(panelType, bringIn, storeItem, this).GetEnumerator();
+		return new HandlePopUpGenerator(panelType, bringIn, storeItem, this).GetEnumerator();
 	}
 
 	[Serializable]
-	internal sealed partial class jv : Boo.Lang.GenericGenerator<object>
+	internal sealed partial class HandlePopUpGenerator : Boo.Lang.GenericGenerator<object>
 	{
 		internal PanelType panelType;
 
@@ -818,7 +818,7 @@ public partial class MenuInterface : MonoBehaviour
 
 		internal MenuInterface menu;
 
-		public jv(PanelType panelType, bool bringIn, StoreItem storeItem, MenuInterface self_)
+		public HandlePopUpGenerator(PanelType panelType, bool bringIn, StoreItem storeItem, MenuInterface self_)
 		{
 			this.panelType = panelType;
 			this.bringIn = bringIn;
@@ -828,66 +828,66 @@ public partial class MenuInterface : MonoBehaviour
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new jw(panelType, bringIn, storeItem, menu);
+			return new HandlePopUpEnumerator(panelType, bringIn, storeItem, menu);
 		}
 
 		[Serializable]
-		internal sealed partial class jw : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed partial class HandlePopUpEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, IEnumerator
 		{
-			internal UIBistateInteractivePanel bgm;
+			internal UIBistateInteractivePanel panel;
 
-			internal UIBistateInteractivePanel bgn;
+			internal UIBistateInteractivePanel background;
 
-			internal bool bgo;
+			internal bool loadIcon;
 
-			internal string bgp;
+			internal string iconPath;
 
-			internal Transform bgq;
+			internal Transform iconPlacement;
 
-			internal bool bgr;
+			internal bool showIconChildren;
 
-			internal TypeOfItem bgs;
+			internal TypeOfItem itemType;
 
-			internal string bgt;
+			internal string calibre;
 
-			internal WeaponType bgu;
+			internal WeaponType weaponType;
 
-			internal string[] bgv;
+			internal string[] nameParts;
 
-			internal AttributeUpgrade bgw;
+			internal AttributeUpgrade upgrade;
 
-			internal PanelType bgx;
+			internal PanelType panelTypeCase;
 
-			internal Transform bgy;
+			internal Transform child;
 
-			internal IEnumerator bgz;
+			internal IEnumerator oldIcons;
 
-			internal GameObject bha;
+			internal GameObject icon;
 
-			internal IEnumerator bhb;
+			internal IEnumerator iconChildren;
 
-			internal TypeOfItem bhc;
+			internal TypeOfItem badgeItemType;
 
-			internal Attachment bhd;
+			internal Attachment attachment;
 
-			internal Transform bhe;
+			internal Transform plusBadge;
 
-			internal AttributeUpgrade bhf;
+			internal AttributeUpgrade badgeUpgrade;
 
-			internal PanelType bhg;
+			internal PanelType panelType;
 
-			internal bool bhh;
+			internal bool bringIn;
 
-			internal StoreItem bhi;
+			internal StoreItem storeItem;
 
-			internal MenuInterface bhj;
+			internal MenuInterface self;
 
-			public jw(PanelType panelType, bool bringIn, StoreItem storeItem, MenuInterface self_)
+			public HandlePopUpEnumerator(PanelType panelType, bool bringIn, StoreItem storeItem, MenuInterface self_)
 			{
-				bhg = panelType;
-				bhh = bringIn;
-				bhi = storeItem;
-				bhj = self_;
+				this.panelType = panelType;
+				this.bringIn = bringIn;
+				this.storeItem = storeItem;
+				self = self_;
 			}
 		}
 	}

@@ -8,14 +8,14 @@ using UnityScript.Lang;
 
 public partial class MenuInterface : MonoBehaviour
 {
-	internal sealed partial class jv : GenericGenerator<object>
+	internal sealed partial class HandlePopUpGenerator : GenericGenerator<object>
 	{
-		internal sealed partial class jw : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed partial class HandlePopUpEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			/// <summary>
-			/// Popup state machine. Entering with bhh false dismisses panel bhg, and its background
-			/// if any, then finishes. Entering with bhh true hides every other popup, picks the
-			/// panel for bhg, and activates it if it is inactive. In that case it waits one frame
+			/// Popup state machine. Entering with bringIn false dismisses panel panelType, and its background
+			/// if any, then finishes. Entering with bringIn true hides every other popup, picks the
+			/// panel for panelType, and activates it if it is inactive. In that case it waits one frame
 			/// before the icon load and BringIn run in state 2. An already active panel finishes
 			/// without being brought in again.
 			/// </summary>
@@ -27,300 +27,300 @@ public partial class MenuInterface : MonoBehaviour
 				}
 				if (_state != 2)
 				{
-					GlobalControl.popUpActive = bhh;
-					bgm = null;
-					bgn = null;
-					bgo = false;
-					bgp = null;
-					bgq = null;
-					bgr = false;
-					if (bhh)
+					GlobalControl.popUpActive = bringIn;
+					panel = null;
+					background = null;
+					loadIcon = false;
+					iconPath = null;
+					iconPlacement = null;
+					showIconChildren = false;
+					if (bringIn)
 					{
-						bhj.activePopUp = bhg;
-						if ((bool)bhj.showcaseHandler && GlobalControl.SHOWCASEMODE == ShowcaseMode.Animated)
+						self.activePopUp = panelType;
+						if ((bool)self.showcaseHandler && GlobalControl.SHOWCASEMODE == ShowcaseMode.Animated)
 						{
-							bhj.showcaseHandler.ReturnToPreviousMode();
+							self.showcaseHandler.ReturnToPreviousMode();
 						}
 					}
-					bgs = bhi.typeOfItem;
-					if (bgs == TypeOfItem.UpgradeAttachment)
+					itemType = storeItem.typeOfItem;
+					if (itemType == TypeOfItem.UpgradeAttachment)
 					{
-						bgp = "Icons/UpgradeRibbon/UpgradeIcon-" + bhi.shortNameOfItem;
-						bgo = true;
+						iconPath = "Icons/UpgradeRibbon/UpgradeIcon-" + storeItem.shortNameOfItem;
+						loadIcon = true;
 					}
-					else if (bgs == TypeOfItem.Attachment)
+					else if (itemType == TypeOfItem.Attachment)
 					{
-						if (bhi.shortNameOfItem.Contains("NativeMag"))
+						if (storeItem.shortNameOfItem.Contains("NativeMag"))
 						{
-							// If the weapon type matches none of the branches below, bgt stays
+							// If the weapon type matches none of the branches below, calibre stays
 							// null and the path gets an empty calibre part.
-							bgt = null;
-							bgu = GlobalControl.ACTIVEWEAPON.weaponType;
-							if (bgu == WeaponType.Assault || bgu == WeaponType.Heavy || bgu == WeaponType.Rifle || bgu == WeaponType.Battle)
+							calibre = null;
+							weaponType = GlobalControl.ACTIVEWEAPON.weaponType;
+							if (weaponType == WeaponType.Assault || weaponType == WeaponType.Heavy || weaponType == WeaponType.Rifle || weaponType == WeaponType.Battle)
 							{
-								bgt = "556";
+								calibre = "556";
 							}
-							else if (bgu == WeaponType.SMG || bgu == WeaponType.Pistol)
+							else if (weaponType == WeaponType.SMG || weaponType == WeaponType.Pistol)
 							{
-								bgt = "9x19";
+								calibre = "9x19";
 							}
-							else if (bgu == WeaponType.Shotgun)
+							else if (weaponType == WeaponType.Shotgun)
 							{
-								bgt = "12G";
+								calibre = "12G";
 							}
 							// Splits on the character at index 8 of "NativeMag", which is 'g'. The
 							// short name must contain text after "NativeMag", because the part
 							// after the split is used as the size suffix of the icon path.
-							bgv = bhi.shortNameOfItem.Split("NativeMag"[8]);
-							bgp = "Icons/AttachmentRibbon/AttachmentIcon-NativePlus_" + bgt + "_" + bgv[1];
-							bgo = true;
+							nameParts = storeItem.shortNameOfItem.Split("NativeMag"[8]);
+							iconPath = "Icons/AttachmentRibbon/AttachmentIcon-NativePlus_" + calibre + "_" + nameParts[1];
+							loadIcon = true;
 						}
 						else
 						{
-							bgp = "Icons/AttachmentRibbon/AttachmentIcon-" + bhi.shortNameOfItem;
-							bgo = true;
+							iconPath = "Icons/AttachmentRibbon/AttachmentIcon-" + storeItem.shortNameOfItem;
+							loadIcon = true;
 						}
 					}
-					else if (bgs == TypeOfItem.AttributeUpgrade)
+					else if (itemType == TypeOfItem.AttributeUpgrade)
 					{
-						bgw = bhi as AttributeUpgrade;
-						if (bgw.upgradeType == UpgradeType.AmmunitionType)
+						upgrade = storeItem as AttributeUpgrade;
+						if (upgrade.upgradeType == UpgradeType.AmmunitionType)
 						{
-							bgp = "Icons/UpgradeRibbon/UpgradeIcon-Ammo_" + bhi.shortNameOfItem;
-							bgo = true;
+							iconPath = "Icons/UpgradeRibbon/UpgradeIcon-Ammo_" + storeItem.shortNameOfItem;
+							loadIcon = true;
 						}
 					}
 					// In Upgrades mode no icon is ever loaded into the popup, whatever the item
 					// type.
 					if (GlobalControl.CURRENTGAMEMODE == GameMode.Upgrades)
 					{
-						bgo = false;
-						bgr = false;
+						loadIcon = false;
+						showIconChildren = false;
 					}
 					// Every popup is switched off first, so only the one chosen below can be
 					// visible.
-					if (bhh)
+					if (bringIn)
 					{
-						bhj.ammoBoxPanel.gameObject.SetActive(false);
-						bhj.achievementPanel.gameObject.SetActive(false);
-						bhj.screenshotPopup.gameObject.SetActive(false);
-						bhj.screenShotConfirm.gameObject.SetActive(false);
-						bhj.inviteFriendPanel.gameObject.SetActive(false);
-						bhj.genericPopup.gameObject.SetActive(false);
-						bhj.dealerPurchPopup.gameObject.SetActive(false);
-						bhj.dpwPurchaseObject.SetActive(false);
-						bhj.dpwPopup.gameObject.SetActive(false);
-						bhj.purchaseConfirmationPanel.gameObject.SetActive(false);
-						bhj.purchaseWeaponSimConfirmation.gameObject.SetActive(false);
-						bhj.simOptionsPopup.gameObject.SetActive(false);
-						bhj.attachPurchPopup.gameObject.SetActive(false);
-						bhj.loginSelectionPopup.gameObject.SetActive(false);
-						bhj.loginOffline.gameObject.SetActive(false);
-						bhj.loginViaEmailPopup.gameObject.SetActive(false);
-						bhj.loginViaEmailPasswordPopup.gameObject.SetActive(false);
-						bhj.loginViaEmailUsernamePopup.gameObject.SetActive(false);
-						bhj.rangeTutorialPopup.gameObject.SetActive(false);
-						bhj.rangeTutorialPopupThin.gameObject.SetActive(false);
-						bhj.popup_SU.gameObject.SetActive(false);
-						bhj.cspPopup.gameObject.SetActive(false);
-						bhj.ispPopup.gameObject.SetActive(false);
-						bhj.loginMergePanel.gameObject.SetActive(false);
-						bhj.speechPopup.gameObject.SetActive(false);
-						bhj.timegatePopup.gameObject.SetActive(false);
-						bhj.challengeComingSoon.gameObject.SetActive(false);
+						self.ammoBoxPanel.gameObject.SetActive(false);
+						self.achievementPanel.gameObject.SetActive(false);
+						self.screenshotPopup.gameObject.SetActive(false);
+						self.screenShotConfirm.gameObject.SetActive(false);
+						self.inviteFriendPanel.gameObject.SetActive(false);
+						self.genericPopup.gameObject.SetActive(false);
+						self.dealerPurchPopup.gameObject.SetActive(false);
+						self.dpwPurchaseObject.SetActive(false);
+						self.dpwPopup.gameObject.SetActive(false);
+						self.purchaseConfirmationPanel.gameObject.SetActive(false);
+						self.purchaseWeaponSimConfirmation.gameObject.SetActive(false);
+						self.simOptionsPopup.gameObject.SetActive(false);
+						self.attachPurchPopup.gameObject.SetActive(false);
+						self.loginSelectionPopup.gameObject.SetActive(false);
+						self.loginOffline.gameObject.SetActive(false);
+						self.loginViaEmailPopup.gameObject.SetActive(false);
+						self.loginViaEmailPasswordPopup.gameObject.SetActive(false);
+						self.loginViaEmailUsernamePopup.gameObject.SetActive(false);
+						self.rangeTutorialPopup.gameObject.SetActive(false);
+						self.rangeTutorialPopupThin.gameObject.SetActive(false);
+						self.popup_SU.gameObject.SetActive(false);
+						self.cspPopup.gameObject.SetActive(false);
+						self.ispPopup.gameObject.SetActive(false);
+						self.loginMergePanel.gameObject.SetActive(false);
+						self.speechPopup.gameObject.SetActive(false);
+						self.timegatePopup.gameObject.SetActive(false);
+						self.challengeComingSoon.gameObject.SetActive(false);
 					}
-					bgx = bhg;
-					switch (bgx)
+					panelTypeCase = panelType;
+					switch (panelTypeCase)
 					{
 					case PanelType.Achievement:
-						bgm = bhj.achievementPanel;
+						panel = self.achievementPanel;
 						break;
 					case PanelType.AmmoBox:
-						bgm = bhj.ammoBoxPanel;
+						panel = self.ammoBoxPanel;
 						break;
 					case PanelType.TimeGate:
-						bgm = bhj.timegatePopup;
-						bgn = bhj.timegatePanelBackground;
+						panel = self.timegatePopup;
+						background = self.timegatePanelBackground;
 						break;
 					case PanelType.ChallengeComing:
-						bgm = bhj.challengeComingSoon;
-						bgn = bhj.challengeComingSoonBackground;
+						panel = self.challengeComingSoon;
+						background = self.challengeComingSoonBackground;
 						break;
 					case PanelType.DialoguePurchase:
 					case PanelType.Dialogue:
-						if (bgx == PanelType.DialoguePurchase && bhh)
+						if (panelTypeCase == PanelType.DialoguePurchase && bringIn)
 						{
-							bhj.dpwPurchaseObject.SetActive(true);
-							bhj.dpwPurchaseButton.Data = bhi;
-							bhj.dpwPurchaseButton.SetValueChangedDelegate(bhj.BeginDialoguePurchase);
-							bhj.dpwPurchaseText.Text = bhi.descriptionOfItem;
-							bhj.dpwPurchasePrice.Text = bhi.coinPriceOfItem.ToString();
+							self.dpwPurchaseObject.SetActive(true);
+							self.dpwPurchaseButton.Data = storeItem;
+							self.dpwPurchaseButton.SetValueChangedDelegate(self.BeginDialoguePurchase);
+							self.dpwPurchaseText.Text = storeItem.descriptionOfItem;
+							self.dpwPurchasePrice.Text = storeItem.coinPriceOfItem.ToString();
 						}
-						bgm = bhj.dpwPopup;
+						panel = self.dpwPopup;
 						break;
 					case PanelType.Generic:
-						bgm = bhj.genericPopup;
+						panel = self.genericPopup;
 						break;
 					case PanelType.DealerPurchase:
-						bgm = bhj.dealerPurchPopup;
+						panel = self.dealerPurchPopup;
 						break;
 					case PanelType.AttachPurchase:
-						bgm = bhj.attachPurchPopup;
-						bgq = bhj.attachImagePlacement;
+						panel = self.attachPurchPopup;
+						iconPlacement = self.attachImagePlacement;
 						break;
 					case PanelType.InviteFriend:
-						bgm = bhj.inviteFriendPanel;
+						panel = self.inviteFriendPanel;
 						break;
 					case PanelType.Purchase:
-						bgm = bhj.purchaseConfirmationPanel;
+						panel = self.purchaseConfirmationPanel;
 						break;
 					case PanelType.Screenshot:
-						bgm = bhj.screenshotPopup;
+						panel = self.screenshotPopup;
 						break;
 					case PanelType.ScreenShotConfirm:
-						bgm = bhj.screenShotConfirm;
+						panel = self.screenShotConfirm;
 						break;
 					case PanelType.SimOptions:
-						bgm = bhj.simOptionsPopup;
+						panel = self.simOptionsPopup;
 						break;
 					case PanelType.LoginSelection:
-						bgm = bhj.loginSelectionPopup;
-						bgn = bhj.loginPanelBackground;
+						panel = self.loginSelectionPopup;
+						background = self.loginPanelBackground;
 						break;
 					case PanelType.LoginOffline:
-						bgm = bhj.loginOffline;
+						panel = self.loginOffline;
 						break;
 					case PanelType.LoginViaEmail:
-						bgm = bhj.loginViaEmailPopup;
-						bgn = bhj.loginEmailPanelBackground;
+						panel = self.loginViaEmailPopup;
+						background = self.loginEmailPanelBackground;
 						break;
 					case PanelType.LoginViaEmailPassword:
-						bgm = bhj.loginViaEmailPasswordPopup;
-						bgn = bhj.loginEmailPasswordPanelBackground;
+						panel = self.loginViaEmailPasswordPopup;
+						background = self.loginEmailPasswordPanelBackground;
 						break;
 					case PanelType.LoginViaEmailUsername:
-						bgm = bhj.loginViaEmailUsernamePopup;
-						bgn = bhj.loginEmailUsernamePanelBackground;
+						panel = self.loginViaEmailUsernamePopup;
+						background = self.loginEmailUsernamePanelBackground;
 						break;
 					case PanelType.RangeTutorial:
-						bgm = bhj.rangeTutorialPopup;
+						panel = self.rangeTutorialPopup;
 						break;
 					case PanelType.RangeTutorialThin:
-						bgm = bhj.rangeTutorialPopupThin;
+						panel = self.rangeTutorialPopupThin;
 						break;
 					case PanelType.SimpleUpgrade:
-						bgm = bhj.popup_SU;
+						panel = self.popup_SU;
 						break;
 					case PanelType.ChallengeSent:
-						bgm = bhj.cspPopup;
+						panel = self.cspPopup;
 						break;
 					case PanelType.InviteSent:
-						bgm = bhj.ispPopup;
-						if (bhh)
+						panel = self.ispPopup;
+						if (bringIn)
 						{
 							AudioHandler.PlayUISound(AudioHandler.aUIWhoosh);
 						}
 						break;
 					case PanelType.LoginMerge:
-						bgm = bhj.loginMergePanel;
+						panel = self.loginMergePanel;
 						break;
 					case PanelType.SpeechBubble:
-						bgm = bhj.speechPopup;
+						panel = self.speechPopup;
 						break;
 					case PanelType.SimWeapons:
-						bgm = bhj.purchaseWeaponSimConfirmation;
+						panel = self.purchaseWeaponSimConfirmation;
 						break;
 					}
-					// bgm stays null for any PanelType not listed in the switch, so Dismiss and
+					// panel stays null for any PanelType not listed in the switch, so Dismiss and
 					// BringIn need every requested type to be mapped.
-					if (!bhh)
+					if (!bringIn)
 					{
-						bgm.Dismiss();
-						if (bgn != null)
+						panel.Dismiss();
+						if (background != null)
 						{
-							bgn.Dismiss();
+							background.Dismiss();
 						}
 						YieldDefault(1);
 						return false;
 					}
-					if (!bgm.gameObject.activeSelf)
+					if (!panel.gameObject.activeSelf)
 					{
-						bgm.gameObject.SetActive(true);
+						panel.gameObject.SetActive(true);
 						return YieldDefault(2);
 					}
 					YieldDefault(1);
 					return false;
 				}
-				// Icon loading relies on bgq, which only AttachPurchase sets. Any other panel
-				// reaching this point with bgo true has no placement to parent to.
-				if (bgo)
+				// Icon loading relies on iconPlacement, which only AttachPurchase sets. Any other panel
+				// reaching this point with loadIcon true has no placement to parent to.
+				if (loadIcon)
 				{
-					if (bhj.debugDisplay)
+					if (self.debugDisplay)
 					{
 						Debug.Log("Loading Image");
 					}
-					bgy = null;
+					child = null;
 					// Old icons under the placement are destroyed before the new one is added, so
 					// the slot never holds more than one icon. Destroy takes effect at the end of
 					// the frame.
-					bgz = UnityRuntimeServices.GetEnumerator(bgq);
-					while (bgz.MoveNext())
+					oldIcons = UnityRuntimeServices.GetEnumerator(iconPlacement);
+					while (oldIcons.MoveNext())
 					{
-						object obj = bgz.Current;
-						bgy = (!(obj is Transform)) ? ((Transform)RuntimeServices.Coerce(obj, typeof(Transform))) : ((Transform)obj);
-						UnityEngine.Object.Destroy(bgy.gameObject);
-						UnityRuntimeServices.Update(bgz, bgy);
+						object obj = oldIcons.Current;
+						child = (!(obj is Transform)) ? ((Transform)RuntimeServices.Coerce(obj, typeof(Transform))) : ((Transform)obj);
+						UnityEngine.Object.Destroy(child.gameObject);
+						UnityRuntimeServices.Update(oldIcons, child);
 					}
-					// Resources.Load returns null for a missing path, so bgp must name an existing
+					// Resources.Load returns null for a missing path, so iconPath must name an existing
 					// prefab under Resources.
-					bha = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(bgp));
-					bha.transform.parent = bgq;
-					bha.transform.localPosition = new Vector3(0f, 0f, 0f);
-					bha.transform.localScale = new Vector3(0.95f, 0.95f, 0.95f);
-					// bgr is always false here, so every child of the icon is hidden. Only the
+					icon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(iconPath));
+					icon.transform.parent = iconPlacement;
+					icon.transform.localPosition = new Vector3(0f, 0f, 0f);
+					icon.transform.localScale = new Vector3(0.95f, 0.95f, 0.95f);
+					// showIconChildren is always false here, so every child of the icon is hidden. Only the
 					// Plus badge, for native magazines, or Ammo_Icon, for ammunition upgrades, is
 					// then re-shown.
-					if (!bgr)
+					if (!showIconChildren)
 					{
-						bhb = UnityRuntimeServices.GetEnumerator(bha.transform);
-						while (bhb.MoveNext())
+						iconChildren = UnityRuntimeServices.GetEnumerator(icon.transform);
+						while (iconChildren.MoveNext())
 						{
-							object obj2 = bhb.Current;
-							bgy = (!(obj2 is Transform)) ? ((Transform)RuntimeServices.Coerce(obj2, typeof(Transform))) : ((Transform)obj2);
-							bgy.gameObject.SetActive(false);
-							UnityRuntimeServices.Update(bhb, bgy);
+							object obj2 = iconChildren.Current;
+							child = (!(obj2 is Transform)) ? ((Transform)RuntimeServices.Coerce(obj2, typeof(Transform))) : ((Transform)obj2);
+							child.gameObject.SetActive(false);
+							UnityRuntimeServices.Update(iconChildren, child);
 						}
-						bhc = bhi.typeOfItem;
-						if (bhc == TypeOfItem.Attachment)
+						badgeItemType = storeItem.typeOfItem;
+						if (badgeItemType == TypeOfItem.Attachment)
 						{
-							bhd = bhi as Attachment;
+							attachment = storeItem as Attachment;
 							// Requires additionalTypes to have at least one entry for magazine
 							// attachments.
-							if (bhd.attachmentType == AttachmentType.Magazine && bhd.additionalTypes[0] == AttachmentType.Native)
+							if (attachment.attachmentType == AttachmentType.Magazine && attachment.additionalTypes[0] == AttachmentType.Native)
 							{
-								bhe = bha.transform.Find("Plus");
-								if ((bool)bhe)
+								plusBadge = icon.transform.Find("Plus");
+								if ((bool)plusBadge)
 								{
-									bhe.gameObject.SetActive(true);
+									plusBadge.gameObject.SetActive(true);
 								}
 							}
 						}
-						else if (bhc == TypeOfItem.AttributeUpgrade)
+						else if (badgeItemType == TypeOfItem.AttributeUpgrade)
 						{
-							bhf = bhi as AttributeUpgrade;
-							if (bhf.upgradeType == UpgradeType.AmmunitionType)
+							badgeUpgrade = storeItem as AttributeUpgrade;
+							if (badgeUpgrade.upgradeType == UpgradeType.AmmunitionType)
 							{
 								// Unlike the Plus lookup, this Find is not null-checked, so
 								// ammunition icon prefabs must contain an Ammo_Icon child.
-								bha.transform.Find("Ammo_Icon").gameObject.SetActive(true);
+								icon.transform.Find("Ammo_Icon").gameObject.SetActive(true);
 							}
 						}
 					}
 				}
-				bgm.BringIn();
-				if (bgn != null)
+				panel.BringIn();
+				if (background != null)
 				{
-					bgn.BringIn();
+					background.BringIn();
 				}
 				YieldDefault(1);
 				return false;
@@ -933,34 +933,34 @@ public partial class MenuInterface : MonoBehaviour
 		}
 	}
 
-	// Shows the daily reward popup for a stage; failDay marks a missed day at failStage (kz)
+	// Shows the daily reward popup for a stage; failDay marks a missed day at failStage (EarnDailyRewardGenerator)
 	public virtual IEnumerator EarnDailyReward(int stage, bool failDay, int failStage)
 	{
-		return new kz(stage, failDay, failStage, this).GetEnumerator();
+		return new EarnDailyRewardGenerator(stage, failDay, failStage, this).GetEnumerator();
 	}
 
 	[Serializable]
-	internal sealed partial class kz : GenericGenerator<object>
+	internal sealed partial class EarnDailyRewardGenerator : GenericGenerator<object>
 	{
 		[Serializable]
-		internal sealed partial class la : GenericGeneratorEnumerator<object>, IEnumerator
+		internal sealed partial class EarnDailyRewardEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
-			internal int bjl;
+			internal int slot;
 
-			internal int bjm;
+			internal int stage;
 
-			internal bool bjn;
+			internal bool failDay;
 
-			internal int bjo;
+			internal int failStage;
 
-			internal MenuInterface bjp;
+			internal MenuInterface self;
 
-			public la(int stage, bool failDay, int failStage, MenuInterface self_)
+			public EarnDailyRewardEnumerator(int stage, bool failDay, int failStage, MenuInterface self_)
 			{
-				bjm = stage;
-				bjn = failDay;
-				bjo = failStage;
-				bjp = self_;
+				this.stage = stage;
+				this.failDay = failDay;
+				this.failStage = failStage;
+				self = self_;
 			}
 		}
 
@@ -972,7 +972,7 @@ public partial class MenuInterface : MonoBehaviour
 
 		internal MenuInterface self;
 
-		public kz(int stage, bool failDay, int failStage, MenuInterface self_)
+		public EarnDailyRewardGenerator(int stage, bool failDay, int failStage, MenuInterface self_)
 		{
 			this.stage = stage;
 			this.failDay = failDay;
@@ -982,7 +982,7 @@ public partial class MenuInterface : MonoBehaviour
 
 		public override IEnumerator<object> GetEnumerator()
 		{
-			return new la(stage, failDay, failStage, self);
+			return new EarnDailyRewardEnumerator(stage, failDay, failStage, self);
 		}
 	}
 }

@@ -3716,7 +3716,7 @@ public partial class MenuInterface : MonoBehaviour
 	}
 
 	// The tournament's ladder: its six opponents from the qualifier to the championship, the one
-	// about to be faced picked out (ld); with progressMod the one just beaten falls and a tap goes
+	// about to be faced picked out (ShowTournamentPopupGenerator); with progressMod the one just beaten falls and a tap goes
 	// on. The slots are found the first time, at the popup's person spawns.
 	public virtual void ShowTournamentPopup(bool progressMod)
 	{
@@ -3725,7 +3725,7 @@ public partial class MenuInterface : MonoBehaviour
 				tpdHolders[i] = new TournamentPerson(tpdSpawns[i]);
 		tpdTapCont.Hide(!progressMod);
 		tpdPopup.BringIn();
-		StartCoroutine_Auto(new ld(progressMod, this).GetEnumerator());
+		StartCoroutine_Auto(new ShowTournamentPopupGenerator(progressMod, this).GetEnumerator());
 	}
 
 	// The alley's first visit: the range master tells how its paper target works
