@@ -1217,14 +1217,14 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     }
 
     // The countdown has given the round to the tutorial. The welcome's range shows the aim
-    // control first and counts the player's touches (na); a range with shooting targets warns of
+    // control first and counts the player's touches (AimPracticeGenerator); a range with shooting targets warns of
     // them the first time; the other tutorials show nothing in the round, and its countdown runs on
     public virtual void RangeTutorial()
     {
         if (GlobalControl.AIMINGTUTORIALON)
         {
             HideTutorialGUI(true, false);
-            StartCoroutine_Auto(new na(this).GetEnumerator());
+            StartCoroutine_Auto(new AimPracticeGenerator(this).GetEnumerator());
         }
         else if (useShootyTargets && !Player.Instance.extraData.ContainsKey("ShotWarnTut"))
         {
@@ -1238,14 +1238,14 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     }
 
     // The fire button comes up with its popup, which stays until the player presses it; the
-    // firing practice (nc) follows
+    // firing practice (FiringPracticeGenerator) follows
     public virtual IEnumerator ShowThirdTutPartOne()
     {
         HideTutorialGUI(false, false);
         while (!shootyCounting)
             yield return null;
         menuInterface.HandlePopUp(PanelType.RangeTutorial, false);
-        yield return StartCoroutine_Auto(new nc(this).GetEnumerator());
+        yield return StartCoroutine_Auto(new FiringPracticeGenerator(this).GetEnumerator());
     }
 
     // A finger on the controls: the first range's tutorial steps count their time only then.

@@ -16,10 +16,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// end by starting EndRun.
     /// </summary>
     [Serializable]
-    internal sealed class mq : Boo.Lang.GenericGenerator<YieldInstruction>
+    internal sealed class EndRangeGenerator : Boo.Lang.GenericGenerator<YieldInstruction>
     {
         internal SpawnedRangeHandler handler;
-        public mq( SpawnedRangeHandler self_ ) => handler = self_;
+        public EndRangeGenerator( SpawnedRangeHandler self_ ) => handler = self_;
         public override System.Collections.Generic.IEnumerator<YieldInstruction> GetEnumerator()
         {
             if ( PlaybackHandler.PLAYBACK_isPlayback )
@@ -68,17 +68,17 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     }
     public virtual IEnumerator EndRange()
     {
-        return new mq( this ).GetEnumerator();
+        return new EndRangeGenerator( this ).GetEnumerator();
     }
     /// <summary>
     /// EndRun coroutine. It tears down the range, does replay and challenge bookkeeping, then fades
     /// to the results screen or ends the tutorial range.
     /// </summary>
     [Serializable]
-    internal sealed class ms : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class EndRunGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal SpawnedRangeHandler handler;
-        public ms( SpawnedRangeHandler self_ ) => handler = self_;
+        public EndRunGenerator( SpawnedRangeHandler self_ ) => handler = self_;
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
             handler.rangeIsActive = false;
@@ -148,16 +148,16 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     }
     public virtual IEnumerator EndRun()
     {
-        return new ms( this ).GetEnumerator();
+        return new EndRunGenerator( this ).GetEnumerator();
     }
     /// <summary>
     /// Unsights the gun half a second after the range ends, and only if it is still sighted.
     /// </summary>
     [Serializable]
-    internal sealed class mw : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class UnsightGunGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal SpawnedRangeHandler handler;
-        public mw( SpawnedRangeHandler self_ ) => handler = self_;
+        public UnsightGunGenerator( SpawnedRangeHandler self_ ) => handler = self_;
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
             yield return new WaitForSeconds( 0.5f );
@@ -170,17 +170,17 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// </summary>
     public virtual IEnumerator UnsightGun()
     {
-        return new mw( this ).GetEnumerator();
+        return new UnsightGunGenerator( this ).GetEnumerator();
     }
     /// <summary>
     /// Refreshes the time display every frame while the range is active and stops on the first
     /// frame after rangeIsActive goes false.
     /// </summary>
     [Serializable]
-    internal sealed class my : Boo.Lang.GenericGenerator<object>
+    internal sealed class UpdateTimeDisplayGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal SpawnedRangeHandler handler;
-        public my( SpawnedRangeHandler self_ ) => handler = self_;
+        public UpdateTimeDisplayGenerator( SpawnedRangeHandler self_ ) => handler = self_;
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
             while ( handler.rangeIsActive )
@@ -195,10 +195,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// of counted time, not wall time.
     /// </summary>
     [Serializable]
-    internal sealed class na : Boo.Lang.GenericGenerator<object>
+    internal sealed class AimPracticeGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal SpawnedRangeHandler handler;
-        public na( SpawnedRangeHandler self_ ) => handler = self_;
+        public AimPracticeGenerator( SpawnedRangeHandler self_ ) => handler = self_;
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
             float elapsed = 0;
@@ -225,10 +225,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// during the 1.5 s of counted firing.
     /// </summary>
     [Serializable]
-    internal sealed class nc : Boo.Lang.GenericGenerator<object>
+    internal sealed class FiringPracticeGenerator : Boo.Lang.GenericGenerator<object>
     {
         internal SpawnedRangeHandler handler;
-        public nc( SpawnedRangeHandler self_ ) => handler = self_;
+        public FiringPracticeGenerator( SpawnedRangeHandler self_ ) => handler = self_;
         public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
         {
             float elapsed = 0;
@@ -253,12 +253,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// Slow-motion shot. Sets the time scale and moves the camera toward the last hit point.
     /// </summary>
     [Serializable]
-    internal sealed class ne : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class FinalCamLerpGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal float newTimeScale;
         internal float overTime;
         internal SpawnedRangeHandler handler;
-        public ne( float newTimeScale, float overTime, SpawnedRangeHandler self_ )
+        public FinalCamLerpGenerator( float newTimeScale, float overTime, SpawnedRangeHandler self_ )
         {
             this.newTimeScale = newTimeScale;
             this.overTime = overTime;
@@ -278,12 +278,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     }
     public virtual IEnumerator FinalCamLerp( float newTimeScale, float overTime )
     {
-        return new ne( newTimeScale, overTime, this ).GetEnumerator();
+        return new FinalCamLerpGenerator( newTimeScale, overTime, this ).GetEnumerator();
     }
-    // Moves the player's paper target to destination on its conveyor (ni)
+    // Moves the player's paper target to destination on its conveyor (MoveTargetGenerator)
     public virtual System.Collections.IEnumerator MoveTarget( float destination )
     {
-        return new ni( destination, this ).GetEnumerator();
+        return new MoveTargetGenerator( destination, this ).GetEnumerator();
     }
 
     /// <summary>
@@ -291,11 +291,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     /// conveyor start and stop sounds.
     /// </summary>
     [Serializable]
-    internal sealed class ni : Boo.Lang.GenericGenerator<System.Type>
+    internal sealed class MoveTargetGenerator : Boo.Lang.GenericGenerator<System.Type>
     {
         internal float destination;
         internal SpawnedRangeHandler handler;
-        public ni( float destination, SpawnedRangeHandler self_ )
+        public MoveTargetGenerator( float destination, SpawnedRangeHandler self_ )
         {
             this.destination = destination;
             handler = self_;
