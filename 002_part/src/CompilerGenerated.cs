@@ -1,18 +1,16 @@
 using Boo.Lang;
 
 /// <summary>
-/// The callable types the UnityScript compiler made for the scripts: acc wraps a parameterless
-/// function, and Call runs it.
+/// The callable types the UnityScript compiler made for the scripts: ActionCallable wraps a
+/// parameterless function, and Call runs it.
 /// </summary>
 public static class CompilerGenerated
 {
-#pragma warning disable CS8981
-	public sealed class acc : ICallable
+	public sealed class ActionCallable : ICallable
 	{
-#pragma warning restore CS8981
 		private readonly System.Action target;
 
-		public acc(System.Action target)
+		public ActionCallable(System.Action target)
 		{
 			this.target = target;
 		}

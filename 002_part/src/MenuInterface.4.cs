@@ -671,7 +671,7 @@ public partial class MenuInterface : MonoBehaviour
                         {
                             self.contTutAfterShowFadeA = false;
                             self.CreateFocusBlock((BoxCollider)GameObject.Find("UI-Master/MenuUI/ShowcasePanel/BtnStandLdr/Button_Leaderboards").GetComponent(typeof(BoxCollider)));
-                            self.ShowRangeTutorialPopup("Tap upgrades to upgrade your weapon.", new Vector3(499.4689f, -0.6625936f, 0f), true, true, false, (ICallable)new CompilerGenerated.acc(self.LaunchModShowcase));
+                            self.ShowRangeTutorialPopup("Tap upgrades to upgrade your weapon.", new Vector3(499.4689f, -0.6625936f, 0f), true, true, false, new CompilerGenerated.ActionCallable(self.LaunchModShowcase));
                         }
                         // The timegate check starts only if it is not already running, so repeated
                         // fade-ins don't start it twice.

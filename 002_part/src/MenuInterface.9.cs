@@ -13,7 +13,7 @@ public partial class MenuInterface : MonoBehaviour
 		internal sealed partial class HandlePopUpEnumerator : GenericGeneratorEnumerator<object>, IEnumerator
 		{
 			/// <summary>
-			/// Popup state machine. Entering with bringIn false dismisses panel panelType, and its background
+			/// Popup state machine. Entering with bringIn false dismisses the panelType panel, and its background
 			/// if any, then finishes. Entering with bringIn true hides every other popup, picks the
 			/// panel for panelType, and activates it if it is inactive. In that case it waits one frame
 			/// before the icon load and BringIn run in state 2. An already active panel finishes

@@ -2016,7 +2016,7 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void ShowRangeTutorialPopup(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, System.Action newDelegate)
 	{
-		ShowRangeTutorialPopup(newText, newPos, isUp, isOffset, isPointerRight, new CompilerGenerated.acc(newDelegate));
+		ShowRangeTutorialPopup(newText, newPos, isUp, isOffset, isPointerRight, new CompilerGenerated.ActionCallable(newDelegate));
 	}
 
 	// The range tutorial's popup pointing at newPos, with no action of its own; deactivateBtn hides
@@ -2036,7 +2036,7 @@ public partial class MenuInterface : MonoBehaviour
 
 	public virtual void ShowRangeTutorialPopupThin(string newText, Vector3 newPos, bool isUp, bool isOffset, bool isPointerRight, System.Action newDelegate)
 	{
-		ShowRangeTutorialPopupThin(newText, newPos, isUp, isOffset, isPointerRight, new CompilerGenerated.acc(newDelegate));
+		ShowRangeTutorialPopupThin(newText, newPos, isUp, isOffset, isPointerRight, new CompilerGenerated.ActionCallable(newDelegate));
 	}
 
 	public virtual void Awake()

@@ -464,7 +464,7 @@ public class PackHandler : MonoBehaviour
 		// though pass and fail lists may differ in length.
 		int replyIndex = ((!didPass) ? UnityEngine.Random.Range(0, Extensions.get_length(replies_Fail[ladderPack])) : UnityEngine.Random.Range(0, Extensions.get_length(replies_Pass[ladderPack])));
 		string speech = (didPass ? replies_Pass[ladderPack][replyIndex] : replies_Fail[ladderPack][replyIndex]);
-		MenuInterface.selfReference.CreateSpeechBubble(speech, bossNames[ladderPack], bossType[ladderPack], new CompilerGenerated.acc(MenuInterface.selfReference.EndTournamentTaunt));
+		MenuInterface.selfReference.CreateSpeechBubble(speech, bossNames[ladderPack], bossType[ladderPack], new CompilerGenerated.ActionCallable(MenuInterface.selfReference.EndTournamentTaunt));
 	}
 
 	public static Vector2 GetMarksmanCameraBounds(int bound, int pack)

@@ -246,7 +246,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             GlobalControl.CONTROLSENABLED = false;
             GlobalControl.CONTROLSLOCK = true;
             RangeGunHandler.ammo = GlobalControl.CURRENTGUNHANDLER.maxMagCapacity;
-            handler.menuInterface.CreateSpeechBubble( "There are other control schemes in the options menu that you can try out at any time. For now, let's start with something easy. Shoot the 3 targets.", GlobalControl.SHOPGIRLNAME, "shopgirl", new CompilerGenerated.acc( handler.menuInterface.ResumeStartRange ) );
+            handler.menuInterface.CreateSpeechBubble( "There are other control schemes in the options menu that you can try out at any time. For now, let's start with something easy. Shoot the 3 targets.", GlobalControl.SHOPGIRLNAME, "shopgirl", new CompilerGenerated.ActionCallable( handler.menuInterface.ResumeStartRange ) );
         }
     }
     /// <summary>
