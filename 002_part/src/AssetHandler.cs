@@ -9,20 +9,20 @@ public class AssetHandler : MonoBehaviour
 	
 	static public Texture2D LoadTexture(string textureName)
 	{		
-		Texture2D tex4;
+		Texture2D texture;
 		if(useBundles == true)
 		{
 			// Both branches load from Resources, so the texture must sit in a Resources folder
 			// whatever useBundles is set to.
-			tex4 = (Texture2D)Resources.Load(textureName, typeof(Texture2D));
+			texture = (Texture2D)Resources.Load(textureName, typeof(Texture2D));
 		}
 		else
 		{		
 			// From resources - must be kept as Unity resource for this method of loading
-			tex4 = (Texture2D)Resources.Load(textureName, typeof(Texture2D));
+			texture = (Texture2D)Resources.Load(textureName, typeof(Texture2D));
 		}	
 		
-		return tex4;
+		return texture;
 		
 	}
 	

@@ -79,7 +79,7 @@ public class Attachment_AnimationScrub : MonoBehaviour {
 
 	public virtual void AdjustAnimation(Direction directionSwiped)
 	{
-		bool inBounds = false;
+		bool stepRefused = false;
 
 		// Restores the last sampled time first, so each step is one frameGradiation from the
 		// previous frame rather than from wherever Stop() left the clock.
@@ -93,7 +93,7 @@ public class Attachment_AnimationScrub : MonoBehaviour {
 				currentIndex--;
 			}
 			else
-				inBounds = true;
+				stepRefused = true;
 		}	
 		else if(directionSwiped == forwardDirection)
 		{
@@ -105,12 +105,12 @@ public class Attachment_AnimationScrub : MonoBehaviour {
 				currentIndex++;
 			}
 			else
-				inBounds = true;
+				stepRefused = true;
 		}
 		
-		// Despite its name, inBounds is true when a step was refused at either end; nothing is
+		// stepRefused is true when a step was refused at either end; nothing is
 		// sampled then.
-		if(!inBounds)
+		if(!stepRefused)
 		{
 			pastTime = animatedObject.animation[animationName].time;
 			animatedObject.animation.Play();

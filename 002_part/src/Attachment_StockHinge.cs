@@ -40,20 +40,20 @@ public class Attachment_StockHinge : MonoBehaviour
 					hingeMaxRot = hinge.eulerAngles.z;
 					// Parenting to the hinge makes the attachment swing with it.
 					base.gameObject.transform.parent = item;
-					foreach (Transform item2 in item)
+					foreach (Transform hingeChild in item)
 					{
-						string name2 = item2.name;
-						if (name2 == "Z_Slide")
+						string hingeChildName = hingeChild.name;
+						if (hingeChildName == "Z_Slide")
 						{
-							stock = item2;
+							stock = hingeChild;
 						}
-						else if (name2 == "Z_SlideMax")
+						else if (hingeChildName == "Z_SlideMax")
 						{
-							stockMaxPos = item2.localPosition.x;
+							stockMaxPos = hingeChild.localPosition.x;
 						}
-						else if (name2 == "Z_SlideReset")
+						else if (hingeChildName == "Z_SlideReset")
 						{
-							stockResetPos = item2.localPosition.x;
+							stockResetPos = hingeChild.localPosition.x;
 						}
 					}
 				}
@@ -76,9 +76,8 @@ public class Attachment_StockHinge : MonoBehaviour
 				}
 			}
 			// Starts the stock halfway along its travel, e.g. reset 0 and max 0.4 give 0.2.
-			float num = (stockResetPos + stockMaxPos) * 0.5f;
 			Vector3 localPosition = stock.localPosition;
-			localPosition.x = num;
+			localPosition.x = (stockResetPos + stockMaxPos) * 0.5f;
 			stock.localPosition = localPosition;
 		}
 		base.gameObject.name = "C_Attachment";

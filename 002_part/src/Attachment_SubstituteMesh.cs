@@ -126,10 +126,9 @@ public class Attachment_SubstituteMesh : MonoBehaviour
 			break;
 		case AttachmentConnectionType.Magazine:
 			// Only the local Z rotation is zeroed; X and Y from the prefab are kept.
-			float toOne = 0.0f;
-			Vector3 getm = substituteTransform.localEulerAngles;
-			getm.z = toOne;
-			substituteTransform.localEulerAngles = getm;
+			Vector3 localEuler = substituteTransform.localEulerAngles;
+			localEuler.z = 0.0f;
+			substituteTransform.localEulerAngles = localEuler;
 			
 			// Assumes CURRENTSIMGUIFUNCTIONS is set; this rotates the parent attachment, not just
 			// the substitute mesh.

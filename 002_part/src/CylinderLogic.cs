@@ -162,10 +162,10 @@ public class CylinderLogic : MonoBehaviour
 		{
 			Vector3 acceleration;
 			acceleration = Input.acceleration;
-			float num;
-			num = acceleration.x * 0.1f + deviceAcceleration * 0.9f;
-			deviceAcceleration = num;
-			if (((new Vector3(acceleration.x - num, acceleration.y - num, acceleration.z - num)).magnitude >= 2.2f || Input.GetKeyUp(KeyCode.R)) && cylinderOpen && pollForShake)
+			float smoothedAccelerationX;
+			smoothedAccelerationX = acceleration.x * 0.1f + deviceAcceleration * 0.9f;
+			deviceAcceleration = smoothedAccelerationX;
+			if (((new Vector3(acceleration.x - smoothedAccelerationX, acceleration.y - smoothedAccelerationX, acceleration.z - smoothedAccelerationX)).magnitude >= 2.2f || Input.GetKeyUp(KeyCode.R)) && cylinderOpen && pollForShake)
 			{
 				pollForShake = false;
 				StartCoroutine(ReloadCylinder());

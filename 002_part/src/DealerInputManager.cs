@@ -105,9 +105,9 @@ public class DealerInputManager : MonoBehaviour
             }
             return;
         }
-        InputAction inputAction2;
-        inputAction2 = inputActionPerformed;
-        if (inputAction2 == InputAction.Began || inputAction2 == InputAction.Dragged)
+        InputAction currentAction;
+        currentAction = inputActionPerformed;
+        if (currentAction == InputAction.Began || currentAction == InputAction.Dragged)
         {
             released = false;
             releaseLocked = false;
@@ -127,7 +127,7 @@ public class DealerInputManager : MonoBehaviour
                 }
             }
         }
-        else if (inputAction2 != InputAction.Stationary && inputAction2 == InputAction.Released)
+        else if (currentAction != InputAction.Stationary && currentAction == InputAction.Released)
         {
             released = true;
         }
@@ -243,9 +243,7 @@ public class DealerInputManager : MonoBehaviour
 		hitInfo = default(RaycastHit);
 		if (Physics.Raycast(activeCamera.ScreenPointToRay(touchPos), out hitInfo, 200f))
 		{
-			GameObject gameObject;
-			gameObject = hitInfo.collider.gameObject;
-			if (gameObject.tag == "WeaponCollider")
+			if (hitInfo.collider.gameObject.tag == "WeaponCollider")
 			{
 				hitCollider = true;
 				triggerHitPoint = activeCamera.WorldToScreenPoint(hitInfo.point);
@@ -294,21 +292,17 @@ public class DealerInputManager : MonoBehaviour
             cameraTarget.localRotation = Quaternion.Euler(new Vector3(tilt, 0f, 0f));
             if (cameraTarget.localEulerAngles.x >= 180f)
             {
-                float result0;
-                result0 = Mathf.Clamp(cameraTarget.localEulerAngles.x, 352f, 360f);
-                Vector3 euler0;
-                euler0 = cameraTarget.localEulerAngles;
-                euler0.x = result0;
-                cameraTarget.localEulerAngles = euler0;
+                Vector3 angles;
+                angles = cameraTarget.localEulerAngles;
+                angles.x = Mathf.Clamp(cameraTarget.localEulerAngles.x, 352f, 360f);
+                cameraTarget.localEulerAngles = angles;
             }
             else
             {
-                float result1;
-                result1 = Mathf.Clamp(cameraTarget.localEulerAngles.x, 0f, 14f);
-                Vector3 euler1;
-                euler1 = cameraTarget.localEulerAngles;
-                euler1.x = result1;
-                cameraTarget.localEulerAngles = euler1;
+                Vector3 angles;
+                angles = cameraTarget.localEulerAngles;
+                angles.x = Mathf.Clamp(cameraTarget.localEulerAngles.x, 0f, 14f);
+                cameraTarget.localEulerAngles = angles;
             }
             float angleDeg;
             angleDeg = cameraTarget.localEulerAngles.x;
@@ -361,20 +355,20 @@ public class DealerInputManager : MonoBehaviour
 		hitPoint = default(float);
 		bool result;
 		result = false;
-		float initialHitPoint;
-		initialHitPoint = default(float);
+		float initialHitPointX;
+		initialHitPointX = default(float);
 		hitPoint = GetTriggerHitPoint().x;
-		initialHitPoint = this.initialHitPoint.x;
+		initialHitPointX = this.initialHitPoint.x;
 		switch (directionToTest)
 		{
 		case Direction.Left:
-			if (!(hitPoint <= initialHitPoint + swipeResistance))
+			if (!(hitPoint <= initialHitPointX + swipeResistance))
 			{
 				result = true;
 			}
 			break;
 		case Direction.Right:
-			if (!(hitPoint >= initialHitPoint - swipeResistance))
+			if (!(hitPoint >= initialHitPointX - swipeResistance))
 			{
 				result = true;
 			}
@@ -397,11 +391,9 @@ public class DealerInputManager : MonoBehaviour
 
 	public virtual bool GetInputLocked()
 	{
-		bool b;
-		b = true;
 		bool result;
 		result = false;
-		if (inputLockedUntilRelease == b || inputLocked == b || purchaseActive == b)
+		if (inputLockedUntilRelease || inputLocked || purchaseActive)
 		{
 			result = true;
 		}

@@ -35,7 +35,7 @@ public class FadeScratch : MonoBehaviour
 	public virtual IEnumerator Init(float useDura)
 	{
 		((SpriteRoot)this.scratchObject).Color = Color.red;
-		this.currentAlpha = (float)1;
+		this.currentAlpha = 1f;
 		this.scrollDuration = useDura;
 		this.isScale = true;
 		yield return new WaitForSeconds(0.25f);
@@ -56,14 +56,13 @@ public class FadeScratch : MonoBehaviour
 		}
 		if (this.isInit)
 		{
-			if ((double)this.currentAlpha > (double)0)
+			if (this.currentAlpha > 0f)
 			{
 				// Alpha falls by 1/scrollDuration per second; with 1.5 the fade lasts about 1.5
 				// seconds.
 				this.currentAlpha = this.currentAlpha - Time.deltaTime / this.scrollDuration;
-				float alpha = this.currentAlpha;
 				Color color = ((SpriteRoot)this.scratchObject).Color;
-				color.a = alpha;
+				color.a = this.currentAlpha;
 				((SpriteRoot)this.scratchObject).Color = color;
 			}
 			else

@@ -24,7 +24,7 @@ public class ItemOwnership
 	//Check ownership via product ID
 	public static bool CheckOwnership(int productID)
 	{
-		return CheckOwnership(GlobalControl.productList[productID] as StoreItem);
+		return CheckOwnership(GlobalControl.productList[productID]);
 	}
 
 	

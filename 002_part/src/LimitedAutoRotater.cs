@@ -15,7 +15,7 @@ public class LimitedAutoRotater : MonoBehaviour
 	
 	public LimitedAutoRotater()
 	{
-		this.frequency = (float)1;
+		this.frequency = 1f;
 	}
 	
 	public virtual void Init(Vector3 suppliedDirection, float suppliedFrequency)

@@ -79,15 +79,12 @@ public class LogicHammer : MonoBehaviour {
 	
 	public virtual void EvaluateHammerPosition (){
 		
-		bool approximately = true;
-		
-		// Each branch fires only when the Approximately result is true. Up is tested first, so a
-		// hammer at both angles counts as Up and plays no sound.
-		if(approximately == Mathf.Approximately(hammer.eulerAngles.z , rotationUp)){
+		// Up is tested first, so a hammer at both angles counts as Up and plays no sound.
+		if(Mathf.Approximately(hammer.eulerAngles.z , rotationUp)){
 			if(_hammer.hammerState != HingeState.Up){
 				_hammer.hammerState = HingeState.Up;
 			}
-		}else if(approximately == Mathf.Approximately(hammer.eulerAngles.z , rotationDown)){
+		}else if(Mathf.Approximately(hammer.eulerAngles.z , rotationDown)){
 			if(_hammer.hammerState != HingeState.Down){
 				// The cock sound plays once per arrival at Down, because the state check stops
 				// repeats while the drag holds the hammer there.

@@ -24,8 +24,7 @@ public class LogicSafety : MonoBehaviour
 		  Transform root = GameObject.Find ("Z_SafetyRoot").transform;
 		  // Child order in the hierarchy sets the position order. It must match the order of
 		  // _safety.safetyStates, because both arrays are read with the same index.
-		  foreach (Transform item in root) {
-				Transform child = ((Transform)item);
+		  foreach (Transform child in root) {
 				string childName = child.name;
 				if (childName == "Z_Safety" || childName == "Z_SafetyLever") {
 					 safety = child;

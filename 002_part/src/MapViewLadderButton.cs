@@ -47,18 +47,18 @@ public class MapViewLadderButton : MonoBehaviour {
 	public virtual void SetSelected( bool setIsSelected ) {
 		if( !isInit ) return;
 
-		var hideBkg = new Color();
-		var hideBkgSel = new Color();
+		var selectedLayerColor = new Color();
+		var plainLayerColor = new Color();
 
 		if( setIsSelected ) {
-			hideBkg = Color.white;
-			hideBkgSel = Color.clear;
+			selectedLayerColor = Color.white;
+			plainLayerColor = Color.clear;
 			isSelected = true;
 			goldPulse.SetActive(true);
 		}
 		else {
-			hideBkgSel = Color.white;
-			hideBkg = Color.clear;
+			plainLayerColor = Color.white;
+			selectedLayerColor = Color.clear;
 			isSelected = false;
 			goldPulse.SetActive(false);
 		}
@@ -66,9 +66,9 @@ public class MapViewLadderButton : MonoBehaviour {
 
 		// Selected shows the selected background and selected icon and hides the plain icon;
 		// deselected does the reverse.
-		bkgSel.SetColor(hideBkg);
-		iconSel.SetColor(hideBkg);
-		icon.SetColor(hideBkgSel);
+		bkgSel.SetColor(selectedLayerColor);
+		iconSel.SetColor(selectedLayerColor);
+		icon.SetColor(plainLayerColor);
 	}
 	
 	public virtual bool GetSelected() {

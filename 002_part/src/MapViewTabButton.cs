@@ -19,24 +19,24 @@ public class MapViewTabButton : MonoBehaviour {
 	
 	// FUNCTIONS //
 	public virtual void SetSelected( bool setIsSelected ) {
-		var hideBkg = new Color();
-		var hideBkgSel = new Color();
+		var selectedLayerColor = new Color();
+		var plainLayerColor = new Color();
 
 		if( setIsSelected ) {
-			hideBkg = Color.white;
-			hideBkgSel = Color.clear;
+			selectedLayerColor = Color.white;
+			plainLayerColor = Color.clear;
 			isSelected = true;
 		}
 		else {
-			hideBkgSel = Color.white;
-			hideBkg = Color.clear;
+			plainLayerColor = Color.white;
+			selectedLayerColor = Color.clear;
 			isSelected = false;
 		}
 
 		// White shows a layer and clear hides it, so exactly one background set is visible.
-		bkg.SetColor(hideBkgSel);
-		bkgSel.SetColor(hideBkg);
-		angleSel.SetColor(hideBkg);
+		bkg.SetColor(plainLayerColor);
+		bkgSel.SetColor(selectedLayerColor);
+		angleSel.SetColor(selectedLayerColor);
 	}
 	
 	public virtual bool GetSelected() {
