@@ -163,12 +163,12 @@ public partial class MenuInterface : MonoBehaviour
                 iconTransform.localPosition = iconPosition;
 
 
-                ((((iconTransform.Find("control_text") as Transform).GetComponent(typeof(SpriteText))) as SpriteText)).Text = string.Empty;
-                (iconTransform.Find("Locked_Overlay") as Transform).gameObject.SetActive(false);
-                (iconTransform.Find("Purchase_Overlay") as Transform).gameObject.SetActive(false);
-                (iconTransform.Find("Selected_Overlay") as Transform).gameObject.SetActive(false);
+                (iconTransform.Find("control_text").GetComponent(typeof(SpriteText)) as SpriteText).Text = string.Empty;
+                iconTransform.Find("Locked_Overlay").gameObject.SetActive(false);
+                iconTransform.Find("Purchase_Overlay").gameObject.SetActive(false);
+                iconTransform.Find("Selected_Overlay").gameObject.SetActive(false);
 
-                ((((iconTransform as Transform).GetComponent(typeof(UIListItem))) as UIListItem)).isDraggable = false;
+                (iconTransform.GetComponent(typeof(UIListItem)) as UIListItem).isDraggable = false;
 
             }
 
@@ -191,7 +191,7 @@ public partial class MenuInterface : MonoBehaviour
         Array sortingOpSpeedUpgrades = new Array();
         Array sortingDpsUpgrades = new Array();
         Array sortingAccUpgrades = new Array();
-        Array sortingPrizeMoneyUpgrade = new Array();
+        Array sortingEssentialUpgrades = new Array();
 
         switch (GlobalControl.ACTIVEWEAPON.weaponType)
         {
@@ -279,8 +279,8 @@ public partial class MenuInterface : MonoBehaviour
         Attachment[] mixedMagazines = (Attachment[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(Attachment), GlobalControl.AVAILABLEATTACHMENTS, nativeMagazineUpgrades);
         for (i = 0; i < mixedMagazines.Length; i++)
         {
-            Attachment thisMag = mixedMagazines[i] as Attachment;
-            cacheItem = thisMag as StoreItem;
+            Attachment thisMag = mixedMagazines[i];
+            cacheItem = thisMag;
             // Only status 0 passes this test, because both -1 and 1 are excluded. Items marked -1
             // never appear as capacity upgrades.
             if (cacheItem.itemPurchaseStatus[activeWeaponID] > -1 && cacheItem.itemPurchaseStatus[activeWeaponID] < 1)
@@ -370,14 +370,14 @@ public partial class MenuInterface : MonoBehaviour
             foreach (StoreItem item in GlobalControl.SIMPLEUPGRADE_ESSENTIALPATH)
             {
                 if (item.itemPurchaseStatus[activeWeaponID] == 0)
-                    sortingPrizeMoneyUpgrade.Add(item);
+                    sortingEssentialUpgrades.Add(item);
             }
         }
 
         // The suppressor is offered only when the barrel rail search finds a match.
         if (simGUI.SearchForRailDirection(Direction.Barrel, false))
         {
-            cacheItem = (GlobalControl.attachment_SMGSuppressor as StoreItem);
+            cacheItem = GlobalControl.attachment_SMGSuppressor;
             if (((cacheItem)).itemPurchaseStatus[activeWeaponID] == 0)
                 sortingStabilityUpgrades.Add(GlobalControl.attachment_SMGSuppressor);
         }
@@ -412,15 +412,15 @@ public partial class MenuInterface : MonoBehaviour
         #endregion
 
         #region Essneital Sorting
-        sortingPrizeMoneyUpgrade = SortArrayByPrice(sortingPrizeMoneyUpgrade);
+        sortingEssentialUpgrades = SortArrayByPrice(sortingEssentialUpgrades);
 
         // These items are added after sorting, so they always lead the list. The fore item is
         // unshifted last, so it ends up first, ahead of the scope item.
         if (scopeUpgradeAvailable)
-            sortingPrizeMoneyUpgrade.Unshift(upItem);
+            sortingEssentialUpgrades.Unshift(upItem);
 
         if (foreUpgradeAvailable)
-            sortingPrizeMoneyUpgrade.Unshift(foreItem);
+            sortingEssentialUpgrades.Unshift(foreItem);
         #endregion
         #endregion
 
@@ -428,12 +428,11 @@ public partial class MenuInterface : MonoBehaviour
         // Mastery levels are appended after the operation speed sort. They stay at the end in
         // bundle order, starting from the owned level; a bundle marked -1 is not available and
         // adds none, as in the bundle loop above.
-        int masteryCount = ownershipArray[GlobalControl.upgradeBundle_Mastery.indexReference];
-        int maCount = masteryCount;
+        int masteryLevel = ownershipArray[GlobalControl.upgradeBundle_Mastery.indexReference];
 
-        for (; maCount > -1 && maCount < GlobalControl.upgradeBundle_Mastery.upgrades.Length; maCount++)
+        for (; masteryLevel > -1 && masteryLevel < GlobalControl.upgradeBundle_Mastery.upgrades.Length; masteryLevel++)
         {
-            tempAttribute = GlobalControl.upgradeBundle_Mastery.upgrades[maCount];
+            tempAttribute = GlobalControl.upgradeBundle_Mastery.upgrades[masteryLevel];
             sortingOpSpeedUpgrades.Add(tempAttribute);
         }
         #endregion
@@ -445,7 +444,7 @@ public partial class MenuInterface : MonoBehaviour
         sortedDpsUpgrades = sortingDpsUpgrades.ToBuiltin(typeof(StoreItem)) as StoreItem[];
         sortedOpSpeedUpgrades = sortingOpSpeedUpgrades.ToBuiltin(typeof(StoreItem)) as StoreItem[];
         sortedStabilityUpgrades = sortingStabilityUpgrades.ToBuiltin(typeof(StoreItem)) as StoreItem[];
-        sortedEssentialUpgrades = sortingPrizeMoneyUpgrade.ToBuiltin(typeof(StoreItem)) as StoreItem[];
+        sortedEssentialUpgrades = sortingEssentialUpgrades.ToBuiltin(typeof(StoreItem)) as StoreItem[];
         #endregion
 
         #region Generate Generic Icon
@@ -454,15 +453,15 @@ public partial class MenuInterface : MonoBehaviour
         // The generic icon stays parented to iconRoot and hidden. It is shown only as the shared
         // icon for non-ammunition attribute upgrades.
         Transform genericIconTransform = genericIcon.transform;
-        (((((genericIconTransform.Find("control_text") as Transform).gameObject.GetComponent(typeof(SpriteText))) as SpriteText)).text) = string.Empty;
+        (genericIconTransform.Find("control_text").gameObject.GetComponent(typeof(SpriteText)) as SpriteText).text = string.Empty;
 
-        (genericIconTransform.Find("type_text") as Transform).gameObject.SetActive(false);
-        (genericIconTransform.Find("Selected_Overlay") as Transform).gameObject.SetActive(false);
-        (genericIconTransform.Find("Locked_Overlay") as Transform).gameObject.SetActive(false);
-        (genericIconTransform.Find("Purchase_Overlay") as Transform).gameObject.SetActive(false);
+        genericIconTransform.Find("type_text").gameObject.SetActive(false);
+        genericIconTransform.Find("Selected_Overlay").gameObject.SetActive(false);
+        genericIconTransform.Find("Locked_Overlay").gameObject.SetActive(false);
+        genericIconTransform.Find("Purchase_Overlay").gameObject.SetActive(false);
 
-        (((genericIconTransform.Find("level_text") as Transform).gameObject.GetComponent(typeof(SpriteText))) as SpriteText).text = string.Empty;
-        (((genericIconTransform.Find("level_text") as Transform).gameObject.GetComponent(typeof(Renderer))) as Renderer).enabled = false;
+        (genericIconTransform.Find("level_text").gameObject.GetComponent(typeof(SpriteText)) as SpriteText).text = string.Empty;
+        (genericIconTransform.Find("level_text").gameObject.GetComponent(typeof(Renderer)) as Renderer).enabled = false;
 
 
         genericIconTransform.parent = iconRoot;
@@ -470,13 +469,13 @@ public partial class MenuInterface : MonoBehaviour
         // This reassigns the variable to the Training_Overlay child. All the lookups below are
         // relative to that overlay, not to the icon root.
         genericIconTransform = genericIconTransform.Find("Training_Overlay");
-        (genericIconTransform.Find("darkening") as Transform).gameObject.SetActive(false);
-        (genericIconTransform.Find("yellow_bar") as Transform).gameObject.SetActive(false);
+        genericIconTransform.Find("darkening").gameObject.SetActive(false);
+        genericIconTransform.Find("yellow_bar").gameObject.SetActive(false);
 
-        trainingOverlay = (((genericIconTransform as Transform).GetComponent(typeof(UIButton))) as UIButton);
-        trainingDescription = ((((trainingOverlay.gameObject.transform.Find("Training_DescriptionText") as Transform).GetComponent(typeof(SpriteText))) as SpriteText));
-        titleDescription = ((((trainingOverlay.gameObject.transform.Find("Title_Detail") as Transform).GetComponent(typeof(SpriteText))) as SpriteText));
-        trainingPercentage = ((((trainingOverlay.gameObject.transform.Find("Training_PercentageText") as Transform).GetComponent(typeof(SpriteText))) as SpriteText));
+        trainingOverlay = genericIconTransform.GetComponent(typeof(UIButton)) as UIButton;
+        trainingDescription = trainingOverlay.gameObject.transform.Find("Training_DescriptionText").GetComponent(typeof(SpriteText)) as SpriteText;
+        titleDescription = trainingOverlay.gameObject.transform.Find("Title_Detail").GetComponent(typeof(SpriteText)) as SpriteText;
+        trainingPercentage = trainingOverlay.gameObject.transform.Find("Training_PercentageText").GetComponent(typeof(SpriteText)) as SpriteText;
 
         genericIcon.SetActive(false);
         #endregion
@@ -657,10 +656,10 @@ public partial class MenuInterface : MonoBehaviour
             for (count = 0; count < level - 1; count++)
             {
                 filledPipGroup[count].SetActive(true);
-                (trainingGroup[count].transform.Find("Upgrade_Text") as Transform).gameObject.SetActive(false);
+                trainingGroup[count].transform.Find("Upgrade_Text").gameObject.SetActive(false);
             }
 
-            (trainingGroup[level - 1].transform.Find("Upgrade_Text") as Transform).gameObject.SetActive(true);
+            trainingGroup[level - 1].transform.Find("Upgrade_Text").gameObject.SetActive(true);
             trainingGroup[level - 1].SetActive(true);
 
             // Any level above 5 sets the percentage text to null.
@@ -815,8 +814,8 @@ public partial class MenuInterface : MonoBehaviour
             pivot++;
             for (int i = 0; i < sorting.Length - pivot; i++)
             {
-                StoreItem thisItem = sorting[i] as StoreItem;
-                StoreItem nextItem = sorting[i + 1] as StoreItem;
+                StoreItem thisItem = sorting[i];
+                StoreItem nextItem = sorting[i + 1];
 
                 bool shouldSwap = false;
                 // Coins sorts by coinPriceOfItem, and every other currency sorts by priceOfItem.
@@ -833,7 +832,7 @@ public partial class MenuInterface : MonoBehaviour
 
                 if (shouldSwap)
                 {
-                    temp = sorting[i] as StoreItem;
+                    temp = sorting[i];
                     sorting[i] = sorting[i + 1];
                     sorting[i + 1] = temp;
                     pivotChanged = true;
@@ -841,9 +840,7 @@ public partial class MenuInterface : MonoBehaviour
             }
         }
 
-        arrayToSort = sorting;
-
-        return arrayToSort;
+        return sorting;
     }
 
     public virtual UnityScript.Lang.Array SortArrayByPrice(UnityScript.Lang.Array arrayToSort)
@@ -933,8 +930,8 @@ public partial class MenuInterface : MonoBehaviour
         navArrowRoot_SU.SetActive(false);
         simpleUpgradesPlane.SetActive(false);
 
-        SpriteText upgradeAPanel_SU = (noUpgradesAvailable_SU.gameObject.transform.Find("SU_NoUpgradesText") as Transform).GetComponent(typeof(SpriteText)) as SpriteText;
-        upgradeAPanel_SU.Text = "NO UPGRADES\nAVAILABLE";
+        SpriteText noUpgradesText = noUpgradesAvailable_SU.gameObject.transform.Find("SU_NoUpgradesText").GetComponent(typeof(SpriteText)) as SpriteText;
+        noUpgradesText.Text = "NO UPGRADES\nAVAILABLE";
         recommendedName_SU.Text = GlobalControl.ACTIVEWEAPON.nameOfItem.ToUpper();
         recommendedType_SU.Text = string.Empty;
         genericIcon.SetActive(false);

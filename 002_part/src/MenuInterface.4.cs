@@ -64,9 +64,9 @@ public partial class MenuInterface : MonoBehaviour
 
         internal MenuInterface self;
 
-        public ButtonFlashGenerator(UIButton gbtn, MenuInterface self_)
+        public ButtonFlashGenerator(UIButton button, MenuInterface self_)
         {
-            button = gbtn;
+            this.button = button;
             self = self_;
         }
 
@@ -82,9 +82,9 @@ public partial class MenuInterface : MonoBehaviour
 
             internal MenuInterface self;
 
-            public ButtonFlashEnumerator(UIButton gbtn, MenuInterface self_)
+            public ButtonFlashEnumerator(UIButton button, MenuInterface self_)
             {
-                button = gbtn;
+                this.button = button;
                 self = self_;
             }
 
@@ -114,9 +114,9 @@ public partial class MenuInterface : MonoBehaviour
 
         internal MenuInterface self;
 
-        public ButtonFlashRedGenerator(UIButton gbtn, MenuInterface self_)
+        public ButtonFlashRedGenerator(UIButton button, MenuInterface self_)
         {
-            button = gbtn;
+            this.button = button;
             self = self_;
         }
 
@@ -132,9 +132,9 @@ public partial class MenuInterface : MonoBehaviour
 
             internal MenuInterface self;
 
-            public ButtonFlashRedEnumerator(UIButton gbtn, MenuInterface self_)
+            public ButtonFlashRedEnumerator(UIButton button, MenuInterface self_)
             {
-                button = gbtn;
+                this.button = button;
                 self = self_;
             }
 
@@ -571,7 +571,7 @@ public partial class MenuInterface : MonoBehaviour
                         QualityHandler.GetInstance().QualityCheck();
                         // An existing showcase handler is reactivated; otherwise one is built from
                         // the "SimulatorHandler" resource and cached so later returns reuse it.
-                        if ((bool)self.showcaseHandler)
+                        if (self.showcaseHandler)
                             self.showcaseHandler.SetShowcaseSceneActive(true);
                         else
                         {
@@ -1011,7 +1011,7 @@ public partial class MenuInterface : MonoBehaviour
                 self.DestroyRibbon();
                 self.relFrameTap = false;
                 // Checked for null first because the range handler may already be gone on exit.
-                if ((bool)GlobalControl.CURRENTRANGEHANDLER && endRunEarly)
+                if (GlobalControl.CURRENTRANGEHANDLER && endRunEarly)
                     GlobalControl.CURRENTRANGEHANDLER.EndRunEarly();
                 // Reset again even without a fade, since the non-fading path skipped the earlier
                 // reset.
@@ -1050,11 +1050,11 @@ public partial class MenuInterface : MonoBehaviour
     [Serializable]
     internal sealed partial class ReturnToMenuGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal MenuInterface axa;
+        internal MenuInterface self;
 
         public ReturnToMenuGenerator(MenuInterface self_)
         {
-            axa = self_;
+            self = self_;
         }
     }
 }

@@ -8,7 +8,7 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
     {
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new Enumerator(axa);
+            return new Enumerator(self);
         }
 
         [Serializable]

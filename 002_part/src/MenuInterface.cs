@@ -2455,8 +2455,7 @@ public partial class MenuInterface : MonoBehaviour
 		achEarnedPreText = (SpriteText) achEarnedPopup.transform.Find ("AEA_Bkg/AEA_PreTxt").GetComponent (typeof(SpriteText));
 		achEarnedText = (SpriteText) achEarnedPopup.transform.Find ("AEA_Bkg/AEA_NameTxt").GetComponent (typeof(SpriteText));
 
-		// The field name is short on purpose (see the comment beside it). Keep it short when
-		// refactoring.
+		// The field name is short on purpose (see the comment beside it).
 		scNxtBtn = transform.Find ("MenuUI").gameObject;	//small - because Android checks for this
 		scNxtBtnLnd = transform.Find ("LandingUI").gameObject;	//small - because Android checks for this
 
