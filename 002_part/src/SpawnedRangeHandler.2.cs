@@ -131,7 +131,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                     {
                         return false;
                     }
-                    ((global::UnityEngine.Component)self.rangeCountDownPrefab[countIndex]).gameObject.SetActive(false);
+                    self.rangeCountDownPrefab[countIndex].gameObject.SetActive(false);
                     countIndex++;
                 }
                 else
@@ -143,7 +143,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                     }
                     else
                     {
-                        ((global::UnityEngine.Component)self.mainCam).gameObject.AddComponent(typeof(PlaybackInstance));
+                        self.mainCam.gameObject.AddComponent(typeof(PlaybackInstance));
                         // Playback never runs the tutorial, whatever the caller asked.
                         skipTutorialCheck = true;
                     }
@@ -217,7 +217,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                             // The loop assumes rangeCountDownPrefab is at least as long as
                             // rangeCountDown.
                             self.rangeCountDownPrefab[panelIndex] = (UIInteractivePanel)self.rangeCountDown[panelIndex].GetComponent(typeof(UIInteractivePanel));
-                            ((global::UnityEngine.Component)self.rangeCountDownPrefab[panelIndex]).gameObject.SetActive(false);
+                            self.rangeCountDownPrefab[panelIndex].gameObject.SetActive(false);
                             panelIndex++;
                         }
                     }
@@ -229,7 +229,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                     // Null entries are skipped without a wait, so the countdown just runs shorter.
                     if (self.rangeCountDownPrefab[countIndex])
                     {
-                        ((global::UnityEngine.Component)self.rangeCountDownPrefab[countIndex]).gameObject.SetActive(true);
+                        self.rangeCountDownPrefab[countIndex].gameObject.SetActive(true);
                         ((UIPanelBase)self.rangeCountDownPrefab[countIndex]).BringIn();
                         // Each step stays up for one second. The yield resumes in state 2, which
                         // hides it and advances to the next.

@@ -473,7 +473,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 			}
 		} else if(currentMode == GameMode.NominatedTarget) {
 			int[] nomTargetController = null;
-			var atiTrack = 0;
+			var nomRoundsPlayed = 0;
 			
 			CreateNominatedIndicator(new Vector3(498.67f, 0.6f, 0));
 			
@@ -490,9 +490,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 				
 				// The nominated icon is 0..3. The other targets cycle 0..4 and skip that value, so
 				// each decoy shows a different icon.
-				var tempRandomWeapon = Random.Range(0, 4);
-				
-				nomIconSeq[0] = tempRandomWeapon;
+				nomIconSeq[0] = Random.Range(0, 4);
 				
 				var subIcons = 0;
 				
@@ -536,10 +534,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 					}
 				}
 				
-				atiTrack++;
+				nomRoundsPlayed++;
 				
 				// The range ends after nomTargetRangeLength rounds.
-				if(atiTrack >= nomTargetRangeLength) {
+				if(nomRoundsPlayed >= nomTargetRangeLength) {
 					break;
 				}
 				
@@ -623,8 +621,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 			rangeEndTime = RangeEvent.modeTime_FlyingFruit;
 			isCountDownTimer = true;
 			
-			var dTime = rangeStartTime;
-			var frequency = 0.25f;
+			var lastLaunchTime = rangeStartTime;
+			var launchInterval = 0.25f;
 			
 			//Generate initial target
 			Vector3 force = new Vector3(Random.Range(-2f, 2f), Random.Range(-1f, 5f), Random.Range(5f, 10f));
@@ -647,7 +645,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 			
 			while(rangeIsActive) {
 				if(currentProgress < numOfDestructionTargets) {
-					if(Time.time > (dTime + frequency)) {
+					if(Time.time > (lastLaunchTime + launchInterval)) {
 						force = new Vector3(Random.Range(-2f, 2f), Random.Range(-1f, 5f), Random.Range(5f, 10f));
 						
 						currentTarget = (GameObject)Instantiate(destructionSpawnPoints[spawnIndex], destructionSpawnPoints[spawnIndex].transform.position, Random.rotation);
@@ -655,7 +653,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 						currentTarget.SetActive(true);
 						currentTarget.rigidbody.AddForce(force, ForceMode.Impulse);
 						
-						dTime = Time.time;
+						lastLaunchTime = Time.time;
 						
 						currentProgress++;
 						spawnIndex++;

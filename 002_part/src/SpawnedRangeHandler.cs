@@ -256,12 +256,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             // Fills from offsetSequenceNum, which must start at 0 and stay within sequenceLength.
             for (; i20 < sequenceOffset[1]; offsetSequenceNum += 1, i20 += 1)
                 currentRangeSequence[offsetSequenceNum] = i20;
-            UnityScript.Lang.Array second = new UnityScript.Lang.Array((IEnumerable)currentRangeSequence);
-            mergeArrays = new UnityScript.Lang.Array((IEnumerable)second);
+            UnityScript.Lang.Array sequence = new UnityScript.Lang.Array((IEnumerable)currentRangeSequence);
+            mergeArrays = new UnityScript.Lang.Array((IEnumerable)sequence);
             // The sequence is joined to a copy of itself, so every spawn point is used twice. For
             // example, offsets [2,5] give 2,3,4,2,3,4. Entries at or after sequenceLength form the
             // second ("_B") pass.
-            currentRangeSequence = (int[])second.Concat((System.Collections.ICollection)mergeArrays, new object[0]).ToBuiltin(typeof(int));
+            currentRangeSequence = (int[])sequence.Concat((System.Collections.ICollection)mergeArrays, new object[0]).ToBuiltin(typeof(int));
             GenerateDifficultySequences();
         }
         else if (mode == GameMode.ActionRange)
@@ -278,17 +278,16 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             if (ladderName == "Action")
             {
                 int[] actionProgression = PackHandler.actionSequenceSteps[currentLadder.ladderPack];
-                bool actionTrue = true;
                 // Each band is tested in order, so listIndex below actionProgression[0] gives
                 // 2-event sequences, then 3, 4 and 5. listIndex must be below
                 // actionProgression[3]. Otherwise actionLength stays 0 and actionTargetPrefabs[0]
                 // cannot be read further down.
-                if (actionTrue == listIndex < actionProgression[0])
+                if (listIndex < actionProgression[0])
                 {
                     actionLength = 2;
                     actionSequenceStart = (int)(listIndex * actionLength);
                 }
-                else if (actionTrue == listIndex < actionProgression[1])
+                else if (listIndex < actionProgression[1])
                 {
                     actionLength = 3;
                     // The start is the sum of all shorter bands laid end to end in
@@ -299,7 +298,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                         (listIndex - actionProgression[0]) * actionLength
                         );
                 }
-                else if (actionTrue == listIndex < actionProgression[2])
+                else if (listIndex < actionProgression[2])
                 {
                     actionLength = 4;
                     // With progression [3,6,9,12] and listIndex 7: 3*2 + 3*3 + (7-6)*4 = 19, so
@@ -310,7 +309,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                         (listIndex - actionProgression[1]) * actionLength
                         );
                 }
-                else if (actionTrue == listIndex < actionProgression[3])
+                else if (listIndex < actionProgression[3])
                 {
                     actionLength = 5;
                     // With progression [3,6,9,12] and listIndex 10: 6 + 9 + 3*4 + (10-9)*5 = 42,
@@ -390,14 +389,14 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 else
                     cameraAnimationSequence[i20] = animationIndex + targetPrefabChildren * i20;
             }
-            GameObject animationPath = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RangePrefabs/CameraAnimations/" + PackHandler.rangePrefix[currentLadder.ladderPack] + "_CameraAnims"));
+            GameObject cameraAnimations = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RangePrefabs/CameraAnimations/" + PackHandler.rangePrefix[currentLadder.ladderPack] + "_CameraAnims"));
             actionSequenceAnimations = new AnimationClip[actionTargetPrefabs.Length - 1];
             i20 = 0;
             for (; i20 < actionSequenceAnimations.Length; i20 += 1)
-                actionSequenceAnimations[i20] = animationPath.animation[PackHandler.rangePrefix[currentLadder.ladderPack] + actionSequence[i20].eventRange + "-" + PackHandler.rangePrefix[currentLadder.ladderPack] + actionSequence[i20 + 1].eventRange].clip;
+                actionSequenceAnimations[i20] = cameraAnimations.animation[PackHandler.rangePrefix[currentLadder.ladderPack] + actionSequence[i20].eventRange + "-" + PackHandler.rangePrefix[currentLadder.ladderPack] + actionSequence[i20 + 1].eventRange].clip;
             // Only the clips are kept. The instantiated holder object is not needed once they are
             // read.
-            UnityEngine.Object.Destroy(animationPath);
+            UnityEngine.Object.Destroy(cameraAnimations);
         }
         else if (mode == GameMode.NominatedTarget)
         {
@@ -443,16 +442,16 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             zombieRunners = (int)Mathf.Lerp(currentLadder.ladderMinMixed, currentLadder.ladderMaxMixed, indexValue);
             zombieMixTypes = new TargetType[] { TargetType.Zombie1, TargetType.Zombie2, TargetType.Zombie3 };
             zombieMixMaxDamage = new int[] { 200, 250, 300 };
-            GameObject zombieAnimsPath = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(spawnCollectiblePrefabPath));
-            zombieAnimsPath.name = "ZombieAnimationObject";
-            foreach (Transform zombieAnimChild in zombieAnimsPath.transform)
+            GameObject zombieAnimsTemplate = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(spawnCollectiblePrefabPath));
+            zombieAnimsTemplate.name = "ZombieAnimationObject";
+            foreach (Transform zombieAnimChild in zombieAnimsTemplate.transform)
             {
                 UnityEngine.Object.Destroy(zombieAnimChild.gameObject);
             }
             // Destroy takes effect at the end of the frame. Waiting one frame lets the template
             // lose its children before it is cloned per zombie.
             yield return null;
-            zombieAnimationObject = zombieAnimsPath;
+            zombieAnimationObject = zombieAnimsTemplate;
             zombieTargetSequence = new int[zombieCount];
             int zombieTypeIndex = 0;
             i20 = 0;
@@ -492,7 +491,6 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             // Truncated like the zombie count. For example, 4..8 at indexValue 0.9 gives 7.6,
             // which becomes 7.
             numberOfTargets = (int)Mathf.Lerp(currentLadder.ladderMinTargets, currentLadder.ladderMaxTargets, indexValue);
-            var ladderProgress = currentLadderProgress;
             targetUpTime = 30f;
             targetMoveSpeed = 0;
             targetHealth = 25;
@@ -567,10 +565,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             while (i20 < actionTargetPrefabs.Length)
             {
                 spawnChildren = TransformExtensions.GetOrderChildren(actionTargetPrefabs[i20].transform);
-                int th = 0;
-                for (th = 0; th < spawnChildren.Length; th++)
-                    if (spawnChildren[th].name != "SPAWNPOINT_StaticRangeCamera")
-                        spawnArray.Push(spawnChildren[th]);
+                int childIndex = 0;
+                for (childIndex = 0; childIndex < spawnChildren.Length; childIndex++)
+                    if (spawnChildren[childIndex].name != "SPAWNPOINT_StaticRangeCamera")
+                        spawnArray.Push(spawnChildren[childIndex]);
                 i20 += 1;
             }
             spawnTargets = (GameObject[])spawnArray.ToBuiltin(typeof(GameObject));
@@ -623,19 +621,19 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         }
         if (useMultiTargets)
         {
-            UnityScript.Lang.Array arr = new UnityScript.Lang.Array();
+            UnityScript.Lang.Array multiSpawnList = new UnityScript.Lang.Array();
             foreach (GameObject spawn in spawnArray)
             {
                 foreach (Transform spawnChild in spawn.transform)
                 {
                     if (spawnChild.tag == "Multi_Target")
                     {
-                        arr.Add(spawnChild.gameObject);
+                        multiSpawnList.Add(spawnChild.gameObject);
                     }
                 }
             }
-            multiTargetSpawns = (GameObject[])arr.ToBuiltin(typeof(GameObject));
-            arr = null;
+            multiTargetSpawns = (GameObject[])multiSpawnList.ToBuiltin(typeof(GameObject));
+            multiSpawnList = null;
             // Every sequence entry has room for two multi targets, matching the two multi spawns
             // per point.
             multiLiveTargets = new TargetHandler[
@@ -661,18 +659,18 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 sequenceRepeat
             ];
             hostageTargetsID = new Hashtable();
-            UnityScript.Lang.Array arr2 = new UnityScript.Lang.Array();
+            UnityScript.Lang.Array hostageSpawnList = new UnityScript.Lang.Array();
             foreach (GameObject spawn in spawnArray)
             {
                 foreach (Transform spawnChild in spawn.transform)
                 {
                     if (spawnChild.tag == "Hostage_Target")
                     {
-                        arr2.Add(spawnChild.gameObject);
+                        hostageSpawnList.Add(spawnChild.gameObject);
                     }
                 }
             }
-            hostageTargetSpawns = (GameObject[])arr2.ToBuiltin(typeof(GameObject));
+            hostageTargetSpawns = (GameObject[])hostageSpawnList.ToBuiltin(typeof(GameObject));
         }
         spawnArray = null;
         liveTargetsID = new Hashtable();
@@ -777,7 +775,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                     if (useHpTargets)
                     {
                         GameObject bodyArmourObj = null;
-                        Material bodyArmourTex = null;
+                        Material bodyArmourMaterial = null;
                         int[] targetHealthLevels = RangeEvent.rangeTarget_HealthLevels;
                         i20 = 0;
                         for (; i20 < hpTargetSequence.Length; i20 += 1)
@@ -792,7 +790,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                                     currentHurtTargets++;
                                     bodyArmourObj = liveTargetObjects[n].transform.Find("TargetStrut/Target/BodyArmour").gameObject;
                                     bodyArmourObj.SetActive(true);
-                                    bodyArmourTex = liveTargetObjects[n].transform.Find("TargetStrut/Target/BodyArmour").renderer.material;
+                                    bodyArmourMaterial = liveTargetObjects[n].transform.Find("TargetStrut/Target/BodyArmour").renderer.material;
                                 }
                                 break;
                             }
@@ -841,7 +839,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                             if (useHpTargets)
                             {
                                 GameObject bodyArmourObj = null;
-                                Material bodyArmourTex = null;
+                                Material bodyArmourMaterial = null;
                                 int[] targetHealthLevels = RangeEvent.rangeTarget_HealthLevels;
                                 i20 = 0;
                                 for (; i20 < multiHpTargetSequence.Length; i20 += 1)
@@ -853,7 +851,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                                         {
                                             bodyArmourObj = multiLiveTargetObjects[i0 + m].transform.Find("TargetStrut/Target/BodyArmour").gameObject;
                                             bodyArmourObj.SetActive(true);
-                                            bodyArmourTex = multiLiveTargetObjects[i0 + m].transform.Find("TargetStrut/Target/BodyArmour").renderer.material;
+                                            bodyArmourMaterial = multiLiveTargetObjects[i0 + m].transform.Find("TargetStrut/Target/BodyArmour").renderer.material;
                                         }
                                         break;
                                     }
@@ -925,7 +923,6 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             }
             // The main "TargetStrut/Target" collider must exist on every prefab. Without it,
             // collider is null and the lookup fails.
-            int colliderID = targetContainer.transform.Find(liveTargetObjects[n].name + "/TargetStrut/Target").collider.GetInstanceID();
             liveTargetsID.Add(targetContainer.transform.Find(liveTargetObjects[n].name + "/TargetStrut/Target").collider.GetInstanceID(), n);
             int colliderIndex = 1;
             for (; colliderIndex < 16; colliderIndex++)

@@ -33,11 +33,11 @@ public class StatsManager : MonoBehaviour
         BaseWeaponStats statPreview = CalculateBaseWeaponStats(thisWeapon.characteristics.baseWeaponStats);
         // The current values come from the GlobalControl tables indexed by weaponID, scaled like
         // the base values, so both bars share one range.
-        float weaponAccuracy = GlobalControl.ACCURACY[ (int) thisWeapon.weaponID] * GlobalControl.MAXACCURACY;
-        float weaponCapacity = GlobalControl.CAPACITY[ (int) thisWeapon.weaponID] * GlobalControl.MAXCAPACITY;
-        float weaponDamage = GlobalControl.DAMAGE[ (int) thisWeapon.weaponID] * GlobalControl.MAXDAMAGE;
-        float weaponStability = GlobalControl.STABILITY[ (int) thisWeapon.weaponID] * GlobalControl.MAXSTABILITY;
-        float weaponOperationSpeed = GlobalControl.OPERATIONSPEED[ (int) thisWeapon.weaponID] * GlobalControl.MAXOPERATIONSPEED;
+        float weaponAccuracy = GlobalControl.ACCURACY[ thisWeapon.weaponID] * GlobalControl.MAXACCURACY;
+        float weaponCapacity = GlobalControl.CAPACITY[ thisWeapon.weaponID] * GlobalControl.MAXCAPACITY;
+        float weaponDamage = GlobalControl.DAMAGE[ thisWeapon.weaponID] * GlobalControl.MAXDAMAGE;
+        float weaponStability = GlobalControl.STABILITY[ thisWeapon.weaponID] * GlobalControl.MAXSTABILITY;
+        float weaponOperationSpeed = GlobalControl.OPERATIONSPEED[ thisWeapon.weaponID] * GlobalControl.MAXOPERATIONSPEED;
 		
         // Arguments are label, base value, current value, then the maximum, which gives the bar
         // its full length.

@@ -16,17 +16,15 @@ public class TorchSwapper : MonoBehaviour
 
     public bool torchLight;
 
-    private int i20;
-
     public virtual void Start()
     {
-        if ((bool) directionLight)
+        if (directionLight)
         {
             NightController.AddDirLight(base.light);
             return;
         }
 
-        if ((bool) torchLight)
+        if (torchLight)
         {
             NightController.AddTorchLight(base.light);
             return;
@@ -48,7 +46,7 @@ public class TorchSwapper : MonoBehaviour
         originalMaterials = base.renderer.sharedMaterials;
         NightController.AddTorchObj(this);
         // Applies the current night state at once so objects created after the switch still match.
-        if (NightController.GetTorchState() && !(bool) directionLight && !(bool) torchLight)
+        if (NightController.GetTorchState() && !directionLight && !torchLight)
         {
             TorchToggle(true);
         }
@@ -56,7 +54,7 @@ public class TorchSwapper : MonoBehaviour
 
     public virtual void TorchToggle(bool state)
     {
-        if ((bool) state)
+        if (state)
         {
             base.renderer.sharedMaterials = torchMaterials;
             return;

@@ -33,22 +33,19 @@ public class TutorialAccuracy : TutorialEvent
     public override void Init()
     {
         // Throws if no "UI-Master" object exists or it lacks a MenuInterface.
-        mui = ((MenuInterface)GameObject.Find("UI-Master").GetComponent<MenuInterface>());
+        mui = GameObject.Find("UI-Master").GetComponent<MenuInterface>();
 
         GlobalControl.ACCURATUTORIAL = true;
         GlobalControl.TUTCAPASPARKLE = true;
         stepNo = 0;
 
-        var s1 = "Hey Rockefeller, why don't you spend some of that cash on a capacity upgrade for your ";
         // Requires an active weapon, since its name goes into the text.
-        var s2 = s1 + GlobalControl.ACTIVEWEAPON.nameOfItem;
-        var s3 = s2 + "?";
-        var s4 = "Less time reloading means more time shooting. Or tweeting about shooting. Or tweeting about your cats shooting.";
-        var s5 = "So how 'bout it?";
-        var s6 = s3 + "\n\n" + s4 + "\n\n" + s5;
+        var message = "Hey Rockefeller, why don't you spend some of that cash on a capacity upgrade for your " + GlobalControl.ACTIVEWEAPON.nameOfItem + "?" +
+            "\n\n" + "Less time reloading means more time shooting. Or tweeting about shooting. Or tweeting about your cats shooting." +
+            "\n\n" + "So how 'bout it?";
 
         // The two buttons call TutorialEndFromDialogue to decline and LaunchModShowcase to accept.
-        mui.ShowDialoguePopup(GlobalControl.MECHANICNAME, s6, "CAPACITY TRAINING", "You can accept or declide this offer as desired.", true, "NO THANKS", "TutorialEndFromDialogue", "UPGRADE", "LaunchModShowcase", "mechanic");
+        mui.ShowDialoguePopup(GlobalControl.MECHANICNAME, message, "CAPACITY TRAINING", "You can accept or declide this offer as desired.", true, "NO THANKS", "TutorialEndFromDialogue", "UPGRADE", "LaunchModShowcase", "mechanic");
     }
 
     public override void Run()

@@ -48,10 +48,10 @@ public class TutorialCapacity : TutorialEvent {
         {
             if (ignoreMap == false)
             {
-                BoxCollider bc = (BoxCollider)GameObject.Find("Pop-Ups/TabBar/BackBtn/TB_BackButton").GetComponent(typeof(BoxCollider));
+                BoxCollider backBtn = (BoxCollider)GameObject.Find("Pop-Ups/TabBar/BackBtn/TB_BackButton").GetComponent(typeof(BoxCollider));
 
-                mui.CreateFocusBlock(bc);
-                bc.gameObject.AddComponent(typeof(HighlightButton));
+                mui.CreateFocusBlock(backBtn);
+                backBtn.gameObject.AddComponent(typeof(HighlightButton));
                 mui.ShowRangeTutorialPopup("Tap back to go to the showcase.", new Vector3(498.939f, 0.7588427f, 0), false, true, false, mui.TutorialStartFromDialogue);
                 stepNo += 1;
             } else
@@ -59,10 +59,10 @@ public class TutorialCapacity : TutorialEvent {
                 // Jumps over step 1, because tapping leaderboards launches the upgrade showcase
                 // directly and step 2 comes next.
                 stepNo = 2;
-                BoxCollider bcl = (BoxCollider)GameObject.Find("UI-Master/MenuUI/ShowcasePanel/BtnStandLdr/Button_Leaderboards").GetComponent(typeof(BoxCollider));
-                mui.CreateFocusBlock(bcl);
-                mui.TutorialCoverAllExcept(bcl.gameObject.GetComponent(typeof(TutorialDisable)) as TutorialDisable);
-                bcl.gameObject.AddComponent(typeof(HighlightButton));
+                BoxCollider ldrBtn = (BoxCollider)GameObject.Find("UI-Master/MenuUI/ShowcasePanel/BtnStandLdr/Button_Leaderboards").GetComponent(typeof(BoxCollider));
+                mui.CreateFocusBlock(ldrBtn);
+                mui.TutorialCoverAllExcept(ldrBtn.gameObject.GetComponent(typeof(TutorialDisable)) as TutorialDisable);
+                ldrBtn.gameObject.AddComponent(typeof(HighlightButton));
                 mui.ShowRangeTutorialPopup("Tap here to enter the upgrades and training area.",
                     new Vector3(499.4689f, -0.6625936f, 0), true, true, false, mui.LaunchModShowcase);
             }

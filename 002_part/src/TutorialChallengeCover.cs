@@ -10,7 +10,7 @@ public class TutorialChallengeCover : TutorialDisable
     /// </summary>
     public override void CheckStatus()
     {
-        if (!(bool) base.gameObject.activeInHierarchy)
+        if (!base.gameObject.activeInHierarchy)
         {
             return;
         }

@@ -83,18 +83,16 @@ public class TutorialPopupHandler : MonoBehaviour {
 	/// </summary>
 	public virtual void SetVerticalStateUp(bool isUp) {
 	if (isUp) {
-		float newUpPosition = pointerHeight;
 		Vector3 newUpV3 = align.localPosition;
-		newUpV3.y = newUpPosition;
+		newUpV3.y = pointerHeight;
 		align.localPosition = newUpV3;
 	
 		pointerBtn.width = pointerWidth;
 		pointerBtn.height = pointerHeight;
 	    pointerBtn.SetSize(pointerWidth, pointerHeight);
 	} else {
-		float newDownPosition = -pointerHeight - popupHeight;
 		Vector3 newDownV3 = align.localPosition;
-		newDownV3.y = newDownPosition;
+		newDownV3.y = -pointerHeight - popupHeight;
 		align.localPosition = newDownV3;
 
 		pointerBtn.width = -pointerWidth;
@@ -113,20 +111,17 @@ public class TutorialPopupHandler : MonoBehaviour {
 		if (isPointerRight) {
 			// With the pointer on the right, the box is shifted left by popupOffset, and the other
 			// way round, so the pointer stays near the box edge.
-			float newPopoffset = -popupOffset;
 			Vector3 newOffPosV3 = align.localPosition;
-			newOffPosV3.x = newPopoffset;
+			newOffPosV3.x = -popupOffset;
 			align.localPosition = newOffPosV3;
 		} else {
-			float newPopoffset2 = popupOffset;
 			Vector3 newOffPosV3b = align.localPosition;
-			newOffPosV3b.x = newPopoffset2;
+			newOffPosV3b.x = popupOffset;
 			align.localPosition = newOffPosV3b;
 		}
 	} else {
-		int zeroX = 0;
 		Vector3 zeroOffPosV3 = align.localPosition;
-		zeroOffPosV3.x = zeroX;
+		zeroOffPosV3.x = 0;
 		align.localPosition = zeroOffPosV3;
 	}
 	}

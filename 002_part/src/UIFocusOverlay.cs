@@ -101,22 +101,19 @@ public class UIFocusOverlay : MonoBehaviour {
 			trackPrevPos = trackCollider.transform.position;
 		}
 		
-		float up = 0;
-		Vector3 up2 = trackCollider.size;
-		// right is half the collider height along y, and right2 is half its width along x.
-		Vector3 right = new Vector3(up, up2.y * 0.5f, 0);
-		Vector3 up3 = trackCollider.size;
-		Vector3 right2 = new Vector3(up3.x * 0.5f, 0, 0);
+		// halfHeight is half the collider height along y, and halfWidth is half its width along x.
+		Vector3 halfHeight = new Vector3(0, trackCollider.size.y * 0.5f, 0);
+		Vector3 halfWidth = new Vector3(trackCollider.size.x * 0.5f, 0, 0);
 		
 		// A 5-unit shift pushes each 10-unit cover out, so its inner edge sits on the collider
 		// edge. For example, the top cover is centred 5 above the top edge and spans from 0 to 10
 		// above it.
-		Vector3 stretchFactor = new Vector3(0, 5, 0);
-		Vector3 stretchFactor2 = new Vector3(5, 0, 0);
-		covers[0].transform.position = trackCollider.transform.TransformPoint(trackCollider.center + right) + stretchFactor;
-		covers[1].transform.position = trackCollider.transform.TransformPoint(trackCollider.center - right) - stretchFactor;
-		covers[2].transform.position = trackCollider.transform.TransformPoint(trackCollider.center - right2) - stretchFactor2;
-		covers[3].transform.position = trackCollider.transform.TransformPoint(trackCollider.center + right2) + stretchFactor2;
+		Vector3 verticalShift = new Vector3(0, 5, 0);
+		Vector3 horizontalShift = new Vector3(5, 0, 0);
+		covers[0].transform.position = trackCollider.transform.TransformPoint(trackCollider.center + halfHeight) + verticalShift;
+		covers[1].transform.position = trackCollider.transform.TransformPoint(trackCollider.center - halfHeight) - verticalShift;
+		covers[2].transform.position = trackCollider.transform.TransformPoint(trackCollider.center - halfWidth) - horizontalShift;
+		covers[3].transform.position = trackCollider.transform.TransformPoint(trackCollider.center + halfWidth) + horizontalShift;
 		
 		// Local z is flattened to 0, so the covers stay at the overlay's depth whatever the depth
 		// of the tracked object.

@@ -15,7 +15,6 @@ public Upgrade_PistolMount ()
 		{					
 				GameObject substitute = null;
 				
-				Transform substitutionTransform;
 				Transform attachPoint = transform.parent.Find("A_PistolMount");
 				
 				string path = "pRail/U_PistolMount";
@@ -37,8 +36,7 @@ public Upgrade_PistolMount ()
 				
 				substitute.name = "U_PistolMount";
 				
-				substitutionTransform = substitute.transform;				
-				substitutionTransform.parent = gameObject.transform;	
+				substitute.transform.parent = gameObject.transform;	
 				
 				// Only the first boundary marker found is registered, because the loop breaks
 				// after one match.

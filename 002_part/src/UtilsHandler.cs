@@ -15,8 +15,7 @@ public class UtilsHandler : MonoBehaviour
         int tmpTimer = Mathf.FloorToInt(timeAsFloat * 100f) % 100,
             tmpSecondTimer = Mathf.FloorToInt(timeAsFloat) % 60,
             tmpMinuteTimer = (int) (timeAsFloat / 60f);
-        string tmpTimeDisplayString = string.Empty;
-        tmpTimeDisplayString =
+        return
             Boo.Lang.Runtime.RuntimeServices.op_Addition(
                 Boo.Lang.Runtime.RuntimeServices.op_Addition(
                     Boo.Lang.Runtime.RuntimeServices.op_Addition(
@@ -34,7 +33,6 @@ public class UtilsHandler : MonoBehaviour
                 ),
                 tmpTimer >= 10 ? tmpTimer.ToString() : Boo.Lang.Runtime.RuntimeServices.op_Addition("0", tmpTimer)
             );
-        return tmpTimeDisplayString;
     }
 
     /// <summary>

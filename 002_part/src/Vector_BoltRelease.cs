@@ -85,10 +85,8 @@ public class Vector_BoltRelease : MonoBehaviour
 					}
 					
 					
-					float destination = destRot;
-					
 					Vector3 rot = boltRelease.eulerAngles;
-					rot.y = destination;
+					rot.y = destRot;
 					boltRelease.eulerAngles = rot;	
 		}
 }

@@ -87,7 +87,7 @@ public class WeaponSway : MonoBehaviour
 	/// false, or running during playback, clears the swaying flag, which ends both coroutines on
 	/// their next frame.
 	/// </summary>
-	public static void  Sway(bool sweigh)
+	public static void  Sway(bool start)
 	{
 		GlobalControl.swayTracker = amplitude;
 		// Fills the list lazily, so sway also works when InitSway was never called; components
@@ -96,24 +96,24 @@ public class WeaponSway : MonoBehaviour
 			weaponSways = (WeaponSway[] )Object.FindObjectsOfType(typeof(WeaponSway));
 		}
 		int j = 0;
-		WeaponSway[] weaponSwaysLength = weaponSways;
-		int weaponSwaysLength_Length = (int)weaponSwaysLength.Length;
+		WeaponSway[] sways = weaponSways;
+		int swayCount = sways.Length;
 		
-		while(j < weaponSwaysLength_Length)
+		while(j < swayCount)
 		{
 			// A start stops at the first component that is already swaying, so components after it
 			// in the array are not started on this call; a stop clears every one.
-			if(weaponSwaysLength[j].swaying && sweigh && (!PlaybackHandler.PLAYBACK_isPlayback))
+			if(sways[j].swaying && start && (!PlaybackHandler.PLAYBACK_isPlayback))
 			{
 				break;
 			}
-			if(sweigh && (!PlaybackHandler.PLAYBACK_isPlayback))
+			if(start && (!PlaybackHandler.PLAYBACK_isPlayback))
 			{
-				weaponSwaysLength[j].StartSway();
+				sways[j].StartSway();
 			}
 			else
 			{
-				weaponSwaysLength[j].swaying = false;
+				sways[j].swaying = false;
 			}
 			j++;
 		}
@@ -121,9 +121,8 @@ public class WeaponSway : MonoBehaviour
 	
 	private void  StartSway()
 	{
-		WeaponSway _this = this;
-		StartCoroutine(_this.DoSway());
-		StartCoroutine(_this.Randomize());
+		StartCoroutine(DoSway());
+		StartCoroutine(Randomize());
 	}
 	
 	/// <summary>

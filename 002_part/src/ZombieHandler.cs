@@ -66,7 +66,7 @@ public class ZombieHandler : MonoBehaviour
         )
         {
             // Only clips currently playing get a new speed.
-            if (!((bool) base.animation[tmpZombieAnimationNames[zombieAnimationIterator]].enabled))
+            if (!base.animation[tmpZombieAnimationNames[zombieAnimationIterator]].enabled)
             {
                 continue;
             }

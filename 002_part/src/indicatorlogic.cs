@@ -20,8 +20,7 @@ public class IndicatorLogic : MonoBehaviour{
 		{
 			Vector3 newPos = myPos.TransformPoint (myOffset);									
 			
-			Vector3 ezguiPos = menuInterface.WorldToEZGUI(newPos);							
-			myTransform.localPosition = ezguiPos;
+			myTransform.localPosition = menuInterface.WorldToEZGUI(newPos);
 			Vector3 localPos = myTransform.localPosition;
 			// z is fixed at 1.5 after the conversion so the marker keeps a constant depth.
 			localPos.z = 1.5f;
