@@ -17,15 +17,13 @@ public class NewIconHandler : MonoBehaviour {
 		}
 		else if(iconType == 1)//position it for pvp, on top of the map points display
 		{
-			float posX = -0.1648326f;
 			// Vector3 is a struct, so localPosition returns a copy; the copy must be edited and
 			// assigned back for the change to take effect.
 			Vector3 tempPos = newIcon.transform.localPosition;
-			tempPos.x = posX;
+			tempPos.x = -0.1648326f;
 			newIcon.transform.localPosition = tempPos;
-			float posY = 0.3403473f;
 			tempPos = newIcon.transform.localPosition;
-			tempPos.y = posY;
+			tempPos.y = 0.3403473f;
 			newIcon.transform.localPosition = tempPos;
 			
 		}
@@ -33,26 +31,22 @@ public class NewIconHandler : MonoBehaviour {
 		{
 			// Types 2 and 3 also set scale, and types 0 and 1 never reset it, so an icon reused
 			// after type 2 or 3 keeps the smaller scale.
-			float posX = -0.125365f;
 			Vector3 tempPos = newIcon.transform.localPosition;
-			tempPos.x = posX;
+			tempPos.x = -0.125365f;
 			newIcon.transform.localPosition = tempPos;
-			float posY = 0.08614659f;
 			tempPos = newIcon.transform.localPosition;
-			tempPos.y = posY;
+			tempPos.y = 0.08614659f;
 			newIcon.transform.localPosition = tempPos;
 			newIcon.transform.localScale = new Vector3(0.65f,0.65f, 0.65f);
 			
 		}
 		else if(iconType == 3)//position it for challenge on the up arrow in taps
 		{
-			float posX = -0.1863302f;
 			Vector3 tempPos = newIcon.transform.localPosition;
-			tempPos.x = posX;
+			tempPos.x = -0.1863302f;
 			newIcon.transform.localPosition = tempPos;
-			float posY = 0.07721907f;
 			tempPos = newIcon.transform.localPosition;
-			tempPos.y = posY;
+			tempPos.y = 0.07721907f;
 			newIcon.transform.localPosition = tempPos;
 			newIcon.transform.localScale = new Vector3(0.8f,0.8f, 0.8f);
 			

@@ -12,7 +12,7 @@ public class NightController : MonoBehaviour
     /// inside either loop would reset that loop's position.
     /// </summary>
     [NonSerialized]
-    public static int i20;
+    public static int loopIndex;
 
     [NonSerialized]
     private static TorchSwapper[] torchSwappers;
@@ -46,9 +46,9 @@ public class NightController : MonoBehaviour
     public static bool CheckNightMode(int numberOfTargets)
     {
         Ladder ladder = GlobalControl.CURRENTACTIVELADDER;
-        for (NightController.i20 = 0; NightController.i20 < Extensions.get_length(ladder.ladderNightEvents); NightController.i20++)
+        for (NightController.loopIndex = 0; NightController.loopIndex < Extensions.get_length(ladder.ladderNightEvents); NightController.loopIndex++)
         {
-            if (GlobalControl.CURRENTACTIVEEVENT.eventListIndex == ladder.ladderNightEvents[NightController.i20])
+            if (GlobalControl.CURRENTACTIVEEVENT.eventListIndex == ladder.ladderNightEvents[NightController.loopIndex])
             {
                 int modeType = PackHandler.nightModeType[ladder.ladderPack];
                 if (modeType == 0)
@@ -69,12 +69,12 @@ public class NightController : MonoBehaviour
     public static void ToggleExcludedObjects(bool state)
     {
         // Tagged objects are shown by day and hidden at night.
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Exclude_NightMode");
-        if (array != null)
+        GameObject[] excludedObjects = GameObject.FindGameObjectsWithTag("Exclude_NightMode");
+        if (excludedObjects != null)
         {
-            for (NightController.i20 = 0; NightController.i20 < Extensions.get_length(array); NightController.i20++)
+            for (NightController.loopIndex = 0; NightController.loopIndex < Extensions.get_length(excludedObjects); NightController.loopIndex++)
             {
-                array[NightController.i20].SetActive(!state);
+                excludedObjects[NightController.loopIndex].SetActive(!state);
             }
         }
     }
@@ -155,12 +155,11 @@ public class NightController : MonoBehaviour
     /// </summary>
     public static void SetTorchState(bool state)
     {
-        bool flag = true;
         // testTorch flips on every call whatever the requested state.
         testTorch = !testTorch;
         // Entries are tested with Unity's bool conversion so swappers whose objects were destroyed
         // are skipped.
-        for (int i = 0; i < Extensions.get_length((System.Array)torchSwappers); i++)
+        for (int i = 0; i < Extensions.get_length(torchSwappers); i++)
         {
             if ((bool)torchSwappers[i])
             {
@@ -169,19 +168,18 @@ public class NightController : MonoBehaviour
         }
         if ((bool)currentDirLight)
         {
-            ((Behaviour)currentDirLight).enabled = !state;
+            currentDirLight.enabled = !state;
         }
         ToggleExcludedObjects(state);
         if ((bool)torchLight)
         {
-            ((Behaviour)torchLight).enabled = state;
+            torchLight.enabled = state;
             // Intensity runs from 0.125 with no bonus; a bonus of 1 gives 0.125 + 2.375 = 2.5.
             torchLight.intensity = 0.125f + GlobalControl.FLASHLIGHTACCURACYBONUS[GlobalControl.ACTIVEWEAPON.weaponID] * 2.375f;
             torchLight.range = 49f;
         }
         torchState = state;
-        // flag is always true, so this branch runs exactly when the torch is switched on.
-        if (state == flag)
+        if (state)
         {
             DestroyLights();
         }

@@ -186,35 +186,29 @@ public class OfferManager : MonoBehaviour
 	/// </summary>
 	public static Weapon GetUnownedWeapon ( OfferItem items )
 	{
-		int[] weaponArray = null;
-		
-		weaponArray = GetIDArray(items);
+		int[] weaponArray = GetIDArray(items);
 		
 		if(weaponArray.Length > 0)
 		{
 			// The int overload of Random.Range excludes its upper bound, so the index always stays
 			// inside the array.
-			int weaponIndex = (int)(UnityEngine.Random.Range(0, weaponArray.Length));
-			Weapon unownedWeapon = GlobalControl.WEAPONS[weaponArray[weaponIndex]];
-			return unownedWeapon;
+			int weaponIndex = UnityEngine.Random.Range(0, weaponArray.Length);
+			return GlobalControl.WEAPONS[weaponArray[weaponIndex]];
 		}
 		else
 		{
 			if(GlobalControl.debugDisplay)
 				Debug.Log("Apprently owns everything?!?");
-			Weapon emptyWeapon = null;
-			return emptyWeapon;
+			return null;
 		}
 	}
 	
 	public static int[] GetIDArray (OfferItem items)
 	{
-		Weapon indexWeapon = null;
 		UnityScript.Lang.Array weaponArray = new UnityScript.Lang.Array();
 		bool allowed;
-		foreach (Weapon indexWeapon_loopVariable in GlobalControl.AVAILABLEWEAPONS)
+		foreach (Weapon indexWeapon in GlobalControl.AVAILABLEWEAPONS)
 		{
-			indexWeapon = indexWeapon_loopVariable;
 			// Skips weapons that are owned, already on sale, or that the timegate reports as
 			// unlockable.
 			if(!indexWeapon.itemPurchased && !indexWeapon.onSale && !timegateController.CheckUnlockAvailability(indexWeapon, 0))//dont offer eworthless items

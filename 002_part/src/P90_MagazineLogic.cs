@@ -112,10 +112,7 @@ public class P90_MagazineLogic : MonoBehaviour
                 i+= Time.deltaTime * magazineRotateRate;
                 
                 Vector3 rot = magazine.eulerAngles;
-                float result = 0;
-                result = Mathf.Lerp(startRot,dest,i);
-                
-                rot.z = result;     
+                rot.z = Mathf.Lerp(startRot,dest,i);
                 magazine.eulerAngles = rot;
                 
             	yield return null;

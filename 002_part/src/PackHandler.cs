@@ -361,9 +361,7 @@ public class PackHandler : MonoBehaviour
 
 	public static GameObject GetCharacterObject(string competitor)
 	{
-		GameObject result = null;
-		result = (GameObject)Resources.Load("UI-Prefabs/Tournament/CCharacter_" + competitor);
-		return result;
+		return (GameObject)Resources.Load("UI-Prefabs/Tournament/CCharacter_" + competitor);
 	}
 
 	public static void ShowCompetitionNotification(int pack)
@@ -374,35 +372,34 @@ public class PackHandler : MonoBehaviour
 	public static Texture2D GetCharacterTexture(string characterToLoad)
 	{
 		Texture2D result = null;
-		string text = characterToLoad;
 		// "Marksman" is matched in either capitalisation; any other unknown name falls back to the
 		// training master art.
-		if (!(text == "Marksman") && !(text == "marksman"))
+		if (!(characterToLoad == "Marksman") && !(characterToLoad == "marksman"))
 		{
-			if (text == "shopgirl")
+			if (characterToLoad == "shopgirl")
 			{
 				result = Resources.Load("Characters/Character_Shopgirl") as Texture2D;
 			}
-			else if (text == "shopgirlallied")
+			else if (characterToLoad == "shopgirlallied")
 			{
 				result = Resources.Load("Characters/Character_ShopgirlAllied") as Texture2D;
 			}
-			else if (text == "mechanic")
+			else if (characterToLoad == "mechanic")
 			{
 				result = Resources.Load("Characters/Character_Mechanic") as Texture2D;
 			}
-			else if (text == "training")
+			else if (characterToLoad == "training")
 			{
 				result = Resources.Load("Characters/Character_Trainingmaster") as Texture2D;
 			}
-			else if (text == "pilot")
+			else if (characterToLoad == "pilot")
 			{
 				// Loading the pilot also calls Hide(false) on the plane sprite, a side effect the
 				// other characters lack.
 				result = Resources.Load("Characters/Character_Pilot") as Texture2D;
 				((AutoSpriteControlBase)MenuInterface.selfReference.dpwPlane).Hide(false);
 			}
-			else if (text == "AlliedGuy")
+			else if (characterToLoad == "AlliedGuy")
 			{
 				result = Resources.Load("Characters/Character_AlliedGuy") as Texture2D;
 			}
@@ -421,27 +418,26 @@ public class PackHandler : MonoBehaviour
 	public static AudioClip GetCharacterSound(string characterToLoad)
 	{
 		AudioClip result = null;
-		string text = characterToLoad;
 		// Marksman and AlliedGuy share one clip; unknown names fall back to the whoosh.
-		if (!(text == "Marksman") && !(text == "marksman"))
+		if (!(characterToLoad == "Marksman") && !(characterToLoad == "marksman"))
 		{
-			if (text == "shopgirl")
+			if (characterToLoad == "shopgirl")
 			{
 				result = Resources.Load("RangeAudio/Whoosh") as AudioClip;
 			}
-			else if (text == "mechanic")
+			else if (characterToLoad == "mechanic")
 			{
 				result = Resources.Load("Audio/Character_Mechanic") as AudioClip;
 			}
-			else if (text == "training")
+			else if (characterToLoad == "training")
 			{
 				result = Resources.Load("Audio/Character_Instructor") as AudioClip;
 			}
-			else if (text == "pilot")
+			else if (characterToLoad == "pilot")
 			{
 				result = Resources.Load("Audio/Character_Helicopter") as AudioClip;
 			}
-			else if (text == "AlliedGuy")
+			else if (characterToLoad == "AlliedGuy")
 			{
 				result = Resources.Load("Audio/Character_Sniper") as AudioClip;
 			}

@@ -70,10 +70,9 @@ public class RangeScoreText : MonoBehaviour {
 				// Alpha falls linearly; with useDura 1.5 at 60 fps it loses about 0.011 per frame
 				// and reaches zero after about 1.5 s.
 				currentAlpha = currentAlpha - (Time.deltaTime / scrollDuration);
-				float tempAlpha = currentAlpha;
 				
 				Color tempColor = ((SpriteText) GetComponent(typeof(SpriteText))).Color;
-				tempColor.a = tempAlpha;
+				tempColor.a = currentAlpha;
 				((SpriteText) GetComponent(typeof(SpriteText))).Color = tempColor;
 			}
 			else

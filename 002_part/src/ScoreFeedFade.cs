@@ -20,9 +20,8 @@ public class ScoreFeedFade : MonoBehaviour {
     public virtual void Init(float useDura)
     {
         this.currentAlpha = 1;
-        int alpha = 1;
         Color colour = ((SpriteText)this.GetComponent(typeof(SpriteText))).Color;
-        colour.a = alpha;
+        colour.a = 1;
         ((SpriteText)this.GetComponent(typeof(SpriteText))).Color = colour;
         this.scrollDuration = useDura;
         this.isInit = true;
@@ -36,9 +35,8 @@ public class ScoreFeedFade : MonoBehaviour {
                 // Alpha drops linearly, so with duration 1.5 it falls by about 0.67 per second; a
                 // zero duration divides by zero.
                 this.currentAlpha -= Time.deltaTime / this.scrollDuration;
-                float alpha = this.currentAlpha;
                 Color colour = ((SpriteText)this.GetComponent(typeof(SpriteText))).Color;
-                colour.a = alpha;
+                colour.a = this.currentAlpha;
                 ((SpriteText)this.GetComponent(typeof(SpriteText))).Color = colour;
             }
             else

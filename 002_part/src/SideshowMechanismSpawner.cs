@@ -36,8 +36,7 @@ public class SideshowMechanismSpawner : MonoBehaviour
 		sequenceType = SideshowSequenceType.no_sequence;
 		triggerType = SideshowTargetTriggerType.none;
 		targetMode = sideshowTargetMode.standard;
-		string switchTemp1 = mechToSpawn;
-		if(switchTemp1 == "SideshowRange_G1_1")
+		if(mechToSpawn == "SideshowRange_G1_1")
 		{
 			sequenceType = SideshowSequenceType.sequential_group;
 			triggerType = SideshowTargetTriggerType.popUp;
@@ -50,8 +49,8 @@ public class SideshowMechanismSpawner : MonoBehaviour
 			UnityEngine.Random.seed = (int)(DateTime.Now.Day + DateTime.Now.Month + GlobalControl.CURRENTACTIVEEVENT.eventListIndex);
 			// Assumes the enum values run contiguously from 0, because the random index is cast
 			// directly to the enum.
-			int curChampBiomeIndex = UnityEngine.Random.Range(0, Enum.GetValues(typeof(sideshowTargetMode)).Length);
-			targetMode = (sideshowTargetMode)Enum.ToObject(typeof(sideshowTargetMode), curChampBiomeIndex);   
+			int targetModeIndex = UnityEngine.Random.Range(0, Enum.GetValues(typeof(sideshowTargetMode)).Length);
+			targetMode = (sideshowTargetMode)Enum.ToObject(typeof(sideshowTargetMode), targetModeIndex);   
 		}
 		// The prefab is loaded by name from Resources; a missing asset makes Instantiate fail
 		// before the parent is set.
@@ -228,19 +227,19 @@ public class SideshowMechanismSpawner : MonoBehaviour
 		int index = 0;
 		// GetComponentsInChildren includes the mechanism's own root, so the arrays are sized for
 		// every transform and unused slots at the end stay null.
-		mechanismChildren = (Transform[])mechanism.transform.GetComponentsInChildren<Transform>();
-		GlobalControl.CURRENTRANGEHANDLER.sideshowTargetObjects = (GameObject[])new GameObject[mechanismChildren.Length];
-		GlobalControl.CURRENTRANGEHANDLER.sideshowLiveTargets = (SideshowTargetHandler[])new SideshowTargetHandler[mechanismChildren.Length];
+		mechanismChildren = mechanism.transform.GetComponentsInChildren<Transform>();
+		GlobalControl.CURRENTRANGEHANDLER.sideshowTargetObjects = new GameObject[mechanismChildren.Length];
+		GlobalControl.CURRENTRANGEHANDLER.sideshowLiveTargets = new SideshowTargetHandler[mechanismChildren.Length];
 		GlobalControl.CURRENTRANGEHANDLER.sideshowTargetsID = new Hashtable();
-		for(int x_1 = 0; x_1 < mechanismChildren.Length; x_1++)
+		for(int childIndex = 0; childIndex < mechanismChildren.Length; childIndex++)
 		{
 			// Only transforms tagged as targets act as placeholders: each one is replaced by a
 			// copy of targets[0] at the same pose and under the same parent, so the copy moves
 			// with its mechanism part.
-			if((mechanismChildren[x_1].tag == "Target") || (mechanismChildren[x_1].tag == "Target_DontHit"))
+			if((mechanismChildren[childIndex].tag == "Target") || (mechanismChildren[childIndex].tag == "Target_DontHit"))
 			{
-				GlobalControl.CURRENTRANGEHANDLER.sideshowTargetObjects[index] = (GameObject)Instantiate(targets[0], mechanismChildren[x_1].position, mechanismChildren[x_1].rotation) as GameObject;
-				GlobalControl.CURRENTRANGEHANDLER.sideshowTargetObjects[index].transform.parent = mechanismChildren[x_1].parent;
+				GlobalControl.CURRENTRANGEHANDLER.sideshowTargetObjects[index] = (GameObject)Instantiate(targets[0], mechanismChildren[childIndex].position, mechanismChildren[childIndex].rotation);
+				GlobalControl.CURRENTRANGEHANDLER.sideshowTargetObjects[index].transform.parent = mechanismChildren[childIndex].parent;
 				GlobalControl.CURRENTRANGEHANDLER.sideshowLiveTargets[index] = (SideshowTargetHandler)GlobalControl.CURRENTRANGEHANDLER.sideshowTargetObjects[index].GetComponent(typeof(SideshowTargetHandler));
 				GlobalControl.CURRENTRANGEHANDLER.sideshowLiveTargets[index].Init(index, triggerType);
 				sequencer.AddTarget(GlobalControl.CURRENTRANGEHANDLER.sideshowTargetObjects[index], triggerType);
@@ -250,7 +249,7 @@ public class SideshowMechanismSpawner : MonoBehaviour
 				index += 1;
 				// The placeholder is destroyed only at the end of the frame, so the loop can still
 				// read it safely.
-				Destroy(mechanismChildren[x_1].gameObject);
+				Destroy(mechanismChildren[childIndex].gameObject);
 			}
 		}
 		// Designated mode is turned off when there are 60 or more targets or when the prefab name

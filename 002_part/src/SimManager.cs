@@ -25,7 +25,7 @@ public class SimManager : MonoBehaviour {
     public bool menuInputOnly = false;
     private bool trackTime = false;
     private BoxCollider[] triggerColliders;
-    private float timeSinceLastTouch = 0;
+    private float lastTouchTime = 0;
     private bool isMultiTouchActive = false;
     private bool isBusy = false;
     private float maxPanDistance = 125;
@@ -161,8 +161,7 @@ public class SimManager : MonoBehaviour {
     #endregion
     #region AUDIO MANAGEMENT    
     public virtual void GenerateAudio () {
-        Array tempArray = new Array();
-        tempArray = SimWeaponManager.WEAPON.GetComponents(typeof(AudioSource));
+        Array tempArray = SimWeaponManager.WEAPON.GetComponents(typeof(AudioSource));
         
         audioSources = (AudioSource[]) tempArray.ToBuiltin(typeof(AudioSource));
     }
@@ -254,12 +253,12 @@ public class SimManager : MonoBehaviour {
         trackTime = trackSimTime;
         // The idle clock starts from now, so the Animated switch in TrackTime fires
         // timeToTriggerShowcase seconds after this call or after the last release.
-        if (trackSimTime) timeSinceLastTouch = Time.time;
+        if (trackSimTime) lastTouchTime = Time.time;
     }
 
     public virtual void TrackTime () {
         //Switch the mode if too much time has passed;
-        if (Time.time > timeSinceLastTouch + timeToTriggerShowcase) {
+        if (Time.time > lastTouchTime + timeToTriggerShowcase) {
             controllerShowcase.ChangeShowcaseMode(ShowcaseMode.Animated);
         }
     }
@@ -560,7 +559,7 @@ public class SimManager : MonoBehaviour {
             pinchWasDetected = false;
             isMultiTouchActive = false;
             inputLockedUntilRelease = false;
-            timeSinceLastTouch = Time.time;
+            lastTouchTime = Time.time;
 
             if (hitCollider) {
                 while (inputLocked) yield return null;

@@ -27,8 +27,8 @@ public class SimPSManager : MonoBehaviour {
 		// anchors are skipped.
 		IEnumerator enumerator = GameObject.Find("PS_Root").transform.GetEnumerator();
 		while (enumerator.MoveNext()) {
-			Transform gO = (Transform)enumerator.Current;
-			string gameObjectName = gO.gameObject.name;
+			Transform anchor = (Transform)enumerator.Current;
+			string gameObjectName = anchor.gameObject.name;
 			if (gameObjectName == "PS_Muzzle") {
 				string particleName = null;
 				if (GlobalControl.CURRENTGAMEMODE == GameMode.Menu || GlobalControl.CURRENTGAMEMODE == GameMode.Simulator) {
@@ -53,10 +53,10 @@ public class SimPSManager : MonoBehaviour {
 						particleName += "PS_Muzzle_Range_Large";
 				}
 				objectWithPS = Instantiate(Resources.Load(particleName)) as GameObject;				
-				objectWithPS.transform.position = gO.position;
+				objectWithPS.transform.position = anchor.position;
 				// The system is parented to the anchor so the flash follows the weapon as it
 				// moves.
-				objectWithPS.transform.parent = gO;
+				objectWithPS.transform.parent = anchor;
 				
 				psMuzzle = objectWithPS.GetComponent("ParticleSystem") as ParticleSystem; 
 				// Stopped right after spawning so it does not play until EmitMuzzle is called.

@@ -56,8 +56,6 @@ public class SimShellManager : MonoBehaviour {
 	
 	// Use this for initialization
 	public virtual void Start () {
-		GlobalControl code = GlobalControl.SELFREFERENCE;
-		
 		_ejection = GlobalControl.ACTIVEWEAPON.ejectionProperty;
 		
 		string ammoToLoad = GlobalControl.GetShellToUse(_ejection);

@@ -154,10 +154,10 @@ public class SimWeaponManager : MonoBehaviour
             if (WEAPON && WEAPON.GetComponent(typeof(Animation)) != null)
             {
                 UnityScript.Lang.Array definedReload = new UnityScript.Lang.Array();
-                foreach (AnimationState i in WEAPON.animation)
+                foreach (AnimationState animState in WEAPON.animation)
                 {
                     //exclude defining non-firemode animations as fire
-                    animationClipName = i.clip.name;
+                    animationClipName = animState.clip.name;
                     // The order of these checks matters. Any clip with "Fire" in its name is
                     // sorted only as a fire variant, so a name such as "FireReload" never reaches
                     // the reload branch. Within fire clips, "Empty" takes precedence over
@@ -231,12 +231,11 @@ public class SimWeaponManager : MonoBehaviour
 
     public virtual void HandleDown()
     {
-		bool v = true;
 		string hitObject = controller_simManager.GetTriggerHit();
 		
 		// While input is restricted, any hit other than the one named in RestrictInput is ignored,
 		// and that includes attachment hits.
-		if (isInputRestricted == v && inputRestrictedTo != hitObject) {
+		if (isInputRestricted && inputRestrictedTo != hitObject) {
 			Debug.Log(" returning due to restriction");
 			return;
 		}
@@ -306,10 +305,9 @@ public class SimWeaponManager : MonoBehaviour
         // clip, which is then not used.
         if (weaponIsSuppressed)
         {
-            int supLev; supLev = 0;
             // Suppressor strength is the charge mass doubled, rounded and clamped to 0..10. For
             // example, a mass of 2.3 gives 4.6, which rounds to 5 and loads "Audio/Supressor_5".
-            supLev = (int)Mathf.Clamp(Mathf.Round(GlobalControl.ACTIVEWEAPON.characteristics.ammunition.chargeMass * 2), 0, 10);
+            int supLev = (int)Mathf.Clamp(Mathf.Round(GlobalControl.ACTIVEWEAPON.characteristics.ammunition.chargeMass * 2), 0, 10);
             print("-= -= -= =- =- =- =- =- =-= - Supressor strength " + supLev);
             fireSounds.suppressed = (AudioClip)Resources.Load("Audio/Supressor_" + supLev, typeof(AudioClip));
         }
@@ -348,9 +346,9 @@ public class SimWeaponManager : MonoBehaviour
         ammoCurrent = magazineCapacity;
     }
 
-    public virtual void SetAmmo(int x)
+    public virtual void SetAmmo(int newAmmo)
     {
-        ammoCurrent = x;
+        ammoCurrent = newAmmo;
         // Going to zero or below triggers OnMagEmpty on every call, including repeated calls at
         // zero.
         if (ammoCurrent <= 0 && shellManager)
@@ -590,14 +588,13 @@ public class SimWeaponManager : MonoBehaviour
     public virtual void EjectRound()
     {
 
-        bool v = true;
         ChamberState stateToEject = ChamberState.Empty;
         switch (receiverProperties.chamberState)
         {
             default: break;
             // An empty chamber during a feed still ejects a loaded round, because the round being
             // fed has already been taken from the magazine.
-            case ChamberState.Empty: { if (receiverProperties.isFeeding == v) stateToEject = ChamberState.Loaded; break; }
+            case ChamberState.Empty: { if (receiverProperties.isFeeding) stateToEject = ChamberState.Loaded; break; }
             case ChamberState.Loaded: { stateToEject = ChamberState.Loaded; break; }
             case ChamberState.Fired: { stateToEject = ChamberState.Fired; break; }
         }

@@ -77,8 +77,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 				zombieSpawnSequence = new int[animNameArray.Length];
 				
 				// Identity mapping 0..n-1, so path zIndex plays animation zIndex.
-				for(i20=0; i20<zombieSpawnSequence.Length; i20++) {
-					zombieSpawnSequence[i20] = i20;
+				for(loopIndex=0; loopIndex<zombieSpawnSequence.Length; loopIndex++) {
+					zombieSpawnSequence[loopIndex] = loopIndex;
 				}
 				
 				// Caps the length at the number of paths, in case ladderMinZLength is larger than
@@ -108,8 +108,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 		
 		// Check against current target sequence to see if it is set to use civilian targets
 		if(useCivTargets) {
-			for(i20=0; i20<civTargetSequence.Length; i20++) {
-				if (currentRangeSequence[currentProgress] == civTargetSequence[i20]) {
+			for(loopIndex=0; loopIndex<civTargetSequence.Length; loopIndex++) {
+				if (currentRangeSequence[currentProgress] == civTargetSequence[loopIndex]) {
 					isTargetCivilian = true;
 					break;
 				}
@@ -118,8 +118,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 		
 		// Check against current target sequence to see if it is set to use hostage targets
 		if(useHostageTargets) {
-			for(i20=0; i20<hostageTargetSequence.Length; i20++) {
-				if (currentRangeSequence[currentProgress] == hostageTargetSequence[i20]) {
+			for(loopIndex=0; loopIndex<hostageTargetSequence.Length; loopIndex++) {
+				if (currentRangeSequence[currentProgress] == hostageTargetSequence[loopIndex]) {
 					hostageTargetPopup = true;
 					// A hostage target overrides the civilian flag, so the same slot is never
 					// counted as both.
@@ -131,8 +131,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 		
 		// Check against current target sequence to see if it is set to use multi-targets
 		if(useMultiTargets && !isTargetCivilian) {
-			for(i20=0; i20<multiTargetSequence.Length; i20++) {
-				if (currentRangeSequence[currentProgress] == multiTargetSequence[i20]) {
+			for(loopIndex=0; loopIndex<multiTargetSequence.Length; loopIndex++) {
+				if (currentRangeSequence[currentProgress] == multiTargetSequence[loopIndex]) {
 					multiTargetPopup = true;
 					break;
 				}
@@ -149,8 +149,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 			//Check for hostages pop-up
 			if(useHostageTargets) {
 				if(hostageTargetPopup == true) {
-					for(i20=0; i20<hostageTargetSequence.Length; i20++) {
-						if (currentRangeSequence[currentProgress] == hostageTargetSequence[i20]) {
+					for(loopIndex=0; loopIndex<hostageTargetSequence.Length; loopIndex++) {
+						if (currentRangeSequence[currentProgress] == hostageTargetSequence[loopIndex]) {
 							announceHeadshots = false;
 							
 							hostageLiveTargets[hostageSequenceProgress].gameObject.SetActive(true);
@@ -173,7 +173,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 					// Brings up two companion targets one after another, each after
 					// multiTargetPopupDelay. If the range stops during a wait, the rest are
 					// skipped.
-					for(i20=0; i20<2; i20++) {
+					for(loopIndex=0; loopIndex<2; loopIndex++) {
 						yield return new WaitForSeconds(multiTargetPopupDelay);
 						
 						if(rangeIsActive) {
@@ -181,7 +181,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 							multiLiveTargets[multiCurrentProgress].TargetPopup();
 							multiLiveTargets[multiCurrentProgress].isReady = true;
 							
-							tempMulti[i20] = multiLiveTargets[multiCurrentProgress];
+							tempMulti[loopIndex] = multiLiveTargets[multiCurrentProgress];
 							multiCurrentProgress++;
 							multiTargetPopup = false;
 						} else {
@@ -192,8 +192,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 					// With no multi popup, tempMulti still needs non-null entries, because the
 					// loop below reads their isReady. The cursor is then reset to 0, so these are
 					// placeholders only.
-					for(i20=0; i20<2; i20++) {
-						tempMulti[i20] = multiLiveTargets[multiCurrentProgress];
+					for(loopIndex=0; loopIndex<2; loopIndex++) {
+						tempMulti[loopIndex] = multiLiveTargets[multiCurrentProgress];
 						multiCurrentProgress++;
 					}
 					
@@ -247,7 +247,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 								// still active counts as a miss.
 								multiDropCurrentProgress = (multiCurrentProgress-1);
 								
-								for(i20=0; i20<2; i20++) {
+								for(loopIndex=0; loopIndex<2; loopIndex++) {
 									if(multiLiveTargets[multiDropCurrentProgress].gameObject.activeSelf == true) {
 										multiLiveTargets[multiDropCurrentProgress].TargetDrop();
 										targetsMissed++;
@@ -337,8 +337,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 					
 					// Check against current target sequence to see if it is set to use civilian targets
 					if(useCivTargets) {
-						for(i20=0; i20<civTargetSequence.Length; i20++) {
-							if (currentRangeSequence[currentProgress] == civTargetSequence[i20]) {
+						for(loopIndex=0; loopIndex<civTargetSequence.Length; loopIndex++) {
+							if (currentRangeSequence[currentProgress] == civTargetSequence[loopIndex]) {
 								isTargetCivilian = true;
 								multiTargetPopup = false;
 								break;
@@ -348,8 +348,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 					
 					// Check against current target sequence to see if it is set to use hostage targets
 					if(useHostageTargets) {
-						for(i20=0; i20<hostageTargetSequence.Length; i20++) {
-							if (currentRangeSequence[currentProgress] == hostageTargetSequence[i20]) {
+						for(loopIndex=0; loopIndex<hostageTargetSequence.Length; loopIndex++) {
+							if (currentRangeSequence[currentProgress] == hostageTargetSequence[loopIndex]) {
 								hostageTargetPopup = true;
 								isTargetCivilian = false;
 								break;
@@ -359,8 +359,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 					
 					// Check against current target sequence to see if it is set to use multi-targets
 					if(useMultiTargets && !isTargetCivilian) {
-						for(i20=0; i20<multiTargetSequence.Length; i20++) {
-							if (currentRangeSequence[currentProgress] == multiTargetSequence[i20]) {
+						for(loopIndex=0; loopIndex<multiTargetSequence.Length; loopIndex++) {
+							if (currentRangeSequence[currentProgress] == multiTargetSequence[loopIndex]) {
 								multiTargetPopup = true;
 								break;
 							}
@@ -369,8 +369,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 					
 					// Shooty targets are never civilians or hostages.
 					if(useShootyTargets && !isTargetCivilian && !hostageTargetPopup) {
-						for(i20=0; i20<shootyTargetSequence.Length; i20++) {
-							if (currentRangeSequence[currentProgress] == shootyTargetSequence[i20]) {
+						for(loopIndex=0; loopIndex<shootyTargetSequence.Length; loopIndex++) {
+							if (currentRangeSequence[currentProgress] == shootyTargetSequence[loopIndex]) {
 								liveTargets[currentProgress].isShootyTarget = true;
 								break;
 							}
@@ -404,13 +404,13 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 						
 						if(useMultiTargets){
 							if(multiTargetPopup == true) {
-								for(i20=0; i20<2; i20++) {
+								for(loopIndex=0; loopIndex<2; loopIndex++) {
 									yield return new WaitForSeconds(multiTargetPopupDelay);
 									
 									if(rangeIsActive) {
 										multiLiveTargets[multiCurrentProgress].gameObject.SetActive(true);
 										multiLiveTargets[multiCurrentProgress].TargetPopup();
-										tempMulti[i20] = multiLiveTargets[multiCurrentProgress];
+										tempMulti[loopIndex] = multiLiveTargets[multiCurrentProgress];
 										multiCurrentProgress++;
 										multiTargetPopup = false;
 									} else {
@@ -494,7 +494,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 				
 				var subIcons = 0;
 				
-				for(i20=1; i20<nomTargetController.Length; i20++) {
+				for(loopIndex=1; loopIndex<nomTargetController.Length; loopIndex++) {
 					if(subIcons > 4) {
 						subIcons = 0;
 					}
@@ -503,19 +503,19 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 						subIcons++;
 					}
 					
-					nomIconSeq[i20] = subIcons;
+					nomIconSeq[loopIndex] = subIcons;
 					
 					subIcons++;
 				}
 				
 				SetNominatedIndicator((NominatedIconType)nomIconSeq[0]);
 				
-				for(i20=0; i20<nomTargetController.Length; i20++) {
-					liveTargets[nomTargetController[i20]].gameObject.SetActive(true);
-					liveTargets[nomTargetController[i20]].TargetPopup();
-					liveTargets[nomTargetController[i20]].ShowNomination(nomIconSeq[i20]);
+				for(loopIndex=0; loopIndex<nomTargetController.Length; loopIndex++) {
+					liveTargets[nomTargetController[loopIndex]].gameObject.SetActive(true);
+					liveTargets[nomTargetController[loopIndex]].TargetPopup();
+					liveTargets[nomTargetController[loopIndex]].ShowNomination(nomIconSeq[loopIndex]);
 					
-					liveTargets[nomTargetController[i20]].instantDeath = true;
+					liveTargets[nomTargetController[loopIndex]].instantDeath = true;
 				}
 				
 				Debug.DrawLine(Camera.main.transform.position, liveTargets[nomTargetController[0]].transform.position, Color.red, 5.0f);
@@ -528,9 +528,9 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 				
 				HideNominatedIndicator();
 				
-				for(i20=0; i20<liveTargets.Length; i20++) {
-					if(liveTargets[i20].isReady) {
-						liveTargets[i20].TargetDrop();
+				for(loopIndex=0; loopIndex<liveTargets.Length; loopIndex++) {
+					if(liveTargets[loopIndex].isReady) {
+						liveTargets[loopIndex].TargetDrop();
 					}
 				}
 				
@@ -548,9 +548,9 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 		} else if(currentMode == GameMode.MultiTargetRange) { //MultiTargetRange
 			rangeEndTime = RangeEvent.modeTime_MultiTarget;
 		
-			for (i20=0; i20<numberOfTargets; i20++) {
-				liveTargetObjects[i20].SetActive (true);
-				liveTargets[i20].TargetPopup();
+			for (loopIndex=0; loopIndex<numberOfTargets; loopIndex++) {
+				liveTargetObjects[loopIndex].SetActive (true);
+				liveTargets[loopIndex].TargetPopup();
 				
 				yield return new WaitForSeconds(multiTargetPopupDelay);
 			}
@@ -561,9 +561,9 @@ public partial class SpawnedRangeHandler : MonoBehaviour {
 				// set. The loop still leaves through the dropped-count check or through
 				// rangeIsActive.
 				if(Time.time > (rangeStartTime + rangeEndTime)) {
-					for(i20=0; i20<liveTargets.Length; i20++) {
-						if(liveTargetObjects[i20].activeSelf == true) {
-							liveTargets[i20].TargetDrop();
+					for(loopIndex=0; loopIndex<liveTargets.Length; loopIndex++) {
+						if(liveTargetObjects[loopIndex].activeSelf == true) {
+							liveTargets[loopIndex].TargetDrop();
 							targetsMissed++;
 						}
 					}

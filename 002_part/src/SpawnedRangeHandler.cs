@@ -42,8 +42,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     public int timeSinceLastPopup;
 
     // Sequence and difficulty.
-    public int i20;
-    public int i0;
+    public int loopIndex;
+    public int multiTargetSlot;
     public int offsetSequenceNum;
     public int sequenceLength;
     public int sequenceRepeat;
@@ -252,10 +252,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 Debug.Log("SpawnTargets() : || ------------------------------------ || Target Up Time = " + targetUpTime + ", Numer of Targets = " + numberOfTargets + ", targetHealth = " + targetHealth + ", targetMoveSpeed = " + targetMoveSpeed + ", sequenceLength = " + sequenceLength + ", sequenceOffset = [" + sequenceOffset[0] + "], [" + sequenceOffset[1] + "], movingTargetPercent = " + movingTargetPercent + ", numberMultiTargets = " + numberMultiTargets + ", number of Civilians = " + numberOfCivTargets + ", number of Hostages = " + numberOfHosTargets);
             }
             currentRangeSequence = new int[sequenceLength];
-            i20 = sequenceOffset[0];
+            loopIndex = sequenceOffset[0];
             // Fills from offsetSequenceNum, which must start at 0 and stay within sequenceLength.
-            for (; i20 < sequenceOffset[1]; offsetSequenceNum += 1, i20 += 1)
-                currentRangeSequence[offsetSequenceNum] = i20;
+            for (; loopIndex < sequenceOffset[1]; offsetSequenceNum += 1, loopIndex += 1)
+                currentRangeSequence[offsetSequenceNum] = loopIndex;
             UnityScript.Lang.Array sequence = new UnityScript.Lang.Array((IEnumerable)currentRangeSequence);
             mergeArrays = new UnityScript.Lang.Array((IEnumerable)sequence);
             // The sequence is joined to a copy of itself, so every spawn point is used twice. For
@@ -325,11 +325,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 Debug.Log("LadderEvents.actionSequence[ currentLadder.ladderPack ].length = " +
                     LadderEvents.actionSequence[currentLadder.ladderPack].Length
                     + ", actionSequenceStart = " + actionSequenceStart + ", actionLength = " + actionLength);
-                i20 = 0;
-                // actionSequenceStart is advanced in step with i20, so it must leave room for
+                loopIndex = 0;
+                // actionSequenceStart is advanced in step with loopIndex, so it must leave room for
                 // actionLength events in the pack's sequence.
-                for (; i20 < actionLength; actionSequenceStart += 1, i20 += 1)
-                    actionSequence[i20] = LadderEvents.actionSequence[currentLadder.ladderPack][actionSequenceStart];
+                for (; loopIndex < actionLength; actionSequenceStart += 1, loopIndex += 1)
+                    actionSequence[loopIndex] = LadderEvents.actionSequence[currentLadder.ladderPack][actionSequenceStart];
             }
             else if (ladderName == weaponType + " Competition")
             {
@@ -354,11 +354,11 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             }
             spawnContainer = new GameObject("SpawnContainer");
             actionTargetPrefabs = new GameObject[actionLength];
-            i20 = 0;
+            loopIndex = 0;
             // The parent is set in the loop step, after the instance exists. Each prefab is loaded
             // by appending the event's range to the static-targets path.
-            for (; i20 < actionTargetPrefabs.Length; actionTargetPrefabs[i20].transform.parent = spawnContainer.transform, i20 += 1)
-                actionTargetPrefabs[i20] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(spawnCollectiblePrefabPath + actionSequence[i20].eventRange));
+            for (; loopIndex < actionTargetPrefabs.Length; actionTargetPrefabs[loopIndex].transform.parent = spawnContainer.transform, loopIndex += 1)
+                actionTargetPrefabs[loopIndex] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(spawnCollectiblePrefabPath + actionSequence[loopIndex].eventRange));
             targetPrefabChildren = actionTargetPrefabs[0].transform.childCount;
             // One child of each prefab is the camera spawn point, which is skipped when spawn
             // points are gathered. It is therefore not counted here.
@@ -368,32 +368,32 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             // Holds sequenceLength entries per prefab. This assumes sequenceOffset[1] -
             // sequenceOffset[0] equals sequenceLength and that offsetSequenceNum starts at 0.
             currentRangeSequence = new int[sequenceLength * actionTargetPrefabs.Length];
-            i20 = 0;
-            while (i20 < actionTargetPrefabs.Length)
+            loopIndex = 0;
+            while (loopIndex < actionTargetPrefabs.Length)
             {
                 int j = sequenceOffset[0];
                 for (; j < sequenceOffset[1]; offsetSequenceNum += 1, j += 1)
-                    currentRangeSequence[offsetSequenceNum] = j + targetPrefabChildren * i20;
-                i20 += 1;
+                    currentRangeSequence[offsetSequenceNum] = j + targetPrefabChildren * loopIndex;
+                loopIndex += 1;
             }
             GenerateDifficultySequences();
             // The camera moves after the last in-sequence target of each prefab. With N prefabs
             // there are N-1 moves, so a single prefab yields empty arrays.
             int animationIndex = sequenceOffset[1] - 1;
             cameraAnimationSequence = new int[actionTargetPrefabs.Length - 1];
-            i20 = 0;
-            for (; i20 < cameraAnimationSequence.Length; i20 += 1)
+            loopIndex = 0;
+            for (; loopIndex < cameraAnimationSequence.Length; loopIndex += 1)
             {
-                if (i20 == 0)
-                    cameraAnimationSequence[i20] = animationIndex;
+                if (loopIndex == 0)
+                    cameraAnimationSequence[loopIndex] = animationIndex;
                 else
-                    cameraAnimationSequence[i20] = animationIndex + targetPrefabChildren * i20;
+                    cameraAnimationSequence[loopIndex] = animationIndex + targetPrefabChildren * loopIndex;
             }
             GameObject cameraAnimations = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RangePrefabs/CameraAnimations/" + PackHandler.rangePrefix[currentLadder.ladderPack] + "_CameraAnims"));
             actionSequenceAnimations = new AnimationClip[actionTargetPrefabs.Length - 1];
-            i20 = 0;
-            for (; i20 < actionSequenceAnimations.Length; i20 += 1)
-                actionSequenceAnimations[i20] = cameraAnimations.animation[PackHandler.rangePrefix[currentLadder.ladderPack] + actionSequence[i20].eventRange + "-" + PackHandler.rangePrefix[currentLadder.ladderPack] + actionSequence[i20 + 1].eventRange].clip;
+            loopIndex = 0;
+            for (; loopIndex < actionSequenceAnimations.Length; loopIndex += 1)
+                actionSequenceAnimations[loopIndex] = cameraAnimations.animation[PackHandler.rangePrefix[currentLadder.ladderPack] + actionSequence[loopIndex].eventRange + "-" + PackHandler.rangePrefix[currentLadder.ladderPack] + actionSequence[loopIndex + 1].eventRange].clip;
             // Only the clips are kept. The instantiated holder object is not needed once they are
             // read.
             UnityEngine.Object.Destroy(cameraAnimations);
@@ -406,8 +406,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             spawnType = SpawnType.Tagged;
             // A target at each of the set's first nomTargetMaxPopups spawns, in their order
             currentRangeSequence = new int[nomTargetMaxPopups];
-            for (i20 = 0; i20 < currentRangeSequence.Length; i20 += 1)
-                currentRangeSequence[i20] = i20;
+            for (loopIndex = 0; loopIndex < currentRangeSequence.Length; loopIndex += 1)
+                currentRangeSequence[loopIndex] = loopIndex;
         }
         else if (mode == GameMode.WaveMode)
         {
@@ -417,8 +417,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             isWave = true;
             // As the nominated range: a target at each of the set's first nomTargetMaxPopups spawns
             currentRangeSequence = new int[nomTargetMaxPopups];
-            for (i20 = 0; i20 < currentRangeSequence.Length; i20 += 1)
-                currentRangeSequence[i20] = i20;
+            for (loopIndex = 0; loopIndex < currentRangeSequence.Length; loopIndex += 1)
+                currentRangeSequence[loopIndex] = loopIndex;
         }
         else if (mode == GameMode.FlyingFruitRange || mode == GameMode.Destruction)
         {
@@ -454,18 +454,18 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             zombieAnimationObject = zombieAnimsTemplate;
             zombieTargetSequence = new int[zombieCount];
             int zombieTypeIndex = 0;
-            i20 = 0;
+            loopIndex = 0;
             // Zombie types cycle 0,1,2,0,... so any count mixes the three types evenly. For
             // example, 5 zombies give 0,1,2,0,1.
-            while (i20 < zombieCount)
+            while (loopIndex < zombieCount)
             {
-                zombieTargetSequence[i20] = zombieTypeIndex;
+                zombieTargetSequence[loopIndex] = zombieTypeIndex;
                 zombieTypeIndex += 1;
                 if (zombieTypeIndex > 2)
                     zombieTypeIndex = 0;
                 // totalHitPoints adds up the health of each zombie's type.
-                totalHitPoints += zombieMixMaxDamage[zombieTargetSequence[i20]];
-                i20 += 1;
+                totalHitPoints += zombieMixMaxDamage[zombieTargetSequence[loopIndex]];
+                loopIndex += 1;
             }
             currentRangeSequence = zombieTargetSequence;
             totalHostileTargets = zombieCount;
@@ -496,8 +496,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             targetHealth = 25;
             // A target at each of the set's first numberOfTargets spawns, in their order
             currentRangeSequence = new int[numberOfTargets];
-            for (i20 = 0; i20 < currentRangeSequence.Length; i20 += 1)
-                currentRangeSequence[i20] = i20;
+            for (loopIndex = 0; loopIndex < currentRangeSequence.Length; loopIndex += 1)
+                currentRangeSequence[loopIndex] = loopIndex;
         }
         else if (mode == GameMode.ShootingAlley)
         {
@@ -506,9 +506,9 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             spawnCollectiblePrefabPath = "RangePrefabs/Targets/" + PackHandler.rangeLevels[currentLadder.ladderPack] + "/" + "Prefab_Targets_ShootingAlley_01";
             targetsActive = true;
             currentRangeSequence = new int[6];
-            i20 = 0;
-            for (; i20 < currentRangeSequence.Length; i20 += 1)
-                currentRangeSequence[i20] = i20;
+            loopIndex = 0;
+            for (; loopIndex < currentRangeSequence.Length; loopIndex += 1)
+                currentRangeSequence[loopIndex] = loopIndex;
             // The alley always uses the first 6 spawn points in order.
             sequenceLength = currentRangeSequence.Length;
         }
@@ -561,15 +561,15 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         GameObject[] spawnChildren = null;
         if (isActionRange)
         {
-            i20 = 0;
-            while (i20 < actionTargetPrefabs.Length)
+            loopIndex = 0;
+            while (loopIndex < actionTargetPrefabs.Length)
             {
-                spawnChildren = TransformExtensions.GetOrderChildren(actionTargetPrefabs[i20].transform);
+                spawnChildren = TransformExtensions.GetOrderChildren(actionTargetPrefabs[loopIndex].transform);
                 int childIndex = 0;
                 for (childIndex = 0; childIndex < spawnChildren.Length; childIndex++)
                     if (spawnChildren[childIndex].name != "SPAWNPOINT_StaticRangeCamera")
                         spawnArray.Push(spawnChildren[childIndex]);
-                i20 += 1;
+                loopIndex += 1;
             }
             spawnTargets = (GameObject[])spawnArray.ToBuiltin(typeof(GameObject));
         }
@@ -590,10 +590,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             else if (spawnType == SpawnType.NamedSpawns)
             {
                 spawnChildren = TransformExtensions.GetOrderChildren(spawnContainer.transform);
-                i20 = 0;
-                for (; i20 < spawnChildren.Length; i20 += 1)
-                    if (spawnChildren[i20].name != "SPAWNPOINT_StaticRangeCamera")
-                        spawnArray.Push(spawnChildren[i20]);
+                loopIndex = 0;
+                for (; loopIndex < spawnChildren.Length; loopIndex += 1)
+                    if (spawnChildren[loopIndex].name != "SPAWNPOINT_StaticRangeCamera")
+                        spawnArray.Push(spawnChildren[loopIndex]);
                 spawnTargets = (GameObject[])spawnArray.ToBuiltin(typeof(GameObject));
             }
             else if (spawnType == SpawnType.Zombie)
@@ -693,20 +693,20 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 // A spawn listed as civilian but also as hostage is not a civilian. It keeps a
                 // hostile target, and the hostage is placed beside it below.
                 isTargetCivilian = false;
-                i20 = 0;
-                for (; i20 < civTargetSequence.Length; i20 += 1)
+                loopIndex = 0;
+                for (; loopIndex < civTargetSequence.Length; loopIndex += 1)
                 {
-                    if (currentRangeSequence[n] == civTargetSequence[i20])
+                    if (currentRangeSequence[n] == civTargetSequence[loopIndex])
                     {
                         isTargetCivilian = true;
                         if (useHostageTargets)
                         {
-                            // i20 is reused here. The outer loop is left by the following break,
+                            // loopIndex is reused here. The outer loop is left by the following break,
                             // so the reset does not resume the civilian scan.
-                            i20 = 0;
-                            for (; i20 < hostageTargetSequence.Length; i20 += 1)
+                            loopIndex = 0;
+                            for (; loopIndex < hostageTargetSequence.Length; loopIndex += 1)
                             {
-                                if (currentRangeSequence[n] == hostageTargetSequence[i20])
+                                if (currentRangeSequence[n] == hostageTargetSequence[loopIndex])
                                 {
                                     isTargetCivilian = false;
                                     break;
@@ -761,10 +761,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                 {
                     if (useMovingTargets)
                     {
-                        i20 = 0;
-                        for (; i20 < movingTargetSequence.Length; i20 += 1)
+                        loopIndex = 0;
+                        for (; loopIndex < movingTargetSequence.Length; loopIndex += 1)
                         {
-                            if (currentRangeSequence[n] == movingTargetSequence[i20])
+                            if (currentRangeSequence[n] == movingTargetSequence[loopIndex])
                             {
                                 liveTargets[n].targetMoveSpeed = targetMoveSpeed;
                                 liveTargets[n].targetHasMovement = true;
@@ -777,10 +777,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                         GameObject bodyArmourObj = null;
                         Material bodyArmourMaterial = null;
                         int[] targetHealthLevels = RangeEvent.rangeTarget_HealthLevels;
-                        i20 = 0;
-                        for (; i20 < hpTargetSequence.Length; i20 += 1)
+                        loopIndex = 0;
+                        for (; loopIndex < hpTargetSequence.Length; loopIndex += 1)
                         {
-                            if (currentRangeSequence[n] == hpTargetSequence[i20])
+                            if (currentRangeSequence[n] == hpTargetSequence[loopIndex])
                             {
                                 liveTargets[n].maxDamage = targetHealth;
                                 // Armour is shown only when health is above the base level in
@@ -821,66 +821,66 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             liveTargetPositions[n] = liveTargetObjects[n].transform.position;
             if (useMultiTargets && !isTargetCivilian)
             {
-                i20 = 0;
-                for (; i20 < multiTargetSequence.Length; i20 += 1)
+                loopIndex = 0;
+                for (; loopIndex < multiTargetSequence.Length; loopIndex += 1)
                 {
-                    if (currentRangeSequence[n] == multiTargetSequence[i20])
+                    if (currentRangeSequence[n] == multiTargetSequence[loopIndex])
                     {
                         int m = 0;
                         while (m < liveTargetSpawnChildren)
                         {
                             // Multi spawns come in pairs per spawn point, so point p uses entries
                             // 2p and 2p+1.
-                            multiLiveTargetObjects[i0 + m] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(thisSpawnTarget), multiTargetSpawns[currentRangeSequence[n] * 2 + m].transform.position, multiTargetSpawns[currentRangeSequence[n] * 2 + m].transform.rotation);
-                            multiLiveTargets[i0 + m] = multiLiveTargetObjects[i0 + m].GetComponent(typeof(TargetHandler)) as TargetHandler;
-                            multiLiveTargets[i0 + m].maxDamage = targetHealthDefault;
-                            multiLiveTargets[i0 + m].thisTargetTypeID = 1;
-                            multiLiveTargets[i0 + m].thisTargetArrayID = i0 + m;
+                            multiLiveTargetObjects[multiTargetSlot + m] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(thisSpawnTarget), multiTargetSpawns[currentRangeSequence[n] * 2 + m].transform.position, multiTargetSpawns[currentRangeSequence[n] * 2 + m].transform.rotation);
+                            multiLiveTargets[multiTargetSlot + m] = multiLiveTargetObjects[multiTargetSlot + m].GetComponent(typeof(TargetHandler)) as TargetHandler;
+                            multiLiveTargets[multiTargetSlot + m].maxDamage = targetHealthDefault;
+                            multiLiveTargets[multiTargetSlot + m].thisTargetTypeID = 1;
+                            multiLiveTargets[multiTargetSlot + m].thisTargetArrayID = multiTargetSlot + m;
                             if (useHpTargets)
                             {
                                 GameObject bodyArmourObj = null;
                                 Material bodyArmourMaterial = null;
                                 int[] targetHealthLevels = RangeEvent.rangeTarget_HealthLevels;
-                                i20 = 0;
-                                for (; i20 < multiHpTargetSequence.Length; i20 += 1)
+                                loopIndex = 0;
+                                for (; loopIndex < multiHpTargetSequence.Length; loopIndex += 1)
                                 {
-                                    if (currentRangeSequence[n] == multiHpTargetSequence[i20])
+                                    if (currentRangeSequence[n] == multiHpTargetSequence[loopIndex])
                                     {
-                                        multiLiveTargets[i0 + m].maxDamage = targetHealth;
+                                        multiLiveTargets[multiTargetSlot + m].maxDamage = targetHealth;
                                         if (targetHealth > targetHealthLevels[0])
                                         {
-                                            bodyArmourObj = multiLiveTargetObjects[i0 + m].transform.Find("TargetStrut/Target/BodyArmour").gameObject;
+                                            bodyArmourObj = multiLiveTargetObjects[multiTargetSlot + m].transform.Find("TargetStrut/Target/BodyArmour").gameObject;
                                             bodyArmourObj.SetActive(true);
-                                            bodyArmourMaterial = multiLiveTargetObjects[i0 + m].transform.Find("TargetStrut/Target/BodyArmour").renderer.material;
+                                            bodyArmourMaterial = multiLiveTargetObjects[multiTargetSlot + m].transform.Find("TargetStrut/Target/BodyArmour").renderer.material;
                                         }
                                         break;
                                     }
                                 }
                             }
-                            multiLiveTargetObjects[i0 + m].transform.localScale = liveTargetObjects[n].transform.localScale;
+                            multiLiveTargetObjects[multiTargetSlot + m].transform.localScale = liveTargetObjects[n].transform.localScale;
                             if (isActionRange)
-                                multiLiveTargetObjects[i0 + m].name = multiLiveTargetObjects[i0 + m].name + ("_" + currentRangeSequence[n] + "_Multi_" + m);
+                                multiLiveTargetObjects[multiTargetSlot + m].name = multiLiveTargetObjects[multiTargetSlot + m].name + ("_" + currentRangeSequence[n] + "_Multi_" + m);
                             else if (n < sequenceLength)
-                                multiLiveTargetObjects[i0 + m].name = multiLiveTargetObjects[i0 + m].name + ("_" + currentRangeSequence[n] + "_Multi_A_" + m);
-                            else multiLiveTargetObjects[i0 + m].name = multiLiveTargetObjects[i0 + m].name + ("_" + currentRangeSequence[n] + "_Multi_B_" + m);
-                            multiLiveTargetObjects[i0 + m].transform.parent = targetContainer.transform;
+                                multiLiveTargetObjects[multiTargetSlot + m].name = multiLiveTargetObjects[multiTargetSlot + m].name + ("_" + currentRangeSequence[n] + "_Multi_A_" + m);
+                            else multiLiveTargetObjects[multiTargetSlot + m].name = multiLiveTargetObjects[multiTargetSlot + m].name + ("_" + currentRangeSequence[n] + "_Multi_B_" + m);
+                            multiLiveTargetObjects[multiTargetSlot + m].transform.parent = targetContainer.transform;
                             // Multi targets start hidden and are revealed during play.
-                            multiLiveTargets[i0 + m].gameObject.SetActive(false);
+                            multiLiveTargets[multiTargetSlot + m].gameObject.SetActive(false);
                             // Each collider's instance ID maps to the target's array index, so a
                             // hit can be traced back to its target. Hashtable.Add throws if the
                             // same ID is added twice.
-                            multiLiveTargetsID.Add(targetContainer.transform.Find(multiLiveTargetObjects[i0 + m].name + "/TargetStrut/Target").collider.GetInstanceID(), i0 + m);
+                            multiLiveTargetsID.Add(targetContainer.transform.Find(multiLiveTargetObjects[multiTargetSlot + m].name + "/TargetStrut/Target").collider.GetInstanceID(), multiTargetSlot + m);
                             int x = 1;
                             // Extra colliders must be numbered 1 to 15 without gaps. The scan
                             // stops at the first missing number.
                             for (; x < 16; x++)
-                                if (targetContainer.transform.Find(multiLiveTargetObjects[i0 + m].name + "/TargetStrut/Target/Target_Collider_" + x))
-                                    multiLiveTargetsID.Add(targetContainer.transform.Find(multiLiveTargetObjects[i0 + m].name + "/TargetStrut/Target/Target_Collider_" + x).collider.GetInstanceID(), i0 + m);
+                                if (targetContainer.transform.Find(multiLiveTargetObjects[multiTargetSlot + m].name + "/TargetStrut/Target/Target_Collider_" + x))
+                                    multiLiveTargetsID.Add(targetContainer.transform.Find(multiLiveTargetObjects[multiTargetSlot + m].name + "/TargetStrut/Target/Target_Collider_" + x).collider.GetInstanceID(), multiTargetSlot + m);
                                 else break;
-                            // i0 advances by 2 once the second of the pair is placed, so the next
+                            // multiTargetSlot advances by 2 once the second of the pair is placed, so the next
                             // multi pair gets fresh slots.
-                            if (i0 + m == i0 + 1)
-                                i0 += 2;
+                            if (multiTargetSlot + m == multiTargetSlot + 1)
+                                multiTargetSlot += 2;
                             m += 1;
                         }
                         break;
@@ -889,10 +889,10 @@ public partial class SpawnedRangeHandler : MonoBehaviour
             }
             if (useHostageTargets)
             {
-                i20 = 0;
-                for (; i20 < hostageTargetSequence.Length; i20 += 1)
+                loopIndex = 0;
+                for (; loopIndex < hostageTargetSequence.Length; loopIndex += 1)
                 {
-                    if (currentRangeSequence[n] == hostageTargetSequence[i20])
+                    if (currentRangeSequence[n] == hostageTargetSequence[loopIndex])
                     {
                         currentNoneHostileTargets++;
                         hostageTargetObjects[hostageIndex] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(PackHandler.GetCivilianPrefab(currentLadder.ladderPack)), hostageTargetSpawns[currentRangeSequence[n]].transform.position, hostageTargetSpawns[currentRangeSequence[n]].transform.rotation);
@@ -1043,8 +1043,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         // (shot for bonus points, broken at night)
         GameObject[] lights = GameObject.FindGameObjectsWithTag("VolumetricLight");
         volumetricLights = new Transform[lights.Length];
-        for (i20 = 0; i20 < lights.Length; i20++)
-            volumetricLights[i20] = lights[i20].transform;
+        for (loopIndex = 0; loopIndex < lights.Length; loopIndex++)
+            volumetricLights[loopIndex] = lights[loopIndex].transform;
         rangeExtrasHandlers = GetComponentsInChildren<RangeExtrasHandler>(true);
         GlobalControl.RANGETARGETSHIT = 0;
         GlobalControl.RANGETARGETSDROPPED = 0;
@@ -1134,15 +1134,15 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     public virtual void CalculateScoringRequirements()
     {
         totalHostileTargets = 0;
-        for (i20 = 0; i20 < liveTargets.Length; i20++)
-            if (liveTargets[i20].targetType != TargetType.Civilian)
+        for (loopIndex = 0; loopIndex < liveTargets.Length; loopIndex++)
+            if (liveTargets[loopIndex].targetType != TargetType.Civilian)
                 totalHostileTargets++;
         // The daily ranges' targets are their sideshow targets or destructibles
         if (isDailyRange)
             totalHostileTargets = numOfSideshowTargets + numOfDestructionTargets;
         topScore = 0;
-        for (i20 = 0; i20 < totalHostileTargets; i20++)
-            topScore += targetPoints + maxTimeBonus + streakBonus * Mathf.Min(i20, 10);
+        for (loopIndex = 0; loopIndex < totalHostileTargets; loopIndex++)
+            topScore += targetPoints + maxTimeBonus + streakBonus * Mathf.Min(loopIndex, 10);
         scoreRequirements = new int[] {
             Mathf.RoundToInt(topScore * 0.4f),
             Mathf.RoundToInt(topScore * 0.55f),
@@ -1160,8 +1160,8 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         numberOfTargets = 3;
         currentRangeSequence = new int[] { 0, 1, 2 };
         topScore = 0;
-        for (i20 = 0; i20 < numberOfTargets; i20++)
-            topScore += targetPoints + maxTimeBonus + streakBonus * i20;
+        for (loopIndex = 0; loopIndex < numberOfTargets; loopIndex++)
+            topScore += targetPoints + maxTimeBonus + streakBonus * loopIndex;
         scoreRequirements = new int[] {
             Mathf.RoundToInt(topScore * 0.4f),
             Mathf.RoundToInt(topScore * 0.55f),
@@ -1185,12 +1185,12 @@ public partial class SpawnedRangeHandler : MonoBehaviour
     {
         SpawnHandler[] spawns = demoSpawnGroup.GetComponentsInChildren<SpawnHandler>();
         destructionTargetObject = new GameObject[spawns.Length];
-        for (i20 = 0; i20 < spawns.Length; i20++)
+        for (loopIndex = 0; loopIndex < spawns.Length; loopIndex++)
         {
-            DestructibleType type = spawns[i20].randomDestructable ? PackHandler.destructionTargetTypes[UnityEngine.Random.Range(0, PackHandler.destructionTargetTypes.Length)] : spawns[i20].destructibleType;
-            destructionTargetObject[i20] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RangeTargets/Destructibles/Destructible_" + type), spawns[i20].transform.position, spawns[i20].transform.rotation);
-            destructionTargetObject[i20].transform.parent = spawns[i20].transform;
-            destructionTargetObject[i20].SetActive(state);
+            DestructibleType type = spawns[loopIndex].randomDestructable ? PackHandler.destructionTargetTypes[UnityEngine.Random.Range(0, PackHandler.destructionTargetTypes.Length)] : spawns[loopIndex].destructibleType;
+            destructionTargetObject[loopIndex] = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("RangeTargets/Destructibles/Destructible_" + type), spawns[loopIndex].transform.position, spawns[loopIndex].transform.rotation);
+            destructionTargetObject[loopIndex].transform.parent = spawns[loopIndex].transform;
+            destructionTargetObject[loopIndex].SetActive(state);
         }
         numOfDestructionTargets = destructionTargetObject.Length;
     }
@@ -1278,9 +1278,9 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         // The daily ranges' medal scores come from the targets they ended with
         if (isDailyRange)
             CalculateScoringRequirements();
-        for (i20 = 0; i20 < scoreRequirements.Length; i20++)
-            if (score >= scoreRequirements[i20])
-                scoreResult = medals[i20];
+        for (loopIndex = 0; loopIndex < scoreRequirements.Length; loopIndex++)
+            if (score >= scoreRequirements[loopIndex])
+                scoreResult = medals[loopIndex];
         if (hostagesShot >= 3 || playerDied)
             scoreResult = "Failed";
         // A sideshow or destruction round is won by all its hits before the time runs out
