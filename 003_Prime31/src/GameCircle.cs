@@ -81,9 +81,9 @@ public class GameCircle : MonoBehaviour {
 	int CountUnlocked(LocalAchievement[] collection)
 	{
 		int count = 0;
-		foreach (LocalAchievement ags in collection)
+		foreach (LocalAchievement achievement in collection)
 		{
-			if (ags.GetIsUnlocked())
+			if (achievement.GetIsUnlocked())
 			{
 				count++;	
 			}
