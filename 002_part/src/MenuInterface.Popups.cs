@@ -129,8 +129,7 @@ public partial class MenuInterface : MonoBehaviour
 						self.timegatePopup.gameObject.SetActive(false);
 						self.challengeComingSoon.gameObject.SetActive(false);
 					}
-					panelTypeCase = panelType;
-					switch (panelTypeCase)
+					switch (panelType)
 					{
 					case PanelType.Achievement:
 						panel = self.achievementPanel;
@@ -148,7 +147,7 @@ public partial class MenuInterface : MonoBehaviour
 						break;
 					case PanelType.DialoguePurchase:
 					case PanelType.Dialogue:
-						if (panelTypeCase == PanelType.DialoguePurchase && bringIn)
+						if (panelType == PanelType.DialoguePurchase && bringIn)
 						{
 							self.dpwPurchaseObject.SetActive(true);
 							self.dpwPurchaseButton.Data = storeItem;
@@ -285,8 +284,8 @@ public partial class MenuInterface : MonoBehaviour
 						iconChildren = UnityRuntimeServices.GetEnumerator(icon.transform);
 						while (iconChildren.MoveNext())
 						{
-							object obj2 = iconChildren.Current;
-							child = (!(obj2 is Transform)) ? ((Transform)RuntimeServices.Coerce(obj2, typeof(Transform))) : ((Transform)obj2);
+							object obj = iconChildren.Current;
+							child = (!(obj is Transform)) ? ((Transform)RuntimeServices.Coerce(obj, typeof(Transform))) : ((Transform)obj);
 							child.gameObject.SetActive(false);
 							UnityRuntimeServices.Update(iconChildren, child);
 						}

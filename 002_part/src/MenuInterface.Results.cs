@@ -180,7 +180,6 @@ public partial class MenuInterface : MonoBehaviour
 					self.EnableUIListener(true);
 					self.resultSkipper = false;
 					self.resultPrizeAdded = false;
-					rangeResult = null;
 					rangeResult = GlobalControl.LASTRANGERESULT;
 					self.thisEvent = GlobalControl.CURRENTACTIVEEVENT;
 					self.thisLadder = GlobalControl.CURRENTACTIVELADDER;
@@ -237,7 +236,7 @@ public partial class MenuInterface : MonoBehaviour
 					// Pending experience counts toward the threshold because it is added to weapon
 					// experience in the same payout.
 					if (Player.Instance.previousRank + 1 <
-					    Extensions.get_length((System.Array) GlobalControl.RANKINCREMENTS))
+					    Extensions.get_length(GlobalControl.RANKINCREMENTS))
 					{
 						if (Player.Instance.Score + self.totalPrize + pendingExperience >= nextRankScore)
 						{
@@ -340,7 +339,7 @@ public partial class MenuInterface : MonoBehaviour
 
 					self.resultPrizeTotalInner.Text = "0";
 					clearIndex = 0;
-					while (clearIndex < Extensions.get_length((System.Array) self.sValues))
+					while (clearIndex < Extensions.get_length(self.sValues))
 					{
 						self.resultPrizeInner[clearIndex].Text = "0";
 						self.resultPrizeInfo[clearIndex].Text = "-";
@@ -376,7 +375,7 @@ public partial class MenuInterface : MonoBehaviour
 			/// </summary>
 			private bool ContinuePips()
 			{
-				if (pipIndex < Extensions.get_length((System.Array) self.resultPips) && self.checkCurr < self.checkTarHits)
+				if (pipIndex < Extensions.get_length(self.resultPips) && self.checkCurr < self.checkTarHits)
 				{
 					AudioHandler.PlayUISound(AudioHandler.aUIResultDropDown);
 					self.resultPips[pipIndex].BringIn();
@@ -394,7 +393,7 @@ public partial class MenuInterface : MonoBehaviour
 			/// </summary>
 			private bool ContinuePrizes()
 			{
-				while (prizeIndex < Extensions.get_length((System.Array) self.resultPrizeInner))
+				while (prizeIndex < Extensions.get_length(self.resultPrizeInner))
 				{
 					self.StartCoroutine_Auto(self.ResultAddToScoreTotalOverTime(self.resultPrizeInner[prizeIndex], 0, self.sValues[prizeIndex], 0.4f));
 					if (prizeIndex > 0)
@@ -855,8 +854,6 @@ public partial class MenuInterface : MonoBehaviour
 			internal string[] nameParts;
 
 			internal AttributeUpgrade upgrade;
-
-			internal PanelType panelTypeCase;
 
 			internal Transform child;
 

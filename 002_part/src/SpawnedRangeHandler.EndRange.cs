@@ -83,7 +83,7 @@ public partial class SpawnedRangeHandler : MonoBehaviour
         {
             handler.rangeIsActive = false;
             handler.SetControlState( false );
-            if ( ( int )GlobalControl.RENDERQUALITY > 1 )
+            if ( GlobalControl.RENDERQUALITY > 1 )
                 AchievementPopup.SetShowIcon( true );
             handler.menuInterface.EnableMultitouch( false );
             // A true result from CheckTutorial skips all teardown below, including the fade,
