@@ -3715,8 +3715,9 @@ public partial class MenuInterface : MonoBehaviour
 	}
 
 	// The tournament's ladder: its six opponents from the qualifier to the championship, the one
-	// about to be faced picked out (ShowTournamentPopupGenerator); with progressMod the one just beaten falls and a tap goes
-	// on. The slots are found the first time, at the popup's person spawns.
+	// about to be faced picked out (ShowTournamentPopupGenerator); with progressMod the one just
+	// beaten falls and a tap goes on. The slots are found the first time, at the popup's person
+	// spawns.
 	public virtual void ShowTournamentPopup(bool progressMod)
 	{
 		for(int i = 0; i < tpdHolders.Length; i++)
