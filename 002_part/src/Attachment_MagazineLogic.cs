@@ -29,7 +29,7 @@ public class Attachment_MagazineLogic : MonoBehaviour
 		{
 			GameObject gunObject = GameObject.FindWithTag("Gun");
 			// With no object tagged "Gun", nothing is changed.
-			if((bool)gunObject)
+			if(gunObject)
 			{
 				RangeGunHandler gun = (RangeGunHandler)gunObject.GetComponent(typeof(RangeGunHandler));
 				if(gun)

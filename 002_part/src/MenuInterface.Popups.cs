@@ -37,7 +37,7 @@ public partial class MenuInterface : MonoBehaviour
 					if (bringIn)
 					{
 						self.activePopUp = panelType;
-						if ((bool)self.showcaseHandler && GlobalControl.SHOWCASEMODE == ShowcaseMode.Animated)
+						if (self.showcaseHandler && GlobalControl.SHOWCASEMODE == ShowcaseMode.Animated)
 						{
 							self.showcaseHandler.ReturnToPreviousMode();
 						}
@@ -298,7 +298,7 @@ public partial class MenuInterface : MonoBehaviour
 							if (attachment.attachmentType == AttachmentType.Magazine && attachment.additionalTypes[0] == AttachmentType.Native)
 							{
 								plusBadge = icon.transform.Find("Plus");
-								if ((bool)plusBadge)
+								if (plusBadge)
 								{
 									plusBadge.gameObject.SetActive(true);
 								}
@@ -496,7 +496,7 @@ public partial class MenuInterface : MonoBehaviour
 				case 2:
 					button = GameObject.Find("Button_BuyWithCash");
 					highlight = null;
-					if ((bool)button)
+					if (button)
 					{
 						highlight = (HighlightButton)button.GetComponent(typeof(HighlightButton));
 					}
@@ -695,7 +695,7 @@ public partial class MenuInterface : MonoBehaviour
 					return false;
 				case 2:
 					target = GameObject.Find("objectName");
-					if ((bool)target)
+					if (target)
 					{
 						target.AddComponent(typeof(HighlightButton));
 					}
@@ -704,7 +704,7 @@ public partial class MenuInterface : MonoBehaviour
 				default:
 					// The lobby switch happens only in the menu from Photo or Animated mode with a
 					// showcase handler present. The highlight is added 0.2 s after the switch.
-					if (GlobalControl.CURRENTGAMEMODE == GameMode.Menu && (GlobalControl.SHOWCASEMODE == ShowcaseMode.Photo || GlobalControl.SHOWCASEMODE == ShowcaseMode.Animated) && (bool)self.showcaseHandler)
+					if (GlobalControl.CURRENTGAMEMODE == GameMode.Menu && (GlobalControl.SHOWCASEMODE == ShowcaseMode.Photo || GlobalControl.SHOWCASEMODE == ShowcaseMode.Animated) && self.showcaseHandler)
 					{
 						self.showcaseHandler.ChangeShowcaseMode(ShowcaseMode.Lobby);
 						return Yield(2, new WaitForSeconds(0.2f));
@@ -758,7 +758,7 @@ public partial class MenuInterface : MonoBehaviour
 					if (!self.zFlasher)
 					{
 						zFlashFind = GameObject.Find("RSUI_HPFLASH");
-						if ((bool)zFlashFind)
+						if (zFlashFind)
 						{
 							self.zFlasher = (UIButton)zFlashFind.GetComponent(typeof(UIButton));
 						}

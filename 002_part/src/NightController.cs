@@ -161,17 +161,17 @@ public class NightController : MonoBehaviour
         // are skipped.
         for (int i = 0; i < Extensions.get_length(torchSwappers); i++)
         {
-            if ((bool)torchSwappers[i])
+            if (torchSwappers[i])
             {
                 torchSwappers[i].TorchToggle(state);
             }
         }
-        if ((bool)currentDirLight)
+        if (currentDirLight)
         {
             currentDirLight.enabled = !state;
         }
         ToggleExcludedObjects(state);
-        if ((bool)torchLight)
+        if (torchLight)
         {
             torchLight.enabled = state;
             // Intensity runs from 0.125 with no bonus; a bonus of 1 gives 0.125 + 2.375 = 2.5.

@@ -32,7 +32,7 @@ public class TorchSwapper : MonoBehaviour
 
         // Without a renderer there is nothing to swap, so the component removes itself instead of
         // registering.
-        if (!((bool) base.renderer))
+        if (!base.renderer)
         {
             Debug.LogWarning(
                 Boo.Lang.Runtime.RuntimeServices.op_Addition(base.gameObject.name, " does not have a renderer attached and is trying to initliase TorchSwapper, abort!")

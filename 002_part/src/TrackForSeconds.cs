@@ -34,7 +34,7 @@ public class TrackForSeconds : MonoBehaviour
     public virtual IEnumerator Track()
     {
         // The Transform bool check ends the loop once the tracked object is destroyed.
-        while (((bool)tracker) && shouldTrack)
+        while (tracker && shouldTrack)
         {
             if (trackerTime < trackFor)
             {
