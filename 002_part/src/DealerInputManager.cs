@@ -158,7 +158,6 @@ public class DealerInputManager : MonoBehaviour
     public virtual void HandleTouch()
 	{
 		Touch touch;
-		touch = default(Touch);
 		int touchCount;
 		touchCount = Input.touchCount;
 		if (touchCount == 0)
@@ -198,7 +197,6 @@ public class DealerInputManager : MonoBehaviour
 	public virtual void HandleMultiTouch(Vector2 touch0, Vector2 touch1)
 	{
         float distance;
-        distance = default(float);
         distance = Vector2.Distance(touch0, touch1);
         if (!OFFSETDONE)
         {
@@ -240,7 +238,6 @@ public class DealerInputManager : MonoBehaviour
 	public virtual void CastRay(Vector2 touchPos)
 	{
 		RaycastHit hitInfo;
-		hitInfo = default(RaycastHit);
 		if (Physics.Raycast(activeCamera.ScreenPointToRay(touchPos), out hitInfo, 200f))
 		{
 			if (hitInfo.collider.gameObject.tag == "WeaponCollider")
@@ -352,11 +349,9 @@ public class DealerInputManager : MonoBehaviour
 	public virtual bool TestForSwipe(float swipeResistance, Direction directionToTest)
 	{
 		float hitPoint;
-		hitPoint = default(float);
 		bool result;
 		result = false;
 		float initialHitPointX;
-		initialHitPointX = default(float);
 		hitPoint = GetTriggerHitPoint().x;
 		initialHitPointX = this.initialHitPoint.x;
 		switch (directionToTest)

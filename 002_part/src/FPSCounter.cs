@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class FPSCounter : MonoBehaviour {
@@ -23,7 +22,7 @@ public class FPSCounter : MonoBehaviour {
 		accum += Time.timeScale/Time.deltaTime;
 		++frames;
 		if(timeleft <= 0){
-			guiText.text = RuntimeServices.op_Addition(string.Empty, (accum/frames).ToString("f2"));
+			guiText.text = (accum/frames).ToString("f2");
 			timeleft = updateInterval;
 			accum = 0;
 			frames = 0;

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.IO;
 using UnityEngine;
@@ -41,7 +40,7 @@ public class LanguageHandler : MonoBehaviour
 		{
 			if (LanguageHandler.debugLanguage)
 			{
-				MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("LanguageHandler: Received request for ", LanguageHandler.currentLanguage), " ID #"), stringID));
+				MonoBehaviour.print("LanguageHandler: Received request for " + LanguageHandler.currentLanguage + " ID #" + stringID);
 			}
 			text = LanguageHandler.languageText[stringID];
 		}
@@ -85,7 +84,7 @@ public class LanguageHandler : MonoBehaviour
 		}
 		if (LanguageHandler.debugLocale != SystemLanguage.Afrikaans)
 		{
-			MonoBehaviour.print(RuntimeServices.op_Addition("LanguageHandler.currentLanguage = ", LanguageHandler.currentLanguage));
+			MonoBehaviour.print("LanguageHandler.currentLanguage = " + LanguageHandler.currentLanguage);
 		}
 		// A forced locale is kept even if no column exists for it; it then reads column 0.
 		if (LanguageHandler.forceLocale)
@@ -169,7 +168,7 @@ public class LanguageHandler : MonoBehaviour
 			fields = line.Split(new char[] { "\t"[0] });
 			if (LanguageHandler.debugLocaleVerbose)
 			{
-				MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("LanguageHandler.ReadLanguageFile(). Row#", row), ": "), line), " (Length "), fields.Length), ")"));
+				MonoBehaviour.print("LanguageHandler.ReadLanguageFile(). Row#" + row + ": " + line + " (Length " + fields.Length + ")");
 			}
 			// Rows without the wanted column get ".." so missing translations show visibly.
 			if (column < fields.Length)
@@ -182,7 +181,7 @@ public class LanguageHandler : MonoBehaviour
 			}
 			if (LanguageHandler.debugLocaleVerbose)
 			{
-				MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("LanguageHandler.ReadLanguageFile() Extracted word ", LanguageHandler.languageText[row]), " into languageText["), row), "]"));
+				MonoBehaviour.print("LanguageHandler.ReadLanguageFile() Extracted word " + LanguageHandler.languageText[row] + " into languageText[" + row + "]");
 			}
 			// Row counts data lines after the header, so a string's ID is its line index minus
 			// one.
@@ -190,7 +189,7 @@ public class LanguageHandler : MonoBehaviour
 		}
 		if (LanguageHandler.debugLocale != SystemLanguage.Afrikaans)
 		{
-			MonoBehaviour.print(RuntimeServices.op_Addition("LanguageHandler.ReadLanguageFile() - Total languageText length = ", LanguageHandler.languageText.Length));
+			MonoBehaviour.print("LanguageHandler.ReadLanguageFile() - Total languageText length = " + LanguageHandler.languageText.Length);
 		}
 		reader.Close();
 		GC.Collect();

@@ -23,7 +23,7 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour
     public virtual void Main()
     {
         facebookLevelUpImage = ((UnityEngine.Texture2D)(UnityEngine.Resources.Load("Facebook/LevelUpPost")));
-        infoDisplay = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("LOOK AT ALL OF THIS TEST TEXT OMG SO WOW", "\n"), "LOOK AT THIS OTHER LINE SO WOW");
+        infoDisplay = "LOOK AT ALL OF THIS TEST TEXT OMG SO WOW" + "\n" + "LOOK AT THIS OTHER LINE SO WOW";
     }
 
     public virtual IEnumerator InitializeEzGuiPanels()

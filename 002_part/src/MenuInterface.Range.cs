@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Boo.Lang;
-using Boo.Lang.Runtime;
 
 public partial class MenuInterface : MonoBehaviour
 {
@@ -880,7 +879,7 @@ public partial class MenuInterface : MonoBehaviour
                     case 0:
                         // A reply to a challenge that has already used three attempts, counted per
                         // challenge ID in PlayerPrefs, ends without fading or restarting.
-                        if (PlaybackHandler.PLAYBACK_currentState == PlaybackState.replyToChallenge && PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengeCount_", self.currentChallengeID)) >= 3)
+                        if (PlaybackHandler.PLAYBACK_currentState == PlaybackState.replyToChallenge && PlayerPrefs.GetInt("ChallengeCount_" + self.currentChallengeID) >= 3)
                             return false;
                         // Time scale is reset before fading so a paused range does not freeze the
                         // fade or the WaitForSeconds timing, which runs on scaled time.
@@ -999,10 +998,10 @@ public partial class MenuInterface : MonoBehaviour
                 // With three or more attempts used on a challenge being replied to or played, the
                 // server state is cleared and the local count deleted so the next run of that ID
                 // starts from zero.
-                if (PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengeCount_", self.currentChallengeID)) >= 3 && (PlaybackHandler.PLAYBACK_currentState == PlaybackState.replyToChallenge || PlaybackHandler.PLAYBACK_isChallenge))
+                if (PlayerPrefs.GetInt("ChallengeCount_" + self.currentChallengeID) >= 3 && (PlaybackHandler.PLAYBACK_currentState == PlaybackState.replyToChallenge || PlaybackHandler.PLAYBACK_isChallenge))
                 {
                     MapView.SetChallengeServerState(false);
-                    PlayerPrefs.DeleteKey(RuntimeServices.op_Addition("ChallengeCount_", self.currentChallengeID));
+                    PlayerPrefs.DeleteKey("ChallengeCount_" + self.currentChallengeID);
                     // A negative UCID is taken to mean no server-side record, so deletion is
                     // skipped.
                     if (self.currentChallengeUCID >= 0)

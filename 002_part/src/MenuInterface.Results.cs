@@ -1,6 +1,4 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 using System;
 using System.Text;
@@ -236,7 +234,7 @@ public partial class MenuInterface : MonoBehaviour
 					// Pending experience counts toward the threshold because it is added to weapon
 					// experience in the same payout.
 					if (Player.Instance.previousRank + 1 <
-					    Extensions.get_length(GlobalControl.RANKINCREMENTS))
+					    GlobalControl.RANKINCREMENTS.Length)
 					{
 						if (Player.Instance.Score + self.totalPrize + pendingExperience >= nextRankScore)
 						{
@@ -339,7 +337,7 @@ public partial class MenuInterface : MonoBehaviour
 
 					self.resultPrizeTotalInner.Text = "0";
 					clearIndex = 0;
-					while (clearIndex < Extensions.get_length(self.sValues))
+					while (clearIndex < self.sValues.Length)
 					{
 						self.resultPrizeInner[clearIndex].Text = "0";
 						self.resultPrizeInfo[clearIndex].Text = "-";
@@ -375,7 +373,7 @@ public partial class MenuInterface : MonoBehaviour
 			/// </summary>
 			private bool ContinuePips()
 			{
-				if (pipIndex < Extensions.get_length(self.resultPips) && self.checkCurr < self.checkTarHits)
+				if (pipIndex < self.resultPips.Length && self.checkCurr < self.checkTarHits)
 				{
 					AudioHandler.PlayUISound(AudioHandler.aUIResultDropDown);
 					self.resultPips[pipIndex].BringIn();
@@ -393,7 +391,7 @@ public partial class MenuInterface : MonoBehaviour
 			/// </summary>
 			private bool ContinuePrizes()
 			{
-				while (prizeIndex < Extensions.get_length(self.resultPrizeInner))
+				while (prizeIndex < self.resultPrizeInner.Length)
 				{
 					self.StartCoroutine_Auto(self.ResultAddToScoreTotalOverTime(self.resultPrizeInner[prizeIndex], 0, self.sValues[prizeIndex], 0.4f));
 					if (prizeIndex > 0)

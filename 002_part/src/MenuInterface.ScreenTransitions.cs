@@ -548,15 +548,15 @@ public partial class MenuInterface : UnityEngine.MonoBehaviour {
                         // The offer flag is used up here, so the category is picked automatically
                         // only on the first entry after it was set.
                         menu.displayUpgradeOffer = false;
-                        if (UnityScript.Lang.Extensions.get_length(menu.sortedDpsUpgrades) > 0) {
+                        if (menu.sortedDpsUpgrades.Length > 0) {
                             selection = 3;
-                        } else if (UnityScript.Lang.Extensions.get_length(menu.sortedCapacityUpgrades) > 0) {
+                        } else if (menu.sortedCapacityUpgrades.Length > 0) {
                             selection = 2;
-                        } else if (UnityScript.Lang.Extensions.get_length(menu.sortedOpSpeedUpgrades) > 0) {
+                        } else if (menu.sortedOpSpeedUpgrades.Length > 0) {
                             // Operating speed is chosen outright when it has 6 or more upgrades.
                             // With fewer, it is chosen only if mastery training is available;
                             // otherwise the selection stays 1.
-                            if (UnityScript.Lang.Extensions.get_length(menu.sortedOpSpeedUpgrades) < 6) {
+                            if (menu.sortedOpSpeedUpgrades.Length < 6) {
                                 if (menu.TestIfMasteryTrainingAvailable()) {
                                     selection = 4;
                                 }

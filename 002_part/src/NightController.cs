@@ -2,7 +2,6 @@ using System;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class NightController : MonoBehaviour
@@ -46,7 +45,7 @@ public class NightController : MonoBehaviour
     public static bool CheckNightMode(int numberOfTargets)
     {
         Ladder ladder = GlobalControl.CURRENTACTIVELADDER;
-        for (NightController.loopIndex = 0; NightController.loopIndex < Extensions.get_length(ladder.ladderNightEvents); NightController.loopIndex++)
+        for (NightController.loopIndex = 0; NightController.loopIndex < ladder.ladderNightEvents.Length; NightController.loopIndex++)
         {
             if (GlobalControl.CURRENTACTIVEEVENT.eventListIndex == ladder.ladderNightEvents[NightController.loopIndex])
             {
@@ -72,7 +71,7 @@ public class NightController : MonoBehaviour
         GameObject[] excludedObjects = GameObject.FindGameObjectsWithTag("Exclude_NightMode");
         if (excludedObjects != null)
         {
-            for (NightController.loopIndex = 0; NightController.loopIndex < Extensions.get_length(excludedObjects); NightController.loopIndex++)
+            for (NightController.loopIndex = 0; NightController.loopIndex < excludedObjects.Length; NightController.loopIndex++)
             {
                 excludedObjects[NightController.loopIndex].SetActive(!state);
             }
@@ -159,7 +158,7 @@ public class NightController : MonoBehaviour
         testTorch = !testTorch;
         // Entries are tested with Unity's bool conversion so swappers whose objects were destroyed
         // are skipped.
-        for (int i = 0; i < Extensions.get_length(torchSwappers); i++)
+        for (int i = 0; i < torchSwappers.Length; i++)
         {
             if (torchSwappers[i])
             {

@@ -2,7 +2,6 @@ using System;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class PackHandler : MonoBehaviour
@@ -338,7 +337,7 @@ public class PackHandler : MonoBehaviour
 	public static int GetCharacterIndex(string competitor)
 	{
 		int result = default(int);
-		for (int i = 0; i < Extensions.get_length(competitionTextureNames); i++)
+		for (int i = 0; i < competitionTextureNames.Length; i++)
 		{
 			if (competitor == competitionTextureNames[i])
 			{
@@ -458,7 +457,7 @@ public class PackHandler : MonoBehaviour
 		int ladderPack = GlobalControl.CURRENTACTIVELADDER.ladderPack;
 		// The reply index is drawn for the list that is then read, so it stays in range even
 		// though pass and fail lists may differ in length.
-		int replyIndex = ((!didPass) ? UnityEngine.Random.Range(0, Extensions.get_length(replies_Fail[ladderPack])) : UnityEngine.Random.Range(0, Extensions.get_length(replies_Pass[ladderPack])));
+		int replyIndex = ((!didPass) ? UnityEngine.Random.Range(0, replies_Fail[ladderPack].Length) : UnityEngine.Random.Range(0, replies_Pass[ladderPack].Length));
 		string speech = (didPass ? replies_Pass[ladderPack][replyIndex] : replies_Fail[ladderPack][replyIndex]);
 		MenuInterface.selfReference.CreateSpeechBubble(speech, bossNames[ladderPack], bossType[ladderPack], new CompilerGenerated.ActionCallable(MenuInterface.selfReference.EndTournamentTaunt));
 	}

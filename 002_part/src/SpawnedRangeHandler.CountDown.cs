@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 
 public partial class SpawnedRangeHandler : MonoBehaviour
 {
@@ -158,16 +157,15 @@ public partial class SpawnedRangeHandler : MonoBehaviour
                     {
                         // The first play stores 1, and each later play adds one to the stored
                         // count, so the key always holds the number of plays of this challenge.
-                        if (!(PlayerPrefs.HasKey(RuntimeServices.op_Addition("ChallengeCount_", self.menuInterface.currentChallengeID))))
+                        if (!(PlayerPrefs.HasKey("ChallengeCount_" + self.menuInterface.currentChallengeID)))
                         {
-                            PlayerPrefs.SetInt(RuntimeServices.op_Addition("ChallengeCount_", self.menuInterface.currentChallengeID), 1);
+                            PlayerPrefs.SetInt("ChallengeCount_" + self.menuInterface.currentChallengeID, 1);
                         }
                         else
                         {
-                            challengeCount = 0;
-                            challengeCount = PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengeCount_", self.menuInterface.currentChallengeID));
+                            challengeCount = PlayerPrefs.GetInt("ChallengeCount_" + self.menuInterface.currentChallengeID);
                             challengeCount++;
-                            PlayerPrefs.SetInt(RuntimeServices.op_Addition("ChallengeCount_", self.menuInterface.currentChallengeID), challengeCount);
+                            PlayerPrefs.SetInt("ChallengeCount_" + self.menuInterface.currentChallengeID, challengeCount);
                         }
                     }
                     self.InitialGUIUpdate();

@@ -35,7 +35,7 @@ public class TorchSwapper : MonoBehaviour
         if (!base.renderer)
         {
             Debug.LogWarning(
-                Boo.Lang.Runtime.RuntimeServices.op_Addition(base.gameObject.name, " does not have a renderer attached and is trying to initliase TorchSwapper, abort!")
+                base.gameObject.name + " does not have a renderer attached and is trying to initliase TorchSwapper, abort!"
             );
             UnityEngine.Object.Destroy(this);
             return;

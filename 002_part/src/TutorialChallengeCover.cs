@@ -18,10 +18,7 @@ public class TutorialChallengeCover : TutorialDisable
         // ID; an unset key reads as 0.
         if ((MenuInterface.selfReference.GetTutorialHandler().tutorialEventIndex < disableBeforeStep)
             || (PlayerPrefs.GetInt(
-                    Boo.Lang.Runtime.RuntimeServices.op_Addition(
-                        "ChallengeCount_",
-                        MenuInterface.selfReference.currentChallengeID
-                    )
+                    "ChallengeCount_" + MenuInterface.selfReference.currentChallengeID
                 ) >= 3))
         {
             StartCoroutine(base.CoverCollider());

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class UtilsHandler : MonoBehaviour
@@ -15,24 +14,9 @@ public class UtilsHandler : MonoBehaviour
         int tmpTimer = Mathf.FloorToInt(timeAsFloat * 100f) % 100,
             tmpSecondTimer = Mathf.FloorToInt(timeAsFloat) % 60,
             tmpMinuteTimer = (int) (timeAsFloat / 60f);
-        return
-            Boo.Lang.Runtime.RuntimeServices.op_Addition(
-                Boo.Lang.Runtime.RuntimeServices.op_Addition(
-                    Boo.Lang.Runtime.RuntimeServices.op_Addition(
-                        Boo.Lang.Runtime.RuntimeServices.op_Addition(
-                            tmpMinuteTimer >= 10
-                                ? tmpMinuteTimer.ToString()
-                                : Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", tmpMinuteTimer),
-                            ":"
-                        ),
-                        tmpSecondTimer >= 10
-                            ? tmpSecondTimer.ToString()
-                            : Boo.Lang.Runtime.RuntimeServices.op_Addition("0", tmpSecondTimer)
-                    ),
-                    "."
-                ),
-                tmpTimer >= 10 ? tmpTimer.ToString() : Boo.Lang.Runtime.RuntimeServices.op_Addition("0", tmpTimer)
-            );
+        return (tmpMinuteTimer >= 10 ? tmpMinuteTimer.ToString() : " " + tmpMinuteTimer) + ":"
+            + (tmpSecondTimer >= 10 ? tmpSecondTimer.ToString() : "0" + tmpSecondTimer) + "."
+            + (tmpTimer >= 10 ? tmpTimer.ToString() : "0" + tmpTimer);
     }
 
     /// <summary>

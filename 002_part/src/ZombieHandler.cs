@@ -61,7 +61,7 @@ public class ZombieHandler : MonoBehaviour
         string[] tmpZombieAnimationNames = tmpZombieAnimations.ToBuiltin(typeof(string)) as string[];
         for (
             int zombieAnimationIterator = 0;
-            zombieAnimationIterator < Extensions.get_length(tmpZombieAnimationNames);
+            zombieAnimationIterator < tmpZombieAnimationNames.Length;
             zombieAnimationIterator++
         )
         {

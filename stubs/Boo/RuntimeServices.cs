@@ -3,13 +3,8 @@ using System;
 using System.Reflection;
 
 namespace Boo.Lang.Runtime {
-	/// <summary>The helpers compiled Boo/UnityScript code calls for string concatenation, array addition and late-bound conversions.</summary>
+	/// <summary>The helpers compiled Boo/UnityScript code calls for array addition and late-bound conversions.</summary>
 	public static class RuntimeServices {
-		public static string op_Addition(string lhs, string rhs) => string.Concat(lhs, rhs);
-
-		/// <summary>Concatenates the string with rhs.ToString(); null counts as empty.</summary>
-		public static string op_Addition(string lhs, object rhs) => string.Concat(lhs, rhs);
-
 		/// <summary>Returns a new array of resultingElementType holding lhs's elements followed by rhs's.</summary>
 		public static Array AddArrays(Type resultingElementType, Array lhs, Array rhs) {
 			Array result = Array.CreateInstance(resultingElementType, lhs.Length + rhs.Length);
